@@ -1,0 +1,1905 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.ServiceModel;
+using System.Threading;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.CoreServices;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities;
+
+namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
+{
+  /// <summary>
+  /// Process-wide adaptor between the client and the contact service. It owns the contact proxy and
+  /// callback listener, forwards each request with the current client id, and passes service
+  /// callbacks on to subscribers.
+  /// </summary>
+  public class ContactAdaptor : Adaptor
+  {
+    private static ContactAdaptor instance;
+    private ContactCallbackService contactCallbackService;
+    private ProxyService<ContactServiceClient> contactProxyService;
+    private EventHandler<ErrorEventArgs> onError;
+    private EventHandler<ContactUpdatedEventArgs> onContactUpdated;
+    private EventHandler<ContactCapabilitiesUpdatedEventArgs> onCapabilitiesUpdated;
+    private EventHandler<ContactSnapShotEventArgs> onContactSnapshot;
+    private EventHandler<ContactGroupsAddedEventArgs> onGroupsAdded;
+    private EventHandler<ContactGroupRemovedEventArgs> onGroupRemoved;
+    private EventHandler<ContactsAddedToGroupEventArgs> onContactsAddedToGroup;
+    private EventHandler<ContactsUpdatedEventArgs> onContactsUpdated;
+    private EventHandler<ContactPresenceUpdatedEventArgs> onPresenceUpdated;
+    private EventHandler<ContactsRemovedFromGroupEventArgs> onContactsRemovedFromGroup;
+    private EventHandler<ContactsRemovedFromCacheEventArgs> onContactsRemovedFromCache;
+    private EventHandler<ContactsBlockedEventArgs> onContactsBlocked;
+    private EventHandler<ContactsAllowedEventArgs> onContactsAllowed;
+    /// <summary>
+    /// Private so that instances are only obtained through Instance. It takes the shared callback
+    /// service singleton and creates its own proxy wrapper.
+    /// </summary>
+    private ContactAdaptor()
+    {
+      this.contactCallbackService = ContactCallbackService.Instance;
+      this.contactProxyService = new ProxyService<ContactServiceClient>();
+    }
+    /// <summary>
+    /// Creates the adaptor on first read and returns the same instance after that.
+    /// </summary>
+    public static ContactAdaptor Instance
+    {
+      get
+      {
+        if (ContactAdaptor.instance == null)
+        {
+          ContactAdaptor.instance = new ContactAdaptor();
+        }
+        return ContactAdaptor.instance;
+      }
+    }
+    /// <summary>
+    /// Runs the base start sequence. If it fails with an AdaptorException, Stop tears down whatever
+    /// parts had come up before the exception is passed on.
+    /// </summary>
+    internal override void Start()
+    {
+      ContactAdaptor.log.Info((object) "Starting Contact Adaptor");
+      try
+      {
+        base.Start();
+      }
+      catch (AdaptorException ex)
+      {
+        // Stop runs before the rethrow, so a failed start leaves no proxy, listener or hosting
+        // thread running.
+        this.Stop();
+        ContactAdaptor.log.Error((object) ("AdaptorException Occured when bringing up Contact Service. InnerException = " + (object) ex.InnerException.GetType()));
+        throw ex;
+      }
+      ContactAdaptor.log.Info((object) "Contact Adaptor Started.");
+    }
+    /// <summary>
+    /// Shuts down in a fixed order: proxy, then callback listener, then the listener thread, then
+    /// the proxy thread. The first failure throws a ContactAdaptorException, and the steps after it
+    /// do not run.
+    /// </summary>
+    internal override void Stop()
+    {
+      ContactAdaptor.log.Info((object) "Stopping Contact Adaptor");
+      try
+      {
+        try
+        {
+          this.contactProxyService.StopProxyService();
+        }
+        catch (CommunicationObjectFaultedException ex)
+        {
+          ContactAdaptor.log.Error((object) "CommunicationObjectFaultedException - Could Not Stop the Contact Proxy.");
+          throw new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
+        }
+        catch (TimeoutException ex)
+        {
+          ContactAdaptor.log.Error((object) "TimeoutException - Could Not Stop the Contact Proxy.");
+          throw new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
+        }
+      }
+      finally
+      {
+        // This release happens in a finally block, so it runs even when stopping the proxy throws.
+        // It wakes the WaitOne in StartProxyAsync, which lets the proxy hosting thread return.
+        this.proxyStartedEvent.Set();
+      }
+      try
+      {
+        try
+        {
+          this.contactCallbackService.StopCallbackService();
+        }
+        catch (CommunicationObjectFaultedException ex)
+        {
+          ContactAdaptor.log.Error((object) "CommunicationObjectFaultedException - Could Not Stop the Contact Callback Listener.");
+          throw new ContactAdaptorException("Could Not Stop the Contact Callback Listener.", (Exception) ex);
+        }
+        catch (TimeoutException ex)
+        {
+          ContactAdaptor.log.Error((object) "TimeoutException - Could Not Stop the Contact Callback Listener.");
+          throw new ContactAdaptorException("Could Not Stop the Contact Callback Listener.", (Exception) ex);
+        }
+      }
+      finally
+      {
+        // This release also runs even when stopping the listener throws. It wakes the WaitOne in
+        // StartCallbackAsync.
+        this.callbackStartedEvent.Set();
+      }
+      try
+      {
+        // The thread can be null if the start sequence never got a background thread. That case is
+        // logged as a warning and is not treated as an error.
+        if (this.callbackThread != null)
+        {
+          this.callbackThread.Abort();
+        }
+        else
+        {
+          ContactAdaptor.log.Warn((object) "The Contact Callback Listener thread is null - this can occur when background threads were not available in time");
+        }
+      }
+      catch (SecurityException ex)
+      {
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Callback Listener.", (Exception) ex);
+      }
+      catch (ThreadStateException ex)
+      {
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Callback Listener.", (Exception) ex);
+      }
+      catch (ThreadAbortException)
+      {
+        // The thread is joined and the field cleared only in this branch.
+        this.callbackThread.Join();
+        this.callbackThread = (Thread) null;
+      }
+      try
+      {
+        if (this.proxyThread != null)
+        {
+          this.proxyThread.Abort();
+        }
+        else
+        {
+          ContactAdaptor.log.Warn((object) "The Contact Proxy thread is null - this can occur when background threads were not available in time");
+        }
+      }
+      catch (SecurityException ex)
+      {
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Proxy.", (Exception) ex);
+      }
+      catch (ThreadStateException ex)
+      {
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Proxy.", (Exception) ex);
+      }
+      catch (ThreadAbortException)
+      {
+        this.proxyThread.Join();
+        this.proxyThread = (Thread) null;
+      }
+      ContactAdaptor.log.Info((object) "Contact Adaptor Stopped.");
+    }
+    /// <summary>
+    /// Runs on the callback hosting thread. After the listener starts, the thread blocks on
+    /// callbackStartedEvent until Stop sets that event. Start failures are logged and rethrown
+    /// wrapped in a ContactAdaptorException.
+    /// </summary>
+    internal override void StartCallbackAsync(object state)
+    {
+      ContactAdaptor.log.Info((object) "Starting Contact Callback Listener");
+      try
+      {
+        this.contactCallbackService.StartCallbackService();
+        ContactAdaptor.log.Info((object) "Contact Callback Listener started.");
+        // This wait keeps the hosting thread alive for as long as the listener should run.
+        this.callbackStartedEvent.WaitOne();
+      }
+      catch (ArgumentNullException ex)
+      {
+        ContactAdaptor.log.Error((object) ("ArgumentNullException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+      }
+      catch (InvalidOperationException ex)
+      {
+        ContactAdaptor.log.Error((object) ("InvalidOperationException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+      }
+      catch (CommunicationObjectFaultedException ex)
+      {
+        ContactAdaptor.log.Error((object) ("CommunicationObjectFaultedException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        ContactAdaptor.log.Error((object) ("TimeoutException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+      }
+    }
+    /// <summary>
+    /// Runs on the proxy hosting thread. After the proxy starts, the thread blocks on
+    /// proxyStartedEvent until Stop sets it. Each listed start failure is logged and wrapped in a
+    /// ContactAdaptorException.
+    /// </summary>
+    internal override void StartProxyAsync(object state)
+    {
+      ContactAdaptor.log.Info((object) "Starting Contact Proxy");
+      try
+      {
+        this.contactProxyService.StartProxyService();
+        ContactAdaptor.log.Info((object) "Contact Proxy Started.");
+        // This wait keeps the proxy hosting thread alive until Stop releases it.
+        this.proxyStartedEvent.WaitOne();
+      }
+      catch (ArgumentException ex)
+      {
+        ContactAdaptor.log.Error((object) ("ArguementException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+      catch (NotSupportedException ex)
+      {
+        ContactAdaptor.log.Error((object) ("NotSupportedException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+      catch (TargetInvocationException ex)
+      {
+        ContactAdaptor.log.Error((object) ("TargetInvocationException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+      catch (MethodAccessException ex)
+      {
+        ContactAdaptor.log.Error((object) ("MethodAccessException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+      catch (MemberAccessException ex)
+      {
+        ContactAdaptor.log.Error((object) ("MemberAccessException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+      catch (InvalidComObjectException ex)
+      {
+        ContactAdaptor.log.Error((object) ("InvalidComObjectException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+      catch (COMException ex)
+      {
+        ContactAdaptor.log.Error((object) ("COMException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+      catch (TypeLoadException ex)
+      {
+        ContactAdaptor.log.Error((object) ("TypeLoadException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
+        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+      }
+    }
+    /// <summary>
+    /// Recomputed on every read from the live state of both services, so the value is true only
+    /// while both the listener host and the proxy are up. The non-short-circuit &amp; reads both
+    /// flags each time.
+    /// </summary>
+    internal override bool AdaptorStarted
+    {
+      get
+      {
+        this.adaptorStarted = this.contactCallbackService.IsHostStarted & this.contactProxyService.IsProxyStarted;
+        return base.AdaptorStarted;
+      }
+    }
+    /// <summary>
+    /// Registers this client with the contact service. serviceSubscribed is set only after the call
+    /// succeeds, and that flag gates capability events.
+    /// </summary>
+    public override void Subscribe()
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.Subscribe");
+      // Every request method makes this same check. When there is no proxy, the method throws a
+      // ContactAdaptorException that wraps a NullReferenceException, and the service is never
+      // called.
+      if (this.contactProxyService.Proxy == null)
+      {
+        string str = "ContactAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error((object) str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        // Client ids go into log text only through PrintSecuredClientId, here and in every other
+        // method.
+        this.contactProxyService.Proxy.subscribe(ContextManager.Instance.ClientId);
+        this.serviceSubscribed = true;
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.Subscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.Subscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.Subscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.Subscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.Subscribe");
+    }
+    /// <summary>
+    /// Unregisters this client. It then publishes an empty capability list so that subscribers drop
+    /// any capabilities they still hold.
+    /// </summary>
+    public override void Unsubscribe()
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.Unsubscribe");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string str = "ContactAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error((object) str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.unsubscribe(ContextManager.Instance.ClientId);
+        ContactAdaptor.log.Info((object) "Resetting the Contact Service Capabilities");
+        // This must run before serviceSubscribed is cleared on the next line.
+        // RaiseOnContactCapabilitiesUpdated suppresses the event while the flag is false, so
+        // reversing the two lines would mean the reset is never delivered.
+        this.RaiseOnContactCapabilitiesUpdated(new ContactCapabilitiesUpdatedEventArgs(new CallbackListeners.ContactService.ContactServiceCapability[0]));
+        // If unsubscribe throws, this line is not reached, and the flag stays true.
+        this.serviceSubscribed = false;
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.Unsubscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.Unsubscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.Unsubscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.Unsubscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.Unsubscribe");
+    }
+    /// <summary>
+    /// Looks up one contact by id through the proxy and returns whatever the service returns. All
+    /// four catch blocks throw, so control reaches the return only after a successful call.
+    /// </summary>
+    public Contact GetContactById(string contactId)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactById");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.GetContactById - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      // The null start value is never returned on failure, because LogAndThrowException always
+      // throws.
+      Contact contact1 = (Contact) null;
+      try
+      {
+        contact1 = this.contactProxyService.Proxy.getContactById(ContextManager.Instance.ClientId, contactId);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactById - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactById - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactById - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactById - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactById");
+      return contact1;
+    }
+    /// <summary>
+    /// Looks up one contact by URI. When searchInCacheOnly is true, the service is asked to search
+    /// only its cache.
+    /// </summary>
+    public Contact GetContactByUri(string contactUri, bool searchInCacheOnly)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactByUri");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.GetContactByUri - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactUri = " + contactUri + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      Contact contact1 = (Contact) null;
+      try
+      {
+        contact1 = this.contactProxyService.Proxy.getContactByUri(ContextManager.Instance.ClientId, contactUri, searchInCacheOnly);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByUri - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByUri - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByUri - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByUri - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactByUri");
+      return contact1;
+    }
+    /// <summary>
+    /// Returns every contact matching the phone number, as the service's array is passed back
+    /// unchanged. searchInCacheOnly limits the lookup to the cache.
+    /// </summary>
+    public Contact[] GetContactsByPhoneNumber(string phoneNumber, bool searchInCacheOnly)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactsByPhoneNumber");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.GetContactsByPhoneNumber - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      Contact[] contactArray = (Contact[]) null;
+      try
+      {
+        contactArray = this.contactProxyService.Proxy.getContactsByPhoneNumber(ContextManager.Instance.ClientId, phoneNumber, searchInCacheOnly);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - Fault Exception [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactsByPhoneNumber");
+      return contactArray;
+    }
+    /// <summary>
+    /// Looks up one contact by display name, optionally in the cache only.
+    /// </summary>
+    public Contact GetContactByDisplayName(string contactDisplayName, bool searchInCacheOnly)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactByDisplayName");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.GetContactByDisplayName - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      Contact contact1 = (Contact) null;
+      try
+      {
+        contact1 = this.contactProxyService.Proxy.getContactByDisplayName(ContextManager.Instance.ClientId, contactDisplayName, searchInCacheOnly);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByDisplayName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByDisplayName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByDisplayName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactByDisplayName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactByDisplayName");
+      return contact1;
+    }
+    /// <summary>
+    /// Fetches the contact record of the signed-in client.
+    /// </summary>
+    public Contact GetMyContactDetails()
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetMyContactDetails");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string str = "ContactAdaptor.GetMyContactDetails - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error((object) str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      Contact contact = (Contact) null;
+      try
+      {
+        contact = this.contactProxyService.Proxy.getMyContactDetails(ContextManager.Instance.ClientId);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetMyContactDetails - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetMyContactDetails - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetMyContactDetails - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetMyContactDetails - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetMyContactDetails");
+      return contact;
+    }
+    /// <summary>
+    /// Passes upperLimit to the service as the cap on results. The adaptor does not check it
+    /// itself.
+    /// </summary>
+    public ContactSearchResults SearchContacts(string searchString, int upperLimit, bool searchInCacheOnly)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.SearchContacts");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.SearchContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      ContactSearchResults contactSearchResults = (ContactSearchResults) null;
+      try
+      {
+        contactSearchResults = this.contactProxyService.Proxy.searchContacts(ContextManager.Instance.ClientId, searchString, upperLimit, searchInCacheOnly);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.SearchContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.SearchContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.SearchContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.SearchContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.SearchContacts");
+      return contactSearchResults;
+    }
+    /// <summary>
+    /// Sends the contacts to the service cache in batches of at most 10. For example, 23 contacts
+    /// make two calls of 10 and a final call of 3. 20 contacts make exactly two calls. An empty
+    /// array makes no call.
+    /// </summary>
+    public void CacheContacts(NewContact[] contacts)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.CacheContacts");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string str = "ContactAdaptor.CacheContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error((object) str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        // The reused buffer holds exactly 10 slots. Each full buffer is sent, and then a new array
+        // is made so that the batch already handed to the proxy is not overwritten.
+        NewContact[] contacts1 = new NewContact[10];
+        for (int index = 0; index < contacts.Length; ++index)
+        {
+          // index % 10 is the slot in the current batch. Slot 9 is the last one, so the batch is
+          // sent at that point.
+          contacts1[index % 10] = contacts[index];
+          if (index % 10 == 9)
+          {
+            this.contactProxyService.Proxy.cacheContacts(ContextManager.Instance.ClientId, contacts1);
+            contacts1 = new NewContact[10];
+          }
+        }
+        // The remainder is copied into an array of exactly that size, so the last call never
+        // carries unused null slots. For 23 contacts, 23 % 10 = 3 items go across.
+        if (contacts.Length % 10 > 0)
+        {
+          NewContact[] contacts2 = new NewContact[contacts.Length % 10];
+          for (int index = 0; index < contacts.Length % 10; ++index)
+            contacts2[index] = contacts1[index];
+          this.contactProxyService.Proxy.cacheContacts(ContextManager.Instance.ClientId, contacts2);
+        }
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.CacheContacts");
+    }
+    /// <summary>
+    /// Caches a single contact and returns the string the service gives back. Log text includes the
+    /// contact's display name and business phone.
+    /// </summary>
+    public string CacheContact(NewContact contact)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.CacheContact");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.CacheContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      string str = (string) null;
+      try
+      {
+        str = this.contactProxyService.Proxy.cacheContact(ContextManager.Instance.ClientId, contact);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.CacheContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.CacheContact");
+      return str;
+    }
+    /// <summary>
+    /// Asks the service to initialize state for this client id.
+    /// </summary>
+    public void Initialize()
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.Initialize");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string str = "ContactAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error((object) str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.initialize(ContextManager.Instance.ClientId);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.Initialize - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.Initialize - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.Initialize - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.Initialize - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.Initialize");
+    }
+    /// <summary>
+    /// Returns every contact matching the email address, optionally searching the cache only.
+    /// </summary>
+    public Contact[] GetContactsByEmailAddress(string emailAddress, bool searchInCacheOnly)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactsByEmailAddress");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.GetContactsByEmailAddress - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      Contact[] contactArray = (Contact[]) null;
+      try
+      {
+        contactArray = this.contactProxyService.Proxy.getContactsByEmailAddress(ContextManager.Instance.ClientId, emailAddress, searchInCacheOnly);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactsByEmailAddress");
+      return contactArray;
+    }
+    /// <summary>
+    /// Creates a contact and returns the string the service gives back for it.
+    /// </summary>
+    public string CreateNewContact(NewContact contact)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.CreateNewContact");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string str = "ContactAdaptor.CreateNewContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error((object) str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      string str1 = (string) null;
+      try
+      {
+        str1 = this.contactProxyService.Proxy.createNewContact(ContextManager.Instance.ClientId, contact);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.CreateNewContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.CreateNewContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.CreateNewContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.CreateNewContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.CreateNewContact");
+      return str1;
+    }
+    /// <summary>
+    /// Replaces the contact's details with the supplied NewContact, sent under contactId.
+    /// </summary>
+    public void EditContact(string contactId, NewContact contact)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.EditContact");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.EditContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.editContact(ContextManager.Instance.ClientId, contactId, contact);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.EditContact");
+    }
+    /// <summary>
+    /// Like EditContact, but calls the service operation that edits phone numbers only.
+    /// </summary>
+    public void EditContactPhoneNumbers(string contactId, NewContact contact)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.EditContactPhoneNumbers");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.EditContactPhoneNumbers - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.editContactPhoneNumbers(ContextManager.Instance.ClientId, contactId, contact);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.EditContactPhoneNumbers");
+    }
+    /// <summary>
+    /// Creates a group by name and returns the string the service gives back.
+    /// </summary>
+    public string AddGroup(string groupName)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.AddGroup");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.AddGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      string str = (string) null;
+      try
+      {
+        str = this.contactProxyService.Proxy.addGroup(ContextManager.Instance.ClientId, groupName);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.AddGroup");
+      return str;
+    }
+    /// <summary>
+    /// Adds an existing contact to a group named by groupName, not by group id.
+    /// </summary>
+    public void AddExistingContactToGroup(string contactId, string groupName)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.AddExistingContactToGroup");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.AddExistingContactToGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.addExistingContactToGroup(ContextManager.Instance.ClientId, contactId, groupName);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.AddExistingContactToGroup");
+    }
+    /// <summary>
+    /// Removes each group/contact pair from its group in a single service call.
+    /// </summary>
+    public void RemoveContactsFromContactGroups(ContactListItem[] contactListItems)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RemoveContactsFromContactGroups");
+      // The pair list is built before the proxy check so that every error message can include it.
+      // For two items the text is "#g1-c1,#g2-c2", written as group id, then contact id.
+      System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+      for (int index = 0; index < contactListItems.Length; ++index)
+      {
+        if (index > 0)
+        {
+          stringBuilder.Append(",");
+        }
+        stringBuilder.Append("#" + contactListItems[index].groupId + "-" + contactListItems[index].contactId);
+      }
+      string str = stringBuilder.ToString();
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.RemoveContactsFromContactGroups - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.removeContactsFromContactGroups(ContextManager.Instance.ClientId, contactListItems);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RemoveContactsFromContactGroups");
+    }
+    /// <summary>
+    /// Renames the group with groupId to groupName.
+    /// </summary>
+    public void RenameGroup(string groupId, string groupName)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RenameGroup");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.RenameGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.renameGroup(ContextManager.Instance.ClientId, groupId, groupName);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.RenameGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.RenameGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.RenameGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.RenameGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RenameGroup");
+    }
+    /// <summary>
+    /// Removes the group with the given id.
+    /// </summary>
+    public void RemoveGroup(string groupId)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RemoveGroup");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.RemoveGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.removeGroup(ContextManager.Instance.ClientId, groupId);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RemoveGroup");
+    }
+    /// <summary>
+    /// Passes the preferred number type to the service for this client.
+    /// </summary>
+    public void SetPreferredNumberType(PreferredNumberType preferredNumberType)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.SetPreferredNumberType");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.SetPreferredNumberType - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.setPreferredNumberType(ContextManager.Instance.ClientId, preferredNumberType);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.SetPreferredNumberType");
+    }
+    /// <summary>
+    /// Turns presence for search results on or off for this client.
+    /// </summary>
+    public void EnablePresenceForSearchResults(bool enable)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.EnablePresenceForSearchResults");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.EnablePresenceForSearchResults - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.enablePresenceForSearchResults(ContextManager.Instance.ClientId, enable);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.EnablePresenceForSearchResults");
+    }
+    /// <summary>
+    /// Removes the listed contact ids from the service cache. Subscribers hear of the removal
+    /// through OnContactsRemovedFromCache when the service calls back.
+    /// </summary>
+    public void RemoveContactsFromCache(string[] contactIds)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RemoveContactsFromCache");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.RemoveContactsFromCache - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.removeContactsFromCache(ContextManager.Instance.ClientId, contactIds);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RemoveContactsFromCache");
+    }
+    /// <summary>
+    /// Sends every id in one call. blocked tells the service which way to switch them, and the
+    /// callbacks come back as OnContactsBlocked and OnContactsAllowed.
+    /// </summary>
+    public void BlockContact(string[] contactIds, bool blocked)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.BlockContact");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.BlockContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.blockContacts(ContextManager.Instance.ClientId, contactIds, blocked);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.BlockContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.BlockContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.BlockContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.BlockContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.BlockContact");
+    }
+    /// <summary>
+    /// Sets the group name that the service should use as this client's default.
+    /// </summary>
+    public void SetPreferredDefaultGroupName(string groupName)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.SetPreferredDefaultGroupName");
+      if (this.contactProxyService.Proxy == null)
+      {
+        string message = "ContactAdaptor.SetPreferredDefaultGroupName - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        ContactAdaptor.log.Error((object) message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        throw contactAdaptorException;
+      }
+      try
+      {
+        this.contactProxyService.Proxy.setPreferredDefaultGroupName(ContextManager.Instance.ClientId, groupName);
+      }
+      catch (FaultException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (TimeoutException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (CommunicationException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      catch (ObjectDisposedException ex)
+      {
+        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(fromIndex, (Exception) ex);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.SetPreferredDefaultGroupName");
+    }
+    /// <summary>
+    /// These accessors, and those of every event below, take the instance lock through
+    /// MethodImplOptions.Synchronized, so concurrent add and remove calls do not lose handlers.
+    /// </summary>
+    public event EventHandler<ErrorEventArgs> OnError
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onError += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onError -= value;
+      }
+    }
+    public event EventHandler<ContactUpdatedEventArgs> OnContactUpdated
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactUpdated += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactUpdated -= value;
+      }
+    }
+    public event EventHandler<ContactCapabilitiesUpdatedEventArgs> OnCapabilitiesUpdated
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onCapabilitiesUpdated += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onCapabilitiesUpdated -= value;
+      }
+    }
+    public event EventHandler<ContactSnapShotEventArgs> OnContactSnapshot
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactSnapshot += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactSnapshot -= value;
+      }
+    }
+    public event EventHandler<ContactGroupsAddedEventArgs> OnGroupsAdded
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onGroupsAdded += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onGroupsAdded -= value;
+      }
+    }
+    public event EventHandler<ContactGroupRemovedEventArgs> OnGroupRemoved
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onGroupRemoved += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onGroupRemoved -= value;
+      }
+    }
+    public event EventHandler<ContactsAddedToGroupEventArgs> OnContactsAddedToGroup
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactsAddedToGroup += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactsAddedToGroup -= value;
+      }
+    }
+    public event EventHandler<ContactsUpdatedEventArgs> OnContactsUpdated
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactsUpdated += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactsUpdated -= value;
+      }
+    }
+    public event EventHandler<ContactPresenceUpdatedEventArgs> OnPresenceUpdated
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onPresenceUpdated += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onPresenceUpdated -= value;
+      }
+    }
+    public event EventHandler<ContactsRemovedFromGroupEventArgs> OnContactsRemovedFromGroup
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactsRemovedFromGroup += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactsRemovedFromGroup -= value;
+      }
+    }
+    public event EventHandler<ContactsRemovedFromCacheEventArgs> OnContactsRemovedFromCache
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactsRemovedFromCache += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactsRemovedFromCache -= value;
+      }
+    }
+    public event EventHandler<ContactsBlockedEventArgs> OnContactsBlocked
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactsBlocked += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactsBlocked -= value;
+      }
+    }
+    public event EventHandler<ContactsAllowedEventArgs> OnContactsAllowed
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.onContactsAllowed += value;
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        this.onContactsAllowed -= value;
+      }
+    }
+    /// <summary>
+    /// Pattern used by every Raise method: invoke the handlers if any are registered. Debug detail
+    /// is logged only after they return. With no handler, the message goes to AdaptorManager's back
+    /// bridge and a warning is logged, so the event is not silently dropped.
+    /// </summary>
+    internal void RaiseOnError(ErrorEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnError");
+      if (this.onError != null)
+      {
+        // Handlers run on the caller's thread. An exception from a handler stops this method
+        // before the debug log.
+        this.onError((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnError. Code = " + (object) eventArgs.ErrorCode));
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnError, no Handler set up to receive event. [ErrorCode = " + (object) eventArgs.ErrorCode + "]";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnError");
+    }
+    internal void RaiseOnContactUpdated(ContactUpdatedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactUpdated");
+      if (this.onContactUpdated != null)
+      {
+        this.onContactUpdated((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactUpdated. ContactId = " + eventArgs.Contact.contactId));
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnContactUpdated, no Handler set up to receive event. [ContactId = " + eventArgs.Contact.contactId + "]";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactUpdated");
+    }
+    /// <summary>
+    /// Unlike the other Raise methods, this one delivers only while serviceSubscribed is true.
+    /// Otherwise the event is dropped with a warning and does not go to the back bridge.
+    /// </summary>
+    internal void RaiseOnContactCapabilitiesUpdated(ContactCapabilitiesUpdatedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactCapabilitiesUpdated");
+      if (!this.serviceSubscribed)
+      {
+        ContactAdaptor.log.Warn((object) "The service is not subscribed, suppress the onCapabilitiesUpdated event.");
+      }
+      else if (this.onCapabilitiesUpdated != null)
+      {
+        this.onCapabilitiesUpdated((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          stringBuilder.Append("ContactAdaptor.RaiseOnContactCapabilitiesUpdated. ");
+          stringBuilder.Append("[Capabilities = (");
+          // Capability names are joined with commas only for the debug log. For example, two
+          // entries give "(A,B)".
+          CallbackListeners.ContactService.ContactServiceCapability[] capabilities = eventArgs.Capabilities;
+          for (int index = 0; index < capabilities.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(capabilities[index].ToString());
+          }
+          stringBuilder.Append(")]");
+          ContactAdaptor.log.Debug((object) stringBuilder.ToString());
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnContactCapabilitiesUpdated, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactCapabilitiesUpdated");
+    }
+    /// <summary>
+    /// Delivers a snapshot event. The debug log lists only the snapshot's capabilities.
+    /// </summary>
+    internal void RaiseOnContactSnapshot(ContactSnapShotEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactSnapshot");
+      if (this.onContactSnapshot != null)
+      {
+        this.onContactSnapshot((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          stringBuilder.Append("ContactAdaptor.RaiseOnContactSnapshot. ");
+          stringBuilder.Append("[Capabilities = (");
+          CallbackListeners.ContactService.ContactServiceCapability[] capabilities = eventArgs.Capabilities;
+          for (int index = 0; index < capabilities.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(capabilities[index].ToString());
+          }
+          stringBuilder.Append(")]");
+          ContactAdaptor.log.Debug((object) stringBuilder.ToString());
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnContactSnapshot, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactSnapshot");
+    }
+    /// <summary>
+    /// The debug log lists each added group as "id-name", separated by commas.
+    /// </summary>
+    internal void RaiseOnGroupsAdded(ContactGroupsAddedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnGroupsAdded");
+      if (this.onGroupsAdded != null)
+      {
+        this.onGroupsAdded((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          CallbackListeners.ContactService.GroupSummary[] groupSummary = eventArgs.GroupSummary;
+          for (int index = 0; index < groupSummary.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(groupSummary[index].groupId + "-" + groupSummary[index].name);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnGroupsAdded. [GroupSummary = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnGroupsAdded, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnGroupsAdded");
+    }
+    /// <summary>
+    /// Delivers the id of a removed group.
+    /// </summary>
+    internal void RaiseOnGroupRemoved(ContactGroupRemovedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnGroupRemoved");
+      if (this.onGroupRemoved != null)
+      {
+        this.onGroupRemoved((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnGroupRemoved. [GroupId = " + eventArgs.GroupId + "]"));
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.RaiseOnGroupRemoved, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnGroupRemoved");
+    }
+    /// <summary>
+    /// The debug log gives the group id and each added contact as "id-name".
+    /// </summary>
+    internal void RaiseOnContactsAddedToGroup(ContactsAddedToGroupEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsAddedToGroup");
+      if (this.onContactsAddedToGroup != null)
+      {
+        this.onContactsAddedToGroup((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          CallbackListeners.ContactService.ContactSummary[] contactSummaries = eventArgs.ContactSummaries;
+          for (int index = 0; index < contactSummaries.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(contactSummaries[index].contactId + "-" + contactSummaries[index].name);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsAddedToGroup. [GroupId = " + eventArgs.GroupId + "/ContactSummaries = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnContactsAddedToGroup, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsAddedToGroup");
+    }
+    /// <summary>
+    /// The debug log lists each updated contact as "id-displayName".
+    /// </summary>
+    internal void RaiseOnContactsUpdated(ContactsUpdatedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsUpdated");
+      if (this.onContactsUpdated != null)
+      {
+        this.onContactsUpdated((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          CallbackListeners.ContactService.Contact[] contacts = eventArgs.Contacts;
+          for (int index = 0; index < contacts.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(contacts[index].contactId + "-" + contacts[index].displayName);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsUpdated. [Contacts = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnContactsUpdated, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsUpdated");
+    }
+    /// <summary>
+    /// The debug log lists each presence entry as "contactId-presence".
+    /// </summary>
+    internal void RaiseOnContactPresenceUpdated(ContactPresenceUpdatedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactPresenceUpdated");
+      if (this.onPresenceUpdated != null)
+      {
+        this.onPresenceUpdated((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          CallbackListeners.ContactService.ContactPresence[] contactPresences = eventArgs.ContactPresences;
+          for (int index = 0; index < contactPresences.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(contactPresences[index].contactId + "-" + (object) contactPresences[index].presence);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactPresenceUpdated. [ContactPresences = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnPresenceUpdated, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactPresenceUpdated");
+    }
+    /// <summary>
+    /// The debug log gives the group id and the removed contact ids, separated by commas.
+    /// </summary>
+    internal void RaiseOnContactsRemovedFromGroup(ContactsRemovedFromGroupEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+      if (this.onContactsRemovedFromGroup != null)
+      {
+        this.onContactsRemovedFromGroup((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          string[] contactIds = eventArgs.ContactIds;
+          for (int index = 0; index < contactIds.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(contactIds[index]);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsRemovedFromGroup. [GroupId = " + eventArgs.GroupId + "/ContactIds = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+    }
+    /// <summary>
+    /// Delivers the ids removed from the cache. The fallback and exit messages reuse the
+    /// "RemovedFromGroup" wording.
+    /// </summary>
+    internal void RaiseOnContactsRemovedFromCache(ContactsRemovedFromCacheEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsRemovedFromCache");
+      if (this.onContactsRemovedFromCache != null)
+      {
+        this.onContactsRemovedFromCache((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          string[] contactIds = eventArgs.ContactIds;
+          for (int index = 0; index < contactIds.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(contactIds[index]);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsRemovedFromCache. [ContactIds = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+    }
+    /// <summary>
+    /// Delivers the ids of contacts that were blocked.
+    /// </summary>
+    internal void RaiseOnContactsBlocked(ContactsBlockedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsBlocked");
+      if (this.onContactsBlocked != null)
+      {
+        this.onContactsBlocked((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          string[] contactIds = eventArgs.ContactIds;
+          for (int index = 0; index < contactIds.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(contactIds[index]);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsBlocked. [ContactIds = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.RaiseOnContactsBlocked, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+    }
+    /// <summary>
+    /// Delivers the ids of contacts that were allowed again.
+    /// </summary>
+    internal void RaiseOnContactsAllowed(ContactsAllowedEventArgs eventArgs)
+    {
+      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsAllowed");
+      if (this.onContactsAllowed != null)
+      {
+        this.onContactsAllowed((object) this, eventArgs);
+        if (ContactAdaptor.log.IsDebugEnabled)
+        {
+          System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+          string[] contactIds = eventArgs.ContactIds;
+          for (int index = 0; index < contactIds.Length; ++index)
+          {
+            if (index != 0)
+            {
+              stringBuilder.Append(",");
+            }
+            stringBuilder.Append(contactIds[index]);
+          }
+          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsAllowed. [ContactIds = (" + stringBuilder.ToString() + ")]"));
+        }
+      }
+      else
+      {
+        string str = "Cannot publish event for ContactAdaptor.RaiseOnContactsAllowed, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(str);
+        ContactAdaptor.log.Warn((object) str);
+      }
+      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+    }
+    /// <summary>
+    /// Always throws, so every catch block that calls it ends the method. The error is logged with
+    /// its exception only when debug logging is on, and the original exception becomes the inner
+    /// exception.
+    /// </summary>
+    private void LogAndThrowException(string msg, Exception e)
+    {
+      if (ContactAdaptor.log.IsDebugEnabled)
+        ContactAdaptor.log.Error((object) msg, e);
+      ContactAdaptorException contactAdaptorException = new ContactAdaptorException(msg, e);
+      throw contactAdaptorException;
+    }
+  }
+}

@@ -1,0 +1,40 @@
+namespace Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlRootAttribute(IsNullable=false)]
+    [System.Xml.Serialization.XmlSchemaProviderAttribute("ExportSchema")]
+    public class Error : System.Xml.Serialization.IXmlSerializable {
+        
+        private System.Xml.XmlNode[] nodesField;
+
+        public System.Xml.XmlNode[] Nodes {
+            get {
+                return this.nodesField;
+            }
+            set {
+                this.nodesField = value;
+            }
+        }
+
+        public void ReadXml(System.Xml.XmlReader reader) {
+            this.nodesField = System.Runtime.Serialization.XmlSerializableServices.ReadNodes(reader);
+        }
+        
+        public void WriteXml(System.Xml.XmlWriter writer) {
+            System.Runtime.Serialization.XmlSerializableServices.WriteNodes(writer, this.Nodes);
+        }
+
+        public System.Xml.Schema.XmlSchema GetSchema() {
+            return null;
+        }
+        
+        public static System.Xml.XmlQualifiedName ExportSchema(System.Xml.Schema.XmlSchemaSet schemas) {
+            System.Runtime.Serialization.XmlSerializableServices.AddDefaultSchema(schemas, typeName);
+            return typeName;
+        }
+        
+        private static System.Xml.XmlQualifiedName typeName = new System.Xml.XmlQualifiedName("Error", "http://v2.soap.uc.calranex.com/Base");
+    }
+}
