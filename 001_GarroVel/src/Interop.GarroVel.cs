@@ -58,6 +58,16 @@ namespace GarroVel
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void RegisterWindow([In] int hWnd);
+        
+        public virtual extern event _IDragDropHelperEvents_DragEnterEventHandler DragEnter;
+        
+        public virtual extern event _IDragDropHelperEvents_DragOverEventHandler DragOver;
+        
+        public virtual extern event _IDragDropHelperEvents_DragLeaveEventHandler DragLeave;
+        
+        public virtual extern event _IDragDropHelperEvents_DropEventHandler Drop;
+        
+        public virtual extern event _IDragDropHelperEvents_LogMessageEventHandler LogMessage;
     }
     
     /// <summary>
@@ -135,6 +145,55 @@ namespace GarroVel
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void CheckHostWindow([In] uint hWnd);
+    }
+    
+    /// <summary>
+    ///   Coclass interface DragDropHelper
+    /// </summary>
+    [Guid("3837799C-B56E-424C-A0B2-D977984F3B74")]
+    [CoClass(typeof(DragDropHelperClass))]
+    [ComImport()]
+    public interface DragDropHelper : IDragDropHelper, _IDragDropHelperEvents_Event
+    {
+    }
+    
+    /// <summary>
+    ///   Coclass interface HookHelper
+    /// </summary>
+    [Guid("3010FEE3-BA20-4A16-8957-D29F970E95D0")]
+    [CoClass(typeof(HookHelperClass))]
+    [ComImport()]
+    public interface HookHelper : IHookHelper
+    {
+    }
+    
+    /// <summary>
+    ///   Coclass interface HostLegitimacyChecker
+    /// </summary>
+    [Guid("C579828D-B1AF-46F0-AE0D-ABF7A6FE4FC3")]
+    [CoClass(typeof(HostLegitimacyCheckerClass))]
+    [ComImport()]
+    public interface HostLegitimacyChecker : IHostLegitimacyChecker
+    {
+    }
+    
+    /// <summary>
+    ///   Event interface for _IDragDropHelperEvents; the provider advises one sink per handler.
+    /// </summary>
+    [ComEventInterface(typeof(_IDragDropHelperEvents), typeof(_IDragDropHelperEvents_EventProvider))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
+    public interface _IDragDropHelperEvents_Event
+    {
+        event _IDragDropHelperEvents_DragEnterEventHandler DragEnter;
+        
+        event _IDragDropHelperEvents_DragOverEventHandler DragOver;
+        
+        event _IDragDropHelperEvents_DragLeaveEventHandler DragLeave;
+        
+        event _IDragDropHelperEvents_DropEventHandler Drop;
+        
+        event _IDragDropHelperEvents_LogMessageEventHandler LogMessage;
     }
     
     /// <summary>
@@ -359,7 +418,7 @@ namespace GarroVel
             // Finalize is called directly so the same teardown runs whether the provider is
             // disposed or collected; SuppressFinalize then stops the runtime from running that
             // teardown a second time.
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
             GC.SuppressFinalize(this);
         }
         
@@ -405,7 +464,9 @@ namespace GarroVel
         ///   Event Hookup code.Handles wiring up the delegate to the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DragEnterEventHandler</param>
-        public void add_DragEnter(_IDragDropHelperEvents_DragEnterEventHandler theDelegate)
+        public event _IDragDropHelperEvents_DragEnterEventHandler DragEnter
+        {
+        add
         {
             // The provider locks on itself, so add and remove for all five events run one at a
             // time against the shared connection point and sink list.
@@ -427,7 +488,7 @@ namespace GarroVel
                 // list and the lock is still released by the finally block.
                 this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
                 sinkHelper.m_dwCookie = dwCookie;
-                sinkHelper.m_DragEnterDelegate = theDelegate;
+                sinkHelper.m_DragEnterDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally
@@ -440,7 +501,7 @@ namespace GarroVel
         ///   Event Unhook code.Handles unwiring the delegate from the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DragEnterEventHandler</param>
-        public void remove_DragEnter(_IDragDropHelperEvents_DragEnterEventHandler theDelegate)
+        remove
         {
             // Removal also takes the lock on this object, so it cannot see a half-built sink from
             // a concurrent add or race a teardown started by another remove.
@@ -464,7 +525,7 @@ namespace GarroVel
                             // is removed one sink at a time, the first match first. A delegate
                             // that was never added matches nothing and leaves the list unchanged.
                             if (((sinkHelper.m_DragEnterDelegate != null) 
-                                        && (sinkHelper.m_DragEnterDelegate.Equals(theDelegate) == true)))
+                                        && (sinkHelper.m_DragEnterDelegate.Equals(value) == true)))
                             {
                                 // The sink leaves the list before Unadvise is called. If Unadvise
                                 // throws, the sink is already gone from the list and its cookie is
@@ -499,12 +560,15 @@ namespace GarroVel
                 Monitor.Exit(this);
             }
         }
+        }
         
         /// <summary>
         ///   Event Hookup code.Handles wiring up the delegate to the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DragOverEventHandler</param>
-        public void add_DragOver(_IDragDropHelperEvents_DragOverEventHandler theDelegate)
+        public event _IDragDropHelperEvents_DragOverEventHandler DragOver
+        {
+        add
         {
             // Same lock as the other event accessors; all of them share one connection point and
             // one sink list.
@@ -523,7 +587,7 @@ namespace GarroVel
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
                 sinkHelper.m_dwCookie = dwCookie;
-                sinkHelper.m_DragOverDelegate = theDelegate;
+                sinkHelper.m_DragOverDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally
@@ -536,7 +600,7 @@ namespace GarroVel
         ///   Event Unhook code.Handles unwiring the delegate from the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DragOverEventHandler</param>
-        public void remove_DragOver(_IDragDropHelperEvents_DragOverEventHandler theDelegate)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -555,7 +619,7 @@ namespace GarroVel
                             // removed. Sinks made for other events have a null DragOver delegate
                             // and are skipped.
                             if (((sinkHelper.m_DragOverDelegate != null) 
-                                        && (sinkHelper.m_DragOverDelegate.Equals(theDelegate) == true)))
+                                        && (sinkHelper.m_DragOverDelegate.Equals(value) == true)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -580,12 +644,15 @@ namespace GarroVel
                 Monitor.Exit(this);
             }
         }
+        }
         
         /// <summary>
         ///   Event Hookup code.Handles wiring up the delegate to the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DragLeaveEventHandler</param>
-        public void add_DragLeave(_IDragDropHelperEvents_DragLeaveEventHandler theDelegate)
+        public event _IDragDropHelperEvents_DragLeaveEventHandler DragLeave
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -600,7 +667,7 @@ namespace GarroVel
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
                 sinkHelper.m_dwCookie = dwCookie;
-                sinkHelper.m_DragLeaveDelegate = theDelegate;
+                sinkHelper.m_DragLeaveDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally
@@ -613,7 +680,7 @@ namespace GarroVel
         ///   Event Unhook code.Handles unwiring the delegate from the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DragLeaveEventHandler</param>
-        public void remove_DragLeave(_IDragDropHelperEvents_DragLeaveEventHandler theDelegate)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -630,7 +697,7 @@ namespace GarroVel
                             // A match is looked for only among sinks created by add_DragLeave;
                             // sinks made for other events hold null in this field.
                             if (((sinkHelper.m_DragLeaveDelegate != null) 
-                                        && (sinkHelper.m_DragLeaveDelegate.Equals(theDelegate) == true)))
+                                        && (sinkHelper.m_DragLeaveDelegate.Equals(value) == true)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -655,12 +722,15 @@ namespace GarroVel
                 Monitor.Exit(this);
             }
         }
+        }
         
         /// <summary>
         ///   Event Hookup code.Handles wiring up the delegate to the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DropEventHandler</param>
-        public void add_Drop(_IDragDropHelperEvents_DropEventHandler theDelegate)
+        public event _IDragDropHelperEvents_DropEventHandler Drop
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -675,7 +745,7 @@ namespace GarroVel
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
                 sinkHelper.m_dwCookie = dwCookie;
-                sinkHelper.m_DropDelegate = theDelegate;
+                sinkHelper.m_DropDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally
@@ -688,7 +758,7 @@ namespace GarroVel
         ///   Event Unhook code.Handles unwiring the delegate from the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_DropEventHandler</param>
-        public void remove_Drop(_IDragDropHelperEvents_DropEventHandler theDelegate)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -705,7 +775,7 @@ namespace GarroVel
                             // The first sink whose Drop delegate equals the argument is removed,
                             // and the others stay advised.
                             if (((sinkHelper.m_DropDelegate != null) 
-                                        && (sinkHelper.m_DropDelegate.Equals(theDelegate) == true)))
+                                        && (sinkHelper.m_DropDelegate.Equals(value) == true)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -730,12 +800,15 @@ namespace GarroVel
                 Monitor.Exit(this);
             }
         }
+        }
         
         /// <summary>
         ///   Event Hookup code.Handles wiring up the delegate to the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_LogMessageEventHandler</param>
-        public void add_LogMessage(_IDragDropHelperEvents_LogMessageEventHandler theDelegate)
+        public event _IDragDropHelperEvents_LogMessageEventHandler LogMessage
+        {
+        add
         {
             Monitor.Enter(this);
             try
@@ -750,7 +823,7 @@ namespace GarroVel
                 int dwCookie = 0;
                 this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
                 sinkHelper.m_dwCookie = dwCookie;
-                sinkHelper.m_LogMessageDelegate = theDelegate;
+                sinkHelper.m_LogMessageDelegate = value;
                 this.m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally
@@ -763,7 +836,7 @@ namespace GarroVel
         ///   Event Unhook code.Handles unwiring the delegate from the ConnectionPoint
         /// </summary>
         /// <param name="theDelegate"> Type: GarroVel._IDragDropHelperEvents_LogMessageEventHandler</param>
-        public void remove_LogMessage(_IDragDropHelperEvents_LogMessageEventHandler theDelegate)
+        remove
         {
             Monitor.Enter(this);
             try
@@ -780,7 +853,7 @@ namespace GarroVel
                             // The first sink whose LogMessage delegate equals the argument is
                             // removed.
                             if (((sinkHelper.m_LogMessageDelegate != null) 
-                                        && (sinkHelper.m_LogMessageDelegate.Equals(theDelegate) == true)))
+                                        && (sinkHelper.m_LogMessageDelegate.Equals(value) == true)))
                             {
                                 this.m_aEventSinkHelpers.RemoveAt(index);
                                 this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -804,6 +877,7 @@ namespace GarroVel
             {
                 Monitor.Exit(this);
             }
+        }
         }
     }
 }

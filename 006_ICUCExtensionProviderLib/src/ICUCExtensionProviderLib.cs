@@ -196,6 +196,14 @@ namespace ICUCExtensionProviderLib
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(6)]
 		public virtual extern void AddContactByAddress([In] int conversationHwnd, [In][MarshalAs(UnmanagedType.BStr)] string contactAddress);
+
+		public virtual extern event _IConversationEvents_OnConversationStartedEventHandler OnConversationStarted;
+
+		public virtual extern event _IConversationEvents_OnConversationEndedEventHandler OnConversationEnded;
+
+		public virtual extern event _IConversationEvents_OnConversationContactAddedEventHandler OnConversationContactAdded;
+
+		public virtual extern event _IConversationEvents_OnConversationContactRemovedEventHandler OnConversationContactRemoved;
 	}
 
 	/// <summary>

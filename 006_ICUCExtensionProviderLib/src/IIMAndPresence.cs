@@ -19,7 +19,7 @@ namespace ICUCExtensionProviderLib
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1)]
-		nint IsInstantMessagingCapable();
+		System.IntPtr IsInstantMessagingCapable();
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(2)]

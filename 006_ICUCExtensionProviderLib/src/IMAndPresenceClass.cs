@@ -21,7 +21,7 @@ namespace ICUCExtensionProviderLib
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1)]
 		public
-		virtual extern nint IsInstantMessagingCapable();
+		virtual extern System.IntPtr IsInstantMessagingCapable();
 
 		/// <summary>
 		/// Each member's DispId must match the type library, since late-bound callers dispatch by
@@ -118,5 +118,29 @@ namespace ICUCExtensionProviderLib
 		[return: MarshalAs(UnmanagedType.IDispatch)]
 		public
 		virtual extern object GetContactsForGroup([In][MarshalAs(UnmanagedType.BStr)] string groupName);
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnContactAddedToGroupEventHandler OnContactAddedToGroup;
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnContactRemovedFromGroupEventHandler OnContactRemovedFromGroup;
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnContactPresenceChangedEventHandler OnContactPresenceChanged;
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnGroupAddedEventHandler OnGroupAdded;
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnGroupRemovedEventHandler OnGroupRemoved;
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnMyPresenceStateChangedEventHandler OnMyPresenceStateChanged;
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnMyPhoneChangeEventHandler OnMyPhoneChange;
+
+		public
+		virtual extern event _IIMAndPresenceEvents_OnContactResolvedEventHandler OnContactResolved;
 	}
 }

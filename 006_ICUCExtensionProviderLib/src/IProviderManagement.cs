@@ -26,5 +26,15 @@ namespace ICUCExtensionProviderLib
 		[DispId(3)]
 		[return: MarshalAs(UnmanagedType.IDispatch)]
 		object GetLoggedInUser();
+
+		/// <summary>
+		/// Nonzero while the client is signed in.
+		/// </summary>
+		[DispId(4)]
+		int SignedIn
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			get;
+		}
 	}
 }

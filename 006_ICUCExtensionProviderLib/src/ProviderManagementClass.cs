@@ -31,5 +31,13 @@ namespace ICUCExtensionProviderLib
 		[return: MarshalAs(UnmanagedType.IDispatch)]
 		public
 		virtual extern object GetLoggedInUser();
+
+		[DispId(4)]
+		public
+		virtual extern int SignedIn
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			get;
+		}
 	}
 }

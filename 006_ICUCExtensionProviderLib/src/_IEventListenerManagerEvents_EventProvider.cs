@@ -53,7 +53,7 @@ namespace ICUCExtensionProviderLib
     /// </summary>
     public void Dispose()
     {
-      Finalize();
+      typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
       GC.SuppressFinalize(this);
     }
   }

@@ -45,7 +45,9 @@ namespace ICUCExtensionProviderLib
       m_aEventSinkHelpers = new ArrayList();
     }
 
-    public void add_OnContactAddedToGroup(_IIMAndPresenceEvents_OnContactAddedToGroupEventHandler handler)
+    public event _IIMAndPresenceEvents_OnContactAddedToGroupEventHandler OnContactAddedToGroup
+    {
+    add
     {
       // Locks on this instance so that adds and removes for all events are serialised against the
       // shared list and connection point.
@@ -63,7 +65,7 @@ namespace ICUCExtensionProviderLib
         // The handler is assigned after Advise succeeds. If Advise throws, nothing is added to the
         // list.
         tmp.m_dwCookie = cookie;
-        tmp.m_OnContactAddedToGroupDelegate = handler;
+        tmp.m_OnContactAddedToGroupDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -71,7 +73,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnContactAddedToGroup(_IIMAndPresenceEvents_OnContactAddedToGroupEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -85,7 +87,7 @@ namespace ICUCExtensionProviderLib
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
             // Only the first sink whose delegate equals the handler is removed. If no sink
             // matches, nothing changes.
-            if (tmp.m_OnContactAddedToGroupDelegate != null && ((Delegate) tmp.m_OnContactAddedToGroupDelegate).Equals(handler)) {
+            if (tmp.m_OnContactAddedToGroupDelegate != null && ((Delegate) tmp.m_OnContactAddedToGroupDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               // Other subscriptions remain, so the connection point stays in use. For example,
@@ -106,8 +108,11 @@ namespace ICUCExtensionProviderLib
         Monitor.Exit(this);
       }
     }
+    }
 
-    public void add_OnContactRemovedFromGroup(_IIMAndPresenceEvents_OnContactRemovedFromGroupEventHandler handler)
+    public event _IIMAndPresenceEvents_OnContactRemovedFromGroupEventHandler OnContactRemovedFromGroup
+    {
+    add
     {
       Monitor.Enter(this);
       try {
@@ -117,7 +122,7 @@ namespace ICUCExtensionProviderLib
         int cookie = 0;
         m_ConnectionPoint.Advise(tmp, out cookie);
         tmp.m_dwCookie = cookie;
-        tmp.m_OnContactRemovedFromGroupDelegate = handler;
+        tmp.m_OnContactRemovedFromGroupDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -125,7 +130,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnContactRemovedFromGroup(_IIMAndPresenceEvents_OnContactRemovedFromGroupEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -135,7 +140,7 @@ namespace ICUCExtensionProviderLib
           int Count = m_aEventSinkHelpers.Count;
           for (int Index = 0; Index < Count; ++Index) {
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
-            if (tmp.m_OnContactRemovedFromGroupDelegate != null && ((Delegate) tmp.m_OnContactRemovedFromGroupDelegate).Equals(handler)) {
+            if (tmp.m_OnContactRemovedFromGroupDelegate != null && ((Delegate) tmp.m_OnContactRemovedFromGroupDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               if (Count > 1)
@@ -152,8 +157,11 @@ namespace ICUCExtensionProviderLib
         Monitor.Exit(this);
       }
     }
+    }
 
-    public void add_OnContactPresenceChanged(_IIMAndPresenceEvents_OnContactPresenceChangedEventHandler handler)
+    public event _IIMAndPresenceEvents_OnContactPresenceChangedEventHandler OnContactPresenceChanged
+    {
+    add
     {
       Monitor.Enter(this);
       try {
@@ -163,7 +171,7 @@ namespace ICUCExtensionProviderLib
         int cookie = 0;
         m_ConnectionPoint.Advise(tmp, out cookie);
         tmp.m_dwCookie = cookie;
-        tmp.m_OnContactPresenceChangedDelegate = handler;
+        tmp.m_OnContactPresenceChangedDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -171,7 +179,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnContactPresenceChanged(_IIMAndPresenceEvents_OnContactPresenceChangedEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -180,7 +188,7 @@ namespace ICUCExtensionProviderLib
           int Count = m_aEventSinkHelpers.Count;
           for (int Index = 0; Index < Count; ++Index) {
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
-            if (tmp.m_OnContactPresenceChangedDelegate != null && ((Delegate) tmp.m_OnContactPresenceChangedDelegate).Equals(handler)) {
+            if (tmp.m_OnContactPresenceChangedDelegate != null && ((Delegate) tmp.m_OnContactPresenceChangedDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               if (Count > 1)
@@ -197,8 +205,11 @@ namespace ICUCExtensionProviderLib
         Monitor.Exit(this);
       }
     }
+    }
 
-    public void add_OnGroupAdded(_IIMAndPresenceEvents_OnGroupAddedEventHandler handler)
+    public event _IIMAndPresenceEvents_OnGroupAddedEventHandler OnGroupAdded
+    {
+    add
     {
       Monitor.Enter(this);
       try {
@@ -208,7 +219,7 @@ namespace ICUCExtensionProviderLib
         int cookie = 0;
         m_ConnectionPoint.Advise(tmp, out cookie);
         tmp.m_dwCookie = cookie;
-        tmp.m_OnGroupAddedDelegate = handler;
+        tmp.m_OnGroupAddedDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -216,7 +227,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnGroupAdded(_IIMAndPresenceEvents_OnGroupAddedEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -226,7 +237,7 @@ namespace ICUCExtensionProviderLib
           int Count = m_aEventSinkHelpers.Count;
           for (int Index = 0; Index < Count; ++Index) {
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
-            if (tmp.m_OnGroupAddedDelegate != null && ((Delegate) tmp.m_OnGroupAddedDelegate).Equals(handler)) {
+            if (tmp.m_OnGroupAddedDelegate != null && ((Delegate) tmp.m_OnGroupAddedDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               if (Count > 1)
@@ -243,8 +254,11 @@ namespace ICUCExtensionProviderLib
         Monitor.Exit(this);
       }
     }
+    }
 
-    public void add_OnGroupRemoved(_IIMAndPresenceEvents_OnGroupRemovedEventHandler handler)
+    public event _IIMAndPresenceEvents_OnGroupRemovedEventHandler OnGroupRemoved
+    {
+    add
     {
       Monitor.Enter(this);
       try {
@@ -254,7 +268,7 @@ namespace ICUCExtensionProviderLib
         int cookie = 0;
         m_ConnectionPoint.Advise(tmp, out cookie);
         tmp.m_dwCookie = cookie;
-        tmp.m_OnGroupRemovedDelegate = handler;
+        tmp.m_OnGroupRemovedDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -262,7 +276,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnGroupRemoved(_IIMAndPresenceEvents_OnGroupRemovedEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -272,7 +286,7 @@ namespace ICUCExtensionProviderLib
           int Count = m_aEventSinkHelpers.Count;
           for (int Index = 0; Index < Count; ++Index) {
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
-            if (tmp.m_OnGroupRemovedDelegate != null && ((Delegate) tmp.m_OnGroupRemovedDelegate).Equals(handler)) {
+            if (tmp.m_OnGroupRemovedDelegate != null && ((Delegate) tmp.m_OnGroupRemovedDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               if (Count > 1)
@@ -289,8 +303,11 @@ namespace ICUCExtensionProviderLib
         Monitor.Exit(this);
       }
     }
+    }
 
-    public void add_OnMyPresenceStateChanged(_IIMAndPresenceEvents_OnMyPresenceStateChangedEventHandler handler)
+    public event _IIMAndPresenceEvents_OnMyPresenceStateChangedEventHandler OnMyPresenceStateChanged
+    {
+    add
     {
       Monitor.Enter(this);
       try {
@@ -300,7 +317,7 @@ namespace ICUCExtensionProviderLib
         int cookie = 0;
         m_ConnectionPoint.Advise(tmp, out cookie);
         tmp.m_dwCookie = cookie;
-        tmp.m_OnMyPresenceStateChangedDelegate = handler;
+        tmp.m_OnMyPresenceStateChangedDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -308,7 +325,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnMyPresenceStateChanged(_IIMAndPresenceEvents_OnMyPresenceStateChangedEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -318,7 +335,7 @@ namespace ICUCExtensionProviderLib
           int Count = m_aEventSinkHelpers.Count;
           for (int Index = 0; Index < Count; ++Index) {
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
-            if (tmp.m_OnMyPresenceStateChangedDelegate != null && ((Delegate) tmp.m_OnMyPresenceStateChangedDelegate).Equals(handler)) {
+            if (tmp.m_OnMyPresenceStateChangedDelegate != null && ((Delegate) tmp.m_OnMyPresenceStateChangedDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               if (Count > 1)
@@ -335,8 +352,11 @@ namespace ICUCExtensionProviderLib
         Monitor.Exit(this);
       }
     }
+    }
 
-    public void add_OnMyPhoneChange(_IIMAndPresenceEvents_OnMyPhoneChangeEventHandler handler)
+    public event _IIMAndPresenceEvents_OnMyPhoneChangeEventHandler OnMyPhoneChange
+    {
+    add
     {
       Monitor.Enter(this);
       try {
@@ -346,7 +366,7 @@ namespace ICUCExtensionProviderLib
         int cookie = 0;
         m_ConnectionPoint.Advise(tmp, out cookie);
         tmp.m_dwCookie = cookie;
-        tmp.m_OnMyPhoneChangeDelegate = handler;
+        tmp.m_OnMyPhoneChangeDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -354,7 +374,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnMyPhoneChange(_IIMAndPresenceEvents_OnMyPhoneChangeEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -364,7 +384,7 @@ namespace ICUCExtensionProviderLib
           int Count = m_aEventSinkHelpers.Count;
           for (int Index = 0; Index < Count; ++Index) {
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
-            if (tmp.m_OnMyPhoneChangeDelegate != null && ((Delegate) tmp.m_OnMyPhoneChangeDelegate).Equals(handler)) {
+            if (tmp.m_OnMyPhoneChangeDelegate != null && ((Delegate) tmp.m_OnMyPhoneChangeDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               if (Count > 1)
@@ -381,8 +401,11 @@ namespace ICUCExtensionProviderLib
         Monitor.Exit(this);
       }
     }
+    }
 
-    public void add_OnContactResolved(_IIMAndPresenceEvents_OnContactResolvedEventHandler handler)
+    public event _IIMAndPresenceEvents_OnContactResolvedEventHandler OnContactResolved
+    {
+    add
     {
       Monitor.Enter(this);
       try {
@@ -392,7 +415,7 @@ namespace ICUCExtensionProviderLib
         int cookie = 0;
         m_ConnectionPoint.Advise(tmp, out cookie);
         tmp.m_dwCookie = cookie;
-        tmp.m_OnContactResolvedDelegate = handler;
+        tmp.m_OnContactResolvedDelegate = value;
         m_aEventSinkHelpers.Add(tmp);
       }
       finally {
@@ -400,7 +423,7 @@ namespace ICUCExtensionProviderLib
       }
     }
 
-    public void remove_OnContactResolved(_IIMAndPresenceEvents_OnContactResolvedEventHandler handler)
+    remove
     {
       Monitor.Enter(this);
       try {
@@ -410,7 +433,7 @@ namespace ICUCExtensionProviderLib
           int Count = m_aEventSinkHelpers.Count;
           for (int Index = 0; Index < Count; ++Index) {
             _IIMAndPresenceEvents_SinkHelper tmp = (_IIMAndPresenceEvents_SinkHelper) m_aEventSinkHelpers[Index];
-            if (tmp.m_OnContactResolvedDelegate != null && ((Delegate) tmp.m_OnContactResolvedDelegate).Equals(handler)) {
+            if (tmp.m_OnContactResolvedDelegate != null && ((Delegate) tmp.m_OnContactResolvedDelegate).Equals(value)) {
               m_aEventSinkHelpers.RemoveAt(Index);
               m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
               if (Count > 1)
@@ -426,6 +449,7 @@ namespace ICUCExtensionProviderLib
       finally {
         Monitor.Exit(this);
       }
+    }
     }
 
     /// <summary>
@@ -441,7 +465,7 @@ namespace ICUCExtensionProviderLib
     /// </summary>
     public void Dispose()
     {
-      Finalize();
+      typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
       GC.SuppressFinalize(this);
     }
   }
