@@ -2,13 +2,10 @@ using System;
 using System.ServiceModel;
 using Calranex.Uc.Clients.Common;
 using System.Threading;
-using Calranex.Uc.Clients.Common.ServiceAdaptors.Configurations;
 using System.Reflection;
-using Calranex.Uc.Clients.Common.ServiceAdaptors.Channels;
 using System.Xml.Serialization;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Logging;  
-using Calranex.Uc.Clients.Common.ServiceAdaptors.Properties;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 {

@@ -8,6 +8,7 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities;
+using AudioDevice = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService.AudioDevice;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 {

@@ -14,6 +14,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     using System.ServiceModel;
     using System.Text;
     using System.Threading;
+    using PhoneMode = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService.PhoneMode;
 
     /// <summary>
     /// Device Adaptor manages communications with all services exposed

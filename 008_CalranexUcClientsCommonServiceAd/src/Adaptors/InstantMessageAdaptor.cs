@@ -12,6 +12,8 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using ServiceClient = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService;
 using CallbackListener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageCapability;
 using CallbackChatRoomBookmark = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.ChatRoomBookmark;
+using ChatRoomBookmark = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.ChatRoomBookmark;
+using InstantMessageContent = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 {

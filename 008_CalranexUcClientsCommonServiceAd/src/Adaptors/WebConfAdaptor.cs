@@ -12,6 +12,8 @@ using System.ServiceModel;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
+using MeetingInfo = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService.MeetingInfo;
+using MeetingSummary = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService.MeetingSummary;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 {
@@ -704,6 +706,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         /// </summary>
         public event EventHandler<WebConferenceCreatedEventArgs> OnWebConferenceCreated;
 
+        /// <summary>
+        /// Event that is raised when the server alerts the client about a meeting
+        /// </summary>
+        public event EventHandler<MeetingAlertEventArgs> OnMeetingAlert;
+
         #endregion Event Declarations
 
         #region Event Raising
@@ -830,6 +837,25 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 log.Warn(msg);
             }
             log.Info("Exiting WebConfAdaptor.RaiseOnWebConferenceCreated");
+        }
+
+        /// <summary>
+        /// This method is called when the server alerts the client about a meeting
+        /// </summary>
+        internal void RaiseOnMeetingAlert(MeetingAlertEventArgs eventArgs)
+        {
+            log.Info("Entering WebConfAdaptor.RaiseOnMeetingAlert");
+            if (OnMeetingAlert != null)
+            {
+                OnMeetingAlert(this, eventArgs);
+            }
+            else
+            {
+                string msg = "Cannot publish event for WebConfAdaptor.OnMeetingAlert, no Handler set up to receive event. ";
+                AdaptorManager.Instance.PushMessageToBackBridge(msg);
+                log.Warn(msg);
+            }
+            log.Info("Exiting WebConfAdaptor.RaiseOnMeetingAlert");
         }
         #endregion Event Raising
 

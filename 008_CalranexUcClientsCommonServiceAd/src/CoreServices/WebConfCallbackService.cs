@@ -252,6 +252,33 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CoreServices
             }
         }
 
+
+        /// <summary>
+        /// Queues an alert for a meeting as a WEBCONF_MEETING_ALERT event.
+        /// </summary>
+        public void onMeetingAlert(onMeetingAlert request)
+        {
+            // Check that this is one we want
+            if (!IsValidRequester(OperationContext.Current))
+            {
+                return;
+            }
+
+            if (ContextManager.Instance.ClientId == request.clientId)
+            {
+                MeetingAlertEventArgs meetingAlertEvent = new MeetingAlertEventArgs(request.meetingDetails);
+                EventQueueManager.AddItem(request.sequenceNumber, "WEBCONF_MEETING_ALERT", meetingAlertEvent);
+                if (log.IsDebugEnabled)
+                {
+                    log.Debug("WebConfCallbackService.onMeetingAlert. [MeetingKey = " + (request.meetingDetails != null && request.meetingDetails.meetingSummary != null ? request.meetingDetails.meetingSummary.meetingKey : null) + "]");
+                }
+            }
+            else
+            {
+                log.Fatal("Incorrect ID received for callback WebConfCallbackService.onMeetingAlert. [Expected = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "][Actual = " + request.clientId + "]");
+            }
+        }
+
         #endregion
     }
 }

@@ -7,7 +7,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
     /// </summary>
     public class ConfigDataCreatedEventArgs : EventArgs
     {
-        Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType ctype;
+        Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType ctype;
         string key;
         /// <summary>
         /// The key and value are plain strings, stored with no validation, so null or empty values
@@ -18,7 +18,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
         /// <param name="ctype">Config data type</param>
         /// <param name="key">Key</param>
         /// <param name="value">Value</param>
-        public ConfigDataCreatedEventArgs(Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType ctype, string key, string value)
+        public ConfigDataCreatedEventArgs(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType ctype, string key, string value)
         {
             this.ctype = ctype;
             this.key = key;
@@ -29,7 +29,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
         /// <summary>
         /// Config data type
         /// </summary>
-        public Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType Ctype
+        public Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType Ctype
         {
             get
             {

@@ -7,7 +7,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
     /// </summary>
     public class ConfigDataDeletedEventArgs : EventArgs
     {
-        Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType ctype;
+        Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType ctype;
         /// <summary>
         /// Delete events carry only the type and key, with no value.
         /// </summary>
@@ -15,7 +15,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
 
         /// <param name="ctype">Config data type</param>
         /// <param name="key">Key</param>
-        public ConfigDataDeletedEventArgs(Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType ctype, string key)
+        public ConfigDataDeletedEventArgs(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType ctype, string key)
         {
             this.ctype = ctype;
             // Neither value is validated.
@@ -25,7 +25,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
         /// <summary>
         /// Config data type
         /// </summary>
-        public Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType Ctype
+        public Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType Ctype
         {
             get
             {

@@ -7,7 +7,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
     /// </summary>
     public class ConfigDataUpdatedEventArgs : EventArgs
     {
-        Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType ctype;
+        Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType ctype;
         string key;
         /// <summary>
         /// Same shape as the created event, but this one reports a change to an existing entry.
@@ -17,7 +17,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
         /// <param name="ctype">Config data type</param>
         /// <param name="key">Key</param>
         /// <param name="value">Value</param>
-        public ConfigDataUpdatedEventArgs(Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType ctype, string key, string value)
+        public ConfigDataUpdatedEventArgs(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType ctype, string key, string value)
         {
             this.ctype = ctype;
             this.key = key;
@@ -28,7 +28,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Events
         /// <summary>
         /// Config data type
         /// </summary>
-        public Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType Ctype
+        public Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType Ctype
         {
             get
             {

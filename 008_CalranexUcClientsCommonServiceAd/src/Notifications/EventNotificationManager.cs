@@ -301,6 +301,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Notifications
         internal delegate void RaiseOnWebConfSnapshot(WebConfSnapshotEventArgs eventArgs);
 
         internal delegate void RaiseOnWebConferenceCreated(WebConferenceCreatedEventArgs eventArgs);
+
+        internal delegate void RaiseOnWebConfMeetingAlert(MeetingAlertEventArgs eventArgs);
         #endregion
 
         /// <summary>
@@ -476,6 +478,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Notifications
             this.eventDelegates.Add("WEBCONF_SNAP_SHOT", new RaiseOnWebConfSnapshot(WebConfAdaptor.Instance.RaiseOnWebConfSnapshot));
             this.eventDelegates.Add("WEBCONF_CAPABILITIES_UPDATED", new RaiseOnWebConfCapabilitiesUpdated(WebConfAdaptor.Instance.RaiseOnWebConfCapabilitiesUpdated));
             this.eventDelegates.Add("WEBCONF_CONF_CREATED", new RaiseOnWebConferenceCreated(WebConfAdaptor.Instance.RaiseOnWebConferenceCreated));
+            this.eventDelegates.Add("WEBCONF_MEETING_ALERT", new RaiseOnWebConfMeetingAlert(WebConfAdaptor.Instance.RaiseOnMeetingAlert));
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using ConfigDataType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType;
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService {
     using System.Diagnostics;
     using System.Xml.Serialization;
@@ -84,7 +85,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigSer
         
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://client.config.v2.soap.uc.calranex.com", Order=2)]
-        public Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType configType;
+        public Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType configType;
         
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://client.config.v2.soap.uc.calranex.com", Order=3)]
@@ -97,7 +98,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigSer
         public onConfigDataCreated() {
         }
         
-        public onConfigDataCreated(int sequenceNumber, string clientId, Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType configType, string key, string value) {
+        public onConfigDataCreated(int sequenceNumber, string clientId, Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType configType, string key, string value) {
             this.sequenceNumber = sequenceNumber;
             this.clientId = clientId;
             this.configType = configType;
@@ -121,7 +122,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigSer
         
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://client.config.v2.soap.uc.calranex.com", Order=2)]
-        public Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType configType;
+        public Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType configType;
         
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://client.config.v2.soap.uc.calranex.com", Order=3)]
@@ -130,7 +131,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigSer
         public onConfigDataDeleted() {
         }
         
-        public onConfigDataDeleted(int sequenceNumber, string clientId, Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType configType, string key) {
+        public onConfigDataDeleted(int sequenceNumber, string clientId, Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType configType, string key) {
             this.sequenceNumber = sequenceNumber;
             this.clientId = clientId;
             this.configType = configType;
@@ -153,7 +154,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigSer
         
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://client.config.v2.soap.uc.calranex.com", Order=2)]
-        public Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType configType;
+        public Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType configType;
         
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://client.config.v2.soap.uc.calranex.com", Order=3)]
@@ -166,7 +167,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigSer
         public onConfigDataUpdated() {
         }
         
-        public onConfigDataUpdated(int sequenceNumber, string clientId, Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConfigService.ConfigDataType configType, string key, string value) {
+        public onConfigDataUpdated(int sequenceNumber, string clientId, Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType configType, string key, string value) {
             this.sequenceNumber = sequenceNumber;
             this.clientId = clientId;
             this.configType = configType;

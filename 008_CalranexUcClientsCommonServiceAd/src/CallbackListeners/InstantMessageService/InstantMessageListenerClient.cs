@@ -800,4 +800,198 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMe
             }
         }
     }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [MessageContractAttribute(WrapperName="onDNDNoNotifyEnabledUpdated", WrapperNamespace="http://client.instantmessage.v2.soap.uc.calranex.com", 
+                IsWrapped=true)]
+    public partial class onDNDNoNotifyEnabledUpdated : object {
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [MessageBodyMemberAttribute(Namespace="http://client.instantmessage.v2.soap.uc.calranex.com", Order=0)]
+        public int sequenceNumber;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [MessageBodyMemberAttribute(Namespace="http://client.instantmessage.v2.soap.uc.calranex.com", Order=1)]
+        public string clientId;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [MessageBodyMemberAttribute(Namespace="http://client.instantmessage.v2.soap.uc.calranex.com", Order=2)]
+        public bool enabled;
+        
+        public onDNDNoNotifyEnabledUpdated() {
+        }
+        
+        public onDNDNoNotifyEnabledUpdated(int sequenceNumber, string clientId, bool enabled) {
+            this.sequenceNumber = sequenceNumber;
+            this.clientId = clientId;
+            this.enabled = enabled;
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public interface InstantMessageCallbackListenerChannel : CallbackListeners.InstantMessageService.InstantMessageCallbackListener, System.ServiceModel.IClientChannel {
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public partial class InstantMessageCallbackListenerClient : ClientBase<CallbackListeners.InstantMessageService.InstantMessageCallbackListener>, CallbackListeners.InstantMessageService.InstantMessageCallbackListener {
+        
+        public InstantMessageCallbackListenerClient() {
+        }
+        
+        public InstantMessageCallbackListenerClient(string endpointConfigurationName) : 
+                base(endpointConfigurationName) {
+        }
+        
+        public InstantMessageCallbackListenerClient(string endpointConfigurationName, string remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        public InstantMessageCallbackListenerClient(string endpointConfigurationName, EndpointAddress remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        public InstantMessageCallbackListenerClient(System.ServiceModel.Channels.Binding binding, EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onError(onError request) {
+            base.Channel.onError(request);
+        }
+        
+        public void onError(int sequenceNumber, string clientId, Error Error) {
+            onError inValue = new onError();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.Error = Error;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onError(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onInstantMessageMaxMessageSizeUpdated(onInstantMessageMaxMessageSizeUpdated request) {
+            base.Channel.onInstantMessageMaxMessageSizeUpdated(request);
+        }
+        
+        public void onInstantMessageMaxMessageSizeUpdated(int sequenceNumber, string clientId, int maxMessageSize) {
+            onInstantMessageMaxMessageSizeUpdated inValue = new onInstantMessageMaxMessageSizeUpdated();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.maxMessageSize = maxMessageSize;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onInstantMessageMaxMessageSizeUpdated(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onIsCopyPasteEnabledUpdated(onIsCopyPasteEnabledUpdated request) {
+            base.Channel.onIsCopyPasteEnabledUpdated(request);
+        }
+        
+        public void onIsCopyPasteEnabledUpdated(int sequenceNumber, string clientId, bool isEnabled) {
+            onIsCopyPasteEnabledUpdated inValue = new onIsCopyPasteEnabledUpdated();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.isEnabled = isEnabled;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onIsCopyPasteEnabledUpdated(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onChatRoomBookmarksAdded(onChatRoomBookmarksAdded request) {
+            base.Channel.onChatRoomBookmarksAdded(request);
+        }
+        
+        public void onChatRoomBookmarksAdded(int sequenceNumber, string clientId, ChatRoomBookmark[] chatRoomBookmarks) {
+            onChatRoomBookmarksAdded inValue = new onChatRoomBookmarksAdded();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.chatRoomBookmarks = chatRoomBookmarks;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onChatRoomBookmarksAdded(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onChatRoomBookmarkRemoved(onChatRoomBookmarkRemoved request) {
+            base.Channel.onChatRoomBookmarkRemoved(request);
+        }
+        
+        public void onChatRoomBookmarkRemoved(int sequenceNumber, string clientId, ChatRoomBookmark chatRoomBookmark) {
+            onChatRoomBookmarkRemoved inValue = new onChatRoomBookmarkRemoved();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.chatRoomBookmark = chatRoomBookmark;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onChatRoomBookmarkRemoved(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onCapabilitiesUpdated(onCapabilitiesUpdated request) {
+            base.Channel.onCapabilitiesUpdated(request);
+        }
+        
+        public void onCapabilitiesUpdated(int sequenceNumber, string clientId, InstantMessageCapability[] capabilities) {
+            onCapabilitiesUpdated inValue = new onCapabilitiesUpdated();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.capabilities = capabilities;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onCapabilitiesUpdated(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onInstantMessageSnapshot(onInstantMessageSnapshot request) {
+            base.Channel.onInstantMessageSnapshot(request);
+        }
+        
+        public void onInstantMessageSnapshot(int sequenceNumber, string clientId, InstantMessageData instantMessageData, InstantMessageCapability[] capabilities) {
+            onInstantMessageSnapshot inValue = new onInstantMessageSnapshot();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.instantMessageData = instantMessageData;
+            inValue.capabilities = capabilities;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onInstantMessageSnapshot(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onIsTypingIndicator(onIsTypingIndicator request) {
+            base.Channel.onIsTypingIndicator(request);
+        }
+        
+        public void onIsTypingIndicator(int sequenceNumber, string clientId, string conversationId, string participantId, bool isTyping) {
+            onIsTypingIndicator inValue = new onIsTypingIndicator();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.conversationId = conversationId;
+            inValue.participantId = participantId;
+            inValue.isTyping = isTyping;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onIsTypingIndicator(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onInstantMessagesAdded(onInstantMessagesAdded request) {
+            base.Channel.onInstantMessagesAdded(request);
+        }
+        
+        public void onInstantMessagesAdded(int sequenceNumber, string clientId, string conversationId, InstantMessage[] instantmessages) {
+            onInstantMessagesAdded inValue = new onInstantMessagesAdded();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.conversationId = conversationId;
+            inValue.instantmessages = instantmessages;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onInstantMessagesAdded(inValue);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        void CallbackListeners.InstantMessageService.InstantMessageCallbackListener.onDNDNoNotifyEnabledUpdated(onDNDNoNotifyEnabledUpdated request) {
+            base.Channel.onDNDNoNotifyEnabledUpdated(request);
+        }
+        
+        public void onDNDNoNotifyEnabledUpdated(int sequenceNumber, string clientId, bool enabled) {
+            onDNDNoNotifyEnabledUpdated inValue = new onDNDNoNotifyEnabledUpdated();
+            inValue.sequenceNumber = sequenceNumber;
+            inValue.clientId = clientId;
+            inValue.enabled = enabled;
+            ((CallbackListeners.InstantMessageService.InstantMessageCallbackListener)(this)).onDNDNoNotifyEnabledUpdated(inValue);
+        }
+    }
 }

@@ -121,4 +121,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneServ
         
         UNKNOWN,
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://phone.v2.soap.uc.cisco.com/types")]
+    public enum ResetReason {
+        PHONE_MODE_CHANGE,
+        NEW_DEVICE_SELECTED,
+        UCM_RESET,
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://phone.v2.soap.uc.cisco.com/types")]
+    public enum PhoneCapability {
+        ENABLE_DO_NOT_DISTURB,
+        DISABLE_DO_NOT_DISTURB,
+        SET_MOBILITY,
+    }
 }

@@ -29,6 +29,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneServ
         
         [OperationContractAttribute(Action="urn:onDefaultLineUpdated", ReplyAction="*")]
         void onDefaultLineUpdated(onDefaultLineUpdated request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://client.phone.v2.soap.uc.cisco.com/onDoNotDisturbUpdated", IsOneWay=true)]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
+        void onDoNotDisturbUpdated(onDoNotDisturbUpdated request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://client.phone.v2.soap.uc.cisco.com/onCallParked", IsOneWay=true)]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
+        void onCallParked(onCallParked request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://client.phone.v2.soap.uc.cisco.com/onCapabilitiesUpdated", IsOneWay=true)]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
+        void onCapabilitiesUpdated(onCapabilitiesUpdated request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://client.phone.v2.soap.uc.cisco.com/onCallAuthorizationCodeExpected", IsOneWay=true)]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
+        void onCallAuthorizationCodeExpected(onCallAuthorizationCodeExpected request);
     }
     
     /// <remarks/>
@@ -766,7 +782,6 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneServ
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     public interface PhoneCallbackListenerChannel : Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.PhoneCallbackListener, System.ServiceModel.IClientChannel {
     }

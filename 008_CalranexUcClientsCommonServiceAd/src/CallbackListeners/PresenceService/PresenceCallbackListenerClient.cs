@@ -582,3 +582,319 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceS
         }
     }
 }
+
+namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService
+{
+    using System;
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    using System.CodeDom.Compiler;
+    using System.ServiceModel;
+    using System.ComponentModel;
+
+    [DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://v2.soap.uc.calranex.com/Base")]
+    public class Error
+    {
+        
+        private int codeField;
+        
+        private ErrorDetail[] detailsField;
+        
+        [XmlElementAttribute(Order=0)]
+        public int code
+        {
+            get
+            {
+                return this.codeField;
+            }
+            set
+            {
+                this.codeField = value;
+            }
+        }
+        
+        [XmlElementAttribute("details", Order=1)]
+        public ErrorDetail[] details
+        {
+            get
+            {
+                return this.detailsField;
+            }
+            set
+            {
+                this.detailsField = value;
+            }
+        }
+    }
+    
+    [DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://v2.soap.uc.calranex.com/Base")]
+    public class ErrorDetail
+    {
+        
+        private string keyField;
+        
+        private string valueField;
+        
+        [XmlElementAttribute(Order=0)]
+        public string key
+        {
+            get
+            {
+                return this.keyField;
+            }
+            set
+            {
+                this.keyField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=1)]
+        public string value
+        {
+            get
+            {
+                return this.valueField;
+            }
+            set
+            {
+                this.valueField = value;
+            }
+        }
+    }
+    [DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://presence.v2.soap.uc.calranex.com/types")]
+    public class PresenceDetails
+    {
+        
+        private PresenceState presenceStateField;
+        
+        private string messageField;
+        
+        private PhoneState onThePhoneField;
+        
+        private bool inMeetingField;
+        
+        private bool isManualField;
+        
+        [XmlElementAttribute(Order=0)]
+        public PresenceState presenceState
+        {
+            get
+            {
+                return this.presenceStateField;
+            }
+            set
+            {
+                this.presenceStateField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=1)]
+        public string message
+        {
+            get
+            {
+                return this.messageField;
+            }
+            set
+            {
+                this.messageField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=2)]
+        public PhoneState onThePhone
+        {
+            get
+            {
+                return this.onThePhoneField;
+            }
+            set
+            {
+                this.onThePhoneField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=3)]
+        public bool inMeeting
+        {
+            get
+            {
+                return this.inMeetingField;
+            }
+            set
+            {
+                this.inMeetingField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=4)]
+        public bool isManual
+        {
+            get
+            {
+                return this.isManualField;
+            }
+            set
+            {
+                this.isManualField = value;
+            }
+        }
+    }
+    
+    [DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://presence.v2.soap.uc.calranex.com/types")]
+    public class PrivacyEntry
+    {
+        
+        private PrivacyEntryType privacyEntryTypeField;
+        
+        private string valueField;
+        
+        private bool allowedField;
+        
+        [XmlElementAttribute(Order=0)]
+        public PrivacyEntryType privacyEntryType
+        {
+            get
+            {
+                return this.privacyEntryTypeField;
+            }
+            set
+            {
+                this.privacyEntryTypeField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=1)]
+        public string value
+        {
+            get
+            {
+                return this.valueField;
+            }
+            set
+            {
+                this.valueField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=2)]
+        public bool allowed
+        {
+            get
+            {
+                return this.allowedField;
+            }
+            set
+            {
+                this.allowedField = value;
+            }
+        }
+    }
+    [DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://presence.v2.soap.uc.calranex.com/types")]
+    public class CustomPresenceState
+    {
+        
+        private PresenceState stateField;
+        
+        private string messageField;
+        
+        [XmlElementAttribute(Order=0)]
+        public PresenceState state
+        {
+            get
+            {
+                return this.stateField;
+            }
+            set
+            {
+                this.stateField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Order=1)]
+        public string message
+        {
+            get
+            {
+                return this.messageField;
+            }
+            set
+            {
+                this.messageField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://presence.v2.soap.uc.cisco.com/types")]
+    public enum PrivacyEntryType
+    {
+        CONTACT_ID, 
+        DOMAIN
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://presence.v2.soap.uc.cisco.com/types")]
+    public enum PhoneState
+    {
+        ON_HOOK, 
+        OFF_HOOK, 
+        UNKNOWN
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://presence.v2.soap.uc.cisco.com/types")]
+    public enum PhonePresenceOptionType
+    {
+        ALWAYS, 
+        NEVER, 
+        WHEN_LOGGED_IN
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://presence.v2.soap.uc.cisco.com/types")]
+    public enum PresenceCapability
+    {
+        PRESENCE_OPTIONS_CONFIG, 
+        SET_CALENDAR_INTEGRATION, 
+        BASIC_PRESENCE, 
+        ADVANCED_PRESENCE
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://presence.v2.soap.uc.cisco.com/types")]
+    public enum PresenceState
+    {
+        AVAILABLE, 
+        AWAY, 
+        BUSY, 
+        DND, 
+        UNAVAILABLE, 
+        UNKNOWN
+    }
+}

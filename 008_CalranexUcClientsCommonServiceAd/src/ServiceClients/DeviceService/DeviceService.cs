@@ -1,3 +1,4 @@
+using Error = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.Error;
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]

@@ -1,3 +1,4 @@
+using ChatRoomBookmark = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.ChatRoomBookmark;
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -1,3 +1,4 @@
+using Error = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.Error;
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService
 {
     [System.ServiceModel.ServiceContractAttribute(Namespace="http://service.voicemail.v2.soap.uc.calranex.com", ConfigurationName="Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService.VoiceMailService")]
