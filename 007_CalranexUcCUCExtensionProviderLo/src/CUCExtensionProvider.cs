@@ -54,7 +54,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             ContactGroupsChangedEventHandler = new NotifyCollectionChangedEventHandler(OnContactGroupsChanged);
             if (ServicesClient.Instance.ContactManager != null && ServicesClient.Instance.ContactManager.ContactGroups != null)
             {
-                ServicesClient.Instance.ContactManager.ContactGroups.CollectionChanged += ContactGroupsChangedEventHandler;
+                ((INotifyCollectionChanged)ServicesClient.Instance.ContactManager.ContactGroups).CollectionChanged += ContactGroupsChangedEventHandler;
 
                 foreach (var group in ServicesClient.Instance.ContactManager.ContactGroups)
                 {
@@ -66,7 +66,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                         ContactsChangedEventHandler = new NotifyCollectionChangedEventHandler(OnContactsChanged);
                         // A group whose Contacts is null throws here. The exception is caught per
                         // group, so the remaining groups are still subscribed.
-                        group.Contacts.CollectionChanged += ContactsChangedEventHandler;
+                        ((INotifyCollectionChanged)group.Contacts).CollectionChanged += ContactsChangedEventHandler;
                     }
                     catch (NullReferenceException)
                     {
@@ -104,7 +104,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                         // A new delegate equal by target and method is enough to remove the
                         // subscription made in the constructor or in OnContactGroupsChanged.
                         ContactsChangedEventHandler = new NotifyCollectionChangedEventHandler(OnContactsChanged);
-                        group.Contacts.CollectionChanged -= ContactsChangedEventHandler;
+                        ((INotifyCollectionChanged)group.Contacts).CollectionChanged -= ContactsChangedEventHandler;
                     }
                     catch (NullReferenceException)
                     {
@@ -1418,7 +1418,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                                 ContactsChangedEventHandler = new NotifyCollectionChangedEventHandler(OnContactsChanged);
                                 if (group != null && group.Contacts != null)
                                 {
-                                    group.Contacts.CollectionChanged += ContactsChangedEventHandler;
+                                    ((INotifyCollectionChanged)group.Contacts).CollectionChanged += ContactsChangedEventHandler;
                                 }
                             }
                             catch (NullReferenceException)
@@ -1439,7 +1439,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                                 ContactsChangedEventHandler = new NotifyCollectionChangedEventHandler(OnContactsChanged);
                                 if (group != null && group.Contacts != null)
                                 {
-                                    group.Contacts.CollectionChanged -= ContactsChangedEventHandler;
+                                    ((INotifyCollectionChanged)group.Contacts).CollectionChanged -= ContactsChangedEventHandler;
                                 }
                             }
                             catch (NullReferenceException)
@@ -1496,7 +1496,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 {
                     // Subscribing here as well as in the constructor is not deduplicated by the
                     // event, so both subscriptions deliver each change.
-                    ServicesClient.Instance.ContactManager.ContactGroups.CollectionChanged += ContactGroupsChangedEventHandler;
+                    ((INotifyCollectionChanged)ServicesClient.Instance.ContactManager.ContactGroups).CollectionChanged += ContactGroupsChangedEventHandler;
 
                     foreach (var group in ServicesClient.Instance.ContactManager.ContactGroups)
                     {
@@ -1507,7 +1507,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                                 ContactsChangedEventHandler = new NotifyCollectionChangedEventHandler(OnContactsChanged);
                                 if (group != null && group.Contacts != null)
                                 {
-                                    group.Contacts.CollectionChanged += ContactsChangedEventHandler;
+                                    ((INotifyCollectionChanged)group.Contacts).CollectionChanged += ContactsChangedEventHandler;
                                 }
                             }
                             catch (NullReferenceException)
@@ -1535,7 +1535,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 {
                     // One removal takes off one matching subscription. Any other subscription with
                     // the same target and method, such as the constructor's, stays attached.
-                    ServicesClient.Instance.ContactManager.ContactGroups.CollectionChanged -= ContactGroupsChangedEventHandler;
+                    ((INotifyCollectionChanged)ServicesClient.Instance.ContactManager.ContactGroups).CollectionChanged -= ContactGroupsChangedEventHandler;
 
                     foreach (var group in ServicesClient.Instance.ContactManager.ContactGroups)
                     {
@@ -1546,7 +1546,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                                 ContactsChangedEventHandler = new NotifyCollectionChangedEventHandler(OnContactsChanged);
                                 if (group != null && group.Contacts != null)
                                 {
-                                    group.Contacts.CollectionChanged -= ContactsChangedEventHandler;
+                                    ((INotifyCollectionChanged)group.Contacts).CollectionChanged -= ContactsChangedEventHandler;
                                 }
                             }
                             catch (NullReferenceException)

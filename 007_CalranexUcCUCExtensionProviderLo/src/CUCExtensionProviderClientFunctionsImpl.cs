@@ -7,6 +7,7 @@ using System.Windows.Threading;
 
 using log4net;
 using ICUCExtensionProviderLib;
+using ILog = log4net.ILog;
 
 using Calranex.Uc.CUCExtensionProvider.LocalServer.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
@@ -293,6 +294,39 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 logger.Debug("Calling ContactResolved");
                 ContactResolved(contact);
             }
+        }
+
+        /// <summary>
+        /// Signed in while the services client has a client user.
+        /// </summary>
+        public virtual bool IsSignedIn()
+        {
+            return GetLoggedInUser() != null;
+        }
+
+        /// <summary>
+        /// Signing in and out, adding a contact and showing the dialpad or the failure dialog need
+        /// the hosting client's session and windows, so these do nothing here and the client
+        /// overrides them.
+        /// </summary>
+        public virtual void Signin()
+        {
+        }
+
+        public virtual void Signout()
+        {
+        }
+
+        public virtual void AddContact(string contact)
+        {
+        }
+
+        public virtual void ShowDialpad()
+        {
+        }
+
+        public virtual void ShowStartConversationFailureDialog()
+        {
         }
 
         public virtual ContactImpl GetLoggedInUser()
@@ -666,7 +700,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
         {
             logger.Debug("Start voice call");
 
-            return StartCall(address, MediaType.Audio);
+            return StartCall(address, MediaType.Voice);
         }
 
         public virtual object StartVideoCall(string address)
@@ -713,7 +747,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                         {
                             //initiate a video call
                             party = new Participant(contact, new Media[]{
-                                new Media(MediaType.Audio, contact.DefaultPhoneNumber.Number),
+                                new Media(MediaType.Voice, contact.DefaultPhoneNumber.Number),
                                 new Media(MediaType.Video, null)});
                         }
                         else
@@ -735,7 +769,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                         if (mediaType == MediaType.Video)
                         {
                             party = new Participant(null, new Media[]{
-                                new Media(MediaType.Audio, address),
+                                new Media(MediaType.Voice, address),
                                 new Media(MediaType.Video, null)});
                         }
                         else
@@ -768,7 +802,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 {
                     // The address is copied before it is handed to the participant.
                     Participant party = new Participant(null, new Media(
-                        MediaType.Message,
+                        MediaType.IM,
                         string.Copy(address)));
 
                     conversationId = ServicesClient.Instance.ConversationManager.StartSyncConversation(new Participant[] { party });
@@ -792,7 +826,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 delegate
                 {
                     Participant party = new Participant(servicesClientContact, new Media(
-                        MediaType.Message,
+                        MediaType.IM,
                         servicesClientContact.Uri));
 
                     conversationId = ServicesClient.Instance.ConversationManager.StartSyncConversation(new Participant[] { party });
@@ -830,14 +864,14 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                             string addr = (String)obj;
                             Calranex.Uc.Clients.Common.WpfServicesClient.Data.Contact resolvedContact = ServicesClient.Instance.ContactManager.GetContactByUri(addr);
 
-                            party = new Participant(resolvedContact, new Media(MediaType.Message, addr));
+                            party = new Participant(resolvedContact, new Media(MediaType.IM, addr));
 
                         }
                         else if (obj is ContactImpl)
                         {
                             Calranex.Uc.Clients.Common.WpfServicesClient.Data.Contact resolvedContact = ContactImpl.Convert((IContact)obj);
 
-                            party = new Participant(resolvedContact, new Media(MediaType.Message, resolvedContact.Uri));
+                            party = new Participant(resolvedContact, new Media(MediaType.IM, resolvedContact.Uri));
                         }
                         else
                         {
@@ -881,7 +915,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                     Calranex.Uc.Clients.Common.WpfServicesClient.Data.Contact servicesContact = ContactImpl.Convert(contact);
                     // This throws if the contact has no DefaultPhoneNumber, because .Number is
                     // read without a check.
-                    Participant party = new Participant(servicesContact, new Media(MediaType.Audio, servicesContact.DefaultPhoneNumber.Number));
+                    Participant party = new Participant(servicesContact, new Media(MediaType.Voice, servicesContact.DefaultPhoneNumber.Number));
 
                     conversationId = ServicesClient.Instance.ConversationManager.StartSyncConversation(new Participant[] { party });
                 }));
@@ -903,7 +937,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                     // The audio leg uses the default phone number, and the video media has no
                     // address.
                     Participant party = new Participant(servicesContact, new Media[]{
-                        new Media(MediaType.Audio, servicesContact.DefaultPhoneNumber.Number),
+                        new Media(MediaType.Voice, servicesContact.DefaultPhoneNumber.Number),
                         new Media(MediaType.Video, null)});
 
                     conversationId = ServicesClient.Instance.ConversationManager.StartSyncConversation(new Participant[] { party });
@@ -959,7 +993,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                                     // the conference.
                                     if ((contact != null) && (contact.DefaultPhoneNumber != null))
                                     {
-                                        party = new Participant(contact, new Media(MediaType.Audio, contact.DefaultPhoneNumber.Number));
+                                        party = new Participant(contact, new Media(MediaType.Voice, contact.DefaultPhoneNumber.Number));
                                         partys[i] = party;
                                         ++i;
                                     }
@@ -978,7 +1012,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                             {
                                 //we are just going to assume its a phone number
                                 logger.Debug("Adding string to list - its a dialable number");
-                                party = new Participant(null, new Media(MediaType.Audio, str));
+                                party = new Participant(null, new Media(MediaType.Voice, str));
                                 partys[i] = party;
                                 ++i;
                             }

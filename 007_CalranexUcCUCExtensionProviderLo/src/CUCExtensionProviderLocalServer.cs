@@ -44,12 +44,12 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer {
             logger.Info("Registering a new ClassFactory");
 
             factory = new CUCExtensionProviderClassFactory(this);
-            factory.ClassContext = (uint)ServerContext.LocalServer;
+            factory.ClassContext = (uint)CLSCTX.CLSCTX_LOCAL_SERVER;
             factory.ClassId = Marshal.GenerateGuidForType(typeof(CUCExtensionProvider));
             // The class object is registered suspended and becomes visible only after
             // ResumeClassObjects, so no client can create objects before registration is complete.
             // MultipleUse lets one registration serve many clients.
-            factory.Flags = (uint)( RegistrationOptions.MultipleUse | RegistrationOptions.Suspended );
+            factory.Flags = (uint)( REGCLS.REGCLS_MULTIPLEUSE | REGCLS.REGCLS_SUSPENDED );
             factory.RegisterClassObject();
             ClassFactoryBase.ResumeClassObjects();
             logger.Info("ClassFactory registered, startup complete, raising OnLoaded event");

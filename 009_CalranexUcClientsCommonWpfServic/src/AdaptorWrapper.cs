@@ -716,7 +716,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
 
         /// <summary>
         /// Provisioned is true only when the first entry matching this service name is in the
-        /// Provisioned state. A missing entry, or any other state, gives false.
+        /// Enabled state. A missing entry, or any other state, gives false.
         /// </summary>
         internal void UpdateProvisioned()
         {
@@ -724,7 +724,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
             {
                 if (serviceInformation.ServiceName == this.ServiceName)
                 {
-                    if (serviceInformation.ServiceState == ServiceCapabilityState.Provisioned)
+                    if (serviceInformation.ServiceState == ServiceState.Enabled)
                     {
                         this.Provisioned = true;
                         return;

@@ -48,6 +48,28 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
         Stopping,
         Stopped,
     }
+
+    /// <summary>
+    /// State of a services client function.
+    /// </summary>
+    public enum ServicesClientFunctionState
+    {
+        Stopped,
+        Starting,
+        Started,
+        Stopping,
+        Inferred                          // Every adaptor of the function is running although the function was not started.
+    }
+
+    /// <summary>
+    /// Log level of the services.
+    /// </summary>
+    public enum LogLevel
+    {
+        Default,
+        Reduced,
+        Verbose
+    }
 }
 
 namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
@@ -216,7 +238,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Managed is 0, so default(ConferenceMode) is Managed.
         /// </summary>
         Managed,
-        Unmanaged
+        Unmanaged,
+        CVO
     }
 
     /// <summary>
@@ -1167,7 +1190,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// RemoveContactsFromCacheFailed is last, so new members appended after it leave all
         /// existing ErrorType values unchanged.
         /// </summary>
-        RemoveContactsFromCacheFailed
+        RemoveContactsFromCacheFailed,
+        UserError                                    // Logged, but never added to the Errors list
     }
 
     /// <summary>

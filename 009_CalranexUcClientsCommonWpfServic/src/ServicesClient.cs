@@ -1219,7 +1219,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
             {
                 try
                 {
-                    ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType dataType = ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType.Normal;
+                    ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType dataType = ServiceAdaptors.ServiceClients.ConfigService.ConfigDataType.PrivateLocalClient;
                     if (e.Action == NotifyCollectionChangedAction.Add)
                     {
                         // An Add raises CreateConfigData for each new pair. A failure for one key
@@ -1461,11 +1461,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
         {
             switch (adaptorLogLevel)
             {
-                case ServiceAdaptors.ServiceClients.SystemService.LogLevel.LOG_DEFAULT:
+                case ServiceAdaptors.ServiceClients.SystemService.LogLevel.DEFAULT:
                     return LogLevel.Default;
-                case ServiceAdaptors.ServiceClients.SystemService.LogLevel.LOG_REDUCED_VERBOSITY:
+                case ServiceAdaptors.ServiceClients.SystemService.LogLevel.REDUCED:
                     return LogLevel.Reduced;
-                case ServiceAdaptors.ServiceClients.SystemService.LogLevel.LOG_FULL_VERBOSITY:
+                case ServiceAdaptors.ServiceClients.SystemService.LogLevel.VERBOSE:
                     return LogLevel.Verbose;
                 default:
                     // An adaptor level that has no mapping throws instead of being given a
@@ -1478,11 +1478,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
             switch (logLevel)
             {
                 case LogLevel.Default:
-                    return ServiceAdaptors.ServiceClients.SystemService.LogLevel.LOG_DEFAULT;
+                    return ServiceAdaptors.ServiceClients.SystemService.LogLevel.DEFAULT;
                 case LogLevel.Reduced:
-                    return ServiceAdaptors.ServiceClients.SystemService.LogLevel.LOG_REDUCED_VERBOSITY;
+                    return ServiceAdaptors.ServiceClients.SystemService.LogLevel.REDUCED;
                 case LogLevel.Verbose:
-                    return ServiceAdaptors.ServiceClients.SystemService.LogLevel.LOG_FULL_VERBOSITY;
+                    return ServiceAdaptors.ServiceClients.SystemService.LogLevel.VERBOSE;
                 default:
                     throw new ArgumentException("Unexpected log level");
             }
@@ -1517,7 +1517,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
                     // These error types and codes are logged and counted, but they are never added
                     // to the visible Errors list. The unread count is still recomputed in every
                     // case.
-                    if ((error.Type != WpfServicesClientData.ErrorType.GetCallStatisticsFailed) && (error.Code != ErrorCode.InvalidConversationId) && (error.Type != ErrorType.UserError) && (error.Code != ErrorCode.UnExpectedError) && (error.Type != WpfServicesClientData.ErrorType.RenderVideoFailed) && (error.Code != ErrorCode.VideoInvalidStreamId))
+                    if ((error.Type != WpfServicesClientData.ErrorType.GetCallStatisticsFailed) && (error.Code != ErrorCode.InvalidConversationId) && (error.Type != ErrorType.UserError) && (error.Code != ErrorCode.ServiceUnexpectedError) && (error.Type != WpfServicesClientData.ErrorType.RenderVideoFailed) && (error.Code != ErrorCode.VideoInvalidStreamId))
                     {
                         errors.Add(error);
                     }

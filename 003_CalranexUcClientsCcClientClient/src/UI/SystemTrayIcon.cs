@@ -401,7 +401,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             MultiBinding mb = new MultiBinding();
             AddBindingToMultiBinding("CommunicationEventManager.eventCounts.UnreadInstantMessageAndPresenceEvents", mb);
             AddBindingToMultiBinding("CommunicationEventManager.eventCounts.UnreadVoiceMailEvents", mb);
-            AddBindingToMultiBinding("CommunicationEventManager.eventCounts.UnreadVoiceConversationHistoryEvents", mb);
+            AddBindingToMultiBinding("CommunicationEventManager.eventCounts.UnreadVoiceConversations", mb);
             mb.Converter = new CommunicationEventCountsTooltipConverter();
             mb.ConverterParameter = "SystemTray";
             BindingOperations.SetBinding(this, MissedEventsTextProperty, mb);

@@ -55,12 +55,21 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.IPC
         {
             while (true)
             {
-                SafeFileHandle clientHandle =
-                    CreateNamedPipe(_pipeName, INBOUND | FILE_FLAG_OVERLAPPED,
-                                    0, 255, BUFFER_SIZE, BUFFER_SIZE,
-                                    0, IntPtr.Zero);
+                SafeFileHandle clientHandle = null;
+                try
+                {
+                    clientHandle =
+                        CreateNamedPipe(_pipeName, INBOUND | FILE_FLAG_OVERLAPPED,
+                                        0, 255, BUFFER_SIZE, BUFFER_SIZE,
+                                        0, IntPtr.Zero);
+                }
+                catch (TypeLoadException e)
+                {
+                    // kernel32 named pipes are missing (not Windows): same as a failed create
+                    logger.Error("Named pipes are not available", e);
+                }
 
-                if (clientHandle.IsInvalid)
+                if (clientHandle == null || clientHandle.IsInvalid)
                 {
                     logger.Error("Unable to create named pipe");
                     return;

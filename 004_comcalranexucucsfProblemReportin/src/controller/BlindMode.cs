@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using com.calranex.uc.ucsf.ProblemReportingTool.@file;
-using com.calranex.uc.ucsf.ProblemReportingTool.data;
 using com.calranex.uc.ucsf.ProblemReportingTool.process;
 using log4net;
 using System.Collections;

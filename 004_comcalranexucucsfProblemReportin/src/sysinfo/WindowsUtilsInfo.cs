@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Security.Principal;
 using System.Diagnostics;
-using com.calranex.uc.ucsf.ProblemReportingTool.context.logbuilder;
 using com.calranex.uc.ucsf.ProblemReportingTool.controller;
 using System.Threading;
 using System.Management;

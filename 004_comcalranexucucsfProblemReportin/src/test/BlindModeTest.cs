@@ -56,7 +56,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
             inValidContext.addLaunchContext(inValidHash);
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void validArgumentsTest()
         {
             bool value = BlindMode.performBlindMode(validContext);
@@ -66,7 +66,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
                 File.Delete(outputFile);
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void validArgumentsFileExistsTest()
         {
             bool value = BlindMode.performBlindMode(validContext);

@@ -124,7 +124,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
             Assert.AreEqual(false, Zip.zipMultipleFiles("sdfgstdhsdfhsghsghdgfh", new ArrayList(), null));
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void zipMultipleFilesTypeTest()
         {
             // Checks the Archive attribute that Windows sets on new files; it does not check the
@@ -140,7 +140,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
             Assert.IsTrue(outputZipFile.Length >= 100);
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void GetFileNamesTestEqual()
         {
             ArrayList outList = FileUtil.GetFileNames(testRootDir);

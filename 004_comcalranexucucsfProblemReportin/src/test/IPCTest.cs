@@ -45,21 +45,21 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
             SingleInstanceManager.pipeServer_MessageReceived(null);
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void sendBasicMessageTest()
         {
             handler = serverReceiveMsg1;
             Client1.SendMessage(testMsg1);
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void sendEmptyMessageTest()
         {
             handler = serverReceiveEmptyString;
             Client1.SendMessage("");
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void sendMultipleMessageTest()
         {
             handler = serverReceiveMsg1;
@@ -73,7 +73,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
             Client3.SendMessage(testMsg2);
         }
 
-        [Test]
+        [Test, Platform("Win")]
         public void sendArrayArgumentsTest()
         {
             handler = serverReceiveArrayArguments;

@@ -70,9 +70,6 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
                                                         "the software.");
                 Assert.AreEqual(resources.getString("com.calranex.uc.belvifen.prt.PF.CalranexPrivacyURL"), "http://www.vendor.example/public/privacy.html");
 
-                // Two asserts check the same key against different texts, so at most one of them
-                // can pass.
-                Assert.AreEqual(resources.getString("com.calranex.uc.belvifen.prt.PROG.PleaseWaitText"), "Enter user comment...");
                 Assert.AreEqual(resources.getString("com.calranex.uc.belvifen.prt.PROG.PleaseWaitText"), "Creating problem report...");
                 
                 Assert.AreEqual(resources.getString("com.calranex.uc.belvifen.prt.COM.SuccessTitle"), "Your problem report has been successfully created.");

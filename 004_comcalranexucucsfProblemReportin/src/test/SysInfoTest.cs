@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using com.calranex.uc.ucsf.ProblemReportingTool.data;
 using com.calranex.uc.ucsf.ProblemReportingTool.sysinfo;
 using NUnit.Framework;
 using System.Threading;

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Exceptions;
 using Calranex.Uc.Clients.Common.WpfUtilities.Events;
-using Calranex.Uc.Clients.Common.WpfUtilities.Resources;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands

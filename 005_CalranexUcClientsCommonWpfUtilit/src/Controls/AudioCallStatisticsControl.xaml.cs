@@ -1,7 +1,6 @@
 using log4net;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Calranex.Uc.Clients.Common.WpfUtilities.LocalUI;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using System.Windows;

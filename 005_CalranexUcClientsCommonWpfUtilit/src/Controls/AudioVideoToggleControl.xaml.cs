@@ -6,7 +6,6 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 using System.Collections.Specialized;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.Common.WpfUtilities.Resources;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 {

@@ -15,6 +15,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using Data = Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
+    using FilterType = Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.CommunicationHistoryViewObservableCollection<Calranex.Uc.Clients.Common.WpfServicesClient.Data.CommunicationEvent>.FilterType;
     using System.Windows.Threading;
     using System.Windows.Data;
 
@@ -390,40 +391,40 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     {
                         // This dereferences filteredCommunicationEvents, which is null when the
                         // voice history was not yet available when the tab was first selected.
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.All);
+                        filteredCommunicationEvents.SetFilterType(FilterType.All);
                     }
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Today") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Today);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Today);
                     }
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Yesterday") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Yesterday);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Yesterday);
                     }
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Last7Days") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Last7Days);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Last7);
                     }
                    
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Last30Days") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Last30Days);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Last30);
                     }
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Missed") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Missed);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Missed);
                     }                 
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Placed") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Placed);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Placed);
                     }
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Received") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Received);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Received);
                     }
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Deleted") as string))
                     {
-                        filteredCommunicationEvents.SetFilterType((int)FilterType.Deleted);
+                        filteredCommunicationEvents.SetFilterType(FilterType.Deleted);
                     }                    
 
                     SetHistoryListControlItemSource();

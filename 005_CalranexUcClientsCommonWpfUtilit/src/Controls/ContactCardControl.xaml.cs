@@ -18,6 +18,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
     using Calranex.Uc.Clients.Common.WpfUtilities.Windows;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
+    using RegistryUtils = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils;
 
     /// <summary>
     /// Interaction logic for ContactCardControl.xaml

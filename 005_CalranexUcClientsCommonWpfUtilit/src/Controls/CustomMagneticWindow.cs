@@ -13,6 +13,7 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 using System.Reflection;
 using log4net;
+using NativeUtils = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.NativeUtils;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 {

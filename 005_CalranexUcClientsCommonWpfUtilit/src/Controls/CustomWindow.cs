@@ -14,6 +14,7 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using System.Timers;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Windows;
+using NativeUtils = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.NativeUtils;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 {

@@ -13,8 +13,6 @@ using log4net;
 using System.Threading;
 using Calranex.Uc.Clients.Common.WpfUtilities.Events;
 using System.Windows.Threading;
-using Calranex.Uc.Clients.Common.WpfServicesClient.ErrorHandling;
-using Calranex.Uc.Clients.Common.WpfUtilities.Controls.ErrorsCloudy;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.NativeUtils;
 using System.Windows.Media;
 using System.Diagnostics;
@@ -24,30 +22,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 {
     public partial class HistoryListControl : ListView
     {
-        #region Parameters
-
-        private readonly static ILog log = LogManager.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
-        private bool ignoreSelectionChange = false;
-        private DispatcherTimer playerTimer;
-        private PropertyChangeNotifier voicemailPlayerStateChangedNotifier;
-        private Slider playingSlider;
-        private double initialDragSliderValue = 0.0;
-        private double playingDuration = 0;
-        private VoiceMailEvent currentPlayingVoicemail;
-        private VoiceMailEvent willPlayingVoicemail;
-        private long startPlayingPosition = 0;
-        private DispatcherTimer repositioningTimer;
-        private CommunicationEvent nextSelectedItem;
-        private Point initialDragMousePoint;
-        private DateTime accurateStartPlayingTime;
-        private int nextSelectedIndex;
-        private const double constSkipInterval = 10;
-        public CommunicationEventCommandParameter MenuItemCommunicationEventCommandParameter { get; set; }
-        public CommunicationEventCommandParameter KeyGestureCommunicationEventCommandParameter { get; set; }
-        public CommunicationEvent SelectedCommunicationEventDelayed { get; set; }
-
-        #endregion
-
         #region History Message Deletion
 
         private void OnExecutedDeleteHistoryEvent(object sender, ExecutedRoutedEventArgs e)

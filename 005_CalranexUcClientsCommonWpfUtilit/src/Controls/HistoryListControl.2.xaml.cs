@@ -357,7 +357,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                         // The parent and source type names decide whether the click landed on a
                         // part of the row that should start a call.
-                        bool result = this.CheckIfValidDoubleClickEvent(parentOfHistoryRowClicked, originalSourceClicked);
+                        bool result = CheckIfValidDoubleClickEvent(parentOfHistoryRowClicked, originalSourceClicked);
                         if (result == true)
                         {
                             // this is a valid double click event (double click) due to mouse or enter both end 

@@ -16,8 +16,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
     using log4net;
     using Calranex.Uc.Clients.Common.WpfServicesClient;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-    using Calranex.Uc.Clients.Common.WpfServicesClient.ServicesClientLibrary;
-    using Calranex.Uc.Clients.Common.WpfUtilities.CollectionView;
     using Calranex.Uc.Clients.Common.WpfUtilities.Converters;
     using Calranex.Uc.Clients.Common.WpfUtilities.Errors;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
@@ -28,16 +26,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
     /// </summary>
     public partial class HistoryListControl : ListView
     {
-        /// <summary>
-        /// The logger for this control.
-        /// </summary>
-        private static readonly ILog log;
-
-        /// <summary>
-        /// Gets or sets HistoryEventType property
-        /// </summary>
-        public CommunicationHistoryType HistoryEventType { get; set; }
-
         /// <summary>
         /// Creates the single item selected menu.
         /// </summary>
@@ -83,9 +71,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     {
                         // The permission checks run only when signed in and only for voicemail.
                         // The 1 is passed as shown to each of the three actions.
-                        isDelMenuavailable = this.isDeleteMenuAvailable("Delete", 1);
-                        isRestoreMenuavailable = this.isDeleteMenuAvailable("Restore", 1);
-                        isPurgeMenuavailable = this.isDeleteMenuAvailable("Purge", 1);
+                        isDelMenuavailable = isDeleteMenuAvailable("Delete", 1);
+                        isRestoreMenuavailable = isDeleteMenuAvailable("Restore", 1);
+                        isPurgeMenuavailable = isDeleteMenuAvailable("Purge", 1);
                     }
                 }
 

@@ -12,15 +12,9 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Errors;
 using System.Collections.Generic;
 using System.Windows.Media;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
-using Common = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Common;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils;
-using Calranex.Uc.Clients.Common.WpfUtilities.Converters.PresenceConverters;
 using Calranex.Uc.Clients.Common.WpfUtilities.Controls;
-using Calranex.Uc.Clients.Common.WpfUtilities.RoutedEvents;
 using Calranex.Uc.Clients.Common.WpfUtilities.Events;
-using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.GroupingUtilties;
-using CommandManager = Calranex.Uc.Clients.Common.WpfUtilities.Commands.CommandManager;
-using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.MediaUtils;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 {

@@ -512,7 +512,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             }
 
             items.Resort(comparer, newSortDirection);
-            this.SortCriteria = this.GetSortCriteria(oldSortType, newSortDirection);
+            this.SortCriteria = GetSortCriteria(oldSortType, newSortDirection);
 
             CustomSortDescription newSortDescriptor = new CustomSortDescription(oldSortType, newSortDirection);
             // The chosen sort is remembered per view instance, so each bound collection keeps its

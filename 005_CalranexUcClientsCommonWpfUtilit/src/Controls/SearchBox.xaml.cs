@@ -16,8 +16,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
     using Calranex.Uc.Clients.Common.WpfServicesClient;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-    using Calranex.Uc.Clients.Common.WpfUtilities.Touch;
-    using Calranex.Uc.Clients.Common.WpfUtilities.Common;
     using System.IO;
 
     /// <summary>

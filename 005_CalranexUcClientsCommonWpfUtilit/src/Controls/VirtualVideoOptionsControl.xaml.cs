@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+using NativeUtils = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.NativeUtils;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 {

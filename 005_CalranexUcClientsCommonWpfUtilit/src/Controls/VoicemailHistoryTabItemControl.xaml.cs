@@ -12,6 +12,7 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Commands;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
+using FilterType = Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.CommunicationHistoryViewObservableCollection<Calranex.Uc.Clients.Common.WpfServicesClient.Data.CommunicationEvent>.FilterType;
 using System.Windows.Data;
 using System.Windows.Threading;
 
@@ -286,7 +287,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         this.filteredCommunicationEvents =
                             new CommunicationHistoryViewObservableCollection<CommunicationEvent>(
                                 ServicesClient.Instance.CommunicationEventManager.VoiceMailEvents,
-                                (int)CommunicationHistoryFilterCategory.AllCategory);
+                                FilterType.All);
                         
                         // The list gets a read-only wrapper, so the history control cannot add to
                         // or remove from the filtered view.
@@ -458,43 +459,43 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     // ready, this throws.
                     if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.All") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.AllCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.All);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Today") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.TodayCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Today);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Yesterday") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.YesterdayCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Yesterday);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Last7Days") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.Last7DaysCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Last7);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Last30Days") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.Last30DaysCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Last30);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Unread") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.UnreadCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Unread);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Read") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.ReadCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Read);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Urgent") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.UrgentCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Urgent);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Private") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.PrivateCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Private);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Deleted") as string))
                     {
-                        this.FilteredCommunicationEvents.SetFilterType((int)CommunicationHistoryFilterCategory.DeletedCategory);
+                        this.FilteredCommunicationEvents.SetFilterType(FilterType.Deleted);
                     }
                     // Rebinding is needed after every filter change because
                     // ClearHistoryListControlItemSource removed the binding just above.

@@ -9,8 +9,6 @@ using Participant = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Participan
 using Media = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Media;
 using MediaType = Calranex.Uc.Clients.Common.WpfServicesClient.Data.MediaType;
 using Contact = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Contact;
-using Conference = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Conference;
-using DevicePhoneNumber = Calranex.Uc.Clients.Common.WpfServicesClient.Data.DevicePhoneNumber;
 using System.Windows.Threading;
 using System.Text.RegularExpressions;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;

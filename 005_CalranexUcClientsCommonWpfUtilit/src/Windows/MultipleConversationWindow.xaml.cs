@@ -30,11 +30,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
     using log4net;
 
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils;
-    using Wpf.SplitButton;
 
     using Keyboard = System.Windows.Input.Keyboard;
     using DataObject = System.Windows.DataObject;
     using Timer = System.Timers.Timer;
+    using MediaState = Calranex.Uc.Clients.Common.WpfServicesClient.Data.MediaState;
 
     public partial class MultipleConversationWindow : CustomWindow
     {

@@ -102,7 +102,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Data
             {
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Available:
                     return 1;
-                case Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Offline:
+                case Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Unavailable:
                     return 4;
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Busy:
                     return 2;
@@ -110,7 +110,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Data
                     return 3;
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Away:
                     return 5;
-                case Clients.Common.WpfServicesClient.Data.PresenceState.LegacyInterdomain:
+                case Clients.Common.WpfServicesClient.Data.PresenceState.Unknown:
                     return 6;
                 default:
                     throw new ArgumentException("Cannot convert unknown PresenceState");
@@ -128,7 +128,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Data
                 case 1:
                     return Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Available;
                 case 4:
-                    return Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Offline;
+                    return Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Unavailable;
                 case 2:
                     return Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Busy;
                 case 3:
@@ -136,7 +136,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Data
                 case 5:
                     return Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Away;
                 case 6:
-                    return Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.LegacyInterdomain;
+                    return Calranex.Uc.Clients.Common.WpfServicesClient.Data.PresenceState.Unknown;
                 default:
                     throw new ArgumentException("Cannot convert unknown PresenceState");                    
             }

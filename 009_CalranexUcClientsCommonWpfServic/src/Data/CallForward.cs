@@ -145,19 +145,19 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // throws.
             switch (adaptorCallForwardState)
             {
-                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.Disabled:
+                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.DISABLED:
                     return CallForwardState.Disabled;
 
-                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.ForwardToContact:
+                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.FORWARD_TO_CONTACT:
                     return CallForwardState.ForwardToContact;
 
-                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.ForwardToNumber:
+                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.FORWARD_TO_NUMBER:
                     return CallForwardState.ForwardToNumber;
 
-                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.ForwardToVoiceMail:
+                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.FORWARD_TO_VOICE_MAIL:
                     return CallForwardState.ForwardToVoiceMail;
 
-                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.Unknown:
+                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState.UNKNOWN:
                     return CallForwardState.Unknown;
 
                 default:

@@ -567,11 +567,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorEvent.eventType)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType.IM:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType.CONVERSATION:
                     return new ConversationHistoryEvent(adaptorEvent, client);
                 case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType.VOICEMAIL:
                     return new VoiceMailEvent(adaptorEvent, client);
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType.SUBSCRIPTION:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType.INCOMING_PRESENCE_SUBSCRIPTION:
                     return new IncomingPresenceSubscriptionEvent(adaptorEvent, client);
             }
             throw new ArgumentException("Unsupported adaptor event type for CommunicationEvent");
@@ -581,11 +581,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorEvent.eventType)
             {
-                case AdaptorCommunicationHistoryService.EventType.IM:
+                case AdaptorCommunicationHistoryService.EventType.CONVERSATION:
                     return new ConversationHistoryEvent(adaptorEvent, client);
                 case AdaptorCommunicationHistoryService.EventType.VOICEMAIL:
                     return new VoiceMailEvent(adaptorEvent, client);
-                case AdaptorCommunicationHistoryService.EventType.SUBSCRIPTION:
+                case AdaptorCommunicationHistoryService.EventType.INCOMING_PRESENCE_SUBSCRIPTION:
                     return new IncomingPresenceSubscriptionEvent(adaptorEvent, client);
             }
             throw new ArgumentException("Unsupported adaptor event type for CommunicationEvent");
@@ -641,13 +641,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (eventType)
             {
                 case CommunicationEventType.Conversation:
-                    return EventType.IM;
+                    return EventType.CONVERSATION;
                 case CommunicationEventType.Meeting:
                     return EventType.MEETING;
                 case CommunicationEventType.Voicemail:
                     return EventType.VOICEMAIL;
                 case CommunicationEventType.IncomingPresenceSubscription:
-                    return EventType.SUBSCRIPTION;
+                    return EventType.INCOMING_PRESENCE_SUBSCRIPTION;
             }
             throw new ArgumentException("Unsupported adaptor event type");
         }

@@ -759,11 +759,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // Only the five flags assigned here are driven by the voicemail capability list. Other
             // flags shown in the voicemail section of ToString keep whatever value they already
             // hold, which is false by default.
-            VoiceMailList = adaptorCapabilities.Contains(VoiceMailCapability.HorizonCapabilityVoicemailApiListVoicemail);
-            VoiceMailPlayback = adaptorCapabilities.Contains(VoiceMailCapability.HorizonCapabilityVoicemailApiPlayVoicemail);
-            VoiceMailPlaybackDeviceLocal = adaptorCapabilities.Contains(VoiceMailCapability.HorizonCapabilityVoicemailApiLocalPlaybackDevice);
-            SecureMessageAccess = adaptorCapabilities.Contains(VoiceMailCapability.HorizonCapabilityVoicemailApiSecureMesssageAccess);
-            EncryptedMessageAccess = adaptorCapabilities.Contains(VoiceMailCapability.HorizonCapabilityVoicemailApiEncryptedMessage);
+            VoiceMailList = adaptorCapabilities.Contains(VoiceMailCapability.VOICEMAIL_LIST);
+            VoiceMailPlayback = adaptorCapabilities.Contains(VoiceMailCapability.VOICEMAIL_PLAYBACK);
+            VoiceMailPlaybackDeviceLocal = adaptorCapabilities.Contains(VoiceMailCapability.VOICEMAIL_PLAYBACK_DEVICE_LOCAL);
+            SecureMessageAccess = adaptorCapabilities.Contains(VoiceMailCapability.SECURE_MESSAGE_ACCESS);
+            EncryptedMessageAccess = adaptorCapabilities.Contains(VoiceMailCapability.ENCRYPTED_MESSAGE_ACCESS);
             // The summary logged here is the whole object, so it also shows the communication
             // history flags as they stood after the last update of that group.
             log.DebugFormat("{0}", this);
@@ -783,18 +783,18 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             }
             // Every message player flag is reassigned on each call, so a control that the latest
             // list leaves out is turned off. Duplicate entries have no extra effect.
-            MessagePlayerChangePlaySpeedEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilityChangePlaySpeedEnabled);
-            MessagePlayerChangePlayVolumeEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilityChangePlayVolumeEnabled);
-            MessagePlayerPauseEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilityPauseEnabled);
-            MessagePlayerPlayEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilityPlayEnabled);
-            MessagePlayerRepositionEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilityRepositionEnabled);
-            MessagePlayerSkipBwdPartEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilitySkipBackPartEnabled);
-            MessagePlayerSkipBwdTimeEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilitySkipBackTimeEnabled);
-            MessagePlayerSkipFwdPartEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilitySkipForwardPartEnabled);
-            MessagePlayerSkipFwdTimeEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilitySkipForwardTimeEnabled);
+            MessagePlayerChangePlaySpeedEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_CHANGE_PLAY_SPEED_ENABLED);
+            MessagePlayerChangePlayVolumeEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_CHANGE_PLAY_VOLUME_ENABLED);
+            MessagePlayerPauseEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_PAUSE_ENABLED);
+            MessagePlayerPlayEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_PLAY_ENABLED);
+            MessagePlayerRepositionEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_REPOSITION_ENABLED);
+            MessagePlayerSkipBwdPartEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_SKIP_BWD_PART_ENABLED);
+            MessagePlayerSkipBwdTimeEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_SKIP_BWD_TIME_ENABLED);
+            MessagePlayerSkipFwdPartEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_SKIP_FWD_PART_ENABLED);
+            MessagePlayerSkipFwdTimeEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_SKIP_FWD_TIME_ENABLED);
             // This overload writes no log line after updating, unlike the other two Update
             // overloads.
-            MessagePlayerStopEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.CapabilityStopEnabled);
+            MessagePlayerStopEnabled = messagePlayerCapabilities.Contains(MessagePlayerCapability.MESSAGE_PLAYER_STOP_ENABLED);
         }
 
         /// <summary>

@@ -56,10 +56,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // and the ConnectionStatus enum.
             switch (status)
             {
-                case CallbackListeners.InstantMessageService.ConnectionStatus.Reconnecting:
+                case CallbackListeners.InstantMessageService.ConnectionStatus.RECONNECTING:
                     return ConnectionStatus.Reconnecting;
 
-                case CallbackListeners.InstantMessageService.ConnectionStatus.Connected:
+                case CallbackListeners.InstantMessageService.ConnectionStatus.CONNECTED:
                     return ConnectionStatus.Connected;
 
                 default:

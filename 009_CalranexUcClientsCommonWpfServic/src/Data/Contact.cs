@@ -855,7 +855,7 @@ public class Contact : Freezable
             Presence.State = PresenceState.Unavailable;
          }
          if (Presence.InstantMessagingState == IMState.Unknown
-         || Presence.InstantMessagingState == IMState.Available)
+         || Presence.InstantMessagingState == IMState.Online)
          {
             Presence.InstantMessagingState = IMState.Offline;
          }

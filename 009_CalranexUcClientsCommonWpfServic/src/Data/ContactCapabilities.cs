@@ -139,9 +139,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             }
             else
             {
-                InstantMessaging = adaptorCapabilities.Contains(ContactCapability.IMP);
-                MultiPartyInstantMessaging = adaptorCapabilities.Contains(ContactCapability.MultiIMP);
-                RichTextInstantMessaging = adaptorCapabilities.Contains(ContactCapability.RichIMP);
+                InstantMessaging = adaptorCapabilities.Contains(ContactCapability.INSTANT_MESSAGE_P2P);
+                MultiPartyInstantMessaging = adaptorCapabilities.Contains(ContactCapability.INSTANT_MESSAGE_GROUPCHAT);
+                RichTextInstantMessaging = adaptorCapabilities.Contains(ContactCapability.INSTANT_MESSAGE_RICHTEXT);
             }
 
             // Voice is derived from the contact's phone numbers rather than from the capability
@@ -176,9 +176,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             }
             else
             {
-                this.InstantMessaging = adaptorCapabilities.Contains(ServiceAdaptors.CallbackListeners.ContactService.ContactCapability.IMP);
-                this.MultiPartyInstantMessaging = adaptorCapabilities.Contains(ServiceAdaptors.CallbackListeners.ContactService.ContactCapability.MultiIMP);
-                this.RichTextInstantMessaging = adaptorCapabilities.Contains(ServiceAdaptors.CallbackListeners.ContactService.ContactCapability.RichIMP);
+                this.InstantMessaging = adaptorCapabilities.Contains(ServiceAdaptors.CallbackListeners.ContactService.ContactCapability.INSTANT_MESSAGE_P2P);
+                this.MultiPartyInstantMessaging = adaptorCapabilities.Contains(ServiceAdaptors.CallbackListeners.ContactService.ContactCapability.INSTANT_MESSAGE_GROUPCHAT);
+                this.RichTextInstantMessaging = adaptorCapabilities.Contains(ServiceAdaptors.CallbackListeners.ContactService.ContactCapability.INSTANT_MESSAGE_RICHTEXT);
             }
 
             // As above, Voice depends only on the contact having at least one phone number.

@@ -126,14 +126,14 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
             // Each flag is true only when its enum value is in the list. Duplicates change
             // nothing, and values this class does not know are ignored.
-            LdapAvailable = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.LdapAvailable);
-            UserAuthenticatedWithLdap = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.UserAuthenticatedWithLDAP);
-            ContactManagement = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.ContactManagement);
-            EditAllContactFields = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.EditAnyContactField);
+            LdapAvailable = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.LDAP_AVAILABLE_FOR_SEARCHING);
+            UserAuthenticatedWithLdap = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.USER_AUTHENTICATED_WITH_LDAP);
+            ContactManagement = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.CONTACT_MANAGEMENT);
+            EditAllContactFields = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.CONTACT_EDIT_ALL_FIELDS);
             // Any server that allows editing every contact field also allows editing the alias.
             // This reads EditAllContactFields, so it must stay after the line above; if it moved
             // earlier, it would see the value from the previous update.
-            EditContactAlias = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.EditContactAlias) || EditAllContactFields;
+            EditContactAlias = adaptorCapabilities.Contains(BELVIFENAdaptor.ContactServiceCapability.CONTACT_EDIT_NICKNAME) || EditAllContactFields;
 
             // Writes the whole multi-line record from ToString at debug level after each refresh.
             log.DebugFormat("{0}", this);

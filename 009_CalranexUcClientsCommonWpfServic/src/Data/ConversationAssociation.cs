@@ -150,7 +150,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorType)
             {
-                case AssociationType.AttendedTransferFrom :
+                case AssociationType.ATTENDED_TRANSFER :
                     return ConversationAssociationType.AttendedTransferFrom;
                 default :
                     throw new ArgumentException("Unexpected association type" + adaptorType);

@@ -761,7 +761,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 DestroyChatRoom = conversation.IMConversation.Capabilities.DestroyChatRoom;
             }
 
-            else if (conversation.State == ConversationState.New)
+            else if (conversation.State == ConversationState.Started)
             {
                 End = true;
                 AddParticipants = true;

@@ -187,8 +187,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
             // Only a DISPLAY event with Info activity can stay unread; every other type or
             // activity marks the event read, and a later update never sets it back to unread.
-            if (adaptorEvent.eventType != Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.EventType.DISPLAY ||
-                adaptorEvent.eventActivity != Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.EventActivity.Info)
+            if (adaptorEvent.eventType != Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.EventType.CONVERSATION ||
+                adaptorEvent.eventActivity != Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.EventActivity.MISSED)
             {
                 Read = true;
             }
@@ -225,8 +225,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
             // This is the same read rule as the callback overload; keep the two overloads in step
             // when either changes.
-            if (adaptorEvent.eventType != Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType.DISPLAY ||
-                adaptorEvent.eventActivity != Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventActivity.Info)
+            if (adaptorEvent.eventType != Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType.CONVERSATION ||
+                adaptorEvent.eventActivity != Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventActivity.MISSED)
             {
                 Read = true;
             }
@@ -262,10 +262,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorMessagePriority)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.MessagePriorityData.URGENT:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.MessagePriorityData.HIGH:
                     return InstantMessagePriority.High;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.MessagePriorityData.NON_URGENT:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.MessagePriorityData.LOW:
                     return InstantMessagePriority.Low;
 
                 case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.MessagePriorityData.NORMAL:
@@ -284,10 +284,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorMessagePriority)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.MessagePriorityData.URGENT:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.MessagePriorityData.HIGH:
                     return InstantMessagePriority.High;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.MessagePriorityData.NON_URGENT:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.MessagePriorityData.LOW:
                     return InstantMessagePriority.Low;
 
                 case Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.MessagePriorityData.NORMAL:
@@ -502,21 +502,21 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // any other update type is ignored without logging.
             if (historicalParticipant != null)
             {
-                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.NORMAL)
+                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.IM)
                 {
                     InstantMessage im = new InstantMessage(message);
                     this.conversationMessages.AddInstantMessage(im, historicalParticipant, this.conversationMessageDirection);
                 }
-                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.PARTICIPANT_JOIN)
+                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.JOIN)
                 {
                     this.conversationMessages.AddConversationMessage(new ParticipantJoinedMessage(imDate, historicalParticipant), this.conversationMessageDirection);
                 }
-                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.PARTICIPANT_LEAVE)
+                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.LEAVE)
                 {
                     this.conversationMessages.AddConversationMessage(new ParticipantLeftMessage(imDate, historicalParticipant), this.conversationMessageDirection);
                 }
 
-                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.PARTICIPANT_REMOVED)
+                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.REMOVED)
                 {
                     this.conversationMessages.AddConversationMessage(new ParticipantRemovedMessage(imDate, historicalParticipant), this.conversationMessageDirection);
                 }
@@ -525,13 +525,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             {
                 // Without a participant, only subject and privacy updates can be shown. Anything
                 // else is logged and dropped.
-                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.SUBJECT_UPDATE)
+                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.SUBJECT_CHANGE)
                 {
                     this.conversationMessages.AddConversationMessage(new SubjectChangedMessage(imDate, message.subjectUpdateCore.oldSubject, message.subjectUpdateCore.newSubject),
                                                                      this.conversationMessageDirection);
                 }
 
-                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.PRIVACY_UPDATE)
+                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.InstantMessageUpdateType.PRIVACY_CHANGE)
                 {
                     this.conversationMessages.AddConversationMessage(new PrivacyUpdateMessage(imDate, message.privacyUpdate), this.conversationMessageDirection);
                 }

@@ -800,11 +800,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
             // Each flag is true only if its enum value is present. Duplicates and order in the
             // array make no difference.
-            StartAudioConversation = adaptorCapabilities.Contains( ConversationServiceCapability.AcceptAndStartAudio );
-            StartVideoConversation = adaptorCapabilities.Contains( ConversationServiceCapability.AcceptAndStartVideo );
-            StartInstantMessageConversation = adaptorCapabilities.Contains( ConversationServiceCapability.AcceptAndStartInstantMessage );
-            CallVoicemail = adaptorCapabilities.Contains( ConversationServiceCapability.CalleeVoicemail );
-            MergeSupported = adaptorCapabilities.Contains( ConversationServiceCapability.ConferencingSupported );
+            StartAudioConversation = adaptorCapabilities.Contains( ConversationServiceCapability.START_AUDIO_CONVERSATION );
+            StartVideoConversation = adaptorCapabilities.Contains( ConversationServiceCapability.START_VIDEO_CONVERSATION );
+            StartInstantMessageConversation = adaptorCapabilities.Contains( ConversationServiceCapability.START_INSTANT_MESSAGE_CONVERSATION );
+            CallVoicemail = adaptorCapabilities.Contains( ConversationServiceCapability.CALL_VOICEMAIL );
+            MergeSupported = adaptorCapabilities.Contains( ConversationServiceCapability.MERGE_SUPPORTED );
 
             // Each update logs the full multi-line capability dump at debug level.
             log.DebugFormat( "{0}", this );
@@ -861,11 +861,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 adaptorCapabilities = new InstantMessageCapability[]{};
             }
 
-            P2PInstantMessaging = adaptorCapabilities.Contains( InstantMessageCapability.P2PInstantMessage );
-            AdHocGroupChat = adaptorCapabilities.Contains( InstantMessageCapability.AdHocGroupChat );
-            PersistentGroupChat = adaptorCapabilities.Contains( InstantMessageCapability.PersistentGroupChat );
-            PersistentGroupChatHistory = adaptorCapabilities.Contains( InstantMessageCapability.PersistentGroupChatHistory );
-            SendIsTyping = adaptorCapabilities.Contains( InstantMessageCapability.IdleTypingIndicator );
+            P2PInstantMessaging = adaptorCapabilities.Contains( InstantMessageCapability.P2P_INSTANT_MESSAGING );
+            AdHocGroupChat = adaptorCapabilities.Contains( InstantMessageCapability.AD_HOC_GROUP_CHAT );
+            PersistentGroupChat = adaptorCapabilities.Contains( InstantMessageCapability.PERSISTENT_GROUP_CHAT );
+            PersistentGroupChatHistory = adaptorCapabilities.Contains( InstantMessageCapability.PERSISTENT_GROUP_CHAT_HISTORY );
+            SendIsTyping = adaptorCapabilities.Contains( InstantMessageCapability.SEND_IS_TYPING );
 
             log.DebugFormat( "{0}", this );
         }
@@ -884,11 +884,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 adaptorCapabilities = new DeviceCapability[]{};
             }
 
-            SelectDevice = adaptorCapabilities.Contains( DeviceCapability.SelectDevice );
-            SetDeviceAlias = adaptorCapabilities.Contains( DeviceCapability.SetDeviceAlias );
-            SetPhoneMode = adaptorCapabilities.Contains( DeviceCapability.SetPhoneMode );
-            SetLine = adaptorCapabilities.Contains( DeviceCapability.SetLine );
-            SetLineAlias = adaptorCapabilities.Contains( DeviceCapability.SetLineAlias );
+            SelectDevice = adaptorCapabilities.Contains( DeviceCapability.SELECT_DEVICE );
+            SetDeviceAlias = adaptorCapabilities.Contains( DeviceCapability.SET_DEVICE_ALIAS );
+            SetPhoneMode = adaptorCapabilities.Contains( DeviceCapability.SET_PHONE_MODE );
+            SetLine = adaptorCapabilities.Contains( DeviceCapability.SET_LINE );
+            SetLineAlias = adaptorCapabilities.Contains( DeviceCapability.SET_LINE_ALIAS );
 
             log.DebugFormat( "{0}", this );
         }
@@ -928,15 +928,15 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 adaptorCapabilities = new VideoCapability[]{};
             }
 
-            SetMuteVideoPreferences = adaptorCapabilities.Contains( VideoCapability.MutesWithAudio );
-            MuteVideo = adaptorCapabilities.Contains( VideoCapability.Mute );
-            UnmuteVideo = adaptorCapabilities.Contains( VideoCapability.Unmute );
-            PauseVideo = adaptorCapabilities.Contains( VideoCapability.Pause );
-            ResumeVideo = adaptorCapabilities.Contains( VideoCapability.Resume );
-            DeskphoneVideo = adaptorCapabilities.Contains( VideoCapability.DeskpohoneVideo );
+            SetMuteVideoPreferences = adaptorCapabilities.Contains( VideoCapability.SET_MUTE_VIDEO_PREFERENCES );
+            MuteVideo = adaptorCapabilities.Contains( VideoCapability.MUTE_VIDEO );
+            UnmuteVideo = adaptorCapabilities.Contains( VideoCapability.UNMUTE_VIDEO );
+            PauseVideo = adaptorCapabilities.Contains( VideoCapability.PAUSE_VIDEO );
+            ResumeVideo = adaptorCapabilities.Contains( VideoCapability.RESUME_VIDEO );
+            DeskphoneVideo = adaptorCapabilities.Contains( VideoCapability.DESKPHONE_VIDEO );
             // Assigning VideoEnabled may trigger OnVideoEnabledChanged, which changes a setting on
             // the conversation manager singleton.
-            VideoEnabled = adaptorCapabilities.Contains( VideoCapability.VideoDisplayed );
+            VideoEnabled = adaptorCapabilities.Contains( VideoCapability.VIDEO_ENABLED );
 
             // The registry is read only on the first video update in the process, because the flag
             // and cached values are static and shared by every instance. Later registry changes
@@ -969,8 +969,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 adaptorCapabilities = new WebConfCapability[]{};
             }
 
-            CreateWebConference = adaptorCapabilities.Contains( WebConfCapability.CreateConference );
-            MeetingList = adaptorCapabilities.Contains( WebConfCapability.MeetingList );
+            CreateWebConference = adaptorCapabilities.Contains( WebConfCapability.CREATE_CONFERENCE );
+            MeetingList = adaptorCapabilities.Contains( WebConfCapability.MEETING_LIST );
 
             log.DebugFormat( "{0}", this );
         }

@@ -124,17 +124,17 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorAuthenticatingService)
             {
-                case ServiceClients.SystemService.AuthenticatingService.cucm:
+                case ServiceClients.SystemService.AuthenticatingService.CUCM:
                     return Data.AuthenticatingService.Cucm;
-                case ServiceClients.SystemService.AuthenticatingService.ldap:
+                case ServiceClients.SystemService.AuthenticatingService.LDAP:
                     return Data.AuthenticatingService.Ldap;
-                case ServiceClients.SystemService.AuthenticatingService.voicemail:
+                case ServiceClients.SystemService.AuthenticatingService.VOICEMAIL:
                     return Data.AuthenticatingService.Voicemail;
-                case ServiceClients.SystemService.AuthenticatingService.cup:
+                case ServiceClients.SystemService.AuthenticatingService.CUP:
                     return Data.AuthenticatingService.Cup;
-                case ServiceClients.SystemService.AuthenticatingService.meetingplace:
+                case ServiceClients.SystemService.AuthenticatingService.WEBCONF:
                     return Data.AuthenticatingService.MeetingPlace;
-                case ServiceClients.SystemService.AuthenticatingService.notSet:
+                case ServiceClients.SystemService.AuthenticatingService.NOT_SET:
                     return Data.AuthenticatingService.NotSet;
                 default:
                     throw new System.ArgumentException("Unexpected AuthenticatingService");
@@ -150,17 +150,17 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (authenticatingService)
             {
                 case Data.AuthenticatingService.Cucm:
-                    return ServiceClients.SystemService.AuthenticatingService.cucm;
+                    return ServiceClients.SystemService.AuthenticatingService.CUCM;
                 case Data.AuthenticatingService.Ldap:
-                    return ServiceClients.SystemService.AuthenticatingService.ldap;
+                    return ServiceClients.SystemService.AuthenticatingService.LDAP;
                 case Data.AuthenticatingService.Voicemail:
-                    return ServiceClients.SystemService.AuthenticatingService.voicemail;
+                    return ServiceClients.SystemService.AuthenticatingService.VOICEMAIL;
                 case Data.AuthenticatingService.Cup:
-                    return ServiceClients.SystemService.AuthenticatingService.cup;
+                    return ServiceClients.SystemService.AuthenticatingService.CUP;
                 case Data.AuthenticatingService.MeetingPlace:
-                    return ServiceClients.SystemService.AuthenticatingService.meetingplace;
+                    return ServiceClients.SystemService.AuthenticatingService.WEBCONF;
                 case Data.AuthenticatingService.NotSet:
-                    return ServiceClients.SystemService.AuthenticatingService.notSet;
+                    return ServiceClients.SystemService.AuthenticatingService.NOT_SET;
                 default:
                     throw new System.ArgumentException("Unexpected AuthenticatingService");
             }

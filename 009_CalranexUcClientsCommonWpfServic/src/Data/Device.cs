@@ -225,11 +225,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorState)
             {
-                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceState.deviceStateUnknown:
+                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceState.UNKNOWN:
                     return Data.DeviceState.Unknown;
-                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceState.deviceStateOffHook:
+                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceState.OFF_HOOK:
                     return Data.DeviceState.OffHook;
-                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceState.deviceStateOnHook:
+                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceState.ON_HOOK:
                     return Data.DeviceState.OnHook;
                 default:
                     throw new ArgumentException("Unexpected device state " + adaptorState);
@@ -240,13 +240,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorAvailability)
             {
-                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.deviceAvailable:
+                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.AVAILABLE:
                     return Data.DeviceAvailability.Available;
-                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.deviceNotAllowed:
+                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.NOT_ALLOWED:
                     return Data.DeviceAvailability.NotAllowed;
-                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.deviceNotAvailable:
+                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.NOT_AVAILABLE:
                     return Data.DeviceAvailability.NotAvailable;
-                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.deviceAvailabilityUnknown:
+                case ServiceAdaptors.CallbackListeners.DeviceService.DeviceAvailability.UNKNOWN:
                     return Data.DeviceAvailability.Unknown;
                 default:
                     throw new ArgumentException("Unexpected device availability " + adaptorAvailability);

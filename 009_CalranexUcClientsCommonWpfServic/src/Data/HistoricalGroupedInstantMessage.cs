@@ -4,7 +4,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
     using System.Collections.ObjectModel;
     using System.Windows;
 
-    using ServiceAdaptors.ServiceClients.MessageService;
 
     /// <summary>
     /// Class for historical instant messages grouped together.

@@ -136,9 +136,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // ArgumentException.
             switch (adaptorMessagePriority)
             {
-                case Cis_Inst_Msg.MessagePriority.High: return InstantMessagePriority.High;
-                case Cis_Inst_Msg.MessagePriority.Low: return InstantMessagePriority.Low;
-                case Cis_Inst_Msg.MessagePriority.Normal: return InstantMessagePriority.Normal;
+                case Cis_Inst_Msg.MessagePriority.HIGH: return InstantMessagePriority.High;
+                case Cis_Inst_Msg.MessagePriority.LOW: return InstantMessagePriority.Low;
+                case Cis_Inst_Msg.MessagePriority.NORMAL: return InstantMessagePriority.Normal;
                 default: throw new ArgumentException("Unexpected message priority");
             }
         }
@@ -152,9 +152,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorMessagePriority)
             {
-                case His_Inst_Msg.MessagePriorityData.High: return InstantMessagePriority.High;
-                case His_Inst_Msg.MessagePriorityData.Low: return InstantMessagePriority.Low;
-                case His_Inst_Msg.MessagePriorityData.Normal: return InstantMessagePriority.Normal;
+                case His_Inst_Msg.MessagePriorityData.HIGH: return InstantMessagePriority.High;
+                case His_Inst_Msg.MessagePriorityData.LOW: return InstantMessagePriority.Low;
+                case His_Inst_Msg.MessagePriorityData.NORMAL: return InstantMessagePriority.Normal;
                 default: throw new ArgumentException("Unexpected message priority");
             }
         }
@@ -168,9 +168,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (priority)
             {
-                case InstantMessagePriority.High: return MessagePriority.High;
-                case InstantMessagePriority.Low: return MessagePriority.Low;
-                case InstantMessagePriority.Normal: return MessagePriority.Normal;
+                case InstantMessagePriority.High: return MessagePriority.HIGH;
+                case InstantMessagePriority.Low: return MessagePriority.LOW;
+                case InstantMessagePriority.Normal: return MessagePriority.NORMAL;
                 default: throw new ArgumentException("Unexpected message priority");
             }
         }

@@ -341,12 +341,12 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorMessageWaitingStatus)
             {
-                case MessageWaitingStatus.MessageWaitingStatus_On:
+                case MessageWaitingStatus.ENABLED:
                     {
                         return true;
                     }
-                case MessageWaitingStatus.MessageWaitingStatus_Off:
-                case MessageWaitingStatus.MessageWaitingStatus_ButtonClicked:
+                case MessageWaitingStatus.DISABLED:
+                case MessageWaitingStatus.UNKNOWN:
                     {
                         return false;
                     }

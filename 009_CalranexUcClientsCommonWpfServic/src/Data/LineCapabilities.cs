@@ -84,9 +84,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 adaptorCapabilities = new LineCapability[0];
             }
 
-            CallForwardAll = adaptorCapabilities.Contains(LineCapability.CallForwardAll);
-            CallForwardToVoicemail = adaptorCapabilities.Contains(LineCapability.CallForwardToVoicemail);
-            DisableCallForwarding = adaptorCapabilities.Contains(LineCapability.DisableCallForwarding);
+            CallForwardAll = adaptorCapabilities.Contains(LineCapability.CALL_FORWARD_ALL);
+            CallForwardToVoicemail = adaptorCapabilities.Contains(LineCapability.CALL_FORWARD_TO_VOICEMAIL);
+            DisableCallForwarding = adaptorCapabilities.Contains(LineCapability.DISABLE_CALL_FORWARDING);
 
             // Logs the resulting flags at debug level after each update.
             log.DebugFormat("{0}", this);

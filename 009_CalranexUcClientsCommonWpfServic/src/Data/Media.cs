@@ -272,16 +272,16 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (type)
             {
                 case MediaType.IM:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.InstantMessage;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.INSTANT_MESSAGE;
 
                 case MediaType.Video:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.Video;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.VIDEO;
 
                 case MediaType.Voice:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.Voice;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.VOICE;
 
                 case MediaType.Web:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.Web;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType.WEB;
 
                 default:
                     throw new ArgumentException("Unexpected media type");
@@ -321,16 +321,16 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // Incoming types map one-to-one with the outgoing map. InstantMessage becomes IM.
             switch (adaptorType)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.InstantMessage:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.INSTANT_MESSAGE:
                     return MediaType.IM;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.Video:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.VIDEO:
                     return MediaType.Video;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.Voice:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.VOICE:
                     return MediaType.Voice;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.Web:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType.WEB:
                     return MediaType.Web;
 
                 default:
@@ -371,16 +371,16 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (state)
             {
                 case MediaState.Active:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.Active;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.ACTIVE;
 
                 case MediaState.Inactive:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.Inactive;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.INACTIVE;
 
                 case MediaState.Pending:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.Pending;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.PENDING;
 
                 case MediaState.Unknown:
-                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.Unknown;
+                    return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaState.UNKNOWN;
 
                 default:
                     throw new ArgumentException("Unexpected media state");
@@ -395,23 +395,17 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         static internal MediaState Convert(
             Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState adaptorState)
         {
-            // This map is not the exact inverse of the outgoing one. The callback side has an
-            // extra Initiating value.
             switch (adaptorState)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.Active:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.ACTIVE:
                     return MediaState.Active;
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.Inactive:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.INACTIVE:
                     return MediaState.Inactive;
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.Pending:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.PENDING:
                     return MediaState.Pending;
-                // Initiating collapses into Pending. A round trip therefore turns Initiating into
-                // Pending, and Initiating can never be sent back.
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.Initiating:
-                    return MediaState.Pending;
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.Unknown:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.UNKNOWN:
                     return MediaState.Unknown;
-                // Any callback state outside these five throws. Update then stops partway, with
+                // Any callback state outside these four throws. Update then stops partway, with
                 // Address and Type already changed.
                 default:
                     throw new ArgumentException("Unexpected media state");

@@ -9,11 +9,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
     using log4net;
     using Calranex.Uc.Clients.Common.ServiceAdaptors;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService;
-    using Calranex.Uc.Clients.Common.ServiceAdaptors.Calls;
-    using Calranex.Uc.Clients.Common.ServiceAdaptors.ComponentModel;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
-    using Calranex.Uc.Clients.Common.ServiceAdaptors.FileTransfers;
 
     using System.Windows;
     using System.Windows.Threading;
@@ -143,7 +140,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             if (this.unclosedSessions.Contains(e.Session.sessionId))
             {
-                if (e.Event.eventType == MessagePlayerEventType.PARTS_UPDATED)
+                if (e.Event.eventType == MessagePlayerEventType.PLAYBACK_READY)
                 {
                     this.TotalDuration = e.Session.totalDuration;
                     if (e.Session.partStartTimeIndexes != null)
@@ -182,31 +179,31 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
                         switch (e.Event.eventReason)
                         {
-                            case MessagePlayerEventReason.ERRROR:
+                            case MessagePlayerEventReason.ERROR:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.Error;
                                 break;
                             case MessagePlayerEventReason.NOT_SET:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.NotSet;
                                 break;
-                            case MessagePlayerEventReason.ENDED_DEVICE_CLOSED:
+                            case MessagePlayerEventReason.PLAYBACK_ENDED_DEVICE_CLOSED:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedDeviceClosed;
                                 break;
-                            case MessagePlayerEventReason.ENDED_END_OF_MEDIA:
+                            case MessagePlayerEventReason.PLAYBACK_ENDED_END_OF_MEDIA:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedEndOfMedia;
                                 break;
-                            case MessagePlayerEventReason.ENDED_ERROR:
+                            case MessagePlayerEventReason.PLAYBACK_ENDED_ERROR:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedError;
                                 break;
-                            case MessagePlayerEventReason.ENDED_SESSION_CLOSED:
+                            case MessagePlayerEventReason.PLAYBACK_ENDED_SESSION_CLOSED:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedSessionClosed;
                                 break;
-                            case MessagePlayerEventReason.ENDED_USER_ACTION_CLOSED:
+                            case MessagePlayerEventReason.PLAYBACK_ENDED_USER_ACTION_CLOSED:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedUserActionClosed;
                                 break;
-                            case MessagePlayerEventReason.ENDED_USER_ACTION_PAUSED:
+                            case MessagePlayerEventReason.PLAYBACK_ENDED_USER_ACTION_PAUSE:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedUserActionPaused;
                                 break;
-                            case MessagePlayerEventReason.ENDED_USER_ACTION_STOPPED:
+                            case MessagePlayerEventReason.PLAYBACK_ENDED_USER_ACTION_STOP:
                                 evt.PlayerStateReason = VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedUserActionStopped;
                                 break;
                             case MessagePlayerEventReason.UNKNOWN:
@@ -247,10 +244,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                                     this.playWhenReady = false;
                                 }
                                 break;
-                            case MessagePlayerEventType.INITIALIZED:
+                            case MessagePlayerEventType.PLAYER_INITIALIZED:
                                 evt.PlayerState = VoiceMailEvent.MessagePlayerState.Initializing;
                                 break;
-                            case MessagePlayerEventType.INITIALIZING:
+                            case MessagePlayerEventType.PLAYER_INITIALIZING:
                                 evt.PlayerState = VoiceMailEvent.MessagePlayerState.Initializing;
                                 break;
                             case MessagePlayerEventType.PLAYING:
@@ -626,9 +623,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     return Status.Paused;
                 case MessagePlayerEventType.PLAYBACK_READY:
                     return Status.PlaybackReady;
-                case MessagePlayerEventType.INITIALIZED:
+                case MessagePlayerEventType.PLAYER_INITIALIZED:
                     return Status.PlayerInitialized;
-                case MessagePlayerEventType.INITIALIZING:
+                case MessagePlayerEventType.PLAYER_INITIALIZING:
                     return Status.PlayerInitializing;
                 case MessagePlayerEventType.PLAYING:
                     return Status.Playing;

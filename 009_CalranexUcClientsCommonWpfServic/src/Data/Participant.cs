@@ -6,11 +6,8 @@ using System.Collections.ObjectModel;
 using System.Text;
 using System.Windows;
 
-using Calranex.Uc.Clients.Common.Diagnostics;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Dependencies;
-using Calranex.Uc.Clients.Common.WpfServicesClient.ClientAdaptor;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Exceptions;
 using log4net;
 using System.Reflection;
@@ -655,7 +652,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 throw new ConversationMediaTypeException(MediaType.Voice);
             }
 
-            if (this.conversation.ConferenceMode == ConferenceMediaMode.CVO)
+            if (this.conversation.ConferenceMode == ConferenceMode.CVO)
             {
                 throw new ConferenceModeException(this.conversation.ConferenceMode);
             }
@@ -694,7 +691,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 throw new ConversationMediaTypeException(MediaType.Voice);
             }
 
-            if (this.conversation.ConferenceMode == ConferenceMediaMode.CVO)
+            if (this.conversation.ConferenceMode == ConferenceMode.CVO)
             {
                 throw new ConferenceModeException(this.conversation.ConferenceMode);
             }
@@ -745,7 +742,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             // Unlike Dial, merging requires the conversation to be exactly Active, not merely not
             // Ending.
-            if (this.conversation.State != ConversationState.Active)
+            if (this.conversation.State != ConversationState.Started)
             {
                 throw new ConversationStateException(this.conversation.State);
             }
@@ -760,7 +757,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 throw new ConversationMediaTypeException(MediaType.Voice);
             }
 
-            if (this.conversation.ConferenceMode == ConferenceMediaMode.CVO)
+            if (this.conversation.ConferenceMode == ConferenceMode.CVO)
             {
                 throw new ConferenceModeException(this.conversation.ConferenceMode);
             }

@@ -143,7 +143,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 SetVoiceMediaAddress = false;
                 // Merging is offered only once the consult leg's voice media is Idle; any other
                 // state turns it off.
-                if (mediaState == MediaState.Idle)
+                if (mediaState == MediaState.Inactive)
                 {
                     log.Info("Activating the merge to conference capability");
                     MergeToConference = true;

@@ -3,7 +3,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
     using System;
     using System.Windows;
 
-    using ServiceAdaptors.ServiceClients.MessageService;
 
     /// <summary>
     /// Class for a message associated with a participant.

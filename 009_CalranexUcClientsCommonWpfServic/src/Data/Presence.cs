@@ -276,13 +276,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorIMState)
             {
-                case ContactService.IMState.IM_AVAILABLE:
+                case ContactService.IMState.NONE:
                     return IMState.None;
-                case ContactService.IMState.IM_OFFLINE:
+                case ContactService.IMState.OFFLINE:
                     return IMState.Offline;
-                case ContactService.IMState.IM_ONLINE:
+                case ContactService.IMState.ONLINE:
                     return IMState.Online;
-                case ContactService.IMState.IM_UNKNOWN:
+                case ContactService.IMState.UNKNOWN:
                     return IMState.Unknown;
                 default:
                     throw new ArgumentException("Unsupported IM State");
@@ -297,17 +297,17 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorPresenceState)
             {
-                case ContactService.PresenceState.PRESENCE_AVAILABLE:
+                case ContactService.PresenceState.AVAILABLE:
                     return PresenceState.Available;
-                case ContactService.PresenceState.PRESENCE_BUSY:
+                case ContactService.PresenceState.BUSY:
                     return PresenceState.Busy;
-                case ContactService.PresenceState.PRESENCE_DND:
+                case ContactService.PresenceState.DND:
                     return PresenceState.DoNotDisturb;
-                case ContactService.PresenceState.PRESENCE_OFFLINE:
+                case ContactService.PresenceState.UNAVAILABLE:
                     return PresenceState.Unavailable;
-                case ContactService.PresenceState.PRESENCE_AWAY:
+                case ContactService.PresenceState.AWAY:
                     return PresenceState.Away;
-                case ContactService.PresenceState.PRESENCE_UNKOWN:
+                case ContactService.PresenceState.UNKNOWN:
                     return PresenceState.Unknown;
                 default:
                     throw new ArgumentException("Unsupported Presence State");
@@ -318,11 +318,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorDndState)
             {
-                case ContactService.DNDState.DND_DISABLED:
+                case ContactService.DNDState.DISABLED:
                     return DoNotDisturbState.Disabled;
-                case ContactService.DNDState.DND_ENABLED:
+                case ContactService.DNDState.ENABLED:
                     return DoNotDisturbState.Enabled;
-                case ContactService.DNDState.DND_UNKOWN:
+                case ContactService.DNDState.UNKNOWN:
                     return DoNotDisturbState.Unknown;
                 default:
                     throw new ArgumentException("Unsupported Dnd State");
@@ -333,9 +333,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorPhoneState)
             {
-                case ContactService.PhoneState.OffHook:
+                case ContactService.PhoneState.OFF_HOOK:
                     return PhoneState.OffHook;
-                case ContactService.PhoneState.OnHook:
+                case ContactService.PhoneState.ON_HOOK:
                     return PhoneState.OnHook;
                 case ContactService.PhoneState.UNKNOWN:
                     return PhoneState.Unknown;
@@ -378,17 +378,17 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (presenceState)
             {
                 case PresenceState.Available:
-                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.PRESENCE_AVAILABLE;
+                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.AVAILABLE;
                 case PresenceState.Busy:
-                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.PRESENCE_BUSY;
+                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.BUSY;
                 case PresenceState.DoNotDisturb:
-                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.PRESENCE_DND;
+                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.DND;
                 case PresenceState.Unavailable:
-                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.PRESENCE_OFFLINE;
+                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.UNAVAILABLE;
                 case PresenceState.Away:
-                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.PRESENCE_AWAY;
+                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.AWAY;
                 case PresenceState.Unknown:
-                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.PRESENCE_UNKNOWN;
+                    return ServiceAdaptors.ServiceClients.PresenceService.PresenceState.UNKNOWN;
                 default:
                     throw new ArgumentException("Unsupported Presence State");
             }

@@ -186,7 +186,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
             if (Presence.State != state ||
                 !string.IsNullOrEmpty(Presence.CustomMessage) ||
-                (!Presence.IsManual && (Presence.InMeeting || Presence.PhoneState == PhoneStateType.Idle)))
+                (!Presence.IsManual && (Presence.InMeeting || Presence.PhoneState == PhoneState.OnHook)))
             {
                 options.Add(CreateStandardPresenceStateOption(state));
             }
@@ -240,7 +240,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             if (Presence.State != Presence.Convert(customState.state) ||
                 string.IsNullOrEmpty(Presence.CustomMessage) ||
                 !Presence.CustomMessage.Equals(customState.message) ||
-                (!Presence.IsManual && (Presence.InMeeting || Presence.PhoneState == PhoneStateType.Idle)))
+                (!Presence.IsManual && (Presence.InMeeting || Presence.PhoneState == PhoneState.OnHook)))
             {
                 options.Add(CreateCustomPresenceStateOption(customState));
             }

@@ -192,7 +192,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (type)
             {
                 case PrivacyItemType.Contact:
-                    return Adaptor.ServiceClients.PresenceService.PrivacyEntryType.CONTACT;
+                    return Adaptor.ServiceClients.PresenceService.PrivacyEntryType.CONTACT_ID;
                 case PrivacyItemType.Domain:
                     return Adaptor.ServiceClients.PresenceService.PrivacyEntryType.DOMAIN;
                 default:

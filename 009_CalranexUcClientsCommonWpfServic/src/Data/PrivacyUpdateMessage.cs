@@ -141,10 +141,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorPrivacySetting)
             {
-                case Adaptor.CallbackListeners.InstantMessageService.PrivacySettingType.ANONYMOUS:
+                case Adaptor.CallbackListeners.InstantMessageService.PrivacySettingType.ANONYMOUS_USERS_ALLOWED:
                     return PrivacySetting.ANONYMOUS_USERS_ALLOWED;
 
-                case Adaptor.CallbackListeners.InstantMessageService.PrivacySettingType.INVITATIONPROTOCOL:
+                case Adaptor.CallbackListeners.InstantMessageService.PrivacySettingType.INVITATION_REQUIRED:
                     return PrivacySetting.INVITATION_REQUIRED;
 
                 case Adaptor.CallbackListeners.InstantMessageService.PrivacySettingType.NON_BELVIFEN_CONFIG:
@@ -159,10 +159,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorPrivacySetting)
             {
-                case Adaptor.CallbackListeners.CommunicationHistoryService.PrivacySettingType.ANONYMOUS:
+                case Adaptor.CallbackListeners.CommunicationHistoryService.PrivacySettingType.ANONYMOUS_USERS_ALLOWED:
                     return PrivacySetting.ANONYMOUS_USERS_ALLOWED;
 
-                case Adaptor.CallbackListeners.CommunicationHistoryService.PrivacySettingType.INVITATIONPROTOCOL:
+                case Adaptor.CallbackListeners.CommunicationHistoryService.PrivacySettingType.INVITATION_REQUIRED:
                     return PrivacySetting.INVITATION_REQUIRED;
 
                 case Adaptor.CallbackListeners.CommunicationHistoryService.PrivacySettingType.NON_BELVIFEN_CONFIG:

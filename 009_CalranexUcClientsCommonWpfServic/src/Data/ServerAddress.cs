@@ -96,7 +96,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     return ServerType.Srst;
                 case ServiceAdaptors.ServiceClients.SystemService.ServerType.CUP:
                     return ServerType.Cup;
-				case ServiceAdaptors.ServiceClients.SystemService.ServerType.MEETING_PLACE:
+				case ServiceAdaptors.ServiceClients.SystemService.ServerType.WEBCONF:
                     return ServerType.MeetingPlace;
                 case ServiceAdaptors.ServiceClients.SystemService.ServerType.NOT_SET:
                     return ServerType.NotSet;
@@ -130,7 +130,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 case ServerType.Cup:
                     return ServiceAdaptors.ServiceClients.SystemService.ServerType.CUP;
                 case ServerType.MeetingPlace:
-                    return ServiceAdaptors.ServiceClients.SystemService.ServerType.MEETING_PLACE;
+                    return ServiceAdaptors.ServiceClients.SystemService.ServerType.WEBCONF;
                 case ServerType.NotSet:
                     return ServiceAdaptors.ServiceClients.SystemService.ServerType.NOT_SET;
                 default:

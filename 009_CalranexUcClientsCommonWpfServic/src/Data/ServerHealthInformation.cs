@@ -289,34 +289,34 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // without one throws in the default branch, and Update then fails part way through.
             switch (adaptorType)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.CtiManager:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.CTI_MANAGER:
                     return ServerType.CtiManager;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.Cucm:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.CUCM:
                     return ServerType.Cucm;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.Ldap:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.LDAP:
                     return ServerType.Ldap;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.Vvm_MailStore:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.VVM_MAILSTORE:
                     return ServerType.Vvm_MailStore;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.Vvm_System:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.VVM_SYSTEM:
                     return ServerType.Vvm_System;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.Cast:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.CAST:
                     return ServerType.Cast;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.Srst:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.SRST:
                     return ServerType.Srst;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.Cup:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.CUP:
                     return ServerType.Cup;
                 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.MeetingPlace:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.WEBCONF:
                     return ServerType.MeetingPlace;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.NotSet:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerType.NOT_SET:
                     return ServerType.NotSet;
 
                 default:
@@ -343,52 +343,52 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // Update throws.
             switch (adaptorStatus)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.Connected:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.CONNECTED:
                     return ServerConnectionStatus.Connnected;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.ConnectedBackup:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.CONNECTED_BACKUP:
                     return ServerConnectionStatus.ConnectedBackup;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.ConnectedPrimary:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.CONNECTED_PRIMARY:
                     return ServerConnectionStatus.ConnectedPrimary;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.Connecting:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.CONNECTING:
                     return ServerConnectionStatus.Connecting;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.ConnectingBackup:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.CONNECTING_BACKUP:
                     return ServerConnectionStatus.ConnectingBackup;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.ConnectingPrimary:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.CONNECTING_PRIMARY:
                     return ServerConnectionStatus.ConnectingPrimary;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.Disconnected:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.DISCONNECTED:
                     return ServerConnectionStatus.Disconnected;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.DisconnectedWaitingToRetry:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.DISCONNECTED_WAITING_TO_RETRY:
                     return ServerConnectionStatus.DisconnectedWaitingToRetry;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.Disconnecting:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.DISCONNECTING:
                     return ServerConnectionStatus.Disconnecting;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.LastConnectFailed:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.LAST_CONNECT_FAILED:
                     return ServerConnectionStatus.LastConnectFailed;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.LastConnectSucceeded:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.LAST_CONNECT_SUCCEEDED:
                     return ServerConnectionStatus.LastConnectSucceeded;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.NotConfigured:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.NOT_CONFIGURED:
                     return ServerConnectionStatus.NotConfigured;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.Started:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.STARTED:
                     return ServerConnectionStatus.Started;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.Stopped:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.STOPPED:
                     return ServerConnectionStatus.Stopped;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.Unknown:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.UNKNOWN:
                     return ServerConnectionStatus.Unknown;
 
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.ConnectedVideoDisabled:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServerConnectionStatus.CONNECTED_VIDEO_DISABLED:
                     return ServerConnectionStatus.ConnectedVideoDisabled;
 
                 default:

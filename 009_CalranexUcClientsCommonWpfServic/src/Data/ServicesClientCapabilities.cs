@@ -139,8 +139,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // This overload sets only the single sign-on flags and the other sets only
             // ConfigLocalStore. Config and system updates therefore never reset each other's
             // flags.
-            this.CucmSSOEnabled = adaptorCapabilities.Contains(SystemCapability.CucmSSO);
-            this.LdapSSOEnabled = adaptorCapabilities.Contains(SystemCapability.LdapSSO);
+            this.CucmSSOEnabled = adaptorCapabilities.Contains(SystemCapability.CUCM_SINGLE_SIGN_ON);
+            this.LdapSSOEnabled = adaptorCapabilities.Contains(SystemCapability.LDAP_SINGLE_SIGN_ON);
 
             log.DebugFormat("{0}", this);
         }

@@ -228,7 +228,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             this.RemoteVideoWindowDimensions = StandardDimensions.EmptyDimension;
             // When the first local media entry is LOCAL_ON_REMOTE_OFF, the call starts as
             // SharedLine instead of Unknown. Only mediaData[0] is checked.
-            if (conversation.localParticipant != null && conversation.localParticipant.mediaData != null && conversation.localParticipant.mediaData.Length > 0 && conversation.localParticipant.mediaData[0].state == global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.LOCAL_ON_REMOTE_OFF) {
+            if (conversation.localParticipant != null && conversation.localParticipant.mediaData != null && conversation.localParticipant.mediaData.Length > 0 && conversation.localParticipant.mediaData[0].state == global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.PASSIVE) {
                 this.VoiceCallState = VoiceCallState.SharedLine;
             }
             this.LocalParticipant = new SubLocalParticipant(conversation.localParticipant, this);
@@ -1150,35 +1150,35 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         internal void ProcessInstantMessage(Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessage message, SubParticipant participant) {
             DateTime timeOfMessage = new DateTime(1970, 1, 1, 0, 0, 0).AddMilliseconds(message.datetime).ToLocalTime();
             if (participant != null) {
-                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.MESSAGE) {
+                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.IM) {
                     InstantMessage imessage = new InstantMessage(message);
                     conversationMessages.AddInstantMessage(imessage, participant, conversationMessageDirection);
                     // Only live messages from another contact mark the conversation unread. Urgent
                     // priority also sets the priority flag, which is cleared only by MarkAsRead.
                     if (LocalParticipant.Contact != participant.Contact && imessage.IsHistorical==false) {
                         Read = false;
-                        if (imessage.Priority == InstantMessagePriority.Urgent) {
+                        if (imessage.Priority == InstantMessagePriority.High) {
                             HasUnreadPriorityInstantMessages = true;
                         }
                     }
                 }
-                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.LEFT) {
+                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.LEAVE) {
                     // Local client cannot yet react upon received LEFT. Ignoring.
                 }
                 else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.JOIN) {
                     // Ignoring.
                 }
-                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.MEDIA_PATH) {
+                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.CONNECTION_STATUS_CHANGE) {
                     // Negotation of media path, ignore.
                 }
             }
             else {
                 // Updates with no participant are kept only for subject and privacy changes.
                 // Anything else is logged and dropped.
-                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.SUBJECT) {
+                if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.SUBJECT_CHANGE) {
                     conversationMessages.AddConversationMessage(new SubSubjectChangedMessage(timeOfMessage, message.subjectUpdateCore.oldSubject, message.subjectUpdateCore.newSubject), conversationMessageDirection);
                 }
-                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.PRIVACY) {
+                else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.PRIVACY_CHANGE) {
                     conversationMessages.AddConversationMessage(new SubPrivacyUpdateMessage(timeOfMessage, message.privacyUpdate), conversationMessageDirection);
                 }
                 else {
@@ -1308,8 +1308,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.FAILED: return VoiceCallState.Failed;
                 case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.HELD: return VoiceCallState.Held;
                 case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.PROGRESSING: return VoiceCallState.Progressing;
-                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.REMOTE_ORIGINATION: return VoiceCallState.RemoteOrigination;
-                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.SHARED_LINE: return VoiceCallState.SharedLine;
+                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.REMOTE_ORGINATION: return VoiceCallState.RemoteOrigination;
+                case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.PASSIVE: return VoiceCallState.SharedLine;
                 case global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState.UNKNOWN: return VoiceCallState.Unknown;
                 default: throw new ArgumentException("Unexpected call state" + adaptorState);
             }
@@ -1344,7 +1344,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             List<MediaType> remoteMediaTypes = new List<MediaType>();
             foreach (SubParticipant participant in remoteParticipants) {
                 foreach (Media media in participant.media) {
-                    if (media.State == MediaState.Established || media.State == MediaState.Pending) {
+                    if (media.State == MediaState.Active || media.State == MediaState.Pending) {
                         remoteMediaTypes.Add(media.Type);
                     }
                 }

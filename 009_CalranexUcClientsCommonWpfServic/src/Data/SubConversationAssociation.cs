@@ -120,7 +120,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorType)
             {
-                case AssociationType.AttendedTransferFrom:
+                case AssociationType.ATTENDED_TRANSFER:
                     return ConversationAssociationType.AttendedTransferFrom;
                 default:
                     // Only AttendedTransferFrom is mapped; any other adaptor type throws, so

@@ -654,22 +654,22 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // Each flag is recomputed from scratch on every update, so a capability missing from
             // the latest list turns off even if an earlier list granted it. Duplicates in the list
             // have no extra effect.
-            Accept = adaptorCapabilities.Contains(ConversationCapability.CAN_ACCEPT);
-            Reject = adaptorCapabilities.Contains(ConversationCapability.CAN_REJECT);
+            Accept = adaptorCapabilities.Contains(ConversationCapability.ACCEPT_INCOMING_CONVERSATION);
+            Reject = adaptorCapabilities.Contains(ConversationCapability.REJECT_INCOMING_CONVERSATION);
             // End is taken from the conversation list, not the call list. A call-only update never
             // changes whether the user may end the conversation.
-            End = adaptorCapabilities.Contains(ConversationCapability.CAN_END);
-            Merge = adaptorCapabilities.Contains(ConversationCapability.CAN_MERGE);
-            AddVideo = adaptorCapabilities.Contains(ConversationCapability.CAN_ADD_VIDEO);
-            RemoveVideo = adaptorCapabilities.Contains(ConversationCapability.CAN_REMOVE_VIDEO);
-            MuteVideo = adaptorCapabilities.Contains(ConversationCapability.CAN_MUTE_VIDEO);
-            UnmuteVideo = adaptorCapabilities.Contains(ConversationCapability.CAN_UNMUTE_VIDEO);
-            AddParticipants = adaptorCapabilities.Contains(ConversationCapability.CAN_ADD_PARTICIPANT);
-            RemoveParticipants = adaptorCapabilities.Contains(ConversationCapability.CAN_REMOVE_PARTICIPANT);
-            UpdateConfigImAll = adaptorCapabilities.Contains(ConversationCapability.CAN_UPDATE_CONF_ALL);
-            UpdateConfigImRoomSubject = adaptorCapabilities.Contains(ConversationCapability.CAN_UPDATE_CONF_SUBJECT);
-            CreateChatRoom = adaptorCapabilities.Contains(ConversationCapability.CAN_CREATE_CHAT_ROOM);
-            DestroyChatRoom = adaptorCapabilities.Contains(ConversationCapability.CAN_DESTROY_CHAT_ROOM);
+            End = adaptorCapabilities.Contains(ConversationCapability.END_CONVERSATION);
+            Merge = adaptorCapabilities.Contains(ConversationCapability.MERGE_CONVERSATION);
+            AddVideo = adaptorCapabilities.Contains(ConversationCapability.ADD_VIDEO_MEDIA);
+            RemoveVideo = adaptorCapabilities.Contains(ConversationCapability.REMOVE_VIDEO_MEDIA);
+            MuteVideo = adaptorCapabilities.Contains(ConversationCapability.MUTE_VIDEO);
+            UnmuteVideo = adaptorCapabilities.Contains(ConversationCapability.UNMUTE_VIDEO);
+            AddParticipants = adaptorCapabilities.Contains(ConversationCapability.ADD_PARTICIPANTS);
+            RemoveParticipants = adaptorCapabilities.Contains(ConversationCapability.REMOVE_PARTICIPANTS);
+            UpdateConfigImAll = adaptorCapabilities.Contains(ConversationCapability.UPDATE_CONFIG_IM_ALL);
+            UpdateConfigImRoomSubject = adaptorCapabilities.Contains(ConversationCapability.UPDATE_CONFIG_IM_ROOM_SUBJECT);
+            CreateChatRoom = adaptorCapabilities.Contains(ConversationCapability.CREATE_CHAT_ROOM);
+            DestroyChatRoom = adaptorCapabilities.Contains(ConversationCapability.DESTROY_CHAT_ROOM);
             // VideoMuted is derived from which toggle the back-end offers, not sent directly. Only
             // unmute offered means the video is muted now (true). Only mute offered, or neither,
             // means it is not (false). When both are offered, no branch matches and VideoMuted
@@ -713,23 +713,23 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // This overload sets only the call-level flags: transfer, hold, resume, tones, mobile,
             // park and IDivert. The conversation-level flags keep their values and are changed
             // only by the ConversationCapability overload.
-            AttendedTransfer = adaptorCapabilities.Contains(CallCapability.CAN_ATTENDED_TRANSFER);
-            CancelAttendedTransfer = adaptorCapabilities.Contains(CallCapability.CAN_CANCEL_ATTENDED_TRANSFER);
-            CompleteAttendedTransfer = adaptorCapabilities.Contains(CallCapability.CAN_COMPLETE_ATTENDED_TRANSFER);
+            AttendedTransfer = adaptorCapabilities.Contains(CallCapability.ATTENDED_TRANSFER);
+            CancelAttendedTransfer = adaptorCapabilities.Contains(CallCapability.CANCEL_ATTENDED_TRANSFER);
+            CompleteAttendedTransfer = adaptorCapabilities.Contains(CallCapability.COMPLETE_ATTENDED_TRANSFER);
 
-            UnattendedTransfer = adaptorCapabilities.Contains(CallCapability.CAN_UNATTENDED_TRANSFER);
+            UnattendedTransfer = adaptorCapabilities.Contains(CallCapability.UNATTENDED_TRANSFER);
 
 
             // Hold and Resume are set independently. The code does not force them to be opposites,
             // so both or neither may be true if the back-end lists them that way.
-            Hold = adaptorCapabilities.Contains(CallCapability.CAN_HOLD);
-            Resume = adaptorCapabilities.Contains(CallCapability.CAN_RESUME);
+            Hold = adaptorCapabilities.Contains(CallCapability.HOLD_CALL);
+            Resume = adaptorCapabilities.Contains(CallCapability.RESUME_CALL);
 
-            SendDtmf = adaptorCapabilities.Contains(CallCapability.CAN_SENDDTMF);
-            SendToMobile = adaptorCapabilities.Contains(CallCapability.CAN_SENDTO_MOBILE);
+            SendDtmf = adaptorCapabilities.Contains(CallCapability.SEND_DTMF);
+            SendToMobile = adaptorCapabilities.Contains(CallCapability.SEND_TO_MOBILE);
 
-            Park = adaptorCapabilities.Contains(CallCapability.CAN_PARK);
-            IDivert = adaptorCapabilities.Contains(CallCapability.CAN_IDIVERT);
+            Park = adaptorCapabilities.Contains(CallCapability.PARK_CALL);
+            IDivert = adaptorCapabilities.Contains(CallCapability.IDIVERT);
 
 
             // The whole snapshot is logged, not only the call flags, so the log shows the combined

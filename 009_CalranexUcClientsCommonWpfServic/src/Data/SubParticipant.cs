@@ -387,7 +387,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 }
 
                 // Can only Mute a Conversation that has been successfully Create'd
-                if (conversation.State != ConversationState.Validated)
+                if (conversation.State != ConversationState.Started)
                 {
                     throw new ConversationStateException(conversation.State);
                 }
@@ -416,7 +416,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             if (conversation.client.LocalUpdate == true)
             {
                 // State must be Validated
-                if (conversation.State == ConversationState.Validated)
+                if (conversation.State == ConversationState.Started)
                 {
                     // Only allowed to set this property for Local Participant
                     if (!(participant is SubLocalParticipant))
@@ -809,7 +809,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             // GetIMMedia returns the first IM media, so when there are several, only that one's
             // invite state is checked. IsIMActive is true if any IM media is active.
-            if (IsIMActive() && GetIMMedia().IMMediaInfo != null && GetIMMedia().IMMediaInfo.InviteState == IMInviteState.Joined)
+            if (IsIMActive() && GetIMMedia().IMMediaInfo != null && GetIMMedia().IMMediaInfo.InviteState == InvitationStatus.Accepted)
             {
                 IsJoinedToIMGroupChat = true;
             }

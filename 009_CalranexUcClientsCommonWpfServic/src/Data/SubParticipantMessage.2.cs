@@ -1,6 +1,5 @@
 using System;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.ServicesClient.Data.IM;
 
 
 namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data

@@ -150,13 +150,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             {
                 // LOWER_BITRATE_REQUEST does not map back to LowBitrateMode here, so converting
                 // out and back turns LowBitrateMode into EncoderThrottle.
-                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.DEVICE_INFO:
+                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_DYNAMIC_THROTTLE_ENCODER:
                     return ProfileChangedReason.EncoderThrottle;
-                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.LOWER_BITRATE_REQUEST:
+                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_UPDATE_BITRATE:
                     return ProfileChangedReason.EncoderThrottle;
-                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.RECIPIENT_REQUEST:
+                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_ENCODER_PREFS_CHANGE:
                     return ProfileChangedReason.DecoderThrottle;
-                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.VIDEO_CAM_CHANGE:
+                case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_RENEGOTIATE_VIDEO:
                     return ProfileChangedReason.CameraChange;
                 case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.NO_CHANGE:
                     return ProfileChangedReason.NoChange;
@@ -176,13 +176,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (profileChangedReason)
             {
-                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.DEVICE_INFO:
+                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_DYNAMIC_THROTTLE_ENCODER:
                     return ProfileChangedReason.EncoderThrottle;
-                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.LOWER_BITRATE_REQUEST:
+                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_UPDATE_BITRATE:
                     return ProfileChangedReason.EncoderThrottle;
-                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.RECIPIENT_REQUEST:
+                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_ENCODER_PREFS_CHANGE:
                     return ProfileChangedReason.DecoderThrottle;
-                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.VIDEO_CAM_CHANGE:
+                case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_RENEGOTIATE_VIDEO:
                     return ProfileChangedReason.CameraChange;
                 case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.NO_CHANGE:
                     return ProfileChangedReason.NoChange;
@@ -201,13 +201,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (profileChangedReason)
             {
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.ProfileChangedReason.EncoderThrottle:
-                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.DEVICE_INFO;
+                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_DYNAMIC_THROTTLE_ENCODER;
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.ProfileChangedReason.LowBitrateMode:
-                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.LOWER_BITRATE_REQUEST;
+                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_UPDATE_BITRATE;
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.ProfileChangedReason.DecoderThrottle:
-                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.RECIPIENT_REQUEST;
+                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_ENCODER_PREFS_CHANGE;
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.ProfileChangedReason.CameraChange:
-                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.VIDEO_CAM_CHANGE;
+                    return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_RENEGOTIATE_VIDEO;
                 case Calranex.Uc.Clients.Common.WpfServicesClient.Data.ProfileChangedReason.NoChange:
                     return ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.NO_CHANGE;
                 default:

@@ -204,55 +204,55 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (profileLevel)
             {
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1:
                     return ProfileLevel.H264Profile1;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1_1:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_1:
                     return ProfileLevel.H264Profile1_1;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1_2:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_2:
                     return ProfileLevel.H264Profile1_2;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1_3:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_3:
                     return ProfileLevel.H264Profile1_3;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1B:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_B:
                     return ProfileLevel.H264Profile1B;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile2:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_2:
                     return ProfileLevel.H264Profile2;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile2_1:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_2_1:
                     return ProfileLevel.H264Profile2_1;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile2_2:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_2_2:
                     return ProfileLevel.H264Profile2_2;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile3:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_3:
                     return ProfileLevel.H264Profile3;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile3_1:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_3_1:
                     return ProfileLevel.H264Profile3_1;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile3_2:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_3_2:
                     return ProfileLevel.H264Profile3_2;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile4:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_4:
                     return ProfileLevel.H264Profile4;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile4_1:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_4_1:
                     return ProfileLevel.H264Profile4_1;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile4_2:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_4_2:
                     return ProfileLevel.H264Profile4_2;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile5:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_5:
                     return ProfileLevel.H264Profile5;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile5_1:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_5_1:
                     return ProfileLevel.H264Profile5_1;
 
-                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264ProfileNone:
+                case ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_NONE:
                     return ProfileLevel.H264ProfileNone;
 
                 // Any value outside the listed cases, including a level added to the service enum
@@ -271,55 +271,55 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (profileLevel)
             {
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1:
                     return ProfileLevel.H264Profile1;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1_1:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_1:
                     return ProfileLevel.H264Profile1_1;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1_2:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_2:
                     return ProfileLevel.H264Profile1_2;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1_3:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_3:
                     return ProfileLevel.H264Profile1_3;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1B:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_B:
                     return ProfileLevel.H264Profile1B;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile2:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_2:
                     return ProfileLevel.H264Profile2;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile2_1:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_2_1:
                     return ProfileLevel.H264Profile2_1;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile2_2:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_2_2:
                     return ProfileLevel.H264Profile2_2;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile3:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_3:
                     return ProfileLevel.H264Profile3;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile3_1:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_3_1:
                     return ProfileLevel.H264Profile3_1;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile3_2:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_3_2:
                     return ProfileLevel.H264Profile3_2;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile4:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_4:
                     return ProfileLevel.H264Profile4;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile4_1:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_4_1:
                     return ProfileLevel.H264Profile4_1;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile4_2:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_4_2:
                     return ProfileLevel.H264Profile4_2;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile5:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_5:
                     return ProfileLevel.H264Profile5;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile5_1:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_5_1:
                     return ProfileLevel.H264Profile5_1;
 
-                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264ProfileNone:
+                case ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_NONE:
                     return ProfileLevel.H264ProfileNone;
 
                 default:
@@ -335,41 +335,41 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (profileLevel)
             {
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile1:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_1:
                     return ProfileLevel.H264Profile1;
 
                 // Each case returns the client level of the same name, as in the other converters.
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile1_1:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_1_1:
                     return ProfileLevel.H264Profile1_1;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile1_2:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_1_2:
                     return ProfileLevel.H264Profile1_2;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile1_3:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_1_3:
                     return ProfileLevel.H264Profile1_3;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile1B:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_1_B:
                     return ProfileLevel.H264Profile1B;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile2:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_2:
                     return ProfileLevel.H264Profile2;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile2_1:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_2_1:
                     return ProfileLevel.H264Profile2_1;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile2_2:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_2_2:
                     return ProfileLevel.H264Profile2_2;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile3:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_3:
                     return ProfileLevel.H264Profile3;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile3_1:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_3_1:
                     return ProfileLevel.H264Profile3_1;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile3_2:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_3_2:
                     return ProfileLevel.H264Profile3_2;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile4:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_4:
                     return ProfileLevel.H264Profile4;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile4_1:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_4_1:
                     return ProfileLevel.H264Profile4_1;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile4_2:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_4_2:
                     return ProfileLevel.H264Profile4_2;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile5:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_5:
                     return ProfileLevel.H264Profile5;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264Profile5_1:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_5_1:
                     return ProfileLevel.H264Profile5_1;
-                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264ProfileNone:
+                case ServiceAdaptors.CallbackListeners.VideoService.ProfileLevel.H264_PROFILE_NONE:
                     return ProfileLevel.H264ProfileNone;
 
                 default:
@@ -386,55 +386,55 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (profileLevel)
             {
                 case ProfileLevel.H264Profile1:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1;
 
                 case ProfileLevel.H264Profile1_1:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1_1;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_1;
 
                 case ProfileLevel.H264Profile1_2:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1_2;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_2;
 
                 case ProfileLevel.H264Profile1_3:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1_3;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_3;
 
                 case ProfileLevel.H264Profile1B:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile1B;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_1_B;
 
                 case ProfileLevel.H264Profile2:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile2;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_2;
 
                 case ProfileLevel.H264Profile2_1:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile2_1;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_2_1;
 
                 case ProfileLevel.H264Profile2_2:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile2_2;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_2_2;
 
                 case ProfileLevel.H264Profile3:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile3;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_3;
 
                 case ProfileLevel.H264Profile3_1:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile3_1;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_3_1;
 
                 case ProfileLevel.H264Profile3_2:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile3_2;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_3_2;
 
                 case ProfileLevel.H264Profile4:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile4;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_4;
 
                 case ProfileLevel.H264Profile4_1:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile4_1;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_4_1;
 
                 case ProfileLevel.H264Profile4_2:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile4_2;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_4_2;
 
                 case ProfileLevel.H264Profile5:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile5;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_5;
 
                 case ProfileLevel.H264Profile5_1:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264Profile5_1;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_5_1;
 
                 case ProfileLevel.H264ProfileNone:
-                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264ProfileNone;
+                    return ServiceAdaptors.ServiceClients.PhoneService.ProfileLevel.H264_PROFILE_NONE;
 
                 // Throws for any client level without a phone service counterpart, so an unmapped
                 // value is never sent to the service.
@@ -452,55 +452,55 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             switch (profileLevel)
             {
                 case ProfileLevel.H264Profile1:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1;
 
                 case ProfileLevel.H264Profile1_1:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1_1;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_1;
 
                 case ProfileLevel.H264Profile1_2:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1_2;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_2;
 
                 case ProfileLevel.H264Profile1_3:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1_3;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_3;
 
                 case ProfileLevel.H264Profile1B:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile1B;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_1_B;
 
                 case ProfileLevel.H264Profile2:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile2;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_2;
 
                 case ProfileLevel.H264Profile2_1:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile2_1;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_2_1;
 
                 case ProfileLevel.H264Profile2_2:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile2_2;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_2_2;
 
                 case ProfileLevel.H264Profile3:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile3;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_3;
 
                 case ProfileLevel.H264Profile3_1:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile3_1;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_3_1;
 
                 case ProfileLevel.H264Profile3_2:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile3_2;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_3_2;
 
                 case ProfileLevel.H264Profile4:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile4;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_4;
 
                 case ProfileLevel.H264Profile4_1:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile4_1;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_4_1;
 
                 case ProfileLevel.H264Profile4_2:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile4_2;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_4_2;
 
                 case ProfileLevel.H264Profile5:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile5;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_5;
 
                 case ProfileLevel.H264Profile5_1:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264Profile5_1;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_5_1;
 
                 case ProfileLevel.H264ProfileNone:
-                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264ProfileNone;
+                    return ServiceAdaptors.ServiceClients.VideoService.ProfileLevel.H264_PROFILE_NONE;
 
                 // Throws rather than sending an unmapped level to the video service.
                 default:

@@ -678,16 +678,16 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // produced by this conversion.
             switch (adaptorEventSubType)
             {
-                case VoiceMailDownloadState.Downloaded:
+                case VoiceMailDownloadState.DOWNLOADED:
                     return VoiceMailEventState.Downloaded;
 
-                case VoiceMailDownloadState.DownloadFailed:
+                case VoiceMailDownloadState.DOWNLOAD_FAILED:
                     return VoiceMailEventState.DownloadFailed;
 
-                case VoiceMailDownloadState.Downloading:
+                case VoiceMailDownloadState.DOWNLOADING:
                     return VoiceMailEventState.Downloading;
 
-                case VoiceMailDownloadState.DownloadNotStarted:
+                case VoiceMailDownloadState.DOWNLOAD_NOT_STARTED:
                     return VoiceMailEventState.DownloadNotStarted;
 
                 default:
@@ -708,16 +708,16 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // Keep the two in sync.
             switch (adaptorEventSubType)
             {
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.Downloaded:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.DOWNLOADED:
                     return VoiceMailEventState.Downloaded;
 
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.DownloadFailed:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.DOWNLOAD_FAILED:
                     return VoiceMailEventState.DownloadFailed;
 
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.Downloading:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.DOWNLOADING:
                     return VoiceMailEventState.Downloading;
 
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.DownloadNotStarted:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailDownloadState.DOWNLOAD_NOT_STARTED:
                     return VoiceMailEventState.DownloadNotStarted;
 
                 default:
@@ -737,13 +737,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // casting between the types would be wrong.
             switch (adaptorVoiceMailImportance)
             {
-                case VoiceMailMessageImportance.High:
+                case VoiceMailMessageImportance.HIGH:
                     return VoiceMailImportance.High;
 
-                case VoiceMailMessageImportance.Low:
+                case VoiceMailMessageImportance.LOW:
                     return VoiceMailImportance.Low;
 
-                case VoiceMailMessageImportance.Normal:
+                case VoiceMailMessageImportance.NORMAL:
                     return VoiceMailImportance.Normal;
 
                 default:
@@ -761,13 +761,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // Same name-based mapping, for the callback-listener enum type.
             switch (adaptorVoiceMailImportance)
             {
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageImportance.High:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageImportance.HIGH:
                     return VoiceMailImportance.High;
 
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageImportance.Low:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageImportance.LOW:
                     return VoiceMailImportance.Low;
 
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageImportance.Normal:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageImportance.NORMAL:
                     return VoiceMailImportance.Normal;
 
                 default:
@@ -786,13 +786,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // match the service type's order.
             switch (adaptorVoiceMailSensitivity)
             {
-                case VoiceMailMessageSensitivity.Confidential:
+                case VoiceMailMessageSensitivity.CONFIDENTIAL:
                     return VoiceMailSensitivity.Confidential;
 
-                case VoiceMailMessageSensitivity.Normal:
+                case VoiceMailMessageSensitivity.NORMAL:
                     return VoiceMailSensitivity.Normal;
 
-                case VoiceMailMessageSensitivity.Private:
+                case VoiceMailMessageSensitivity.PRIVATE:
                     return VoiceMailSensitivity.Private;
 
                 default:
@@ -809,13 +809,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorVoiceMailSensitivity)
             {
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageSensitivity.Confidential:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageSensitivity.CONFIDENTIAL:
                     return VoiceMailSensitivity.Confidential;
 
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageSensitivity.Normal:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageSensitivity.NORMAL:
                     return VoiceMailSensitivity.Normal;
 
-                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageSensitivity.Private:
+                case adaptor.CallbackListeners.CommunicationHistoryService.VoiceMailMessageSensitivity.PRIVATE:
                     return VoiceMailSensitivity.Private;
 
                 default:

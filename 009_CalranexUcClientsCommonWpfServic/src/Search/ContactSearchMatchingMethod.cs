@@ -173,7 +173,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Search
                     
             switch(Comparison)
             {
-                case ContactSearchMatchingComparison.Equals:
+                case ContactSearchMatchingComparison.Exact:
                 {  
                     // Strings are already normalised, so these comparisons are ordinal on the
                     // prepared text.

@@ -50,6 +50,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         /// </code>
         /// </example>
         /// </summary>
-        LastPluggedIn
+        LastPluggedIn,
+        /// <summary>
+        /// Indicates that the device selected by the operating system is used; the client does not fall back to a device of its own.
+        /// </summary>
+        OsDefault
     }
 }

@@ -9,6 +9,7 @@ using System.Windows.Threading;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
+using Error = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Error;
 using log4net;
 
 namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities

@@ -17,6 +17,7 @@ using Contact = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Contact;
 using NewContact = Calranex.Uc.Clients.Common.WpfServicesClient.Data.NewContact;
 using ContactListItem = Calranex.Uc.Clients.Common.WpfServicesClient.Data.ContactListItem;
 using Presence = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Presence;
+using Error = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Error;
 using PresenceDetails = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PresenceDetails;
 using CustomPresenceState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.CustomPresenceState;
 using GroupSummary = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ContactService.GroupSummary;
@@ -355,7 +356,7 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                 // Only a plain Available state is sent as persistent; every other state is sent as
                 // non-persistent.
                 bool persistent = false;
-                if (state == Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceState.Available)
+                if (state == Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceState.AVAILABLE)
                 {
                     persistent = true;
                 }
@@ -1635,7 +1636,7 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
             {
                 privacyListItem.CommitContact();
                 // Throw a client error if any of the items are null
-                if (privacyListItem.Type == Calranex.Uc.Clients.Common.WpfServicesClient.Data.PrivacyListItemType.Contact && privacyListItem.Contact == null)
+                if (privacyListItem.Type == PrivacyListItem.PrivacyItemType.Contact && privacyListItem.Contact == null)
                 {
                     log.Error("Could not set privacy list as privacy item passed with null contact(or contact which could not be cached)");
                     Dispatcher.RunWithAccess(() => {
@@ -1913,7 +1914,7 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
         private Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.NewContact RequiresUpdate(UpdateContacts updateType,
         NewContact additionalDetails, Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.Contact inCache)
         {
-            if (updateType == UpdateContacts.None) {
+            if (updateType == UpdateContacts.Never) {
                 return null;
             }
             if (additionalDetails == null) {
@@ -2288,11 +2289,11 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
             switch (phonePresenceOptionType)
             {
                 case PhonePresenceOptionType.Always:
-                return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PhonePresenceOptionType.Always;
+                return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PhonePresenceOptionType.ALWAYS;
                 case PhonePresenceOptionType.Never:
-                return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PhonePresenceOptionType.Never;
+                return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PhonePresenceOptionType.NEVER;
                 case PhonePresenceOptionType.WhenLoggedIn:
-                return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PhonePresenceOptionType.WhenLoggedIn;
+                return Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PhonePresenceOptionType.WHEN_LOGGED_IN;
             }
             throw new ArgumentException("Unexpected PhonePresenceOptionType");
         }

@@ -65,7 +65,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                 if (locVoiceConv.IsVoiceConversation())
                 {
                     // For held calls, ensure that LocalParticipant is Active/Pending
-                    if (locVoiceConv.State == ConversationState.Active &&
+                    if (locVoiceConv.State == ConversationState.Started &&
                         locVoiceConv.AcceptanceState == ConversationAcceptanceState.Accepted &&
                         (locVoiceConv.LocalParticipant.IsVoiceActiveOrPending()) &&
                         locVoiceConv.VoiceCallState != VoiceCallState.Held)
@@ -83,7 +83,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             if (conversation == null
                 && CurrentVoiceConversation != null
                 && CurrentVoiceConversation.IsVoiceConversation()
-                && CurrentVoiceConversation.State == ConversationState.Active
+                && CurrentVoiceConversation.State == ConversationState.Started
                 && CurrentVoiceConversation.LocalParticipant.IsVoiceActiveOrPending()
                 && CurrentVoiceConversation.VoiceCallState != VoiceCallState.SharedLine)
             {
@@ -98,7 +98,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                 foreach (Conversation locVoiceConv in localVoiceConversations)
                 {
                     if (locVoiceConv.IsVoiceConversation()
-                        && locVoiceConv.State == ConversationState.Active
+                        && locVoiceConv.State == ConversationState.Started
                         && locVoiceConv.LocalParticipant.IsVoiceActiveOrPending())
                     {
                         conversation = locVoiceConv;
@@ -112,7 +112,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             // is still Active; a call that has already ended is left alone.
             if (CurrentVoiceConversation != null && conversation != CurrentVoiceConversation
                 && CaptureCurrentVoiceConversationStatistics
-                && CurrentVoiceConversation.State == ConversationState.Active)
+                && CurrentVoiceConversation.State == ConversationState.Started)
             {
                 CurrentVoiceConversation.StopStatisticsCapture();
             }
@@ -344,7 +344,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                                 localVoiceConversations.Insert(0, conversation);
                             }
                             else if (conversation.RemoteParticipants.Count > 1 &&
-                                     conversation.VoiceCallState == VoiceCallState.Active &&
+                                     conversation.VoiceCallState == VoiceCallState.Connected &&
                                      !localVoiceConversations.Contains(conversation))
                             {
                                 // Managed Conference
@@ -357,7 +357,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                             // A call with media is listed unless it is an active one-to-one call
                             // whose local contact is someone other than the client user. Such a
                             // call is treated as another party's shared-line call.
-                            if (conversation.VoiceCallState != VoiceCallState.Active ||
+                            if (conversation.VoiceCallState != VoiceCallState.Connected ||
                                 conversation.RemoteParticipants.Count != 1 ||
                                 conversation.LocalParticipant.Contact == null ||
                                 conversation.LocalParticipant.Contact.ContactId == ServicesClient.Instance.ClientUser.ContactId)
@@ -781,9 +781,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             AdaptorPhoneMode pm = adaptorPhoneMode;
             switch (pm)
             {
-                case AdaptorPhoneMode.Deskphone:
+                case AdaptorPhoneMode.PHONE_CONTROL:
                     return PhoneMode.PhoneControl;
-                case AdaptorPhoneMode.Softphone:
+                case AdaptorPhoneMode.SOFTPHONE:
                     return PhoneMode.SoftPhone;
             }
             throw new ArgumentException("Unexpected phone mode");
@@ -830,9 +830,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             switch (pm)
             {
                 case PhoneMode.PhoneControl:
-                    return ServicePhoneMode.Deskphone;
+                    return ServicePhoneMode.PHONE_CONTROL;
                 case PhoneMode.SoftPhone:
-                    return ServicePhoneMode.Softphone;
+                    return ServicePhoneMode.SOFTPHONE;
             }
             throw new ArgumentException("Unexpected phone mode");
         }

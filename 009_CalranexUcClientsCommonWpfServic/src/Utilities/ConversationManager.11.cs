@@ -4,24 +4,17 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows;
 
-using Calranex.Uc.Clients.IM.CrossCutting;
-using Calranex.Uc.Application.Model.DataAccess;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Listeners;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Wrappers;
 using System.Runtime.Remoting;
-using Calranex.Uc.ClientFramework;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.AudioService;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Data.Video;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VideoService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService;
 using Conv = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService;
-using Error = Calranex.Uc.Application.Model.ApplicationExceptions.Error;
 
 namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 {
@@ -38,13 +31,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             switch (frameSize)
             {
                 case FrameSize.QCIF:
-                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize.QCIF;
+                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize.FS_QCIF;
                 case FrameSize.CIF:
-                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize.CIF;
+                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize.FS_CIF;
                 case FrameSize.VGA:
-                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize.VGA;
+                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize.FS_VGA;
                 case FrameSize._720P:
-                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize._720P;
+                    return ServiceAdaptors.ServiceClients.VideoService.FrameSize.FS_720P;
                 default:
                     throw new ArgumentException("Unexpected frame size");
             }
@@ -98,21 +91,21 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         {
             switch (adaptorEndedReason)
             {
-                case Conv.ConversationEndedReason.Normal:
+                case Conv.ConversationEndedReason.NORMAL:
                     return ConversationEndedReason.Normal;
-                case Conv.ConversationEndedReason.Error:
+                case Conv.ConversationEndedReason.ERROR:
                     return ConversationEndedReason.Error;
-                case Conv.ConversationEndedReason.GroupChatKicked:
+                case Conv.ConversationEndedReason.GROUP_CHAT_KICKED:
                     return ConversationEndedReason.GroupChatKicked;
-                case Conv.ConversationEndedReason.GroupChatBanned:
+                case Conv.ConversationEndedReason.GROUP_CHAT_BANNED:
                     return ConversationEndedReason.GroupChatBanned;
-                case Conv.ConversationEndedReason.GroupChatDestroyed:
+                case Conv.ConversationEndedReason.GROUP_CHAT_DESTROYED:
                     return ConversationEndedReason.GroupChatDestroyed;
-                case Conv.ConversationEndedReason.GroupChatNowMembersOnly:
+                case Conv.ConversationEndedReason.GROUP_CHAT_NOW_MEMBERS_ONLY:
                     return ConversationEndedReason.GroupChatNowMembersOnly;
-                case Conv.ConversationEndedReason.GroupChatAffiliationChanged:
+                case Conv.ConversationEndedReason.GROUP_CHAT_AFFILIATION_CHANGED:
                     return ConversationEndedReason.GroupChatAffiliationChanged;
-                case Conv.ConversationEndedReason.GroupChatServerShutdown:
+                case Conv.ConversationEndedReason.GROUP_CHAT_SERVER_SHUTDOWN:
                     return ConversationEndedReason.GroupChatServerShutdown;
                 default:
                     throw new ArgumentException("Unexpected conversation ended reason");
@@ -326,7 +319,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             // Connected voice calls on hold or in the SharedLine state do not count as active. The
             // result is false whenever voice is not Started.
             if (client.Functions.Voice.State == ServicesClientFunctionState.Started
-            && this.Conversations.Any(c => c.State == ConversationState.Connected && c.IsVoiceConversation()
+            && this.Conversations.Any(c => c.State == ConversationState.Started && c.IsVoiceConversation()
             && !c.OnHold && c.VoiceCallState != VoiceCallState.SharedLine))
             {
                 return true;

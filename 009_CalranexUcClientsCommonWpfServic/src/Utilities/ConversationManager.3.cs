@@ -5,7 +5,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
  using System.Windows;
 
  using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
- using Calranex.Uc.Clients.Common.ServiceAdaptors.Models;
 
  /// <summary>
  /// Manages conversation events. Maintains data in Wpf format through Dependency Properties

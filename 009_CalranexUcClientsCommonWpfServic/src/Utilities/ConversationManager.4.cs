@@ -8,9 +8,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
     using System.Windows.Controls;
     using System.Windows.Threading;
 
-    using Calranex.Uc.Clients.Common.Logger;
     using Calranex.Uc.Clients.Common.ServiceAdaptors;
-    using Calranex.Uc.Clients.Common.ServiceAdaptors.ClientInterfaces;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 

@@ -4,6 +4,7 @@ using System.Windows;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
+using ConversationService = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService;
 
 namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 {
@@ -253,7 +254,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             // Auto-selection runs when the mode allows it or when a caller has forced one
             // selection. The force flag only lasts for one call, because the finally block clears
             // it.
-            if (VideoDeviceAutoSelectionMode != VideoDeviceAutoSelectionMode.DontAutoSelect || forceVideoDeviceSelection)
+            if (VideoDeviceAutoSelectionMode != VideoDeviceAutoSelectionMode.None || forceVideoDeviceSelection)
             {                
                 try
                 {
@@ -466,14 +467,14 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                             // Video is rendered only when the state moves into or out of NotExist.
                             // On a move out of NotExist, only the local participant's video is
                             // started here.
-                            if ((oldMediaState == MediaState.NotExist) && (media.State != MediaState.NotExist))
+                            if ((oldMediaState == MediaState.Inactive) && (media.State != MediaState.Inactive))
                             {
                                 if (participant == conversation.LocalParticipant)
                                 {
                                     conversation.RenderVideo(media.VideoMediaInfo.streamId, conversation.LocalVideoWindowHandle, false);
                                 }
                             }
-                            else if ((oldMediaState != MediaState.NotExist) && (media.State == MediaState.NotExist))
+                            else if ((oldMediaState != MediaState.Inactive) && (media.State == MediaState.Inactive))
                             {
                                 if (participant == conversation.LocalParticipant)
                                 {
@@ -856,7 +857,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                                     SelectedSoftphoneDevice = device;
                                     prematureSelectedSoftphoneDeviceName = null;
 
-                                    if (this.PhoneMode == PhoneMode.AppControl)
+                                    if (this.PhoneMode == PhoneMode.SoftPhone)
                                     {
                                         SelectedDevice = device;
                                     }
@@ -868,7 +869,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
                     // If the selected device has gone offline, any device transition that is in
                     // progress is ended.
-                    if ((device != null) && (device == SelectedDevice) && (device.DynamicAvailability == DynamicAvailability.Offline))
+                    if ((device != null) && (device == SelectedDevice) && (device.DynamicAvailability == DeviceAvailability.NotAvailable))
                     {
                         TerminateDeviceTransition();
                     }
@@ -935,7 +936,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                                     SelectedSoftphoneDevice = device;
                                     prematureSelectedSoftphoneDeviceName = null;
 
-                                    if (this.PhoneMode == PhoneMode.AppControl)
+                                    if (this.PhoneMode == PhoneMode.SoftPhone)
                                     {
                                         SelectedDevice = device;
                                     }

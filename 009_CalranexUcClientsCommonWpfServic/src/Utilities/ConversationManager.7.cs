@@ -10,7 +10,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
   using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService;
   using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
   using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-  using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.Compatibility;
+  using Error = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Error;
 
   /// <summary>
   /// Manages the collection of conversations
@@ -88,7 +88,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
           SelectedDevice = SelectedDeskphoneDevice;
         }
       }
-      else if (PhoneMode == PhoneMode.Softphone)
+      else if (PhoneMode == PhoneMode.SoftPhone)
       {
         SelectedDevice = SelectedSoftphoneDevice;
       }
@@ -153,7 +153,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
           // A FAC prompt is only flagged while the call has not reached Released, so a prompt
           // arriving late for an ended call is ignored. This relies on the VoiceCallState values
           // being ordered by call progress.
-          if (conversation.VoiceCallState < VoiceCallState.Released)
+          if (conversation.VoiceCallState < VoiceCallState.Disconnected)
           {
             conversation.IsFACRequired = true;
             SyncContainingSupraConversation(conversation);
@@ -352,8 +352,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
           // A new line does not raise it.
           line.Update(e.LineState, client);
           
-          if (CallForwardStateChangeEvent != null)
-            CallForwardStateChangeEvent(this, new EventArgs());
+          if (yn != null)
+            yn(this, new EventArgs());
 
           else
             log.Warn("Cannot publish event for CallForwardSetter.CallForwardStateChangeEvent, no Handler set up to receive event");
@@ -719,7 +719,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
           // The first dispatch only handles send failures, marking the failed participant in the
           // supra conversation. The second dispatch below records every error, send failures
           // included.
-          if (e.ErrorCode == ErrorCode.InstantMessageSendFailure)
+          if (e.ErrorCode == ErrorCode.FailedToSendInstantMessage)
           {
             string conversationId = null;
             string uri = null;

@@ -190,7 +190,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 				// still attached to it.
 				Conversation conv = GetContainingSupraConversation(subconv); //This SubConversations parent
 				//Proceed to end the SubConversations
-				if (subconv.State == ConversationState.Active)
+				if (subconv.State == ConversationState.Started)
 				{
 					//The subconversation PhoneMode could be not set in case where it is still active.
 					//In that case subconversation.PhoneMode will be PhoneMode.Auto
@@ -219,7 +219,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 			{
 				// Only conversations left with no subconversations are ended here. Any still
 				// holding a subconversation, for example one kept under PhoneControl, stay Active.
-				if (conv.State == ConversationState.Active && conv.subConversations.Count==0)
+				if (conv.State == ConversationState.Started && conv.subConversations.Count==0)
 				{
 					conv.End();
 				}
@@ -246,7 +246,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 				//Proceed to end the SubConversations
 				if (conv.IsVoiceConversation())
 				{
-					if (subconv.State == ConversationState.Active)
+					if (subconv.State == ConversationState.Started)
 					{
 						//The subconversation PhoneMode could be not set in case where it is still active.
 						//In that case subconversation.PhoneMode will be PhoneMode.Auto
@@ -284,7 +284,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 				{
 					// Unlike the voice path, PhoneMode is not checked: IM subconversations always
 					// end.
-					if (subconv.State == ConversationState.Active)
+					if (subconv.State == ConversationState.Started)
 					{
 						subconv.EndSynchronously();
 					}
@@ -731,7 +731,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 			{
 				try
 				{
-					client.host.VideoAdaptor.RenderVideo(0, videoWindowHandle, ServiceAdaptors.ServiceClients.VideoService.ShowCommand.Show);
+					client.host.VideoAdaptor.RenderVideo(0, videoWindowHandle, ServiceAdaptors.ServiceClients.VideoService.ShowCommand.SHOW);
 				}
 				catch (AdaptorException aex)
 				{
@@ -756,7 +756,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 			{
 				try
 				{
-					client.host.VideoAdaptor.RenderVideo(0, videoWindowHandle, ServiceAdaptors.ServiceClients.VideoService.ShowCommand.Hide);
+					client.host.VideoAdaptor.RenderVideo(0, videoWindowHandle, ServiceAdaptors.ServiceClients.VideoService.ShowCommand.HIDE);
 				}
 				catch (AdaptorException aex)
 				{

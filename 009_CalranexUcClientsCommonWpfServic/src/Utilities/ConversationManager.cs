@@ -8,10 +8,8 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
-using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CallPolicyService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService;
-using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.IMService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PhoneService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService;
@@ -21,12 +19,12 @@ using log4net;
 using AudioDevice = Calranex.Uc.Clients.Common.WpfServicesClient.Data.AudioDevice;
 using ConversationCapabilities = Calranex.Uc.Clients.Common.WpfServicesClient.Data.ConversationCapabilities;
 using DoNotDisturb = Calranex.Uc.Clients.Common.WpfServicesClient.Data.DoNotDisturb;
+using Error = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Error;
 using ErrorEventArgs = Calranex.Uc.Clients.Common.ServiceAdaptors.Events.ErrorEventArgs;
 using Line = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Line;
 using MeetingInfo = Calranex.Uc.Clients.Common.WpfServicesClient.Data.MeetingInfo;
 using ServiceCapability = Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities.ServiceCapability;
 using VideoDevice = Calranex.Uc.Clients.Common.WpfServicesClient.Data.VideoDevice;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Extensions;
 #endregion using
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Windows.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Controllers;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
 {

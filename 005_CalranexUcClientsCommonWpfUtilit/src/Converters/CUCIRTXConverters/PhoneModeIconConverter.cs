@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Controllers;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
 using System.Xml.Serialization;
 using log4net;
