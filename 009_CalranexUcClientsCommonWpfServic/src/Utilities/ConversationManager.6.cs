@@ -5,6 +5,8 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using ConversationService = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService;
+using DeviceService = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.DeviceService;
+using DeviceService = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.DeviceService;
 
 namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 {
@@ -254,7 +256,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             // Auto-selection runs when the mode allows it or when a caller has forced one
             // selection. The force flag only lasts for one call, because the finally block clears
             // it.
-            if (VideoDeviceAutoSelectionMode != VideoDeviceAutoSelectionMode.None || forceVideoDeviceSelection)
+            if (VideoDeviceAutoSelectionMode != AutoSelectionMode.None || forceVideoDeviceSelection)
             {                
                 try
                 {
@@ -769,7 +771,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                             // If the selected device has not been reported yet, its name is kept.
                             // The DeviceAdded or DeviceUpdated handler completes the selection
                             // when that device arrives.
-                            if (e.PhoneMode.Equals(DeviceService.PhoneMode.DeskPhone))
+                            if (e.PhoneMode.Equals(DeviceService.PhoneMode.PHONE_CONTROL))
                             {
                                 SelectedDeskphoneDevice = GetDeviceOrLogFailure(e.DeviceName);
                                 if (this.SelectedDeskphoneDevice == null)
@@ -777,7 +779,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                                     prematureSelectedDeskphoneDeviceName = e.DeviceName; 
                                 }
                             }
-                            else if (e.PhoneMode.Equals(DeviceService.PhoneMode.Softphone))
+                            else if (e.PhoneMode.Equals(DeviceService.PhoneMode.SOFTPHONE))
                             {
                                 SelectedSoftphoneDevice = GetDeviceOrLogFailure(e.DeviceName);
                                 if (this.SelectedSoftphoneDevice == null)
