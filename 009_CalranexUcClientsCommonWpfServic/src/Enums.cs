@@ -42,11 +42,12 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
         Started,                          // Signifies the entire services client has started executing, and all enabled services are operational.
 
         /// <summary>
-        /// Stopping is 2 and Stopped is 3. The values run in lifecycle order from 0 to 3, with no
-        /// member for a failed state.
+        /// Stopping is 2 and Stopped is 3. The values run in lifecycle order from 0 to 3; Crashed (4)
+        /// follows them.
         /// </summary>
         Stopping,
         Stopped,
+        Crashed
     }
 
     /// <summary>
@@ -120,7 +121,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Disabled or Unknown.
         /// </summary>
         Disabled,
-        Unknown
+        Unknown,
+        Blocked,
+        External,
+        Failed,
+        Internal
     }
 
     /// <summary>
@@ -260,7 +265,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// Contact is from buddies
         /// </summary>
-        Buddies
+        Buddies,
+        LocalDirectory
     }
 
     /// <summary>
@@ -278,9 +284,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Federated,
         Personal,
         /// <summary>
-        /// Unknown is 3 and last, so default(ContactType) is Directory, not Unknown.
+        /// Unknown is 3, so default(ContactType) is Directory, not Unknown.
         /// </summary>
-        Unknown
+        Unknown,
+        Regular,
+        Skype
     }
 
     /// <summary>
@@ -297,6 +305,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Pending,
         Accepted,
         Rejected,
+        None,
+        Remote
     }
 
     /// <summary>
@@ -317,6 +327,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         AttendedTransferFrom,
         AttendedTransferTo,
+        Transfer,
+        X1BCBTConference
     }
 
     /// <summary>
@@ -337,7 +349,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         GroupChatDestroyed,
         GroupChatNowMembersOnly,
         GroupChatAffiliationChanged,
-        GroupChatServerShutdown
+        GroupChatServerShutdown,
+        Deleted,
+        Demoted,
+        Left,
+        SelfLeft
     }
 
     /// <summary>
@@ -354,6 +370,16 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Started,
         Ending,
         Ended,
+        Alerting,
+        Dialing,
+        Dormant,
+        Establishing,
+        Held,
+        IDLE,
+        INITIATED,
+        Inactive,
+        Initialized,
+        Parked
     }
 
     /// <summary>
@@ -402,6 +428,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         LineLabel,
         DirectoryNumber,
         DirectoryNumberWithPartition,
+        UseNA,
+        UsePhoneLabel,
+        UsePrimaryLineThenSecondary
     }
 
     /// <summary>
@@ -868,6 +897,60 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         SSOProviderError = 2300,            // SSO Provider generic error
         SSOProviderGSSAPIError = 2301,      // SSO Provider GSSAPI error
         SSOFallbackToNonSSOConfig = 2302,   // Fallback to perform non-sso call as SSO authentication failed
+        CapfUserAuthorizationRequired,
+        CauCertificateEnrollmentFailureNeedAuthCode,
+        ChatRoomNameOverridden,
+        ConferenceFailed,
+        DcaAlreadyInUse,
+        DcaAppInvalid,
+        DcaFailure,
+        DcaInternalError,
+        DcaMonitorInvalid,
+        DcaNoPhone,
+        HoldBusy,
+        MediaCTSARException,
+        MediaCTSConnectionRejected,
+        MediaCTSConnectionTerminated,
+        MediaCTSConversationTerminated,
+        MediaCTSDemoteToConversationFailed,
+        MediaCTSDisconnectionError,
+        MediaCTSEscalateToMeetingFailed,
+        MediaCTSInvalidSession,
+        MediaCTSNotFound,
+        MediaCTSParticipantJoinFailed,
+        MediaCTSParticipantLeaveFailed,
+        MediaCTSParticipantMuteFailed,
+        MediaCTSParticipantUnMuteFailed,
+        MsgSentToBlockedContact,
+        NotNegatedChatRoomName,
+        ParamReadOnly,
+        ResumeBusy,
+        WebConfBlockListNullOrEmpty,
+        WebConfExpirationTimeInPast,
+        WebConfGenericError,
+        WebConfHTTPAPIError,
+        WebConfInvalidAuthDomain,
+        WebConfInvalidConfID,
+        WebConfInvalidConfPass,
+        WebConfInvalidDisplayName,
+        WebConfInvalidHostKey,
+        WebConfInvalidMtgTime,
+        WebConfInvalidPeerResponce,
+        WebConfLocUserAttendURLMissing,
+        WebConfTimestampMissing,
+        WebConfValueNullOrEmptyList,
+        WebConfValueNullOrListModFail,
+        WebConfXMLParserError,
+        WebConferenceFail,
+        WebConferenceInvalidCharMask,
+        WebConferenceInvalidCredentials,
+        WebConferenceInvalidResponse,
+        WebConferenceInvalidServer,
+        WebConferenceInvalidUsrNameLength,
+        WebConferenceNoResponse,
+        WebConferenceRequestTimeout,
+        WebConferenceUnknown,
+        WebConferenceUsedUserName
     }
 
     /// <summary>
@@ -1187,11 +1270,65 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         StopWatchingFailed,
 
         /// <summary>
-        /// RemoveContactsFromCacheFailed is last, so new members appended after it leave all
-        /// existing ErrorType values unchanged.
+        /// Members appended after RemoveContactsFromCacheFailed leave all existing ErrorType
+        /// values unchanged.
         /// </summary>
         RemoveContactsFromCacheFailed,
-        UserError                                    // Logged, but never added to the Errors list
+        UserError,                                    // Logged, but never added to the Errors list
+        AccessForbiddenError,
+        BadRequestError,
+        CTIFailure,
+        ChatRoomClientSpecifiedPassword,
+        ConflictError,
+        DuplicateSubscription,
+        InternalProtocolError,
+        InternalServerError,
+        InvalidActivePhoneDeviceInformation,
+        InvalidArgumentError,
+        InvalidDirectoryNumber,
+        InvalidPhoneDevice,
+        LocalChatSessionNonFatalError,
+        MessageSendFailRemoteUserNotAvailable,
+        MoveContactFailed,
+        NetworkError,
+        NoDeleteSelf,
+        NoResultsFromServer,
+        NotFoundError,
+        P2PDeviceActiveError,
+        P2PDeviceDisconnectedError,
+        P2PDeviceUnknownError,
+        P2PLineActiveError,
+        P2PLineAlreadyInCallError,
+        Protocol,
+        RequestTimeoutError,
+        ServerChatNotSupported,
+        ServerChatSessionNotFound,
+        ServerCommandError,
+        ServerContactListNotFound,
+        ServerContactsModified,
+        ServerDuplicateList,
+        ServerDuplicateUser,
+        ServerFirstNameMissing,
+        ServerInvalidSearch,
+        ServerInvalidSession,
+        ServerInvalidWindow,
+        ServerLastNameMissing,
+        ServerNonExistentContacts,
+        ServerOperationFailed,
+        ServiceUnavailableError,
+        StoreChatLogFailure,
+        TransferNotPossible,
+        UnableToUpdateRemoteCallForwardAlwaysState,
+        UnableToUpdateRemoteCallForwardBusyState,
+        UnableToUpdateRemoteCallForwardNoAnswerState,
+        UnexpectedException,
+        UnhandledSipFailure,
+        UserDefined,
+        UserNotAuthorizedError,
+        VoiceMessagingConnectFailed,
+        VoiceMessagingMailboxFull,
+        VoiceMessagingOperationFailed,
+        gcSendMessageFailureRoomNameChanged
     }
 
     /// <summary>
@@ -1287,6 +1424,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Pending,
         Passive,
         Unknown,
+        Hold,
+        Originating,
+        Proceeding
     }
 
     /// <summary>
@@ -1303,6 +1443,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Voice,
         Video,
         Web,
+        Undefined
     }
 
     /// <summary>
@@ -1318,7 +1459,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         OffHook,
         OnHook,
-        Unknown
+        Unknown,
+        Ringing
     }
 
     /// <summary>
@@ -1337,9 +1479,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         MOBILE,
         OTHER,
         /// <summary>
-        /// UNKNOWN is last (4), so default(PhoneType) is BUSINESS.
+        /// UNKNOWN is 4, so default(PhoneType) is BUSINESS.
         /// </summary>
-        UNKNOWN
+        UNKNOWN,
+        Custom,
+        Device,
+        Dial,
+        Directory
     }
 
     /// <summary>
@@ -1358,7 +1504,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         DoNotDisturb,
         Unavailable,
         Away,
-        Unknown
+        Unknown,
+        ActiveCall,
+        DND_OSP,
+        INW_BLOCKED,
+        InACall,
+        Limited,
+        TRANSIENT_BUSY
     }
 
     /// <summary>
@@ -1381,7 +1533,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// Clients connnectd to  cup will not allow users to subscribe to the user’s presence and send the user IM.
         /// </summary>
-        INVITATION_REQUIRED
+        INVITATION_REQUIRED,
+        PartyJoinOrLeave,
+        PublicSearch
     }
 
     /// <summary>
@@ -1555,7 +1709,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// Video is disabled for the server
         /// </summary>
-        ConnectedVideoDisabled
+        ConnectedVideoDisabled,
+        DisconnectingBackup
     }
 
     /// <summary>
@@ -1606,7 +1761,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// MeetingPlace is 10, the highest explicit value. The values 1 to 10 have no gaps.
         /// </summary>
-        MeetingPlace = 10
+        MeetingPlace = 10,
+        Cuc,
+        Mcs,
+        SoftPhone
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ namespace Calranex.Uc.CoreStandIn
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class ConfigServiceStandIn : ConfigService
     {
-        private const string Listener = "ConfigCallbackListener";
+        private const string ListenerName = "ConfigCallbackListener";
         private readonly Dictionary<ConfigDataType, Dictionary<string, string>> data = new Dictionary<ConfigDataType, Dictionary<string, string>>();
 
         public void subscribe(string clientId)
@@ -22,7 +22,7 @@ namespace Calranex.Uc.CoreStandIn
             session.Subscribe("Config", delegate
             {
                 Listener.Config[] configs = Snapshot();
-                session.Callback<Listener.ConfigCallbackListener>(Listener,
+                session.Callback<Listener.ConfigCallbackListener>(ListenerName,
                     (client, sequenceNumber) => client.onConfigSnapshot(new Listener.onConfigSnapshot(sequenceNumber, clientId, configs, new[] { Listener.ConfigCapability.LocalStore })));
             });
         }
@@ -45,7 +45,7 @@ namespace Calranex.Uc.CoreStandIn
             }
             foreach (Session session in Core.Subscribed("Config"))
             {
-                session.Callback<Listener.ConfigCallbackListener>(Listener,
+                session.Callback<Listener.ConfigCallbackListener>(ListenerName,
                     (client, sequenceNumber) => client.onConfigDataCreated(new Listener.onConfigDataCreated(sequenceNumber, session.ClientId, ctype, key, value)));
             }
         }
@@ -63,7 +63,7 @@ namespace Calranex.Uc.CoreStandIn
             }
             foreach (Session session in Core.Subscribed("Config"))
             {
-                session.Callback<Listener.ConfigCallbackListener>(Listener,
+                session.Callback<Listener.ConfigCallbackListener>(ListenerName,
                     (client, sequenceNumber) => client.onConfigDataUpdated(new Listener.onConfigDataUpdated(sequenceNumber, session.ClientId, ctype, key, value)));
             }
         }
@@ -80,7 +80,7 @@ namespace Calranex.Uc.CoreStandIn
             }
             foreach (Session session in Core.Subscribed("Config"))
             {
-                session.Callback<Listener.ConfigCallbackListener>(Listener,
+                session.Callback<Listener.ConfigCallbackListener>(ListenerName,
                     (client, sequenceNumber) => client.onConfigDataDeleted(new Listener.onConfigDataDeleted(sequenceNumber, session.ClientId, ctype, key)));
             }
         }

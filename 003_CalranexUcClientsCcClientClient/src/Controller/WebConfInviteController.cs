@@ -15,7 +15,6 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Events;
 using System.Collections.ObjectModel;
 using Calranex.Uc.Clients.Common.WpfUtilities.Converters;
-using Calranex.Uc.Clients.CcClient.Client.Windows;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfUtilities.Windows;
 
@@ -355,7 +354,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                             ShowWebConfPasswordWindow(failedWebConfRequest, Calranex.Uc.Clients.CcClient.Client.Services.PasswordPromptReason.PasswordRequired, errorDetails);
                         }
                         break;
-                    case ErrorCode.WebConferenceWrongPassword:
+                    case ErrorCode.WebConferenceInvalidMtgPassword:
                         // Re-prompt - Password entered by User was invalid
                         {
                             string passwordRequiredMsg = "WebConf Request Aborted:  Meeting Password was invalid...";
@@ -363,7 +362,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                             ShowWebConfPasswordWindow(failedWebConfRequest, Calranex.Uc.Clients.CcClient.Client.Services.PasswordPromptReason.PasswordInvalid, errorDetails);
                         }
                         break;
-                    case ErrorCode.WebConferenceInvalidPasswdLength:
+                    case ErrorCode.WebConferenceInvalidMtgPwLength:
                         {
                             string passwordLengthRequiredMsg = "WebConf Request Aborted:  Meeting Password Length was invalid...";
                             log.Error(passwordLengthRequiredMsg);
@@ -487,7 +486,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                     case ErrorCode.WebConferenceUsedUserName:
                     case ErrorCode.WebConferenceFail:
                     case ErrorCode.WebConferenceInvalidServer:
-                    case ErrorCode.WebConferenceServerNotReachable:
+                    case ErrorCode.WebConferenceServerNotConnected:
                     case ErrorCode.WebConferenceNoResponse:
                     case ErrorCode.WebConferenceInvalidCredentials:
                     case ErrorCode.WebConferenceRequestTimeout:
@@ -497,7 +496,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                         }
                         break;
                     // NoError needs no dialog.
-                    case ErrorCode.WebConferenceNoError:
+                    case ErrorCode.Unknown:
                         break;
                 }
                 errorInfo.Read = true;
@@ -522,7 +521,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
 
             if (existingConversation != null)
             {
-                if (existingConversation.IsIMConversation() || existingConversation.CurrentMediaTypes.Contains(MediaType.InstantMessage))
+                if (existingConversation.IsIMConversation() || existingConversation.CurrentMediaTypes.Contains(MediaType.IM))
                 {
                     bInvited = SendInviteToExistingChatWindow(existingConversation);
                 }
@@ -987,7 +986,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             bool returnVal = true;
 
             // Passes true as the default, and a null result keeps auto launch on.
-            bool? autoBrowserLaunchVal = RegistryHelper.GetBooleanValue(RegistryBaseKey.CurrentUser, REG_PATH_FOR_USER, REG_PATH_FOR_ADMINDATA_WEBCONF_AUTO_BROWSER_LAUNCH, true);
+            bool? autoBrowserLaunchVal = RegistryHelper.GetBooleanValue(RegistryBaseKey.HKEY_CURRENT_USER, REG_PATH_FOR_USER, REG_PATH_FOR_ADMINDATA_WEBCONF_AUTO_BROWSER_LAUNCH, true);
 
             if (autoBrowserLaunchVal != null)
             {
@@ -1002,7 +1001,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             bool returnVal = false;
 
             // A missing value leaves the meeting info window off by default.
-            bool? displayMeetingInfo = RegistryHelper.GetBooleanValue(RegistryBaseKey.CurrentUser, REG_PATH_FOR_USER, REG_PATH_FOR_ADMINDATA_WEBCONF_DISPLAY_MEETINGINFO, true);
+            bool? displayMeetingInfo = RegistryHelper.GetBooleanValue(RegistryBaseKey.HKEY_CURRENT_USER, REG_PATH_FOR_USER, REG_PATH_FOR_ADMINDATA_WEBCONF_DISPLAY_MEETINGINFO, true);
 
             if (displayMeetingInfo != null)
             {

@@ -6,9 +6,10 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Session;
 using ICUCExtensionProviderLib;
 using log4net;
+using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
+using ILog = log4net.ILog;
 
 namespace Calranex.Uc.Clients.CcClient.Client.Extensions
 {

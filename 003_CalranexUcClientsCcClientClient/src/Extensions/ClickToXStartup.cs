@@ -5,11 +5,9 @@ using Calranex.Uc.CUCExtensionProvider.LocalServer;
 using ICUCExtensionProviderLib;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.Util.Native;
-using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RunOnce;
-using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Configuration;
 using Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall;
-using Calranex.Uc.Clients.Common.WpfUtilities.Managers.ErrorManager;
 using CommonNativeMethods = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.NativeUtils.NativeMethods;
+using ILog = log4net.ILog;
 
 namespace Calranex.Uc.Clients.CcClient.Client.Extensions
 {

@@ -401,7 +401,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Logging
             log.Info("About to update ucclient config file");
 
             // Log Level should be DEBUG only for LogLevel.DEBUG_LOGS
-            if (logLevel == Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.DEBUG_LOGS)
+            if (logLevel == Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.Verbose)
             {
                 // Only DEBUG_LOGS selects the debug template; every other level, including
                 // detailed, gets the warn template.
@@ -420,7 +420,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Logging
         public static void SetLogLevel(Boolean detailedLogging)
         {
             // The boolean maps to only two levels: true gives DEBUG_LOGS and false gives DEFAULT.
-            Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel logLevel = detailedLogging ? Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.DEBUG_LOGS : Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.DEFAULT;
+            Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel logLevel = detailedLogging ? Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.Verbose : Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.Default;
 
             log.Info("Setting log level in BELVIFEN to [" + logLevel.ToString() + "]");
 

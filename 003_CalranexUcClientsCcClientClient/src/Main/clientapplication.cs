@@ -86,7 +86,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Main
                         case "EXCLUDED_SOFTPHONE":
                             // ArgsValue is null when the switch has no value, and that null is
                             // passed straight to the registry write.
-                            RegistryHelper.SetStringValue(RegistryBaseKey.LocalMachineHive, SDK_SETTINGS_REGISTRY_BELVIFEN_PATH, EXCLUDED_DEVICES_BELVIFEN_KEY, ArgsValue);
+                            RegistryHelper.SetStringValue(RegistryBaseKey.HKEY_LOCAL_MACHINE, SDK_SETTINGS_REGISTRY_BELVIFEN_PATH, EXCLUDED_DEVICES_BELVIFEN_KEY, ArgsValue);
                             break;
                         case "URI":
                             HandleUriProtocolRequest(ArgsValue);
@@ -326,7 +326,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Main
 
         private static void TurnOffAutomationDeviceSelectionInBELVIFEN()
         {
-            RegistryHelper.WriteSubKeyValue(RegistryBaseKey.LocalMachineHive, SDK_SETTINGS_REGISTRY_BELVIFEN_PATH, AUTOMATIC_DEVICE_SELECTION_MODE_KEY, "0");
+            RegistryHelper.WriteSubKeyValue(RegistryBaseKey.HKEY_LOCAL_MACHINE, SDK_SETTINGS_REGISTRY_BELVIFEN_PATH, AUTOMATIC_DEVICE_SELECTION_MODE_KEY, "0");
         }
 
         /// <summary>

@@ -4,8 +4,6 @@ using Calranex.Uc.Clients.CcClient.Client.Controller;
 using Calranex.Uc.Clients.CcClient.Client.UI.Controls;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Services;
-using Calranex.Uc.Clients.CcClient.Client.UI.Dialogs;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
 

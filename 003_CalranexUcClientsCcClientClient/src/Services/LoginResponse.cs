@@ -1,4 +1,3 @@
-using Calranex.Uc.Clients.CcClient.Client.Session;
 
 namespace Calranex.Uc.Clients.CcClient.Client.Services
 {

@@ -21,6 +21,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils;
     using log4net;
     using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
+    using RegistryUtils = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils;
+    using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
     /// <summary>
     /// Encapusulates session control handling, including login out, starting and ending the soft phone.
@@ -223,7 +225,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
         {
             // A single username and password are applied to the CU service only. The remember-me
             // choice is also stored as the auto-login flag in config.
-            ServicesClient.Instance.SetCredentials(Credentials.CreateMultipleFromSingleCredentials(new AuthenticatingService[] { AuthenticatingService.CU }, username, password), rememberMe);
+            ServicesClient.Instance.SetCredentials(Credentials.CreateMultipleFromSingleCredentials(new AuthenticatingService[] { AuthenticatingService.Cup }, username, password), rememberMe);
             this.SaveRememberMe(rememberMe);
         }
 
@@ -399,7 +401,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                 {
                     numIMConversations++;
                 }
-                else if (conversation.State.Equals(ConversationState.Connected))
+                else if (conversation.State.Equals(ConversationState.Started))
                 {
                     numVoiceConversations++;
                 }
@@ -419,7 +421,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                  ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.LogoutWarning.Title"),
                     isLogout ? ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.LogoutWarning.Message.Intro") :
                     ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.ExitWarning.Message.Intro"),
-                    GetLogoutOrExitWarningMessage(ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.DeskPhone, numVoiceConversations, numIMConversations, isLogout),
+                    GetLogoutOrExitWarningMessage(ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.PhoneControl, numVoiceConversations, numIMConversations, isLogout),
                     null,
                     true))
             {
@@ -594,7 +596,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
 
             foreach (ServerAddress server in servers)
             {
-                if (server.Type == ServerType.CUP)
+                if (server.Type == ServerType.Cup)
                 {
                     return server.Address;
                 }
@@ -607,7 +609,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
         public void SetAddressOfCUPServer(string cupServerAddress)
         {
             // All stored server addresses are replaced by this single CUP entry.
-            ServicesClient.Instance.SetServerAddresses(new ServerAddress[] { new ServerAddress(cupServerAddress, ServerType.CUP) });
+            ServicesClient.Instance.SetServerAddresses(new ServerAddress[] { new ServerAddress(cupServerAddress, ServerType.Cup) });
         }
 
         #endregion
@@ -629,15 +631,15 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             foreach (Error error in errors)
             {
                 // dispatch the appropriate failure reason to the UI
-                if (error.Code == ErrorCode.NetworkConnectionFailure)
+                if (error.Code == ErrorCode.ServiceNetworkUnavailable)
                 {
                     return LoginResponse.CreateFailureLoginResponse(LoginFailureReason.NetworkConnectionFailure);
                 }
-                else if (error.Code == ErrorCode.UserAuthenticationFailed)
+                else if (error.Code == ErrorCode.InvalidCredentials)
                 {
                     return LoginResponse.CreateFailureLoginResponse(LoginFailureReason.InvalidCredentials);
                 }
-                else if (error.Code == ErrorCode.SASLResult)
+                else if (error.Code == ErrorCode.ServiceNetworkSASLAuthenticationFailed)
                 {
                     return LoginResponse.CreateFailureLoginResponse(LoginFailureReason.SASLAuthenticationFailure);
                 }
@@ -677,7 +679,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                 // services client's error list are marked read, so they are not shown as current.
                 foreach (Error e in ServicesClient.Instance.Errors)
                 {
-                    if ((e.Code == ErrorCode.UserAuthenticationFailed) || (e.Code == ErrorCode.NetworkConnectionFailure))
+                    if ((e.Code == ErrorCode.InvalidCredentials) || (e.Code == ErrorCode.ServiceNetworkUnavailable))
                     {
                         e.Read = true;
                     }
@@ -699,7 +701,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                 try
                 {
                     // clear the CUCM credentials as they are erroneously stored by the services framework.
-                    Credentials[] credentials = { new Credentials(string.Empty, string.Empty, AuthenticatingService.CUCM) };
+                    Credentials[] credentials = { new Credentials(string.Empty, string.Empty, AuthenticatingService.Cucm) };
                     ServicesClient.Instance.SetCredentials(credentials, true);
                 }
                 catch (ServicesClientNotStartedException)
@@ -731,7 +733,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                 ServiceLocator.Instance.SettingsService.SaveLastLoginUsername(this.GetSavedLoginName());
             }
 
-            SystemTestEventManager.NotifyListeners(succeeded ? SystemTestEvent.LoginComplete : SystemTestEvent.LoginFailed);
+            SystemTestEventManager.NotifyListeners(succeeded ? SystemTestEvent.SuccessfulLogin : SystemTestEvent.FailedLogin);
 
             // ToString is called only to force the settings manager singleton to be created at
             // this point.
@@ -801,7 +803,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             {
                 // Only the CU credential with a non-empty user name counts. The method returns
                 // null if there is none.
-                if (cred.AuthenticatingService == AuthenticatingService.CU
+                if (cred.AuthenticatingService == AuthenticatingService.Cup
                     && !string.IsNullOrEmpty(cred.UserName))
                 {
                     return cred.UserName;
@@ -856,9 +858,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
         {
             // All three device auto-selection modes are set to Disabled before any function
             // starts.
-            ServicesClient.Instance.ConversationManager.AudioInputDeviceAutoSelectionMode = AutoSelectionMode.Disabled; ;
-            ServicesClient.Instance.ConversationManager.AudioOutputDeviceAutoSelectionMode = AutoSelectionMode.Disabled; ;
-            ServicesClient.Instance.ConversationManager.AudioRingerDeviceAutoSelectionMode = AutoSelectionMode.Disabled; ;
+            ServicesClient.Instance.ConversationManager.AudioInputDeviceAutoSelectionMode = AutoSelectionMode.None; ;
+            ServicesClient.Instance.ConversationManager.AudioOutputDeviceAutoSelectionMode = AutoSelectionMode.None; ;
+            ServicesClient.Instance.ConversationManager.AudioRingerDeviceAutoSelectionMode = AutoSelectionMode.None; ;
 
             logger.Info("SetAudioDeviceSelectionModes: AudioInputDeviceAutoSelectionMode  = " + ServicesClient.Instance.ConversationManager.AudioInputDeviceAutoSelectionMode.ToString());
             logger.Info("SetAudioDeviceSelectionModes: AudioOutputDeviceAutoSelectionMode = " + ServicesClient.Instance.ConversationManager.AudioOutputDeviceAutoSelectionMode.ToString());
@@ -1019,7 +1021,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
 
             foreach (Error error in errors)
             {
-                if (error.Type == ErrorType.ClientNotStarted)
+                if (error.Type == ErrorType.ServicesClientNotStarted)
                 {
                     logger.Warn("Functions failed to start due to ServicesClientNotStarted exception");
                     return;
@@ -1205,7 +1207,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             this.logger.Error(sb.ToString());
 
             // Generate PRT silently if GeneratePRTIfExceptionRaised reg key is true
-            object value = RegistryHelper.ReadSubKeyValue(RegistryBaseKey.CurrentUser, CUPCLocalRegistryLocation, GeneratePRTIfExceptionRaisedRegistryKey);
+            object value = RegistryHelper.ReadSubKeyValue(RegistryBaseKey.HKEY_CURRENT_USER, CUPCLocalRegistryLocation, GeneratePRTIfExceptionRaisedRegistryKey);
             bool generateReport;
             // A problem report is generated only when the current-user registry value parses as
             // true. A missing value, an empty string or a non-string value is skipped.

@@ -18,7 +18,6 @@ using Microsoft.Win32;
 using System.IO;
 using System.Text.RegularExpressions;
 using Calranex.Uc.Clients.Common;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Base.Interface.ConfigPersistence;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils;
 
@@ -718,7 +717,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             bool dvoDefault = true;
 
             object TmpValueFromAdmin = RegistryHelper.ReadSubKeyValue(
-                                        RegistryBaseKey.CurrentUser,
+                                        RegistryBaseKey.HKEY_CURRENT_USER,
                                         "SOFTWARE\\Policies\\Calranex Systems, Inc.\\Unified Communications\\TALRERIO8\\",
                                         "DVOModeEnabled");
 
@@ -737,7 +736,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                 {
                     
                     object TmpValueFromUser = RegistryHelper.ReadSubKeyValue(
-                                                RegistryBaseKey.CurrentUser,
+                                                RegistryBaseKey.HKEY_CURRENT_USER,
                                                 "SOFTWARE\\Calranex Systems, Inc.\\Unified Communications\\TALRERIO8\\",
                                                 "DVOModeEnabled");
 

@@ -11,8 +11,6 @@ using System.Windows.Threading;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.UI.Converters;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
-using Calranex.Uc.Clients.CcClient.Client.UI.Windows.Dialog;
-using Calranex.Uc.Clients.CcClient.Client.UI.Windows.PreMiniMode;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
@@ -375,7 +373,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     {
                         // A failed add detaches the handlers so a later group addition does not
                         // finish this abandoned operation. addContactInProgress is not reset here.
-                        case ErrorType.CONTACT_MANAGER_ERROR_ADD_CONTACT_FAILED:
+                        case ErrorType.CreateNewContactFailed:
                             // Throw out handlers
                             this.RemoveEventHandlers();
                             break;

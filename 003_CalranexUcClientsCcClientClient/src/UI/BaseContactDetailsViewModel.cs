@@ -268,19 +268,19 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     {
                         PhoneType phoneType = DerivePhoneTypeFromUILabel(ContactPhoneNumberLabels[j], federatedContact);
                         // we can't set this to default because if it is a work phone we will map it to the base business phone column
-                        if (phoneType == PhoneType.WorkPhone)
+                        if (phoneType == PhoneType.BUSINESS)
                         {
                             Contact.BusinessPhone = ContactPhoneNumbers[j];
                         }
-                        else if (phoneType == PhoneType.MobilePhone)
+                        else if (phoneType == PhoneType.MOBILE)
                         {
                             Contact.MobilePhone = ContactPhoneNumbers[j];
                         }
-                        else if (phoneType == PhoneType.HomePhone)
+                        else if (phoneType == PhoneType.HOME)
                         {
                             Contact.HomePhone = ContactPhoneNumbers[j];
                         }
-                        else if (phoneType == PhoneType.OtherPhone)
+                        else if (phoneType == PhoneType.OTHER)
                         {
                             Contact.OtherPhone = ContactPhoneNumbers[j];
                         }
@@ -348,7 +348,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             // custom number.
             if (!federatedContact)
             { // the visibility of the phone type labels only occurs for fed contacs
-                return PhoneType.Other;
+                return PhoneType.OTHER;
             }
 
             // find the index from the resources
@@ -358,11 +358,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             // label outside the first four, including one not found, is custom.
             switch (index)
             {
-                case 0: return PhoneType.WorkPhone;
-                case 1: return PhoneType.MobilePhone;
-                case 2: return PhoneType.HomePhone;
-                case 3: return PhoneType.OtherPhone;
-                default: return PhoneType.Other;
+                case 0: return PhoneType.BUSINESS;
+                case 1: return PhoneType.MOBILE;
+                case 2: return PhoneType.HOME;
+                case 3: return PhoneType.OTHER;
+                default: return PhoneType.OTHER;
             }
         }
 

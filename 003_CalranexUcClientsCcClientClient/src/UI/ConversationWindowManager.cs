@@ -11,6 +11,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
     using Calranex.Uc.Clients.CcClient.Client.Services;
+    using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+    using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
     /// <summary>
     /// Manager for the conversation windows

@@ -20,6 +20,7 @@ using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Commands;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
 #endregion
 
@@ -229,7 +230,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         {
             if (this.OnCanExecutePlaceVoiceCall())
             {
-                this.StartConversationWithSelectedContacts(new MediaType[1] { MediaType.Audio });
+                this.StartConversationWithSelectedContacts(new MediaType[1] { MediaType.Voice });
             }
             else
             {
@@ -300,7 +301,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             if (this.OnCanExecutePlaceVideoCall())
             {
                 // Video calls are started with both Audio and Video, in that order.
-                this.StartConversationWithSelectedContacts(new MediaType[2] { MediaType.Audio, MediaType.Video });
+                this.StartConversationWithSelectedContacts(new MediaType[2] { MediaType.Voice, MediaType.Video });
             }
             else
             {
@@ -367,7 +368,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         {
             if (this.OnCanExecuteStartMeeting())
             {
-                this.StartConversationWithSelectedContacts(new MediaType[1] { MediaType.WebConference });
+                this.StartConversationWithSelectedContacts(new MediaType[1] { MediaType.Web });
             }
             else
             {

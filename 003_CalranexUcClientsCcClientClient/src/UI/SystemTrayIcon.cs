@@ -16,6 +16,7 @@ using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using log4net;
+using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI
 {
@@ -37,11 +38,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         {
             // Icon resources to display depending on current presence state
             presenceIconMappings = new Dictionary<PresenceState, string>();
-            presenceIconMappings[PresenceState.AVAILABLE] = AVAILABLE_ICON;
-            presenceIconMappings[PresenceState.BUSY] = AWAY_ICON;
-            presenceIconMappings[PresenceState.DONT_DISTURB] = DND_ICON;
-            presenceIconMappings[PresenceState.IDLE] = AWAY_ICON;
-            presenceIconMappings[PresenceState.OFFLINE] = OFFLINE_ICON;
+            presenceIconMappings[PresenceState.Available] = AVAILABLE_ICON;
+            presenceIconMappings[PresenceState.Busy] = AWAY_ICON;
+            presenceIconMappings[PresenceState.DoNotDisturb] = DND_ICON;
+            presenceIconMappings[PresenceState.Away] = AWAY_ICON;
+            presenceIconMappings[PresenceState.Unavailable] = OFFLINE_ICON;
             presenceIconMappings[PresenceState.DND_OSP] = OFFLINE_ICON;
         }
 

@@ -28,6 +28,7 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Windows;
 using log4net;
+using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI
 {
@@ -1159,7 +1160,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         {
             // Sounds and flashing are suppressed only when IM do-not-disturb is enabled and the
             // user's presence is DND. Either condition alone still notifies.
-            if (!ServicesClient.Instance.ConversationManager.InstantMessageDndEnabled || (!ServicesClient.Instance.ClientUser.Presence.State.Equals(PresenceState.DND)))
+            if (!ServicesClient.Instance.ConversationManager.InstantMessageDndEnabled || (!ServicesClient.Instance.ClientUser.Presence.State.Equals(PresenceState.DoNotDisturb)))
             {
                 if (playSound)
                 {
@@ -1579,7 +1580,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             // acceptance change, and ConversationStarted runs later from
             // OnConversationAcceptedStateChanged. Already-accepted conversations start
             // immediately.
-            if (conversation.AcceptanceState == ConversationAcceptanceState.Unaccepted)
+            if (conversation.AcceptanceState == ConversationAcceptanceState.Pending)
             {
                 var notifier = new PropertyChangeNotifier(conversation, Conversation.AcceptanceStateProperty);
                 notifier.ValueChanged += OnConversationAcceptedStateChanged;
@@ -1645,7 +1646,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
 
                     // A call-ended group chat is removed silently, without the notification
                     // pop-up. The notificationDetails computed above go unused in this case.
-                    if (conversation.EndedReason == ConversationEndedReason.CallEnded)
+                    if (conversation.EndedReason == ConversationEndedReason.Normal)
                     {
                         conversationWindow.RemoveConversation(conversation);
                         return;
@@ -1744,7 +1745,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             // Once the state is no longer Unaccepted, no further transitions are of interest. The
             // handler is detached and the notifier disposed so it does not keep the conversation
             // alive.
-            if (conv.AcceptanceState != ConversationAcceptanceState.Unaccepted)
+            if (conv.AcceptanceState != ConversationAcceptanceState.Pending)
             {
                 notifier.ValueChanged -= OnConversationAcceptedStateChanged;
                 pendingConversationNotifiers.Remove(notifier);
@@ -1767,7 +1768,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
 
             if ((conv.AcceptanceState == ConversationAcceptanceState.Accepted) &&
                 (conv.State == ConversationState.Alerting) &&
-                (conv.VoiceCallState == VoiceCallState.Ringing))
+                (conv.VoiceCallState == VoiceCallState.Alerting))
             {
 				// The attended transfer is started only once. After it begins,
 				// dvoTargetNumberConversation is set when the destination call appears, and later
@@ -1790,7 +1791,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             // A remote normal disconnect tears down all transfer tracking: the notifier, the
             // target-state handler, and the collection listener. This reset lets the next DVO call
             // start a fresh transfer.
-            if (conv.VoiceCallState == VoiceCallState.RemoteNormalDisconnect)
+            if (conv.VoiceCallState == VoiceCallState.Disconnected)
             {
                 RemoveOnVoiceCallStateChangedNotifier(notifier);
 
@@ -1865,7 +1866,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             Conversation conversation = sender as Conversation;
 
             if (conversation != null &&
-                conversation.VoiceCallState == VoiceCallState.Ringing &&
+                conversation.VoiceCallState == VoiceCallState.Alerting &&
                 dvoTargetNumberConversation != null)
             {
                 // The transfer is completed once the destination conversation rings.
@@ -2324,7 +2325,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
 			// peer-to-peer IM is started. An empty array starts nothing.
 			if (e.RequestedRemoteContacts.Length > 1)
 			{
-				ConversationHelper.StartGroupConversation(ServicesClient.Instance.ConversationManager.ContactArrayToParticipantArray(e.RequestedRemoteContacts, MediaType.Messaging));
+				ConversationHelper.StartGroupConversation(ServicesClient.Instance.ConversationManager.ContactArrayToParticipantArray(e.RequestedRemoteContacts, MediaType.IM));
 			}
 			else if (e.RequestedRemoteContacts.Length == 1)
 			{
@@ -2411,7 +2412,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     }
 
                     else if (error.Type == ErrorType.ChatRoomClientSpecifiedPassword
-                            && error.Code == ErrorCode.ChatRoomPasswordExpected)
+                            && error.Code == ErrorCode.ChatRoomAuthenticationRequired)
                     {
                         //Show the password prompting window
                         ShowChatRoomPasswordWindow(error.Details);
@@ -2456,7 +2457,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                         description = Common.WpfUtilities.Converters.NotificationErrorDescriptionTextConverter.GetErrorTypeString(error.Type);
                         
                         // UnknownError gets no details line; only the type description is shown.
-                        if (error.Code != ErrorCode.UnknownError)
+                        if (error.Code != ErrorCode.Unknown)
                         {
                             details = Common.WpfUtilities.Converters.NotificationErrorDescriptionTextConverter.GetErrorCodeString(error.Code, true);
                         }

@@ -6,7 +6,6 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
     using Calranex.Uc.Clients.CcClient.Client.Services;
     using Calranex.Uc.Clients.Common.WpfServicesClient;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-    using Calranex.Uc.Clients.Common.WpfUtilities.Services;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
     /// <summary>

@@ -17,6 +17,7 @@ using log4net;
 using System;
 using System.Globalization;
 using System.Linq;
+using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.Util
 {
@@ -74,7 +75,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
                 // Its id is returned even in the asynchronous case, where the callers ignore it.
                 if (existentConversation == null)
                 {
-                    Participant[] pp = { new Participant(contact, new Media(MediaType.InstantMessage)) };
+                    Participant[] pp = { new Participant(contact, new Media(MediaType.IM)) };
                     if (startSynchronousConversation)
                     {
                         return ServicesClient.Instance.ConversationManager.StartSyncConversation(pp);
@@ -235,11 +236,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
             {
                 // An explicit number takes priority over the default number. Non-phone media, or a
                 // phone medium with no number available, gets a Media with no number.
-                if (mediaType[i] == MediaType.Phone && numberToUse != null)
+                if (mediaType[i] == MediaType.Voice && numberToUse != null)
                 {
                     phoneMedia[i] = new Media(mediaType[i], numberToUse.Number);
                 }
-                else if (mediaType[i] == MediaType.Phone && contact.DefaultPhoneNumber != null &&
+                else if (mediaType[i] == MediaType.Voice && contact.DefaultPhoneNumber != null &&
                     contact.DefaultPhoneNumber.Number != null)
                 {
                     phoneMedia[i] = new Media(mediaType[i], contact.DefaultPhoneNumber.Number);
@@ -348,7 +349,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
             }
 
             MediaType[] audioVideoMedia = (isVideoCapable) ? 
-                new MediaType[]{ MediaType.Phone, MediaType.Video } : new MediaType[]{ MediaType.Phone };
+                new MediaType[]{ MediaType.Voice, MediaType.Video } : new MediaType[]{ MediaType.Voice };
 
             List<Participant> participantList = new List<Participant>();
             // build a media array from the possible media to send
@@ -361,7 +362,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
         public static void MakeCall(bool withVideo,Contact contact, PhoneNumber number)
         {
             MediaType[] mediaType = (withVideo) ? 
-                new MediaType[] { MediaType.Phone, MediaType.Video } : new MediaType[] { MediaType.Phone };
+                new MediaType[] { MediaType.Voice, MediaType.Video } : new MediaType[] { MediaType.Voice };
 
             List<Participant> participantList = new List<Participant>();
             Media[] pm = GetMediaArray(contact, mediaType, number);
@@ -405,11 +406,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
 
             // Only the first media type chooses the path. IM and web conference win whenever they
             // come first, and any other first type goes down the voice/video path.
-            if (mediaType[0] == MediaType.InstantMessage)
+            if (mediaType[0] == MediaType.IM)
             {
                 StartIMConversation(participantsWithMediaArray);
             }
-            else if (mediaType[0] == MediaType.WebConference)
+            else if (mediaType[0] == MediaType.Web)
             {
                 BeginWebConversation(participantsWithMediaArray, ServiceLocator.Instance.WindowManager.GetMainWindow(), null);
             }
@@ -427,7 +428,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
                 // Need to prompt for a participant for compatible phone number
                 if (participantsWithMediaArray.Count() == 0)
                 {
-                    ServiceLocator.Instance.WindowManager.ShowSelectParticipantsWindow(video ? MediaType.Video : MediaType.Phone);
+                    ServiceLocator.Instance.WindowManager.ShowSelectParticipantsWindow(video ? MediaType.Video : MediaType.Voice);
                 }
                 else
                 {
@@ -482,7 +483,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
             // build a media array from the possible media to send
             foreach (Participant participant in participants)
             {
-                Media[] pm = GetMediaArray(participant.Contact, new MediaType[] {MediaType.WebConference });
+                Media[] pm = GetMediaArray(participant.Contact, new MediaType[] {MediaType.Web });
                 participantList.Add(new Participant(participant.Contact, pm));
             }
 
@@ -495,7 +496,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
             // empty conference.
             if (participantsWithMediaArray.Count() == 0)
             {
-                ServiceLocator.Instance.WindowManager.ShowSelectParticipantsWindow(MediaType.WebConference);
+                ServiceLocator.Instance.WindowManager.ShowSelectParticipantsWindow(MediaType.Web);
             }
             else
             {
@@ -535,7 +536,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
 
         private static string StartIMConversation(Contact[] contacts, bool startSynchronousConversation)
         {
-            Participant[] participants = ServicesClient.Instance.ConversationManager.ContactArrayToParticipantArray(contacts, MediaType.InstantMessage);
+            Participant[] participants = ServicesClient.Instance.ConversationManager.ContactArrayToParticipantArray(contacts, MediaType.IM);
             return StartIMConversation(participants, startSynchronousConversation);
         }
 
@@ -956,7 +957,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
         {
             // A conversation counts as telephony-exclusive when the local participant is not IM
             // and no web conference medium is currently active.
-            return !IsIMConversation(conversation) && !conversation.CurrentMediaTypes.Contains(MediaType.WebConference);
+            return !IsIMConversation(conversation) && !conversation.CurrentMediaTypes.Contains(MediaType.Web);
         }
 
         /// <summary>
@@ -1062,11 +1063,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
                 {
                     if (conversation == null)
                     {
-                        uniqueParticpantsDictionary.Add(contact.ContactId, new Participant(contact, new Media[] { new Media(MediaType.InstantMessage) }));
+                        uniqueParticpantsDictionary.Add(contact.ContactId, new Participant(contact, new Media[] { new Media(MediaType.IM) }));
                     }
                     else if (IsImExclusiveConversation(conversation))
                     {
-                        phoneMedia = GetMediaArray(contact, new MediaType[] { MediaType.InstantMessage });
+                        phoneMedia = GetMediaArray(contact, new MediaType[] { MediaType.IM });
                         uniqueParticpantsDictionary.Add(contact.ContactId, new Participant(contact, phoneMedia));
                     }
                     else if (IsTelephonyExclusiveConversation(conversation))
@@ -1079,11 +1080,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
 
                         if (conversation.IsVideoConversation() && conversation.IsVoiceConversation())
                         {
-                            phoneMedia = GetMediaArray(contact, new MediaType[] { MediaType.Phone, MediaType.Video });
+                            phoneMedia = GetMediaArray(contact, new MediaType[] { MediaType.Voice, MediaType.Video });
                         }
                         else if (!conversation.IsVideoConversation() && conversation.IsVoiceConversation())
                         {
-                            phoneMedia = GetMediaArray(contact, new MediaType[] { MediaType.Phone });
+                            phoneMedia = GetMediaArray(contact, new MediaType[] { MediaType.Voice });
                         }
                         else
                         {

@@ -154,7 +154,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
             // string, is treated as a domain.
             if (address.IndexOf("@", StringComparison.OrdinalIgnoreCase) != -1)
             {
-                itemType = PrivacyListItem.PrivacyItemType.Subscriber;
+                itemType = PrivacyListItem.PrivacyItemType.Contact;
             }
             else
             {
@@ -212,7 +212,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
                         return itemOnList;
                     }
                 }
-                else if (itemOnList.Type == PrivacyListItem.PrivacyItemType.Subscriber &&
+                else if (itemOnList.Type == PrivacyListItem.PrivacyItemType.Contact &&
                     itemOnList.Type == privacyItem.Type)
                 {
                     // Subscriber items are expected to carry a Contact; without it the Uri access

@@ -1844,7 +1844,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
 
                 // In CTI soft phone and desk phone modes this returns false early, regardless of
                 // the mute capabilities.
-                if (phoneMode == PhoneMode.CtiSoftPhone || phoneMode == PhoneMode.CtiDeskPhone)
+                if (phoneMode == PhoneMode.SoftPhone || phoneMode == PhoneMode.PhoneControl)
                 {
                     return false;
                 }

@@ -399,11 +399,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
                                 // carries Video.
                                 foreach (var participantMedia in commandParam.CurrentParticipant.Media)
                                 {
-                                    if (participantMedia.Type == MediaType.Audio)
+                                    if (participantMedia.Type == MediaType.Voice)
                                     {
                                         // eArgs stays null when no media entry is Audio or Video,
                                         // and that null is what gets passed to OnStartPlaceCall.
-                                        eArgs = new StartPlaceCallEventArgs(currentPar, MediaType.Audio);
+                                        eArgs = new StartPlaceCallEventArgs(currentPar, MediaType.Voice);
                                     }
                                     else if (participantMedia.Type ==  MediaType.Video)
                                     {

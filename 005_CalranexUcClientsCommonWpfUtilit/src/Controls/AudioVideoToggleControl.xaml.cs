@@ -160,7 +160,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     AudioToggleButton.IsChecked = false;
                     UseVideo = true;
                 }
-                else if(mediaType == MediaType.AudioOnly)
+                else if(mediaType == MediaType.Voice)
                 {
                     AudioToggleButton.IsChecked = true;
                     VideoToggleButton.IsChecked = false;

@@ -144,25 +144,25 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     string key = "";
                     switch (phoneNumber.Type)
                     {
-                        case PhoneType.Business:
+                        case PhoneType.BUSINESS:
                             {
                                 key = "Calranex.Uc.Clients.Common.WpfUtilities.CallsOptionsControl.Forward.MyOtherNumber.Business";
                             }
                             break;
 
-                        case PhoneType.Mobile:
+                        case PhoneType.MOBILE:
                             {
                                 key = "Calranex.Uc.Clients.Common.WpfUtilities.CallsOptionsControl.Forward.MyOtherNumber.Mobile";
                             }
                             break;
 
-                        case PhoneType.Other:
+                        case PhoneType.OTHER:
                             {
                                 key = "Calranex.Uc.Clients.Common.WpfUtilities.CallsOptionsControl.Forward.MyOtherNumber.Other";
                             }
                             break;
 
-                        case PhoneType.Home:
+                        case PhoneType.HOME:
                             {
                                 key = "Calranex.Uc.Clients.Common.WpfUtilities.CallsOptionsControl.Forward.MyOtherNumber.Home";
                             }
@@ -270,7 +270,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 // exclude LC setting
                 log.Debug("Triggered after load complete, so it is a user action");
-                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.Voicemail, "");
+                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.ForwardToVoiceMail, "");
             }
             log.Info("Exit OnCallForwardVoicemailRadioButtonChecked");
         }
@@ -286,7 +286,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 log.Debug("Triggered after load complete, so it is a user action");
                 // The number is left empty here. A concrete number comes later, when the combo
                 // selection changes.
-                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.Number, "");
+                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.ForwardToNumber, "");
             }
             log.Info("Exit OnCallForwardMyOtherNumberRadioButtonChecked");
         }
@@ -300,7 +300,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 // exclude LC setting
                 log.Debug("Triggered after load complete, so it is a user action");
-                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.Contact, "");
+                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.ForwardToContact, "");
             }
             log.Info("Exit OnCallForwardContactOrNumberRadioButtonChecked");
         }
@@ -319,7 +319,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 // choosing it records nothing.
                 if (selectedItem != null && selectedItem.Tag != null)
                 {
-                    CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.Number, (string)selectedItem.Tag);
+                    CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.ForwardToNumber, (string)selectedItem.Tag);
                 }
             }
             log.Info("Exit OnCallForwardMyOtherNumberComboBoxSelectionChanged");
@@ -335,7 +335,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             this.RaiseEvent(ContactSearchButtonClickEventArgs);
 
             // clean up possible pending change
-            CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.Contact, "");
+            CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.ForwardToContact, "");
             log.Info("Exit OnContactSearchButtonClick");
         }
 
@@ -411,7 +411,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.CallsOptionsControl.Forward.ContactOrNumber.Change") as string;
                 // Every found result is recorded as a forward to a number, even when it came from
                 // a contact.
-                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.Number, foundArgs.PhoneNumber.Number);
+                CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.ForwardToNumber, foundArgs.PhoneNumber.Number);
             }
             else
             {
@@ -473,7 +473,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         {
             log.Info("Enter ShowCallForward");
 
-            if (ServicesClient.Instance.Functions.Voice.State == ServicesClientFunctionState.StartedConfigLoaded ||
+            if (ServicesClient.Instance.Functions.Voice.State == ServicesClientFunctionState.Started ||
                 ServicesClient.Instance.Functions.Voice.State == ServicesClientFunctionState.Started)
             {
                 // Without a line there is nothing to forward, so the panel stays disabled. The
@@ -492,7 +492,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 // initialize CallForwardPanel
                 if (CallForwardSetter.Instance.PendingChange == null || callForwardChanged)
                 {
-                    if (callForward.State == CallForwardState.Voicemail)
+                    if (callForward.State == CallForwardState.ForwardToVoiceMail)
                     {
                         log.Debug("CallForward to Voicemail, initialize CallForwardPanel");
                         CallForwardCheckBox.IsChecked = true;
@@ -502,14 +502,14 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         ContactOrNumberSearchButton.Content =
                             Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.CallsOptionsControl.Forward.ContactOrNumber.Add") as string;
                     }
-                    else if (callForward.State == CallForwardState.Contact)
+                    else if (callForward.State == CallForwardState.ForwardToContact)
                     {
                         log.Debug("CallForward to Contact, initialize CallForwardPanel");
                         CallForwardCheckBox.IsChecked = true;
                         // This is set while forwarding to a contact is shown, so PendingChange is
                         // no longer null. Later calls to ShowCallForward(false) will skip this
                         // rebuild until Loaded clears it again or a caller forces it.
-                        CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.Contact, "");
+                        CallForwardSetter.Instance.PendingChange = new CallForwardSetter.Change(CallForwardState.ForwardToContact, "");
                         string myContactId = ServicesClient.Instance.ClientUser.ContactId;
                         // A forward to the user's own contact means one of their own numbers. It
                         // is shown through the combo box rather than as a named contact.
@@ -550,7 +550,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         }
 
                     }
-                    else if (callForward.State == CallForwardState.Number)
+                    else if (callForward.State == CallForwardState.ForwardToNumber)
                     {
                         log.Debug("CallForward to Number, initialize CallForwardPanel");
                         CallForwardCheckBox.IsChecked = true;

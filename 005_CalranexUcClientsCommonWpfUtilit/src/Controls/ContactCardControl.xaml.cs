@@ -242,10 +242,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             //
             // Check if ECM WebShare SERVICE is enabled.
             //
-            ServiceInformation webShareServiceInformation = ServicesClient.Instance.getServiceInformation(ServiceName.WEBSHARE);
+            ServiceInformation webShareServiceInformation = ServicesClient.Instance.getServiceInformation(ServiceName.WebConfService);
             // A missing service entry is treated the same as a service that is not in service, so
             // the web-meeting button only shows when the state is INSERVICE.
-            if (webShareServiceInformation == null || webShareServiceInformation.ServiceState != ServiceState.INSERVICE)
+            if (webShareServiceInformation == null || webShareServiceInformation.ServiceState != ServiceState.Enabled)
             {
                 // Collapsing the button here, before UpdateButtonStyles runs, keeps it out of the
                 // visible set, so the left, centre and right styles are worked out without it.
@@ -312,7 +312,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // end up as CUSTOM.
             if (phoneButton.Name.Equals("BusinessButton"))
             {
-                selectedPhoneNumber.Type = PhoneType.WORK;
+                selectedPhoneNumber.Type = PhoneType.BUSINESS;
             }
             else if (phoneButton.Name.Equals("MobileButton"))
             {
@@ -324,7 +324,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             }
             else
             {
-                selectedPhoneNumber.Type = PhoneType.CUSTOM;
+                selectedPhoneNumber.Type = PhoneType.Custom;
             }
 
             // The audio or video choice is read from the toggle at click time, not stored on the
@@ -336,7 +336,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 // empty string fills the last argument in the same way the IM handler does.
                 if (RegistryUtils.RegistryLookupUtils.IsEnabledCallwithEdit)
                 {
-                    ConversationRequestedEventArgs conversationRequestEventArgs = new ConversationRequestedEventArgs(ConversationRequestedEvent, this, this.Contact, MediaType.VIDEO, "");
+                    ConversationRequestedEventArgs conversationRequestEventArgs = new ConversationRequestedEventArgs(ConversationRequestedEvent, this, this.Contact, MediaType.Video, "");
                     this.RaiseEvent(conversationRequestEventArgs);
                 }
                 else
@@ -349,7 +349,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 if (RegistryUtils.RegistryLookupUtils.IsEnabledCallwithEdit)
                 {
-                    ConversationRequestedEventArgs conversationRequestEventArgs = new ConversationRequestedEventArgs(ConversationRequestedEvent, this, this.Contact, MediaType.AUDIO, "");
+                    ConversationRequestedEventArgs conversationRequestEventArgs = new ConversationRequestedEventArgs(ConversationRequestedEvent, this, this.Contact, MediaType.Voice, "");
                     this.RaiseEvent(conversationRequestEventArgs);
                 }
                 else
@@ -417,7 +417,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // only logged.
             if (this.Contact != null && !string.IsNullOrEmpty(Contact.Uri))
             {
-                ConversationRequestedEventArgs conversationRequestEventArgs = new ConversationRequestedEventArgs(ConversationRequestedEvent, this, this.Contact, MediaType.MESSAGE, string.Empty);
+                ConversationRequestedEventArgs conversationRequestEventArgs = new ConversationRequestedEventArgs(ConversationRequestedEvent, this, this.Contact, MediaType.IM, string.Empty);
                 this.RaiseEvent(conversationRequestEventArgs);
             }
             else

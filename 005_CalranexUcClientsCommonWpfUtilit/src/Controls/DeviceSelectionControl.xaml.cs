@@ -225,8 +225,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 // Device selection events are disabled only while the client and its voice
                 // function are both loaded.
-                if (ServicesClient.Instance.State == ServicesClientState.Loaded &&
-                    ServicesClient.Instance.Functions.Voice.State == ServicesClientFunctionState.Loaded)
+                if (ServicesClient.Instance.State == ServicesClientState.Started &&
+                    ServicesClient.Instance.Functions.Voice.State == ServicesClientFunctionState.Started)
                 {
                     ServicesClient.Instance.ConversationManager.DisableDeviceSelectionEvents();
                 }
@@ -732,7 +732,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             }
             #endregion
 
-            if (ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.Deskphone)
+            if (ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.PhoneControl)
             {
                 log.Debug("Start to change the device and line in deskphone mode.");
 
@@ -772,7 +772,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                 log.Debug("Finish to change the device and line in deskphone mode.");
             }
-            else if (ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.Softphone)
+            else if (ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.SoftPhone)
             {
                 log.Debug("Start to change the device and line in softphone mode.");
 

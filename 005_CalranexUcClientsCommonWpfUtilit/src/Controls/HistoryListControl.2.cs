@@ -353,7 +353,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     repositioningTimer = null;
                 }
             }
-            else if (currentPlayingVoicemail != null && currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_PAUSED)
+            else if (currentPlayingVoicemail != null && currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.Paused)
             {
                 log.Debug("Voicemail is paused, and start to play.");
                 PlayVoicemail();
@@ -408,7 +408,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     // playing. Any other voicemail is started instead.
                     if (voicemailEvent.MessageId == currentPlayingVoicemail.MessageId)
                     {
-                        if (currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_PLAYING)
+                        if (currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.Playing)
                         {
                             PauseVoicemail();
                         }
@@ -575,21 +575,21 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
         private void OnVoicemailPlayerStateChangedNotifierDependencyPropertyChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_INITIALIZING)
+            if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.Initializing)
             {
                 if (log.IsDebugEnabled)
                 {
                     log.Debug("MessagePlayerState is changed to Initializing");
                 }
             }
-            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_BUFFERING)
+            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.Buffering)
             {
                 if (log.IsDebugEnabled)
                 {
                     log.Debug("MessagePlayerState is changed to Buffering");
                 }
             }
-            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_PLAYING)
+            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.Playing)
             {
                 if (log.IsDebugEnabled)
                 {
@@ -679,7 +679,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     }
                 }
             }
-            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_PAUSED)
+            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.Paused)
             {
                 if (log.IsDebugEnabled)
                 {
@@ -700,7 +700,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     }
                 }
             }
-            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_STOPPED)
+            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.Stopped)
             {
                 if (log.IsDebugEnabled)
                 {
@@ -728,7 +728,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 // completed message jumps to 100; any other stop returns it to 0.
                 if (playingSlider != null && playingSlider.Value != 0 && playingSlider.Value != 100)
                 {
-                    if (currentPlayingVoicemail != null && currentPlayingVoicemail.PlayerStateReason == VoiceMailEvent.MessagePlayerStateReason.PLAYER_STATE_COMPLETED)
+                    if (currentPlayingVoicemail != null && currentPlayingVoicemail.PlayerStateReason == VoiceMailEvent.MessagePlayerStateReason.PlaybackEndedEndOfMedia)
                     {
                         if (log.IsDebugEnabled)
                         {
@@ -748,7 +748,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     }
                 }
             }
-            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_ERROR)
+            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.Error)
             {
                 if (log.IsDebugEnabled)
                 {
@@ -773,7 +773,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 }
 
             }
-            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.PLAYER_STATE_CLOSED)
+            else if ((VoiceMailEvent.MessagePlayerState)e.NewValue == VoiceMailEvent.MessagePlayerState.Closed)
             {
                 if (log.IsDebugEnabled)
                 {
@@ -816,7 +816,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     }
                     return;
                 }
-                else if (currentPlayingVoicemail == null || currentPlayingVoicemail.PlayerState != VoiceMailEvent.MessagePlayerState.PLAYER_STATE_PLAYING)
+                else if (currentPlayingVoicemail == null || currentPlayingVoicemail.PlayerState != VoiceMailEvent.MessagePlayerState.Playing)
                 {
                     if (playerTimer != null && playerTimer.Dispatcher.Thread.IsAlive)
                     {

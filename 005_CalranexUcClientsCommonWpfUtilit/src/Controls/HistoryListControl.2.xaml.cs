@@ -149,7 +149,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                 this.RaiseEvent(new ConversationRequestedEventArgs(ConversationRequestedEvent, this,
                                                                                mediaUris,
-                                                                               MediaType.Share,
+                                                                               MediaType.Web,
                                                                                subject));
             }
         }
@@ -269,7 +269,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
             ConversationRequestedEventArgs newEventArgs = new ConversationRequestedEventArgs(ConversationRequestedEvent, this,
                                                                                              mediaUris,
-                                                                                             MediaType.Message,
+                                                                                             MediaType.IM,
                                                                                              string.Empty);
 
             // Unlike the webshare path, the request is raised even when no URI was found, in which
@@ -324,7 +324,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 // Calls are only placed when signed in and the server allows audio conversations;
                 // otherwise the double-click is ignored.
-                if (ServicesClient.Instance.State == ServicesClientState.Authenticated &&
+                if (ServicesClient.Instance.State == ServicesClientState.Started &&
                                 ServicesClient.Instance.ConversationManager.Capabilities.StartAudioConversation)
                 {
                     string parentOfHistoryRowClicked = string.Empty;

@@ -303,7 +303,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // RepositionPlay resumes playback only while this flag is set.
             if (!Repositioning)
             {
-                if (currentPlayingVoicemail != null && currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.MessagePlayerStatePlaying)
+                if (currentPlayingVoicemail != null && currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.Playing)
                 {
                     log.Debug("Try to pause.");
                     Repositioning = true;
@@ -328,12 +328,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             log.Debug("Start to RepositionPlay");
             if (Repositioning && currentPlayingVoicemail != null)
             {
-                if (currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.MessagePlayerStatePaused)
+                if (currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.Paused)
                 {
                     log.Debug("The voicemail is paused, play it directly.");
                     PlayVoicemail();
                 }
-                else if (currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.MessagePlayerStatePlaying)
+                else if (currentPlayingVoicemail.PlayerState == VoiceMailEvent.MessagePlayerState.Playing)
                 {
                     log.Debug("Still wait belvifen to pause the voicemail, start the repositioningTimer to wait.");
                     // Only one repositioning timer is created. Its tick keeps waiting for the

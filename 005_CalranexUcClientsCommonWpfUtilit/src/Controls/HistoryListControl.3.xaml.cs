@@ -63,7 +63,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 bool isRestoreMenuavailable = false;
                 bool isPurgeMenuavailable = false;
 
-                if (ServicesClient.Instance.State == ServicesClientState.SignedIn)
+                if (ServicesClient.Instance.State == ServicesClientState.Started)
                 {
                     startAudioConversation = ServicesClient.Instance.ConversationManager.Capabilities.StartAudioConversation;
                     startVideoConversation = ServicesClient.Instance.ConversationManager.Capabilities.StartVideoConversation;
@@ -219,7 +219,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                 // Conferencing needs a signed-in client with at least one local voice conversation
                 // to add this record to. Otherwise the item is shown disabled.
-                if ((ServicesClient.Instance.State == ServicesClientState.SignedIn) && (ServicesClient.Instance.ConversationManager.LocalVoiceConversations.Count > 0))
+                if ((ServicesClient.Instance.State == ServicesClientState.Started) && (ServicesClient.Instance.ConversationManager.LocalVoiceConversations.Count > 0))
                 {
                     // The item is passed by ref so the helper can fill in its sub-items.
                     this.ConstructConferencingMenu(ref miConferenceWith);

@@ -654,19 +654,19 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         // of Mobile, Home or Other falls through to BusinessPhone.
                         if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Mobile").ToString()))
                         {
-                            phoneNumber.Type = PhoneType.MobilePhone;
+                            phoneNumber.Type = PhoneType.MOBILE;
                         }
                         else if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Home").ToString()))
                         {
-                            phoneNumber.Type = PhoneType.HomePhone;
+                            phoneNumber.Type = PhoneType.HOME;
                         }
                         else if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Other").ToString()))
                         {
-                            phoneNumber.Type = PhoneType.OtherPhone;
+                            phoneNumber.Type = PhoneType.OTHER;
                         }
                         else
                         {
-                            phoneNumber.Type = PhoneType.BusinessPhone;
+                            phoneNumber.Type = PhoneType.BUSINESS;
                         }
                     }
                     else
@@ -679,23 +679,23 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 else if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.MenuHeader.PhoneType.Business").ToString()))
                 {
                     phoneNumber.Number = currentHistoryEvent.RemoteParticipants[0].Contact.BusinessPhone;
-                    phoneNumber.Type = PhoneType.BusinessPhone;
+                    phoneNumber.Type = PhoneType.BUSINESS;
                 }
 
                 else if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.MenuHeader.PhoneType.Home").ToString()))
                 {
                     phoneNumber.Number = currentHistoryEvent.RemoteParticipants[0].Contact.HomePhone;
-                    phoneNumber.Type = PhoneType.HomePhone;
+                    phoneNumber.Type = PhoneType.HOME;
                 }
                 else if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.MenuHeader.PhoneType.Mobile").ToString()))
                 {
                     phoneNumber.Number = currentHistoryEvent.RemoteParticipants[0].Contact.MobilePhone;
-                    phoneNumber.Type = PhoneType.MobilePhone;
+                    phoneNumber.Type = PhoneType.MOBILE;
                 }
                 else if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.MenuHeader.PhoneType.Other").ToString()))
                 {
                     phoneNumber.Number = currentHistoryEvent.RemoteParticipants[0].Contact.OtherPhone;
-                    phoneNumber.Type = PhoneType.OtherPhone;
+                    phoneNumber.Type = PhoneType.OTHER;
                 }
                 else if (menuItem.Header.ToString().Contains(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.UnknownName").ToString()))
                 {

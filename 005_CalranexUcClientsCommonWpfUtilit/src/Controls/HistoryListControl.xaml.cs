@@ -541,7 +541,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 this.Resort(items, communicationEventEimNameComparer);
             }
-            else if (this.HistoryEventType == CommunicationHistoryType.Calls)
+            else if (this.HistoryEventType == CommunicationHistoryType.Conversation)
             {
                 this.Resort(items, communicationEventNameComparer);
             }
@@ -665,7 +665,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 this.SortByTypeIM();
             }
-            else if (this.HistoryEventType == CommunicationHistoryType.Calls)
+            else if (this.HistoryEventType == CommunicationHistoryType.Conversation)
             {
                 var itemsSourceObj = this.ItemsSource;
                 CustomListCollectionView<CommunicationEvent> items = itemsSourceObj as CustomListCollectionView<CommunicationEvent>;

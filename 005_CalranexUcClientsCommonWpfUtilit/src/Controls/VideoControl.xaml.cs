@@ -477,7 +477,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
             // Any of these conditions hides the video. In full screen the windows are only hidden,
             // not closed, so they can be reused after full screen ends.
-            if (!(bool)e.NewValue || this.Visibility != Visibility.Visible || this.Conversation.State != ConversationState.Active)
+            if (!(bool)e.NewValue || this.Visibility != Visibility.Visible || this.Conversation.State != ConversationState.Started)
             {
                 if (parentWindow != null && parentWindow.IsFullScreenActive)
                 {

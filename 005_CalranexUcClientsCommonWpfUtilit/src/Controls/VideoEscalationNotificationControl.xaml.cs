@@ -122,8 +122,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 // needs deskphone video capability, softphone needs the video function running.
                 if (((ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.Handset) &&
                         ServicesClient.Instance.ConversationManager.Capabilities.DeskphoneVideo) ||
-                    ((ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.Softphone) &&
-                        (ServicesClient.Instance.Functions.Video.State == ServicesClientFunctionState.Running)))
+                    ((ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.SoftPhone) &&
+                        (ServicesClient.Instance.Functions.Video.State == ServicesClientFunctionState.Started)))
                 {
                     // A conversation that already carries video does not need the escalation
                     // prompt.

@@ -257,8 +257,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         #region Event handling
         private void BindCommunicationEventCommands()
         {
-            CommunicationEventCommands.BindVolumeUpCommandToUIElement(this);
-            CommunicationEventCommands.BindVolumeDownCommandToUIElement(this);
+            ConversationCommands.BindVolumeUpCommandToUIElement(this);
+            ConversationCommands.BindVolumeDownCommandToUIElement(this);
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 if (values[3] != null && values[3] != DependencyProperty.UnsetValue)
                                 {
                                     ServicesClientFunctionState isVideoFunctionEnabled = (ServicesClientFunctionState)values[3];
-                                    if (isVideoFunctionEnabled == ServicesClientFunctionState.Functional)
+                                    if (isVideoFunctionEnabled == ServicesClientFunctionState.Started)
                                     {
                                         flag = true;
                                     }

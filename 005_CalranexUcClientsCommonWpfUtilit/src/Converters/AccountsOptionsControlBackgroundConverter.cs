@@ -25,7 +25,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             // if we are using the background for the voicemail ui element then check the voicemail servers
             // if the authentication service field is set for the voicemail service then set the background to normal
             // otherwise default to the status of the credentials.
-            if (converterParameter != null && converterParameter.Equals("VoicemailBG") && ServicesClient.Instance.State == ServicesClientState.Joined)
+            if (converterParameter != null && converterParameter.Equals("VoicemailBG") && ServicesClient.Instance.State == ServicesClientState.Started)
             {
                 // Only the parameters "VoicemailBG", "LDAPBG" and "MeetingPlaceBG" add a server
                 // type, and only while the client is Joined. Any other parameter leaves the list
@@ -48,20 +48,20 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             // This wouldn't be the problem at the moment if those backgrounds were bindings to there own devices.
             // Since the voicemail was causing this, the background should always check to see if the background should be used.
             // Instead of the background displaying all the time. Something should stop the user from trying to use the field not the other way around.
-            if (converterParameter != null && converterParameter.Equals("LDAPBG") && ServicesClient.Instance.State == ServicesClientState.Joined)
+            if (converterParameter != null && converterParameter.Equals("LDAPBG") && ServicesClient.Instance.State == ServicesClientState.Started)
             {
                 serverTypeList.Add(ServerType.Ldap);
-                if (!ServicesClient.Instance.AreCredentialsEditable(AuthenticatingService.LdapDirectory))
+                if (!ServicesClient.Instance.AreCredentialsEditable(AuthenticatingService.Ldap))
                 {
                     // There is no active field for the service, so we are choosing to show a standard
                     // default background.
                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Styles.Brushes.DisabledBackgroundBrush");
                 }
             }
-            if (converterParameter != null && converterParameter.Equals("MeetingPlaceBG") && ServicesClient.Instance.State == ServicesClientState.Joined)
+            if (converterParameter != null && converterParameter.Equals("MeetingPlaceBG") && ServicesClient.Instance.State == ServicesClientState.Started)
             {
                 serverTypeList.Add(ServerType.MeetingPlace);
-                if (!ServicesClient.Instance.AreCredentialsEditable(AuthenticatingService.Meetingplace))
+                if (!ServicesClient.Instance.AreCredentialsEditable(AuthenticatingService.MeetingPlace))
                 {
                     // There is no active field for the service, so we are choosing to show a standard
                     // default background.

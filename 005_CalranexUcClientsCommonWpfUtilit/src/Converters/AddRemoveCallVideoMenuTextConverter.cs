@@ -51,7 +51,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
             // Closed captions alone switch the menu to "remove video", even when no video media is
             // present.
-            if (closedCaptionsEnabled || (videoMedias != null && videoMedias.Contains(MediaType.MediaTypeVideo)))
+            if (closedCaptionsEnabled || (videoMedias != null && videoMedias.Contains(MediaType.Video)))
             {
                 return System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.Conversation.MenuHeader.RemoveVideoFromCall") as string;
             }

@@ -15,7 +15,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             if (values[0] != null && DependencyProperty.UnsetValue != values[0])
             {
                 CallForwardState state = (CallForwardState)values[0];
-                if (state == CallForwardState.Voicemail)
+                if (state == CallForwardState.ForwardToVoiceMail)
                 {
                     string myVoiceMail = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.Generic.CallForwardLabel.MyVoicemaill") as string;
                     return GetStringWithReplace(callForwardSummaryStringPrefix, new string[] { "@DESTINATION@" }, new string[] { myVoiceMail });

@@ -35,7 +35,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                     // Any state other than Active, such as a closed or pending conversation, uses
                     // the white X; only Active keeps the black X.
-                    if (state != Calranex.Uc.Clients.Common.WpfServicesClient.Data.ConversationState.Active)
+                    if (state != Calranex.Uc.Clients.Common.WpfServicesClient.Data.ConversationState.Started)
                     {
                         return System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Images.Image.WhiteX");
                     }

@@ -22,7 +22,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 // Either of the two flags marks the event as secure.
                 bool isEventSecure = (bool)values[0] || (bool)values[1];                
                 // Private and Personal sensitivity are both treated as private.
-                bool isEventPrivate = (((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[2] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Private) || ((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[2] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Personal));
+                bool isEventPrivate = (((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[2] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Private) || ((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[2] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Private));
                 bool isRead = (bool)values[3];
 
                 // If the comm event is not secure, not private, and is Read - show the regular icon

@@ -109,7 +109,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     // the sensitivity; a failed cast keeps whatever was already assigned, so
                     // isEventSecure may already be set when the sensitivity cast fails.
                     isEventSecure = (bool)values[1] || (bool)values[2];
-                    isEventPrivate = (((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[3] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Private) || ((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[3] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Personal));
+                    isEventPrivate = (((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[3] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Private) || ((Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity)values[3] == Calranex.Uc.Clients.Common.WpfServicesClient.Data.VoiceMailEvent.VoiceMailSensitivity.Private));
                 }
                 catch (System.InvalidCastException)
                 {

@@ -55,7 +55,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 // A non-string value that is not null reaches this cast, so it must be a
                 // ConversationState or the cast throws.
                 ConversationState state = (ConversationState)value;
-                if (state == ConversationState.Active)
+                if (state == ConversationState.Started)
                 {
                     return Visibility.Visible;
                 }
@@ -95,7 +95,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     {
                         mixStatus = (bool)values[1];
                     }
-                    if ((state == ConversationState.Active) || mixStatus)
+                    if ((state == ConversationState.Started) || mixStatus)
                     {
                         return Visibility.Visible;
                     }

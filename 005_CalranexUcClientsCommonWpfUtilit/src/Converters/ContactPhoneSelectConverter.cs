@@ -29,17 +29,17 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     // Conversion for the items in the PhoneNumberSelectionControl
                     switch (items)
                     {
-                        case (PhoneType.Work):
+                        case (PhoneType.BUSINESS):
                             // A missing resource, or one that is not a string, yields null rather
                             // than throwing.
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.PhoneType.Work") as String;
-                        case (PhoneType.Home):
+                        case (PhoneType.HOME):
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.PhoneType.Home") as String;
-                        case (PhoneType.Mobile):
+                        case (PhoneType.MOBILE):
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.PhoneType.Mobile") as String;
-                        case (PhoneType.Other):
+                        case (PhoneType.OTHER):
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.PhoneType.Other") as String;
-                        case (PhoneType.Unknown):
+                        case (PhoneType.UNKNOWN):
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.PhoneType.Unknown") as String;
                         default:
                             return String.Empty;
@@ -63,19 +63,19 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                             string controlHintFormat = String.Empty;
                             switch (items)
                             {
-                                case (PhoneType.Work):
+                                case (PhoneType.BUSINESS):
                                     controlHintFormat = Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.Accessibility.ControlHint.WorkNumber") as String;
                                     break;
-                                case (PhoneType.Home):
+                                case (PhoneType.HOME):
                                     controlHintFormat = Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.Accessibility.ControlHint.HomeNumber") as String;
                                     break;
-                                case (PhoneType.Mobile):
+                                case (PhoneType.MOBILE):
                                     controlHintFormat = Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.Accessibility.ControlHint.MobileNumber") as String;
                                     break;
-                                case (PhoneType.Other):
+                                case (PhoneType.OTHER):
                                     controlHintFormat = Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.Accessibility.ControlHint.OtherNumber") as String;
                                     break;
-                                case (PhoneType.Unknown):
+                                case (PhoneType.UNKNOWN):
                                     controlHintFormat = Application.Current.TryFindResource("Calranex.Uc.Clients.Moc.UCClient.PhoneNumberSelection.Accessibility.ControlHint.UnknownNumber") as String;
                                     break;
                                 default:

@@ -38,7 +38,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                 // Only these two sources have a key; other sources are looked up without one set
                 // here.
-                case ContactSource.Recents:
+                case ContactSource.Recent:
                     key = "Calranex.Uc.Clients.Upc.UIUtilities.Converters.Strings.ContactGroups.Recent";
                     break;
             }

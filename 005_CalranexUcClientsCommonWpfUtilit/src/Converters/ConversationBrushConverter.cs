@@ -52,7 +52,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                         switch (conversationState)
                         {
-                            case ConversationState.Active:
+                            case ConversationState.Started:
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Borders.ActiveConversation");
@@ -78,7 +78,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                         switch (conversationState)
                         {
-                            case ConversationState.Active:
+                            case ConversationState.Started:
 
                                 ////Foreground Brush used by active conversation
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Styles.Brushes.ConversationWindow.ActiveConversation.Foreground");
@@ -106,7 +106,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                         switch (conversationState)
                         {
-                            case ConversationState.Active:
+                            case ConversationState.Started:
 
                                 //// Active Conversation and for Individuals active
                                return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Styles.Brushes.ActiveBackgroundBrush");
@@ -134,7 +134,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                         switch (conversationState)
                         {
-                            case ConversationState.Active:
+                            case ConversationState.Started:
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Brushes.ActiveConferenceCallControlBrush");
@@ -163,7 +163,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                         switch (conversationState)
                         {
-                            case ConversationState.Active:
+                            case ConversationState.Started:
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Brushes.ActiveRosterBorderBrush");
@@ -189,7 +189,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                         switch (conversationState)
                         {
-                            case ConversationState.Active:
+                            case ConversationState.Started:
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Brushes.ActiveConferenceRosterBrush");

@@ -44,13 +44,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                 // Only the From and To associations count; any other association value is treated
                 // as none.
-                if (association == ConversationAssociationType.From
-                    || association == ConversationAssociationType.To)
+                if (association == ConversationAssociationType.AttendedTransferFrom
+                    || association == ConversationAssociationType.AttendedTransferTo)
                 {
                     isAssociation = true;
                 }
 
-                bool isBusy = state == VoiceCallState.CallBusy;
+                bool isBusy = state == VoiceCallState.Busy;
 
                 if ("CompleteTransferButton".Equals(buttonname))
                 {

@@ -31,11 +31,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             {
                 PhoneMode phoneMode = (PhoneMode)value;
 
-                if (phoneMode == PhoneMode.Deskphone)
+                if (phoneMode == PhoneMode.PhoneControl)
                 {
                     return Application.Current.FindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.BusinessPhoneSelected") as ImageSource;
                 }
-                else if (phoneMode == PhoneMode.Softphone)
+                else if (phoneMode == PhoneMode.SoftPhone)
                 {
                     return Application.Current.FindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.DeviceSelectionSoftphone") as ImageSource;
                 }

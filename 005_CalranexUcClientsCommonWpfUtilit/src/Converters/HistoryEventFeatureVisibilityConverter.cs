@@ -60,7 +60,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 }
                 return Visibility.Collapsed;
             }
-            if (currentState == VoiceMailEvent.MessagePlayerState.Loading || currentState == VoiceMailEvent.MessagePlayerState.Buffering)
+            if (currentState == VoiceMailEvent.MessagePlayerState.Initializing || currentState == VoiceMailEvent.MessagePlayerState.Buffering)
             {
                 if ("Buffer".Equals(check))
                 {

@@ -30,8 +30,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             string presTextStr = (app.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.Notifications.ErrorTypes.Unknown")).ToString();
             string presTextStrValue = null;
             
-            ErrorType errorType = ErrorType.UnknownError;
-            ErrorCode errorCode = ErrorCode.ERR_NONE;
+            ErrorType errorType = ErrorType.Unknown;
+            ErrorCode errorCode = ErrorCode.Unknown;
 
             if (values[0] != DependencyProperty.UnsetValue && values[0] != null)
             {
@@ -49,7 +49,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
             // ERR_NONE, whether bound or defaulted, shows only the type text, with no code
             // appended.
-            if (errorCode == ErrorCode.ERR_NONE)
+            if (errorCode == ErrorCode.Unknown)
             {
                 return presTextStr;
             }
@@ -207,7 +207,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 case ErrorType.BadRequestError:
                 case ErrorType.NotFoundError:               
                 case ErrorType.InvalidArgumentError:   
-                case ErrorType.UnknownError:
+                case ErrorType.Unknown:
                 case ErrorType.NetworkError:
                     {
                         return true;

@@ -78,11 +78,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 // connected choice.
                                 case WpfServicesClient.Data.VoiceCallState.Disconnected:
                                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.PNGs.CallState.Disconnected");
-                                case WpfServicesClient.Data.VoiceCallState.Hold:
+                                case WpfServicesClient.Data.VoiceCallState.Held:
                                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.PNGs.CallState.Disconnected");
-                                case WpfServicesClient.Data.VoiceCallState.State_Unknown:
+                                case WpfServicesClient.Data.VoiceCallState.Unknown:
                                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.PNGs.CallState.Disconnected");
-                                case WpfServicesClient.Data.VoiceCallState.Error:
+                                case WpfServicesClient.Data.VoiceCallState.Failed:
                                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.PNGs.CallState.Disconnected");
                                 default:
                                     // The secure flag only changes the icon for a live call state.

@@ -28,7 +28,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         /// </returns>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            MediaState mediaState = MediaState.Undefined;
+            MediaState mediaState = MediaState.Unknown;
 
             // Anything that is not a MediaState, including null, is treated as Undefined.
             if (value != null && value is MediaState)
@@ -47,7 +47,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 case MediaState.Hold:
                     return new SolidColorBrush(Colors.Green);
                     
-                case MediaState.Undefined:
+                case MediaState.Unknown:
                     // Undefined returns an empty string rather than a brush, so the binding gets
                     // no usable colour for that state.
                     return string.Empty;

@@ -45,7 +45,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
             // An element is visible only when the parameter names the current mode, e.g. parameter
             // "Deskphone" with mode Deskphone gives Visible; every other combination is Collapsed.
-            if (phoneMode == PhoneMode.Deskphone)
+            if (phoneMode == PhoneMode.PhoneControl)
             {
                 if ("Deskphone".Equals(visibilityType))
                 {
@@ -60,7 +60,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     return Visibility.Collapsed;
                 }
             }
-            else if (phoneMode == PhoneMode.Softphone)
+            else if (phoneMode == PhoneMode.SoftPhone)
             {
                 if ("Deskphone".Equals(visibilityType))
                 {

@@ -40,19 +40,19 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             {
                 // The Work type matches the parameter "Business", not "Work". A null parameter
                 // throws NullReferenceException once a default number exists.
-                if (contact.DefaultPhoneNumber.Type == PhoneType.Work && parameter.Equals("Business"))
+                if (contact.DefaultPhoneNumber.Type == PhoneType.BUSINESS && parameter.Equals("Business"))
                 {
                     return true;
                 }
-                else if (contact.DefaultPhoneNumber.Type == PhoneType.Mobile && parameter.Equals("Mobile"))
+                else if (contact.DefaultPhoneNumber.Type == PhoneType.MOBILE && parameter.Equals("Mobile"))
                 {
                     return true;
                 }
-                else if (contact.DefaultPhoneNumber.Type == PhoneType.Home && parameter.Equals("Home"))
+                else if (contact.DefaultPhoneNumber.Type == PhoneType.HOME && parameter.Equals("Home"))
                 {
                     return true;
                 }
-                else if (contact.DefaultPhoneNumber.Type == PhoneType.Other && parameter.Equals("Other"))
+                else if (contact.DefaultPhoneNumber.Type == PhoneType.OTHER && parameter.Equals("Other"))
                 {
                     return true;
                 }

@@ -31,19 +31,19 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             {
                 switch (phoneNumber.Type)
                 {
-                    case PhoneType.Business:
+                    case PhoneType.BUSINESS:
                         phoneTypeString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Business") as string;
                         break;
 
-                    case PhoneType.Home:
+                    case PhoneType.HOME:
                         phoneTypeString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Home") as string;
                         break;
 
-                    case PhoneType.Mobile:
+                    case PhoneType.MOBILE:
                         phoneTypeString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Mobile") as string;
                         break;
 
-                    case PhoneType.Other:
+                    case PhoneType.OTHER:
                         phoneTypeString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Other") as string;
                         break;
 

@@ -43,7 +43,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                         // The unboxing cast throws if the bound value is not a ServerType.
                         switch ((ServerType)value)
                         {
-                            case ServerType.DeskPhoneCti:
+                            case ServerType.CtiManager:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.DeskPhoneCTI") as string;
                                 break;
 
@@ -58,11 +58,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.Cup") as string;
                                 break;
 
-                            case ServerType.VvmMailstore:
+                            case ServerType.Vvm_MailStore:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.VvmMailStore") as string;
                                 break;
 
-                            case ServerType.VvmSystem:
+                            case ServerType.Vvm_System:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.VvmSystem") as string;
                                 break;
 
@@ -77,7 +77,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                             case ServerType.Mcs:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.MeetingPlace") as string;
                                 break;
-                            case ServerType.Unknown:
+                            case ServerType.NotSet:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.UnknownServer") as string;
                                 break;
 

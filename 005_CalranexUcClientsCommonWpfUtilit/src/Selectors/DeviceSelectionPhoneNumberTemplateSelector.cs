@@ -43,7 +43,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Selectors
                 {
                     mode = ServicesClient.Instance.ConversationManager.PhoneMode;
                 }
-                if (PhoneMode.DeskPhone == mode)
+                if (PhoneMode.PhoneControl == mode)
                 {
                     return parent.TryFindResource("CellTemplateDeskphoneNumber") as DataTemplate;
                 }

@@ -466,8 +466,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
 
             foreach (ServiceInformation info in ServicesClient.Instance.ServicesInformation)
             {
-               if (info.ServiceName == ServiceName.Voicemail
-                   && info.ServiceState == ServiceState.Available)
+               if (info.ServiceName == ServiceName.VoiceMailService
+                   && info.ServiceState == ServiceState.Enabled)
                {
                   ServicesClient.Instance.Config[key] = ConfigHelper.Value.FALSE;
                   // Set directly rather than through SetValue, which would call Initialize again

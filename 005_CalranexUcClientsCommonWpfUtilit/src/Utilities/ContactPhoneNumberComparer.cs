@@ -48,16 +48,16 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
             if (string.IsNullOrEmpty(label))
             {
                 log.Error("Cannot process an empty label. Returning unknown!");
-                return PhoneType.Unknown;
+                return PhoneType.UNKNOWN;
             }
             //resolve the label from strings
-            if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Business") as string)) return PhoneType.Business;
-            else if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Mobile") as string)) return PhoneType.Mobile;
-            else if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Other") as string)) return PhoneType.Other;
-            else if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Home") as string)) return PhoneType.Home;
+            if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Business") as string)) return PhoneType.BUSINESS;
+            else if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Mobile") as string)) return PhoneType.MOBILE;
+            else if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Other") as string)) return PhoneType.OTHER;
+            else if (label.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.PhoneType.Home") as string)) return PhoneType.HOME;
 
             log.Error("Unrecognized label. Returning unknown!");
-            return PhoneType.Unknown;
+            return PhoneType.UNKNOWN;
         }
 
         /// <summary>
@@ -96,23 +96,23 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
         private int CompareTypes(PhoneType type1, PhoneType type2)
         {
             // Unknown always sorts after every known type.
-            if (type1 == PhoneType.Unknown && type2 != PhoneType.Unknown)
+            if (type1 == PhoneType.UNKNOWN && type2 != PhoneType.UNKNOWN)
             {
                 return 1;
             }
-            else if (type1 != PhoneType.Unknown && type2 == PhoneType.Unknown)
+            else if (type1 != PhoneType.UNKNOWN && type2 == PhoneType.UNKNOWN)
             {
                 return -1;
             }
-            else if (type1 == PhoneType.Unknown && type2 == PhoneType.Unknown)
+            else if (type1 == PhoneType.UNKNOWN && type2 == PhoneType.UNKNOWN)
             {
                 return 0;
             }
 
             switch (type1)
             {
-                case PhoneType.Business:
-                    if (type2 != PhoneType.Business)
+                case PhoneType.BUSINESS:
+                    if (type2 != PhoneType.BUSINESS)
                     {
                         return -1;
                     }
@@ -120,12 +120,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     {
                         return 0;
                     }
-                case PhoneType.Mobile:
-                    if (type2 == PhoneType.Business)
+                case PhoneType.MOBILE:
+                    if (type2 == PhoneType.BUSINESS)
                     {
                         return 1;
                     }
-                    else if (type2 == PhoneType.Mobile)
+                    else if (type2 == PhoneType.MOBILE)
                     {
                         return 0;
                     }
@@ -133,12 +133,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     {
                         return -1;
                     }
-                case PhoneType.Other:
-                    if (type2 == PhoneType.Business || type2 == PhoneType.Mobile)
+                case PhoneType.OTHER:
+                    if (type2 == PhoneType.BUSINESS || type2 == PhoneType.MOBILE)
                     {
                         return 1;
                     }
-                    else if (type2 == PhoneType.Other)
+                    else if (type2 == PhoneType.OTHER)
                     {
                         return 0;
                     }
@@ -146,8 +146,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     {
                         return -1;
                     }
-                case PhoneType.Home:
-                    if (type2 != PhoneType.Home)
+                case PhoneType.HOME:
+                    if (type2 != PhoneType.HOME)
                     {
                         return 1;
                     }

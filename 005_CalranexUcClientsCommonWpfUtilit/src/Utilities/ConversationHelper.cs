@@ -354,7 +354,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
             log.Debug("VVM is not present. Call Pilot number: " + cPilot);
             if (cPilot != null && cPilot.Length > 0)
             {
-                PhoneNumber p = new PhoneNumber(PhoneType.Work, cPilot);
+                PhoneNumber p = new PhoneNumber(PhoneType.BUSINESS, cPilot);
                 log.Info("Calling Voicemail pilot on [" + cPilot + "]");
                 MakeCall(null, p);
             }

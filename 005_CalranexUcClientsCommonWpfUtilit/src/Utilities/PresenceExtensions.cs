@@ -88,7 +88,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
             else if ((presence.IsManual == false) && (presence.InMeeting == true) && (presence.State != PresenceState.Away))
             {
                 // Any IM state other than Available shows the combined offline text.
-                if (presence.InstantMessagingState == IMState.Available)
+                if (presence.InstantMessagingState == IMState.Online)
                 {
                     text = InMeetingMessage;
                 }
@@ -97,9 +97,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     text = OfflineInMeetingMessage;
                 }
             }
-            else if ((presence.IsManual == false) && presence.PhoneState == PhoneState.Busy && (presence.State != PresenceState.Away))
+            else if ((presence.IsManual == false) && presence.PhoneState == PhoneState.OffHook && (presence.State != PresenceState.Away))
             {
-                if (presence.InstantMessagingState == IMState.Available)
+                if (presence.InstantMessagingState == IMState.Online)
                 {
                     text = OnThePhoneMessage;
                 }
@@ -132,7 +132,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                 // Every other state stays visible.
                 if (presence.State == PresenceState.Available ||
                     presence.State == PresenceState.Unavailable ||
-                    presence.State == PresenceState.Offline)
+                    presence.State == PresenceState.Unavailable)
                 {
                     return Visibility.Collapsed;
                 }
@@ -167,9 +167,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     break;
                 case PresenceState.Unavailable:
                     text = UnavailableMessage;
-                    break;
-                case PresenceState.Offline:
-                    // Offline has no language translation text.
                     break;
                 default:
                     // Once the assertion has run, an unrecognised state still returns

@@ -558,7 +558,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                             break;
                         // WebConfNoError is grouped with the fatal codes, so it also marks the
                         // request Failed and raises the error event.
-                        case ErrorCode.WebConfNoError:
+                        case ErrorCode.Unknown:
                         case ErrorCode.WebConfHTTPAPIError:
                         case ErrorCode.WebConfExpirationTimeInPast:
                         case ErrorCode.WebConfInvalidPeerResponce:

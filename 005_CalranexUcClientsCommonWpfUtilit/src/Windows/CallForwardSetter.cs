@@ -103,7 +103,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         {
             // Line tracking is only set up while voice is in full service; any other state drops
             // the line and the selected-line notifier.
-            if (ServicesClient.Instance.Functions.Voice.State == ServicesClientFunctionState.FullService)
+            if (ServicesClient.Instance.Functions.Voice.State == ServicesClientFunctionState.Started)
             {
                 this.Line = ServicesClient.Instance.ConversationManager.GetSelectedOrFirstLine();
                 this.lineNotifier = new PropertyChangeNotifier(
@@ -270,7 +270,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 // Cleared before calling the line so the state change this causes does not apply
                 // the same change again.
                 PendingChange = null;
-                if (state == CallForwardState.Voicemail)
+                if (state == CallForwardState.ForwardToVoiceMail)
                 {
                     log.Debug("setting call forward to voicemail");
                     this.Line.ForwardCallsToVoiceMail();

@@ -493,7 +493,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             {
                 // A conversation that becomes connected or goes on hold closes the pad; both
                 // descriptors share this handler, so either property can trigger it.
-                if ((conversation.State == ConversationState.ConversationConnected) ||
+                if ((conversation.State == ConversationState.Started) ||
                     (conversation.OnHold))
                 {
                     if (this.IsThisWindowOpen)

@@ -782,7 +782,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                     {
                         // Without a contact, the display name from the participant's audio media
                         // is used instead.
-                        remoteControlTitle = conv.RemoteParticipants[0].GetMedia(MediaType.Audio).DisplayName;
+                        remoteControlTitle = conv.RemoteParticipants[0].GetMedia(MediaType.Voice).DisplayName;
                     }
                 }
 
@@ -797,7 +797,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                     sb.Replace(
                         "$1",
                         (((conv.RemoteParticipants[0] != null))
-                        && (conv.RemoteParticipants[0].GetMedia(MediaType.Audio) != null)) ? conv.RemoteParticipants[0].GetMedia(MediaType.Audio).Address : Application.Current.TryFindResource(
+                        && (conv.RemoteParticipants[0].GetMedia(MediaType.Voice) != null)) ? conv.RemoteParticipants[0].GetMedia(MediaType.Voice).Address : Application.Current.TryFindResource(
                         "Calranex.Uc.Clients.Common.WpfUtilities.ConferenceControl.Roster.Unknown") as string);
                 }
 

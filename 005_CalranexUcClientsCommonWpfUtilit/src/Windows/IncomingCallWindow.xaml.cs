@@ -100,7 +100,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             log.Debug("OnStateNotifierValueChanged Entered");
             // A terminated conversation, for example when the caller hangs up, removes the toast
             // and stops listening for acceptance.
-            if (this.IncomingCallControl.Conversation.State == ConversationState.Terminated)
+            if (this.IncomingCallControl.Conversation.State == ConversationState.Ended)
             {
                 log.Debug("Conversation Ended - Removing Toast");
                 this.IncomingCallControl.ConversationAccepted -= this.conversationAcceptedHandler;

@@ -60,7 +60,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             /// <summary>
             /// Not show local preview window
             /// </summary>
-            NotShowing = 1
+            NotShowing = 1,
+
+            /// <summary>
+            /// Show local preview window at the top edge of the remote video; a new local window is
+            /// created for it
+            /// </summary>
+            TopEdge = 2
         }
 
         /// <summary>
@@ -765,7 +771,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 return true;
             }
 
-            if (Top + this.GetRealHeight() > (remote.Top + remote.GetRealHeight()))
+            if (Top + PresenterBase.GetRealHeight(this) > (remote.Top + PresenterBase.GetRealHeight(remote)))
             {
                 return true;
             }
@@ -775,7 +781,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 return true;
             }
 
-            if (Left + this.GetRealWidth() > (remote.Left + remote.GetRealWidth()))
+            if (Left + PresenterBase.GetRealWidth(this) > (remote.Left + PresenterBase.GetRealWidth(remote)))
             {
                 return true;
             }
@@ -796,18 +802,18 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             {
                 Top = remote.Top + 4;
             }
-            else if (Top + (this.GetRealHeight() + 4) > (remote.Top + remote.GetRealHeight()))
+            else if (Top + (PresenterBase.GetRealHeight(this) + 4) > (remote.Top + PresenterBase.GetRealHeight(remote)))
             {
-                Top = (remote.Top + remote.GetRealHeight()) - (this.GetRealHeight() + 4);
+                Top = (remote.Top + PresenterBase.GetRealHeight(remote)) - (PresenterBase.GetRealHeight(this) + 4);
             }
 
             if (Left < remote.Left + 4)
             {
                 Left = remote.Left + 4;
             }
-            else if (Left + (this.GetRealWidth() + 4) > (remote.Left + remote.GetRealWidth()))
+            else if (Left + (PresenterBase.GetRealWidth(this) + 4) > (remote.Left + PresenterBase.GetRealWidth(remote)))
             {
-                Left = (remote.Left + remote.GetRealWidth()) - (this.GetRealWidth() + 4);
+                Left = (remote.Left + PresenterBase.GetRealWidth(remote)) - (PresenterBase.GetRealWidth(this) + 4);
             }
         }
 

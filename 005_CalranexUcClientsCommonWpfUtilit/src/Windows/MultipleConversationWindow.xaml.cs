@@ -316,6 +316,34 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         {
         }
 
+        /// <summary>
+        /// The rect is handed to the saved-settings restore. With loadDragDropHelper the window gets
+        /// the native drag-drop helper, which it registers once loaded; contacts dropped through it
+        /// reach OnConversationDrop.
+        /// </summary>
+        public MultipleConversationWindow(bool loadDragDropHelper, Rect rect)
+        {
+            this.rect = rect;
+            this.parkedCallConversationIdQueue = new Queue<String>();
+            this.parkedCallTimerQueue = new Queue<Timer>();
+
+            this.InitializeComponent();
+
+            this.Loaded += this.OnMultipleConversationWindowLoaded;
+            this.Activated += this.OnMultipleConversationWindowActivated;
+            this.Closing += this.OnWindowClosing;
+            this.Closed += delegate { this.UnlistenToCommandUIEvents(); };
+            this.SourceInitialized += OnSourceInitialized;
+            this.ConversationListControl.SelectionChanged += this.OnConversationSelectionChanged;
+            this.ListenToCommandUIEvents();
+
+            if (loadDragDropHelper)
+            {
+                this.dragDropHelper = new DragDropHelperClass();
+                this.dragDropHelper.Drop += this.OnConversationDrop;
+            }
+        }
+
         #endregion
 
         #region Public Methods
@@ -1692,70 +1720,70 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             switch (keyToConvert)
             {
                 case Key.NumPad0:
-                    return DtmfCharacter.Key0;
+                    return DtmfCharacter.Zero;
 
                 case Key.NumPad1:
-                    return DtmfCharacter.Key1;
+                    return DtmfCharacter.One;
 
                 case Key.NumPad2:
-                    return DtmfCharacter.Key2;
+                    return DtmfCharacter.Two;
 
                 case Key.NumPad3:
-                    return DtmfCharacter.Key3;
+                    return DtmfCharacter.Three;
 
                 case Key.NumPad4:
-                    return DtmfCharacter.Key4;
+                    return DtmfCharacter.Four;
 
                 case Key.NumPad5:
-                    return DtmfCharacter.Key5;
+                    return DtmfCharacter.Five;
 
                 case Key.NumPad6:
-                    return DtmfCharacter.Key6;
+                    return DtmfCharacter.Six;
 
                 case Key.NumPad7:
-                    return DtmfCharacter.Key7;
+                    return DtmfCharacter.Seven;
 
                 case Key.NumPad8:
-                    return DtmfCharacter.Key8;
+                    return DtmfCharacter.Eight;
 
                 case Key.NumPad9:
-                    return DtmfCharacter.Key9;
+                    return DtmfCharacter.Nine;
 
                 case Key.Multiply:
-                    return DtmfCharacter.KeyAsterix;
+                    return DtmfCharacter.Star;
 
                 case Key.Oem7:
-                    return DtmfCharacter.KeyPound;
+                    return DtmfCharacter.Pound;
 
                 case Key.D0:
-                    return DtmfCharacter.Key0;
+                    return DtmfCharacter.Zero;
 
                 case Key.D1:
-                    return DtmfCharacter.Key1;
+                    return DtmfCharacter.One;
 
                 case Key.D2:
-                    return DtmfCharacter.Key2;
+                    return DtmfCharacter.Two;
 
                 case Key.D3:
-                    return DtmfCharacter.Key3;
+                    return DtmfCharacter.Three;
 
                 case Key.D4:
-                    return DtmfCharacter.Key4;
+                    return DtmfCharacter.Four;
 
                 case Key.D5:
-                    return DtmfCharacter.Key5;
+                    return DtmfCharacter.Five;
 
                 case Key.D6:
-                    return DtmfCharacter.Key6;
+                    return DtmfCharacter.Six;
 
                 case Key.D7:
-                    return DtmfCharacter.Key7;
+                    return DtmfCharacter.Seven;
 
                 case Key.D8:
-                    return DtmfCharacter.Key8;
+                    return DtmfCharacter.Eight;
 
                 case Key.D9:
-                    return DtmfCharacter.Key9;
+                    return DtmfCharacter.Nine;
                 default:
                     throw new ArgumentException("Invalid Character");
             }

@@ -230,8 +230,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             // The adaptor object is filled from the dependency properties before the dispatch
             // below, so the delegate never reads this object's properties.
-            global::Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.ChatRoomBookmark adaptorChatRoomBookmark =
-                new global::Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.ChatRoomBookmark();
+            global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.ChatRoomBookmark adaptorChatRoomBookmark =
+                new global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.ChatRoomBookmark();
             adaptorChatRoomBookmark.nickname = Nickname;
             adaptorChatRoomBookmark.uri = Uri;
 

@@ -292,6 +292,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         #region Constructors
 
+        protected CommunicationEvent()
+        {
+            AllParticipants = new SortableObservableCollection<HistoricalParticipant>();
+        }
+
         protected CommunicationEvent(Event adaptorEvent, ServicesClient client)
         {
             AllParticipants = new SortableObservableCollection<HistoricalParticipant>();

@@ -151,10 +151,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 adaptorCapabilities = new CPSAdaptor.PresenceCapability[0];
             }
 
-            BasicPresence = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.BasicPresence);
-            AdvancedPresence = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.AdvancedPresence);
-            PresenceOptionsConfig = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.PresenceOptionsConfiguration);
-            SetCalendarIntegration = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.SetCalendarIntegration);
+            BasicPresence = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.BASIC_PRESENCE);
+            AdvancedPresence = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.ADVANCED_PRESENCE);
+            PresenceOptionsConfig = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.PRESENCE_OPTIONS_CONFIG);
+            SetCalendarIntegration = adaptorCapabilities.Contains(CPSAdaptor.PresenceCapability.SET_CALENDAR_INTEGRATION);
 
             log.DebugFormat("{0}", this);
         }

@@ -269,13 +269,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             this.RemoteVideoWindowDimensions = StandardDimensions.EmptyDimension;
             this.ConferenceMode = ConferenceMode.Managed;
             this.ConversationId = Guid.NewGuid().ToString();
-            this.State = ConversationState.New;
             // Started locally, so there is nothing to accept.
             this.AcceptanceState = ConversationAcceptanceState.Accepted;
+            this.VoiceCallState = localParticipant.IsVoiceActive() ? VoiceCallState.Connected : VoiceCallState.Unknown;
             this.LocalParticipant = localParticipant;
             allParticipants.Add(localParticipant);
             AddManagedParticipants(remoteParticipants);
-            Capabilities.Update(this);
+            UpdateCapabilities();
         }
 
         void AddManagedParticipants(IEnumerable<Participant> participants) {
@@ -396,13 +396,20 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             UpdateCurrentMediaTypes(runningSubConversations);
             this.ConsultConversationInProgress = consultAVConversation != null;
             this.Association.Update(currentAVConversation != null ? currentAVConversation.Association : null);
+            UpdateCapabilities();
+            // A managed conference outlives a failed dial while participants are still to be
+            // dialled, unless the user is ending it.
+            if (runningSubConversations.Count == 0 && hadSubConversations && (this.State == ConversationState.Ending || !ContainsNonActivatedVoiceParticipants())) {
+                SetToEndState();
+            }
+        }
+        /// <summary>
+        /// Participant capabilities read the conversation's capabilities, so they come last.
+        /// </summary>
+        void UpdateCapabilities() {
             this.Capabilities.Update(this);
-            // Participant capabilities read the conversation's capabilities, so they come last.
             foreach (Participant participant in remoteParticipants) {
                 participant.UpdateCapabilities();
-            }
-            if (runningSubConversations.Count == 0 && hadSubConversations && this.State != ConversationState.Ended) {
-                SetToEndState();
             }
         }
         void SyncWithAVConversation(SubConversation previousAVConversation) {
@@ -424,6 +431,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 }
             }
             else {
+                // Without a call, the voice state is the local participant's own one: a managed
+                // conference is connected before any of its participants is dialled.
+                this.VoiceCallState = this.LocalParticipant.IsVoiceActive() ? VoiceCallState.Connected : VoiceCallState.Unknown;
                 this.IsFACRequired = false;
                 this.LocalVideoActive = false;
                 this.RemoteVideoActive = false;
@@ -571,7 +581,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 IMConversation.AddParticipants(Participant.ConvertToSubParticipants(imParticipants), inviteMessage);
             }
             AddManagedParticipants(participants.Except(imParticipants));
-            Capabilities.Update(this);
+            UpdateCapabilities();
         }
         public void RemoveParticipants(params Participant[] participants) {
             RemoveParticipants(null, participants);
@@ -596,7 +606,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     participant.Contact.Release();
                 }
             }
-            Capabilities.Update(this);
+            UpdateCapabilities();
         }
 
         #endregion
@@ -732,8 +742,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Disposes the conversation once it has ended, unless a parked call is still kept.
         /// </summary>
         void SetToEndState() {
-            this.State = ConversationState.Ended;
-            this.Capabilities.Update(this);
+            if (this.State != ConversationState.Ended) {
+                this.State = ConversationState.Ended;
+                this.Capabilities.Update(this);
+            }
             if (subConversations.Count == 0) {
                 Dispose();
             }
@@ -869,9 +881,5 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
 
         #endregion
-
-        public override string ToString() {
-            return "Conversation " + ConversationId + " with " + GetListOfParticipantsString();
-        }
     }
 }

@@ -827,8 +827,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // The service-reported Do Not Disturb values are always stored, even while Do Not
             // Disturb is marked as not implemented. Clearing that mark can then restore what the
             // service last reported.
-            actualDisableDoNotDisturb = adaptorCapabilities.Contains( PhoneCapability.CanBeClearedFromDnd );
-            actualEnableDoNotDisturb = adaptorCapabilities.Contains( PhoneCapability.CanBePutIntoDnd );
+            actualDisableDoNotDisturb = adaptorCapabilities.Contains( PhoneCapability.DISABLE_DO_NOT_DISTURB );
+            actualEnableDoNotDisturb = adaptorCapabilities.Contains( PhoneCapability.ENABLE_DO_NOT_DISTURB );
             // While Do Not Disturb is marked as not implemented, both public Do Not Disturb
             // capabilities stay false whatever the service reports.
             if( !doNotDisturbNotImplemented )
@@ -842,7 +842,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 EnableDoNotDisturb = false;
             }
             // SetMobility is not affected by the Do Not Disturb mark.
-            SetMobility = adaptorCapabilities.Contains( PhoneCapability.CanSwitchMobilityOnOff );
+            SetMobility = adaptorCapabilities.Contains( PhoneCapability.SET_MOBILITY );
 
             log.DebugFormat( "{0}", this );
         }

@@ -7,6 +7,7 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHis
 using HistParticipant = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.Participant;
 using CallbackParticipant = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.Participant;
 using CallbackMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.Media;
+using HistMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.Media;
 using log4net;
 
 
@@ -201,7 +202,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // up with an empty list.
             if (participant.mediaData != null)
             {
-                foreach (Media adaptorMedia in participant.mediaData)
+                foreach (HistMedia adaptorMedia in participant.mediaData)
                 {
                     HistoricalMedia historicalMedia = new HistoricalMedia(adaptorMedia);
                     media.Add(historicalMedia);

@@ -164,13 +164,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         /// <param name="priority">The Instant Message Priority from the Wpf Services layer</param>
         /// <returns>An Instant Message Priority for the Adaptor Layer</returns>
-        internal static MessagePriority Convert(InstantMessagePriority priority)
+        internal static Cis_Inst_Msg.MessagePriority Convert(InstantMessagePriority priority)
         {
             switch (priority)
             {
-                case InstantMessagePriority.High: return MessagePriority.HIGH;
-                case InstantMessagePriority.Low: return MessagePriority.LOW;
-                case InstantMessagePriority.Normal: return MessagePriority.NORMAL;
+                case InstantMessagePriority.High: return Cis_Inst_Msg.MessagePriority.HIGH;
+                case InstantMessagePriority.Low: return Cis_Inst_Msg.MessagePriority.LOW;
+                case InstantMessagePriority.Normal: return Cis_Inst_Msg.MessagePriority.NORMAL;
                 default: throw new ArgumentException("Unexpected message priority");
             }
         }

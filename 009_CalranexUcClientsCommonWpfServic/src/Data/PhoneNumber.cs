@@ -5,7 +5,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
     /// <summary>
     /// A phone number of a contact: a standard number of a given type, or a custom number with a label
-    /// (of type UNKNOWN).
+    /// (of type Custom).
     /// A number that is not editable rejects local (user) changes of its number and label.
     /// </summary>
     public class PhoneNumber : DependencyObject
@@ -17,9 +17,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         private bool editable;
 
-        private static readonly DependencyPropertyKey TypePropertyKey = DependencyProperty.RegisterReadOnly("Type", typeof(PhoneType), typeof(PhoneNumber), new UIPropertyMetadata(PhoneType.UNKNOWN));
-
-        public static readonly DependencyProperty TypeProperty = TypePropertyKey.DependencyProperty;
+        public static readonly DependencyProperty TypeProperty = DependencyProperty.Register("Type", typeof(PhoneType), typeof(PhoneNumber), new UIPropertyMetadata(PhoneType.UNKNOWN));
 
         public static readonly DependencyProperty NumberProperty = DependencyProperty.Register("Number", typeof(string), typeof(PhoneNumber), new UIPropertyMetadata(null, null, OnEditCoerced));
 
@@ -55,17 +53,18 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             this.contact = contact;
             this.editable = editable;
+            this.Type = PhoneType.Custom;
             this.Label = label;
             this.Number = number;
         }
 
         /// <summary>
-        /// Gets the type of the number.
+        /// Gets or sets the type of the number.
         /// </summary>
         public PhoneType Type
         {
             get { return (PhoneType)this.GetValue(TypeProperty); }
-            private set { this.SetValue(TypePropertyKey, value); }
+            set { this.SetValue(TypeProperty, value); }
         }
 
         /// <summary>

@@ -352,17 +352,17 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorPresenceState)
             {
-                case PresenceService.PresenceState.PRESENCE_AVAILABLE:
+                case PresenceService.PresenceState.AVAILABLE:
                     return PresenceState.Available;
-                case PresenceService.PresenceState.PRESENCE_BUSY:
+                case PresenceService.PresenceState.BUSY:
                     return PresenceState.Busy;
-                case PresenceService.PresenceState.PRESENCE_DND:
+                case PresenceService.PresenceState.DND:
                     return PresenceState.DoNotDisturb;
-                case PresenceService.PresenceState.PRESENCE_OFFLINE:
+                case PresenceService.PresenceState.UNAVAILABLE:
                     return PresenceState.Unavailable;
-                case PresenceService.PresenceState.PRESENCE_AWAY:
+                case PresenceService.PresenceState.AWAY:
                     return PresenceState.Away;
-                case PresenceService.PresenceState.PRESENCE_UNKNOWN:
+                case PresenceService.PresenceState.UNKNOWN:
                     return PresenceState.Unknown;
                 default:
                     throw new ArgumentException("Unsupported Presence State");
@@ -398,9 +398,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorPhoneState)
             {
-                case PresenceService.PhoneState.OffHook:
+                case PresenceService.PhoneState.OFF_HOOK:
                     return PhoneState.OffHook;
-                case PresenceService.PhoneState.OnHook:
+                case PresenceService.PhoneState.ON_HOOK:
                     return PhoneState.OnHook;
                 case PresenceService.PhoneState.UNKNOWN:
                     return PhoneState.Unknown;

@@ -172,7 +172,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (adaptorType)
             {
-                case Adaptor.CallbackListeners.PresenceService.PrivacyEntryType.CONTACT:
+                case Adaptor.CallbackListeners.PresenceService.PrivacyEntryType.CONTACT_ID:
                     return PrivacyItemType.Contact;
 
                 case Adaptor.CallbackListeners.PresenceService.PrivacyEntryType.DOMAIN:

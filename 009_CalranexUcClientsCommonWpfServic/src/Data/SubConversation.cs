@@ -1063,7 +1063,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             if (AcceptanceState != ConversationAcceptanceState.Accepted) throw new ConversationAcceptanceStateException(AcceptanceState);
             if (!IsIMConversation()) throw new ConversationMediaTypeException(MediaType.IM);
             string conversationId = ConversationId;
-            Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageContent adaptorContent = new global::Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageContent();
+            Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent adaptorContent = new global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent();
             adaptorContent.plainTextPayload = plainTextContent;
             adaptorContent.richTextPayload = richTextContent;
             adaptorContent.messagePriority = InstantMessage.Convert(priority);

@@ -45,6 +45,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         RemoteOrigination,
 
         /// <summary>One of the phone's lines has become unavailable.</summary>
-        SharedLine
+        SharedLine,
+        NoResolution
     };
 }

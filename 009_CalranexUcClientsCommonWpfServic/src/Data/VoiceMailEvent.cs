@@ -129,8 +129,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             /// <summary>
             /// The player has closed the message.
             /// </summary>
-            Closed
-
+            Closed,
+            PlaySuccess,
+            Played,
+            Readed,
+            Ready,
+            Release,
+            Undefined
         }
 
         /// <summary>

@@ -2273,11 +2273,11 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
         {
             switch (adaptorPhonePresenceOptionType)
             {
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PhonePresenceOptionType.Always:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PhonePresenceOptionType.ALWAYS:
                 return PhonePresenceOptionType.Always;
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PhonePresenceOptionType.Never:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PhonePresenceOptionType.NEVER:
                 return PhonePresenceOptionType.Never;
-                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PhonePresenceOptionType.WhenLoggedIn:
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PhonePresenceOptionType.WHEN_LOGGED_IN:
                 return PhonePresenceOptionType.WhenLoggedIn;
             }
             throw new ArgumentException("Unexpected PhonePresenceOptionType");

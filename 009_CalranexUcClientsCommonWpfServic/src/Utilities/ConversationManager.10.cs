@@ -12,7 +12,7 @@ using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Exceptions;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
 
-using InstantMessageContent = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageContent;
+using InstantMessageContent = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent;
 using AdaptorPhoneMode = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.DeviceService.PhoneMode;
 using ServicePhoneMode = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService.PhoneMode;
 

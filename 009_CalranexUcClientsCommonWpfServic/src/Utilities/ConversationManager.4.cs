@@ -726,7 +726,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                             ErrorCode errorCode = Error.ExtractErrorCode(e);
                             // An invalid device id adds no user-visible error, but the selection
                             // is still reverted below.
-                            if (errorCode != ErrorCode.NoError && errorCode == ErrorCode.VideoInvalidDeviceId)
+                            if (errorCode != ErrorCode.Unknown && errorCode == ErrorCode.VideoInvalidDeviceId)
                             {
                                 log.Warn("Not adding an error for VideoInvalidDeviceId fault exception - likely SC to BELVIFEN timing issue");
                             }

@@ -498,9 +498,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                     DispatcherExtensions.RunWithAccess(conversationManager.Dispatcher, new ThreadStart(() =>
                     {
                         conversationManager.client.AddError(new Error(ErrorType.SetInstantMessageDndFailed, ex));
-                        // This restore is not wrapped in RunNonLocalUpdate. While LocalUpdate is
-                        // true it fires this handler again and sends the old value to the service.
-                        conversationManager.InstantMessageDndEnabled = (bool)args.OldValue;
+                        // The restore runs as a non-local update so it is not sent back to the
+                        // service.
+                        conversationManager.client.RunNonLocalUpdate(new ThreadStart(() => conversationManager.InstantMessageDndEnabled = (bool)args.OldValue));
                     }));
                 }
             }));

@@ -6,7 +6,6 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using ConversationService = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService;
 using DeviceService = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.DeviceService;
-using DeviceService = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.DeviceService;
 
 namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 {

@@ -596,13 +596,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
       {
               // This method always called from a non-local Update Thread.
         log.Info("Processing InstantMessageSnapshot Event");
-        // The snapshot sets every IM setting at once, including DND, which the single DND event
-        // sets in a non-local update.
+        // The snapshot sets every IM setting at once. DND is set in a non-local update, as the
+        // single DND event does, so the value is not sent back to the adaptor.
         Capabilities.Update(e.Capabilities);
         MaxInstantMessageSize = e.InstantMessageData.maxMessageSize;
         IsCopyPasteEnabled = e.InstantMessageData.isCopyPasteEnabled;
         IMRecordAvoidanceEnabled = e.InstantMessageData.isInstantMessageRecordAvoidanceEnabled;
-        InstantMessageDndEnabled = e.InstantMessageData.DNDNoNotifyEnabled;
+        client.RunNonLocalUpdate(delegate { InstantMessageDndEnabled = e.InstantMessageData.DNDNoNotifyEnabled; });
 
         // Bookmarks load last, after the limits and flags.
         LoadBookmarks(e.InstantMessageData.chatRoomBookmarks);
@@ -648,7 +648,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
           supraConversation = GetContainingSupraConversation(conversation);
           if (conversation != null)
           {
-            foreach (InstantMessage message in e.InstantMessages)
+            foreach (ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessage message in e.InstantMessages)
             {
               SubParticipant subParticipant = GetParticipantOrLogFailure(conversation, message.participantId);
               // The participant is null when there is no supra conversation or no match. The supra
@@ -719,7 +719,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
           // The first dispatch only handles send failures, marking the failed participant in the
           // supra conversation. The second dispatch below records every error, send failures
           // included.
-          if (e.ErrorCode == ErrorCode.FailedToSendInstantMessage)
+          if (e.ErrorCode == (int)ErrorCode.FailedToSendInstantMessage)
           {
             string conversationId = null;
             string uri = null;

@@ -504,7 +504,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 		{
 			this.Dispatcher.RunWithoutAccess(() =>
 			{
-				ServiceAdaptors.ServiceClients.InstantMessageService.ChatRoomBookmark bookmark = new ServiceAdaptors.ServiceClients.InstantMessageService.ChatRoomBookmark();
+				ServiceAdaptors.CallbackListeners.InstantMessageService.ChatRoomBookmark bookmark = new ServiceAdaptors.CallbackListeners.InstantMessageService.ChatRoomBookmark();
 				bookmark.nickname = nickname;
 				bookmark.uri = uri;
 

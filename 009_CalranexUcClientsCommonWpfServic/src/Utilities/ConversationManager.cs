@@ -23,7 +23,7 @@ using Error = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Error;
 using ErrorEventArgs = Calranex.Uc.Clients.Common.ServiceAdaptors.Events.ErrorEventArgs;
 using Line = Calranex.Uc.Clients.Common.WpfServicesClient.Data.Line;
 using MeetingInfo = Calranex.Uc.Clients.Common.WpfServicesClient.Data.MeetingInfo;
-using ServiceCapability = Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities.ServiceCapability;
+using MeetingSummary = Calranex.Uc.Clients.Common.WpfServicesClient.Data.MeetingSummary;
 using VideoDevice = Calranex.Uc.Clients.Common.WpfServicesClient.Data.VideoDevice;
 #endregion using
 

@@ -22,6 +22,16 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         /// <summary>
         /// Indicates that the phone mode is unknown.
         /// </summary>
-        Unknown
+        Unknown,
+        BFCPMode,
+        Bridge,
+        BridgeDesktop,
+        BridgedDevice,
+        BusinessMode,
+        CommonMode,
+        Handset,
+        Video,
+        VideoMode,
+        Webex
     }
 }

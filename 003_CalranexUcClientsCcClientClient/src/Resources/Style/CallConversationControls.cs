@@ -4,14 +4,8 @@ using System.Windows.Input;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
 using Calranex.Uc.Clients.CcClient.Client.Util;
-using Calranex.Uc.Clients.CcClient.Client.MM.Xmpp.Utilities;
 
-using CucExtensionProvider;
-using Calranex.Uc.Clients.CcClient.Client.MM;
-using Calranex.Uc.Clients.Common.WpfServicesClient.ContactCti;
-using Calranex.Uc.Clients.CcClient.Client.UI.Windows.Dialog;
 using Calranex.Uc.Clients.CcClient.Client.Services;
-using Calranex.Uc.Clients.Common.WpfServicesClient.Cti;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 
 

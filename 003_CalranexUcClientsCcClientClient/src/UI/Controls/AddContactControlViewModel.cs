@@ -6,8 +6,6 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
     using Calranex.Uc.Clients.CcClient.Client.Util;
     using Calranex.Uc.Clients.Common.WpfServicesClient;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-    using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.WpfFocus;
-    using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.WpfFocus.FocusArea;
 
     /// <summary>
     /// Subscribes to the contact manager's ContactAddedToGroup event when it is constructed. The

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Calranex.Uc.Clients.CcClient.Client.Factories;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {

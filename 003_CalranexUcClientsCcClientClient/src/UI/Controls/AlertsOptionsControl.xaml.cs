@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Calranex.Uc.Clients.CcClient.Client.UI.Converters;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
-using Calranex.Uc.Clients.CcClient.Client.UI.Commands;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls

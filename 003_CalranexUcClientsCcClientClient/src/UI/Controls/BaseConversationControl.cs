@@ -5,6 +5,7 @@ using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {

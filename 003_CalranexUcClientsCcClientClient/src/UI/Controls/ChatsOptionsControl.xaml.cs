@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Calranex.Uc.Clients.Common.ApplicationModel.MessageBase;
 using System.Windows.Controls.Primitives;
 using Calranex.Uc.Clients.CcClient.Client.Services;
-using ApplicationSettingsController = Calranex.Uc.Clients.CcClient.Client.Services.ApplicationSettingsController;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {

@@ -8,10 +8,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
     using Calranex.Uc.Clients.CcClient.Client.Services;
     using Calranex.Uc.Clients.CcClient.Client.UI.Converters;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-    using Calranex.Uc.Clients.Common.WpfUtilities.ExternalEvents;
-    using Calranex.Uc.Clients.Common.WpfUtilities.Controls.ListCollectionView;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
-    using EventManager = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.EventManager;
  
     /// <summary>
     /// Builds its visual tree in code as three columns: presence icon, then name and presence text,

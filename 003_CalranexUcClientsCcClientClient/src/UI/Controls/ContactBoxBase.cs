@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
-using Calranex.Uc.Clients.Common.WpfUtilities.Controls.ListCollectionView;
 using Calranex.Uc.Clients.Common.WpfUtilities.Interfaces;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 

@@ -14,6 +14,7 @@ using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
+using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {

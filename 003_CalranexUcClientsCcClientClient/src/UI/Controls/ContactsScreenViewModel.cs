@@ -7,7 +7,6 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
     using System.Windows;
     using System.Windows.Input;
 
-    using Calranex.Uc.Client.Framework;
     using Calranex.Uc.Clients.Common.WpfServicesClient;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using Calranex.Uc.Clients.Common.WpfUtilities.Commands;
@@ -198,7 +197,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
             {
                 // Creates its command through CreateCommand on every get; the delegate dials
                 // SearchTerm and ignores its parameter.
-                return this.CreateCommand<object>(this.DialFromHub);
+                return this.CreateCommand(this.DialFromHub);
             }
         }
 
@@ -220,7 +219,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
             // is dialled and nothing is reported.
             if (IsStringPhoneNumber(dialString)) {
                 // Every number dialled from the search box is typed as a work number.
-                PhoneNumber phoneNumber = new PhoneNumber(PhoneType.Work, dialString);
+                PhoneNumber phoneNumber = new PhoneNumber(PhoneType.BUSINESS, dialString);
                 Calranex.Uc.Clients.Common.WpfUtilities.Utilities.ConversationHelper.MakeCall(phoneNumber);
             }
         }
@@ -308,7 +307,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
         {
             get
             {
-                return this.CreateCommand<object>(this.ShowOptionsWindowWithCallsTabSelected);
+                return this.CreateCommand(this.ShowOptionsWindowWithCallsTabSelected);
             }
         }
 
@@ -540,7 +539,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
         /// </summary>
         private static IComparer<ContactListItemViewModel> GetContactListSortOrderComparer()
         {
-            if (ServiceLocator.Instance.SettingsService.ContactListOrder == ContactListDisplayOrder.Presence)
+            if (ServiceLocator.Instance.SettingsService.ContactListOrder == ContactListOrder.OrderByPresence)
             {
                 return presenceComparer;
             }
@@ -1026,7 +1025,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
             {
                 // Creates its command through CreateCommand on every get; the instant meeting
                 // starts with no remote participants.
-                return this.CreateCommand<object>(StartInstantMeeting);
+                return this.CreateCommand(StartInstantMeeting);
             }
         }
 

@@ -19,6 +19,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
     using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
     using Calranex.Uc.Clients.CcClient.Client.Services;
+    using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
     
     /// <summary>
     /// Drives the right-click menu for contacts, groups, chat participants and saved chat rooms.
@@ -156,7 +157,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                 // Move and Copy appear only in the contact list, only when nothing but
                 // contact-list items is selected, and only when at least one group exists that the
                 // selection is not already inside. With no target group the menus stay hidden.
-                this.IsShowMoveAndCopyMenus = this.menuContext == RightClickMenuContext.ContactList && this.menuItems.AreOnlyContactListItemsSelected() && this.GroupsNotImplicitlySelected != null && this.GroupsNotImplicitlySelected.Count > 0;
+                this.IsShowMoveAndCopyMenus = this.menuContext == RightClickMenuContext.Hub && this.menuItems.AreOnlyContactListItemsSelected() && this.GroupsNotImplicitlySelected != null && this.GroupsNotImplicitlySelected.Count > 0;
                 this.IsShowAddContactMenu = this.IsSingleContactOrSearchResultSelected && !this.IsSingleMemberOfGroupContactSelected && !this.menuItems.IsSelfSelected();
                 // The submenu is only used when the single contact has two or more numbers. With
                 // zero or one number, the other flag below shows the call items directly.
@@ -189,7 +190,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
                 // Only the contact-list and search contexts pass the selected contacts on to a
                 // newly created chat room.
-                this.menuCommands.SetIncludeSelectedContactsInChatRoom(rightClickMenuContext == RightClickMenuContext.ContactList || rightClickMenuContext == RightClickMenuContext.Search);
+                this.menuCommands.SetIncludeSelectedContactsInChatRoom(rightClickMenuContext == RightClickMenuContext.Hub || rightClickMenuContext == RightClickMenuContext.Search);
             }
         }
 
@@ -257,7 +258,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                 this.RemoveCommand = this.menuCommands.DeleteContactListItemsCommand;
             }
 
-            if (this.menuContext == RightClickMenuContext.ContactList && this.menuItems.AreOnlyContactListItemsSelected())
+            if (this.menuContext == RightClickMenuContext.Hub && this.menuItems.AreOnlyContactListItemsSelected())
             {
                 this.IsShowRemoveCommand = true;
                 this.IsEnableRemoveCommand = true;
@@ -1742,7 +1743,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         #endregion GetSelectedSearchResults implementation
 
         private bool IsMultiSelectedItems;
-        private RightClickMenuContext menuContext = RightClickMenuContext.ContactList;
+        private RightClickMenuContext menuContext = RightClickMenuContext.Hub;
 
         /// <summary>
         /// Wraps PhoneNumberListComparer so it can be used as IComparer&lt;object&gt; when

@@ -19,6 +19,7 @@ using System.Threading;
 using System.Windows.Threading;
 
 using HTMLConverter;
+using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {
@@ -260,7 +261,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
         private void EscalateToVideo(Object parameter)
         {
-            ConversationHelper.StartConversation(new MediaType[] { MediaType.Audio, MediaType.Video }, this.GetRemoteParticipants());
+            ConversationHelper.StartConversation(new MediaType[] { MediaType.Voice, MediaType.Video }, this.GetRemoteParticipants());
         }
 
         /// <summary>
@@ -273,7 +274,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
         private void EscalateToVoice(Object parameter)
         {
-            ConversationHelper.StartConversation(new MediaType[] { MediaType.Audio }, this.GetRemoteParticipants());
+            ConversationHelper.StartConversation(new MediaType[] { MediaType.Voice }, this.GetRemoteParticipants());
         }
 
         /// <summary>

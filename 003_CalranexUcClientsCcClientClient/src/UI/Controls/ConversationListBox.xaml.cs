@@ -16,10 +16,10 @@ using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.WindowsFramework;
 using log4net;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using System.Diagnostics.CodeAnalysis;
+using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {

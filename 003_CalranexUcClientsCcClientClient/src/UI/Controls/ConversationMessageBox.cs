@@ -14,7 +14,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Calranex.Uc.Clients.CcClient.Client.Screenpop.History;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.UI.Converters;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
@@ -26,6 +25,7 @@ using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
 using log4net;
+using HTMLConverter;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {
@@ -465,7 +465,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         {
             Run participant = new Run();
             participant.Text = new ContactDisplayNameWithDomainIfFederatedConverter().Convert(GetParticipantContact(instantMessageConversation), null, null, null) as string;
-            if (instantMessageConversation.InstantMessages[instantMessageConversation.InstantMessages.Count - 1].Source == InstantMessageSource.MobileDevice)
+            if (instantMessageConversation.InstantMessages[instantMessageConversation.InstantMessages.Count - 1].Source == InstantMessageSource.Mobile)
             {
                 participant.Text = ServiceLocator.Instance.Localization.GetStringWithReplace("Calranex.Uc.Clients.CcClient.Strings.IM.SentFromMobile", new string[] { "@USER@" }, new string[] { participant.Text });
             }

@@ -1,4 +1,3 @@
-using Calranex.Uc.Clients.CcClient.Client.Factories;
 using System.Windows.Controls;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls

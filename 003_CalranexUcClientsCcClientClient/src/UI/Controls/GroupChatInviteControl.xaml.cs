@@ -13,6 +13,7 @@ using System.Windows.Input;
 using System.Windows.Shapes;
 using log4net;
 using System.Reflection;
+using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {

@@ -14,6 +14,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 	using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 	using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
 	using Conversation = Common.WpfServicesClient.Data.Conversation;
+	using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+	using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
 	public partial class IMControl
 	{

@@ -8,8 +8,6 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
     using Calranex.Uc.Clients.Common.WpfResourceUtilities;
     using Calranex.Uc.Clients.Common.WpfServicesClient;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-    using Calranex.Uc.Clients.Common.WpfUtilities.Resource;
-    using Calranex.Uc.Clients.Common.WpfUtilities.Resources.Converters;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
     using Microsoft.Win32;
 

@@ -41,7 +41,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         private static bool FilterPhoneTypeOther(PhoneNumber number)
         {
             // Returns true only for numbers of type Other.
-            return number.Type == PhoneType.Other;
+            return number.Type == PhoneType.OTHER;
         }
 
         private void ForwardOptionsControl_ContactSearchButtonClick(object sender, RoutedEventArgs e)

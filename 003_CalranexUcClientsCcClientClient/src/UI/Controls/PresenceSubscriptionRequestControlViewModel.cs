@@ -70,7 +70,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             this.AllowDomain = false;
             this.BlockDomain = false;
             // The allow-domain option is only offered for Company contacts.
-            this.IsAllowDomainAnOption = (contact.Type == ContactType.Company);
+            this.IsAllowDomainAnOption = (contact.Type == ContactType.Directory);
         }
         #endregion
 
@@ -244,7 +244,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             // If both flags are set, AllowDomain wins, because its value alone is passed on.
             if (this.AllowDomain || this.BlockDomain)
             {
-                if (this.Contact.Type != ContactType.Company)
+                if (this.Contact.Type != ContactType.Directory)
                 {
                     // For non-company contacts the domain choice goes to the company-wide allowed
                     // flag instead of a domain entry in the privacy list.

@@ -1,13 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Calranex.Uc.Clients.CcClient.Client.Dialogs;
-using Calranex.Uc.Clients.CcClient.Client.Presentation.Presenters;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.Common.WpfUtilities.Configuration;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
 

@@ -6,7 +6,6 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Converters;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.CcClient.Client.Presentation.Presenters;
 using Calranex.Uc.Clients.Common.WpfUtilities.Controls;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls

@@ -6,12 +6,10 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
 
-using Calranex.Uc.Clients.CcClient.Client.Presentation.Presenters;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
-using Calranex.Uc.Clients.Common.WpfUtilities.Configuration;
 using Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
@@ -79,7 +77,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             // Token order must match the element array order: the idle icon for @AWAYICON@, then
             // the spinner for @MINUTE_CONTROL@.
             string[] formats = { "@AWAYICON@", "@MINUTE_CONTROL@" };
-            object[] content = InlineHelper.DeriveInLines(text, formats, new FrameworkElement[] { this.CreatePresenceImage(PresenceState.Idle), this.CreateNumericSpinner() });
+            object[] content = InlineHelper.DeriveInLines(text, formats, new FrameworkElement[] { this.CreatePresenceImage(PresenceState.Away), this.CreateNumericSpinner() });
 
             foreach (var inline in content)
             {

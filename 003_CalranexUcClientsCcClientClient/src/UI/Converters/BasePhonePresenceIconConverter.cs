@@ -6,6 +6,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
     using Calranex.Uc.Clients.CcClient.Client.Services;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+    using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
     /// <summary>
     /// Convert a phone presence status to an icon resource
@@ -72,7 +73,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                     case PhoneState.OffHook:
                     // Off-hook shows the same on-hook icon as idle; only ringing uses the off-hook
                     // icon.
-                    case PhoneState.Idle:
+                    case PhoneState.OnHook:
                         styleName = ServiceLocator.Instance.Localization.GetStyle(this.PhoneOnHookIcon(isSelected));
                         break;
                     default:
@@ -82,7 +83,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                         break;
                 }
 
-                if (presence.PhoneDoNotDisturbState == DoNotDisturbState.On)
+                if (presence.PhoneDoNotDisturbState == DoNotDisturbState.Enabled)
                 {
                     styleName = ServiceLocator.Instance.Localization.GetStyle(this.PhoneDoNotDisturbIcon(isSelected));
                 }

@@ -30,7 +30,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
             // next line throw.
             ConversationMessage message = value as ConversationMessage;
             ConnectionStatusChangedMessage lastConnectionStatusChangedMessage = message as ConnectionStatusChangedMessage;
-            if (lastConnectionStatusChangedMessage.NewConnectionStatus == ConnectionStatusChangedMessage.ConnectionStatus.Disconnected)
+            if (lastConnectionStatusChangedMessage.NewConnectionStatus == ConnectionStatusChangedMessage.ConnectionStatus.Reconnecting)
             {
                 return ServiceLocator.Instance.Localization.GetResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Resources.Images.SelnetiaImages.AlertMinor");
             }

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows;
 using System.Windows.Data;
-using Calranex.Uc.Clients.CcClient.Client.Dialogs;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;

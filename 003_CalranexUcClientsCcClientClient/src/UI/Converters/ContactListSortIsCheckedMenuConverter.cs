@@ -33,7 +33,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                 // Only the "SortByName" and "SortByStatus" parameters can ever produce a checked
                 // item.
                 if (("SortByName".Equals(shouldbeCheckedParameter) && listOrder == ContactListOrder.OrderByName)
-                          || ("SortByStatus".Equals(shouldbeCheckedParameter) && listOrder == ContactListOrder.OrderByPresenceThenName))
+                          || ("SortByStatus".Equals(shouldbeCheckedParameter) && listOrder == ContactListOrder.OrderByPresence))
                 {
                     shouldbeChecked = true;
                 }

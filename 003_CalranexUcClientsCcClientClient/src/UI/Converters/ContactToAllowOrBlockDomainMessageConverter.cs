@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Windows.Data;
-using Calranex.Uc.Clients.CcClient.Client.Dialogs;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.UI;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;

@@ -5,6 +5,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
     using System.Windows;
     using System.Windows.Data;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+    using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
     /// <summary>
     /// Converts the conversation state of a tab into the visibility of an element

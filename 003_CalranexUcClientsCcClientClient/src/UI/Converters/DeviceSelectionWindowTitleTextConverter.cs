@@ -43,7 +43,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                         }
 
                         break;
-                    case PhoneMode.DeskPhone:
+                    case PhoneMode.PhoneControl:
                         {
                             returnedString = "Calranex.Uc.Clients.CcClient.Client.Strings.DeviceSelectionWindow.DeskphoneMode.Title";
                         }

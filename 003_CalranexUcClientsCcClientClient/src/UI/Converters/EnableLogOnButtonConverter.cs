@@ -3,7 +3,6 @@ using System.Windows.Data;
 using System.Globalization;
 using System.Windows;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
-using Calranex.Uc.Clients.CcClient.Client.UI.ViewModel;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
 {

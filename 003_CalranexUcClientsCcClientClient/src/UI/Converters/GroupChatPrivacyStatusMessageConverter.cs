@@ -51,7 +51,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                             returnString += ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.Strings.GroupChatTranscript.Message.PrivacyUpdateNoAnonymousUsers");
                         }
                     }
-                    else if (update.Setting.Equals(PrivacySetting.InviteOnly))
+                    else if (update.Setting.Equals(PrivacySetting.INVITATION_REQUIRED))
                     {
                         if (!returnString.Equals(string.Empty))
                         {

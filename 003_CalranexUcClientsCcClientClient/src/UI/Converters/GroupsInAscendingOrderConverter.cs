@@ -5,6 +5,7 @@ using System.Windows.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using System.ComponentModel;
+using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Data;
-using Calranex.Uc.Clients.CcClient.Client.Dialogs;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
 {

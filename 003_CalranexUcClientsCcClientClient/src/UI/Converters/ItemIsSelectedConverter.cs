@@ -4,6 +4,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
     using System.Globalization;
     using System.Windows.Data;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+    using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
     /// <summary>
     /// Converts isSelected and isActive values into a selection state string

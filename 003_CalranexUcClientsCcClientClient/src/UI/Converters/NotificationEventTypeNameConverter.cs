@@ -6,6 +6,7 @@ using System.Windows.Data;
 using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.CcClient.Client.UI.Windows;
+using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
 {

@@ -50,7 +50,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
             {
                 phoneModeValue = (PhoneMode)values[2];
                 // Despite its name this flag is true when the current mode is DeskPhone.
-                isNoDeviceAvailable = phoneModeValue == PhoneMode.DeskPhone;
+                isNoDeviceAvailable = phoneModeValue == PhoneMode.PhoneControl;
             }
 
             if (values[3] != null && values[3] != DependencyProperty.UnsetValue)

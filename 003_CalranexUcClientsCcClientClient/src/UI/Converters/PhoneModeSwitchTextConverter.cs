@@ -100,7 +100,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
             {
                 returnText = GenerateSoftphoneModeControlText(devices, lastSeenDeskphoneDeviceName, returnText);
             }
-            else if (phoneModeValue == PhoneMode.DeskPhone)
+            else if (phoneModeValue == PhoneMode.PhoneControl)
             {
                 // In desk phone mode a missing or softphone selection falls back to the softphone
                 // wording.

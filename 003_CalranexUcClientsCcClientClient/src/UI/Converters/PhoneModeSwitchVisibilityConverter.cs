@@ -76,7 +76,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                     returnVisibility = Visibility.Collapsed;
                 }
             }
-            else if (phoneModeValue == PhoneMode.DeskPhone)
+            else if (phoneModeValue == PhoneMode.PhoneControl)
             {
                 // Any change made here is overwritten by the checks below, which cover every
                 // remaining count case.

@@ -38,7 +38,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                             break;
                         }
 
-                    case PhoneMode.DeskPhone:
+                    case PhoneMode.PhoneControl:
                         {
                             returnedValue = true;
                             break;
@@ -72,7 +72,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                 bool isDeskphoneMode = (bool)value;
                 if (isDeskphoneMode)
                 {
-                    convertedValue = PhoneMode.DeskPhone;
+                    convertedValue = PhoneMode.PhoneControl;
                 }
                 else
                 {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Globalization;
 using System.Windows.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
 {

@@ -15,6 +15,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+    using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
     /// <summary>
     /// View Model class binding the PhoneOptionsWindow
@@ -291,8 +292,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             this.InstantMessageDndEnabled = ServicesClient.Instance.ConversationManager.InstantMessageDndEnabled;
             this.InAMeetingEnabled = ServicesClient.Instance.ContactManager.CalendarIntegration;
             // Either the default directory or the extra option counts as on when loading.
-            this.OnThePhoneEnabled = ServicesClient.Instance.ContactManager.PhonePresenceOption == PhonePresenceOptionType.DefaultDirectorySetting
-                || ServicesClient.Instance.ContactManager.PhonePresenceOption == PhonePresenceOptionType.ExtraSetting;
+            this.OnThePhoneEnabled = ServicesClient.Instance.ContactManager.PhonePresenceOption == PhonePresenceOptionType.Always
+                || ServicesClient.Instance.ContactManager.PhonePresenceOption == PhonePresenceOptionType.WhenLoggedIn;
         }
 
         /// <summary>
@@ -306,7 +307,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             ServicesClient.Instance.ContactManager.CalendarIntegration = this.InAMeetingEnabled;
             // Saving on always stores DefaultDirectorySetting, so a stored ExtraSetting becomes
             // DefaultDirectorySetting after a save with the box checked.
-            ServicesClient.Instance.ContactManager.PhonePresenceOption = this.OnThePhoneEnabled ? PhonePresenceOptionType.DefaultDirectorySetting : PhonePresenceOptionType.Off;
+            ServicesClient.Instance.ContactManager.PhonePresenceOption = this.OnThePhoneEnabled ? PhonePresenceOptionType.Always : PhonePresenceOptionType.Never;
         }
         #endregion
 
@@ -1096,7 +1097,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                 // has just turned it off.
                 if (ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.Webex)
                 {
-                    ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Deskphone;
+                    ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.PhoneControl;
                 }
             }
 

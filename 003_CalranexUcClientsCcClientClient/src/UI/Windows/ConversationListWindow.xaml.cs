@@ -141,7 +141,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
          //  If the voicemail service is not available then the tab should not be visible
          foreach (var serviceInfo in ServicesClient.Instance.ServicesInformation)
          {
-            if (serviceInfo.ServiceName == ServiceName.Voicemail)
+            if (serviceInfo.ServiceName == ServiceName.VoiceMailService)
             {
                this.voicemailServiceNotifier = new PropertyChangeNotifier(serviceInfo,
                    ServiceInformation.ServiceStateProperty);
@@ -150,7 +150,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
                // The tab is hidden at startup when voicemail is unavailable. Later state changes
                // are handled by OnVoicemailServiceStateChanged.
-               if(serviceInfo.ServiceState != ServiceState.Available)
+               if(serviceInfo.ServiceState != ServiceState.Enabled)
                {
                   VoicemailHistory.Visibility = Visibility.Collapsed;
                }
@@ -182,7 +182,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             Calranex.Uc.Clients.Common.WpfServicesClient.Data.ServiceState newValue = (Calranex.Uc.Clients.Common.WpfServicesClient.Data.ServiceState)e.NewValue;
 
             // Only if the service is available, show the tab
-            if (newValue != Calranex.Uc.Clients.Common.WpfServicesClient.Data.ServiceState.Available)
+            if (newValue != Calranex.Uc.Clients.Common.WpfServicesClient.Data.ServiceState.Enabled)
             {
                VoicemailHistory.Visibility = Visibility.Collapsed;
             }
@@ -239,7 +239,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
       /// </summary>
       private void OnRegisteredChanged(object sender, EventArgs e)
       {
-         if (ServicesClient.Instance.State != ServicesClientState.Services_Connected)
+         if (ServicesClient.Instance.State != ServicesClientState.Started)
          {
             this.Close();
          }
@@ -433,7 +433,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
       /// </summary>
       private static void MarkAllCallsRead()
       {
-         if (ServicesClient.Instance.State == ServicesClientState.Services_Connected)
+         if (ServicesClient.Instance.State == ServicesClientState.Started)
          {
             foreach (CommunicationEvent evt in ServicesClient.Instance.CommunicationEventManager.Events)
             {

@@ -11,6 +11,7 @@ using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfUtilities.Controls;
 using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+using ConversationControl = Calranex.Uc.Clients.CcClient.Client.UI.Controls.ConversationControl;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 {

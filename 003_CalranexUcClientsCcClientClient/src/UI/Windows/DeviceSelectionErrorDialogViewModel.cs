@@ -46,7 +46,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         /// The dependency property for the device error type
         /// </summary>
         public static readonly DependencyProperty DeviceErrorTypeProperty = DependencyProperty.Register(
-            "DeviceErrorType", typeof(ErrorType), typeof(DeviceSelectionErrorDialogViewModel), new UIPropertyMetadata(ErrorType.UnknownError));
+            "DeviceErrorType", typeof(ErrorType), typeof(DeviceSelectionErrorDialogViewModel), new UIPropertyMetadata(ErrorType.Unknown));
 
         /// <summary>
         /// Gets/sets the device error type
@@ -133,7 +133,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             // no handler leaves the dialog showing UnknownError with no device list offered.
             Window = window;
             IsDeviceSelectionError = false;
-            DeviceErrorType = ErrorType.UnknownError;
+            DeviceErrorType = ErrorType.Unknown;
             // This must be set before InitializeErrorWindow, because every handler reads the
             // arguments back through this property.
             DeviceErrorEventArgs = errorEventArgs;
@@ -155,7 +155,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                 // IsDeviceSelectionError false.
                 switch (DeviceErrorType)
                 {
-                    case ErrorType.DeviceAdaptorError:
+                    case ErrorType.DeviceAdaptor:
                         HandleDeviceAdaptorError(DeviceErrorEventArgs);
                         break;
                     case ErrorType.SetPhoneModeFailed:
@@ -316,16 +316,16 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             switch (errorEventArgs.NewPhoneMode)
             {
                 // Check if there are more than 1 softphone device available in case of softpone device selection failure
-                case PhoneMode.Softphone:
+                case PhoneMode.SoftPhone:
                     IsDeviceSelectionError = (softPhoneDeviceCount > 1) ? true : false;
                     break;
-                case PhoneMode.Deskphone:
+                case PhoneMode.PhoneControl:
                     // Check if there are more than 1 deskphone device available in case of deskpohone device selection failure
                     IsDeviceSelectionError = (deskPhoneDeviceCount > 1) ? true : false;
                     break;
                 // Undefined is treated as "either kind will do", so more than one device of any
                 // single type is enough.
-                case PhoneMode.Undefined: //selected device went out of service case
+                case PhoneMode.Unknown: //selected device went out of service case
                     // Show the Select another button if there are more than 1 device which available in case of selected device going out of service case
                     IsDeviceSelectionError = (softPhoneDeviceCount > 1 || deskPhoneDeviceCount > 1) ? true : false;
                     break;
@@ -502,7 +502,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                     string[] replacedwithstring = { phoneType };
                     errorText = localizationService.GetStringWithReplace(errorMessage, replaceString, replacedwithstring);
                 }
-                else if (errorEventArgs.NewPhoneMode == PhoneMode.Deskphone)
+                else if (errorEventArgs.NewPhoneMode == PhoneMode.PhoneControl)
                 {
                     errorText = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.Strings.DeviceSelectionError.Msg.UseDeskphoneGenericError");
                 }
@@ -563,7 +563,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                     string[] replacedwithstring = { phoneType };
                     errorText = localizationService.GetStringWithReplace(errorMessage, replaceString, replacedwithstring);
                 }
-                else if (errorEventArgs.NewPhoneMode == PhoneMode.Deskphone)
+                else if (errorEventArgs.NewPhoneMode == PhoneMode.PhoneControl)
                 {
                     errorText = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.Strings.DeviceSelectionError.Msg.PhoneWentOutOfServiceDeskphoneGenericError");
                 }
@@ -588,13 +588,13 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             {
                 // Only a clean softphone/deskphone switch gets specific wording. Any pairing
                 // involving Undefined, or the same mode twice, gets the generic text.
-                if (errorEventArgs.OldPhoneMode == PhoneMode.Deskphone &&
-                    errorEventArgs.NewPhoneMode == PhoneMode.Softphone)
+                if (errorEventArgs.OldPhoneMode == PhoneMode.PhoneControl &&
+                    errorEventArgs.NewPhoneMode == PhoneMode.SoftPhone)
                 {
                     errorText = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.Strings.DeviceSelectionError.Msg.SwitchToSoftphoneError");
                 }
-                else if (errorEventArgs.OldPhoneMode == PhoneMode.Softphone &&
-                    errorEventArgs.NewPhoneMode == PhoneMode.Deskphone)
+                else if (errorEventArgs.OldPhoneMode == PhoneMode.SoftPhone &&
+                    errorEventArgs.NewPhoneMode == PhoneMode.PhoneControl)
                 {
                     errorText = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.Strings.DeviceSelectionError.Msg.SwitchToDeskphoneError");
                 }
@@ -643,28 +643,28 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             {
                 // If the new phone mode is undefined, switch the phone mode irrespective of the device availability
                 // First see if there is any soft phone device available
-                if (PhoneMode.Undefined == DeviceErrorEventArgs.NewPhoneMode)
+                if (PhoneMode.Unknown == DeviceErrorEventArgs.NewPhoneMode)
                 {
                     if (softPhoneDeviceCount > 0)
                     {
-                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Softphone;
+                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.SoftPhone;
                     }
                     else if (deskPhoneDeviceCount > 0)
                     {
-                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Deskphone;
+                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.PhoneControl;
                     }
                 }
                 else
                 {
                     // The other mode is taken only if at least one device of that kind exists.
                     // Otherwise the failed mode stays in place.
-                    if (DeviceErrorEventArgs.NewPhoneMode == PhoneMode.Softphone && deskPhoneDeviceCount > 0)
+                    if (DeviceErrorEventArgs.NewPhoneMode == PhoneMode.SoftPhone && deskPhoneDeviceCount > 0)
                     {
-                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Deskphone;
+                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.PhoneControl;
                     }
-                    else if (DeviceErrorEventArgs.NewPhoneMode == PhoneMode.Deskphone && softPhoneDeviceCount > 0)
+                    else if (DeviceErrorEventArgs.NewPhoneMode == PhoneMode.PhoneControl && softPhoneDeviceCount > 0)
                     {
-                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Softphone;
+                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.SoftPhone;
                     }
                 }
 

@@ -62,30 +62,30 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             {                
                 // Device counts are read live here, unlike in the error dialog, which uses counts
                 // cached once.
-                if (this.deviceErrorEventArgs.NewPhoneMode == PhoneMode.Undefined)
+                if (this.deviceErrorEventArgs.NewPhoneMode == PhoneMode.Unknown)
                 {
                     // switch to softphone if we have any soft phone available
                     if (ServicesClient.Instance.ConversationManager.SoftphoneDeviceCount > 0)
                     {
-                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Softphone;
+                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.SoftPhone;
                     }
                     else if (ServicesClient.Instance.ConversationManager.DeskphoneDeviceCount > 0)
                     {
-                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Deskphone;
+                        ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.PhoneControl;
                     }
                 }
 
                 // These checks are independent ifs, but NewPhoneMode has one value, so at most one
                 // branch sets the mode. Each one flips to the opposite mode without checking
                 // whether any device of that kind exists.
-                if (this.deviceErrorEventArgs.NewPhoneMode == PhoneMode.Deskphone)
+                if (this.deviceErrorEventArgs.NewPhoneMode == PhoneMode.PhoneControl)
                 {
-                    ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Softphone;
+                    ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.SoftPhone;
                 }
 
-                if (this.deviceErrorEventArgs.NewPhoneMode == PhoneMode.Softphone)
+                if (this.deviceErrorEventArgs.NewPhoneMode == PhoneMode.SoftPhone)
                 {
-                    ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.Deskphone;
+                    ServicesClient.Instance.ConversationManager.PhoneMode = PhoneMode.PhoneControl;
                 }
             }
         }

@@ -7,7 +7,6 @@ using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Utilities;
 using Calranex.Uc.Clients.Common.WpfUtilities.Notifications;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
-using GroupUtilities = Calranex.Uc.Clients.CcClient.Client.Util.GroupUtilities;
 
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows

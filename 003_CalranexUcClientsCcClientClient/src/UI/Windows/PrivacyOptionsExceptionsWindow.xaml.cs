@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Calranex.Uc.Clients.Common.WpfResourceUtilities.Logger;
 using Calranex.Uc.Clients.Common.WpfServicesClient;
-using Calranex.Uc.Clients.Common.WpfServicesClient.AddressSearch.SearchResults;
 using Calranex.Uc.Clients.Common.WpfUtilities.Controls;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows

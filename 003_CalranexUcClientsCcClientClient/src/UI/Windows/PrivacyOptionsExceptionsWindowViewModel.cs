@@ -10,6 +10,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using Calranex.Uc.Clients.Common.WpfUtilities;
     using Calranex.Uc.Clients.Common.WpfUtilities.Controls;
+    using Utilities = Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
     /// <summary>
     /// The ViewModel for PrivacyOptionsExceptionsWindow
@@ -298,7 +299,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
                     break;
 
-                case PrivacyHelper.AddToPrivacyResult.InvalidURI:
+                case PrivacyHelper.AddToPrivacyResult.FailureInvalidInput:
                     // The raw address is wrapped in asterisks in the log so that leading or
                     // trailing spaces in the rejected input are visible.
                     if (log.IsDebugEnabled)

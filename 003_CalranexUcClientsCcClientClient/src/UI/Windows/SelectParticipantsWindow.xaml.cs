@@ -6,6 +6,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 {
     using Calranex.Uc.Clients.Common.WpfUtilities.Controls;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+    using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
 
     /// <summary>
     /// Interaction logic for SelectParticipantsWindow.xaml
@@ -26,11 +27,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             // other media type keeps the defaults from the XAML.
             switch (mediaType)
             {
-                case MediaType.Audio:
+                case MediaType.Voice:
                     this.Title = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Controls.InitiateGroupComm.TitleVoiceParticipantSelector");
                     this.InitiateConversation.Content = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Controls.InitiateGroupComm.StartVoiceChat");
                     break;
-                case MediaType.WebConference:
+                case MediaType.Web:
                     this.Title = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Controls.InitiateGroupComm.TitleWebConfParticipantSelector");
                     this.InitiateConversation.Content = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Controls.InitiateGroupComm.StartWebConference");
                     break;

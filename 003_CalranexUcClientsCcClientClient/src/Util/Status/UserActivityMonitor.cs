@@ -1,6 +1,5 @@
 using System;
 using Calranex.Uc.Clients.CcClient.Client.Services;
-using Calranex.Uc.Clients.CcClient.Model;
 using System.Windows;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Microsoft.Win32;

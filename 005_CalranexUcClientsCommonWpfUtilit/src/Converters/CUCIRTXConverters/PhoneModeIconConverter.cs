@@ -37,26 +37,26 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
             }
 
             // The four checks rule each other out, so at most one replaces the default image.
-            if ((phoneMode == PhoneMode.Deskphone) && isSelected)
+            if ((phoneMode == PhoneMode.PhoneControl) && isSelected)
             {
                 log.Debug("Phone Mode is Deskphone -  selected");
                 source = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.BusinessPhoneSelected") as ImageSource;
 
             }
 
-            if ((phoneMode == PhoneMode.Deskphone) && !isSelected)
+            if ((phoneMode == PhoneMode.PhoneControl) && !isSelected)
             {
                 log.Debug("Phone Mode is Deskphone - Not Selected");
                 source = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.BusinessPhoneNormal") as ImageSource;
             }
 
-            if ((phoneMode == PhoneMode.Softphone) && isSelected)
+            if ((phoneMode == PhoneMode.SoftPhone) && isSelected)
             {
                 log.Debug("Phone Mode is Softphone - Selected");
                 source = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.DeviceSelectionSoftphoneSelected") as ImageSource;
             }
 
-            if ((phoneMode == PhoneMode.Softphone) && !isSelected)
+            if ((phoneMode == PhoneMode.SoftPhone) && !isSelected)
             {
                 log.Debug("Phone Mode is Softphone - Not Selected");
                 source = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.DeviceSelectionSoftphone") as ImageSource;

@@ -24,22 +24,22 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
 
             switch (userPresence)
             {
-                case PresenceState.AVAILABLE:
+                case PresenceState.Available:
                     icon = GetBitmapImageForIcon(availableIcon);
                     break;
                 // Transient busy is shown the same as busy.
-                case PresenceState.BUSY:
+                case PresenceState.Busy:
                 case PresenceState.TRANSIENT_BUSY:
                     icon = GetBitmapImageForIcon(awayIcon);
                     break;
-                case PresenceState.DND:
+                case PresenceState.DoNotDisturb:
                     icon = GetBitmapImageForIcon(dndIcon);
                     break;
                 // NONE is treated as offline.
-                case PresenceState.NONE:
+                case PresenceState.Unavailable:
                     icon = GetBitmapImageForIcon(offlineIcon);
                     break;
-                case PresenceState.UNKNOWN:
+                case PresenceState.Unknown:
                     icon = null; // don't show status icon for unknown
                     break;
                 // A state added to the enum later lands here and returns null, the same as

@@ -39,7 +39,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
 
                 switch (presenceState)
                 {
-                    case PresenceState.AVAILABLE:
+                    case PresenceState.Available:
                         // The active window uses the Inactive image variants, the reverse of what
                         // the names suggest, so check the resources before swapping them.
                         if (isWindowActive)
@@ -54,7 +54,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
                     // PresenceStateToIcon, which treats it as busy.
                     case PresenceState.TRANSIENT_BUSY:
                         return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Images.Image.PresenceIcons.Offline") as ImageSource;
-                    case PresenceState.BUSY:
+                    case PresenceState.Busy:
                         if(isWindowActive)
                         {
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Images.Image.PresenceIcons.BusyInactive") as ImageSource;
@@ -63,11 +63,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
                         {
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Images.Image.PresenceIcons.Busy") as ImageSource;
                         }
-                    case PresenceState.DND:
+                    case PresenceState.DoNotDisturb:
                         return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Images.Image.PresenceIcons.DND") as ImageSource;
                     // NONE shows idle when inactive but AvailableInactive when the window is
                     // active.
-                    case PresenceState.NONE:
+                    case PresenceState.Unavailable:
                         if (isWindowActive)
                         {
                             return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Images.Image.PresenceIcons.AvailableInactive") as ImageSource;

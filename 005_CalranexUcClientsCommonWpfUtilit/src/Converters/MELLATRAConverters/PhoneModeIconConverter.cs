@@ -31,12 +31,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
                 // values[0] must be a PhoneMode; any other type throws InvalidCastException.
                 PhoneMode mode = (PhoneMode)values[0];
 
-                if( mode == PhoneMode.DesktopPhone )
+                if( mode == PhoneMode.PhoneControl )
                 {
                     // Only DesktopPhone gets the business phone icon.
                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.BusinessPhoneSelected") as System.Windows.Media.ImageSource;
                 }
-                else if( mode == PhoneMode.Softphone )
+                else if( mode == PhoneMode.SoftPhone )
                 {
                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.DeviceSelectionSoftphone") as System.Windows.Media.ImageSource;
                 }

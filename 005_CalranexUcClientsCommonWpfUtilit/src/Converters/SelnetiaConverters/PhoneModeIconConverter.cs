@@ -86,7 +86,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
                 returnImage = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.BusinessPhoneNormal") as ImageSource;
             }
             // Soft phone mode Icon
-            if (phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.SoftPhoneMode)
+            if (phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.SoftPhone)
             {
                 // Selected - White soft phone
                 if (isSelected)
@@ -95,7 +95,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
                 }
             }
             // Non selected - Already set earlier as the default
-            if (phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.SoftPhoneMode && !isSelected)
+            if (phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.SoftPhone && !isSelected)
             {
                 // This sets again the softphone image already loaded as the default. The returned
                 // value is the same either way.

@@ -1,0 +1,333 @@
+namespace Calranex.Uc.CoreStandIn
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.ServiceModel;
+    using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService;
+    using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ContactService;
+
+    /// <summary>
+    /// The contact service: contacts and contact groups kept in memory. Contacts are made by
+    /// createNewContact or cacheContact; lookups and searches read them.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    internal class ContactServiceStandIn : ContactService
+    {
+        private const string ListenerName = "ContactCallbackListener";
+        private readonly object sync = new object();
+        private readonly Dictionary<string, Listener.Contact> contacts = new Dictionary<string, Listener.Contact>();
+        private readonly List<Group> groups = new List<Group>();
+
+        private class Group
+        {
+            internal string Id;
+            internal string Name;
+            internal readonly List<string> ContactIds = new List<string>();
+        }
+
+        public void subscribe(string clientId)
+        {
+            Session session = Core.Get(clientId);
+            session.Subscribe("Contact", delegate
+            {
+                Listener.ContactServiceCapability[] capabilities = { Listener.ContactServiceCapability.CONTACT_MANAGEMENT, Listener.ContactServiceCapability.CONTACT_EDIT_ALL_FIELDS };
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onContactSnapshot(sequenceNumber, session.ClientId, capabilities));
+            });
+        }
+
+        public void unsubscribe(string clientId)
+        {
+            Core.Get(clientId).Unsubscribe("Contact");
+        }
+
+        /// <summary>Answers with the groups and the contacts in each.</summary>
+        public void initialize(string clientId)
+        {
+            Session session = Core.Get(clientId);
+            lock (sync)
+            {
+                Listener.GroupSummary[] summaries = groups.Select(Summary).ToArray();
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onGroupsAdded(sequenceNumber, session.ClientId, summaries));
+                foreach (Group group in groups.Where(g => g.ContactIds.Count > 0))
+                {
+                    string groupId = group.Id;
+                    Listener.ContactSummary[] members = group.ContactIds.Select(id => Summary(contacts[id])).ToArray();
+                    session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                        (client, sequenceNumber) => client.onContactsAddedToGroup(sequenceNumber, session.ClientId, groupId, members));
+                }
+            }
+        }
+
+        public string createNewContact(string clientId, NewContact contact)
+        {
+            Core.Get(clientId);
+            return Store(null, contact);
+        }
+
+        public string cacheContact(string clientId, NewContact contact)
+        {
+            Core.Get(clientId);
+            return Store(null, contact);
+        }
+
+        public void editContact(string clientId, string contactId, NewContact contact)
+        {
+            Core.Get(clientId);
+            Find(contactId);
+            Store(contactId, contact);
+        }
+
+        public void editContactPhoneNumbers(string clientId, string contactId, NewContact contact)
+        {
+            Core.Get(clientId);
+            Listener.Contact stored;
+            lock (sync)
+            {
+                stored = Find(contactId);
+                stored.businessPhone = contact.businessPhone;
+                stored.homePhone = contact.homePhone;
+                stored.mobilePhone = contact.mobilePhone;
+                stored.otherPhone = contact.otherPhone;
+            }
+            SendUpdated(stored);
+        }
+
+        public Contact getContactById(string clientId, string contactId)
+        {
+            Core.Get(clientId);
+            return Lookup(c => c.contactId == contactId).FirstOrDefault();
+        }
+
+        public Contact getContactByUri(string clientId, string uri, bool searchInCacheOnly)
+        {
+            Core.Get(clientId);
+            return Lookup(c => string.Equals(c.sipUri, uri, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
+        }
+
+        public Contact getContactByDisplayName(string clientId, string displayName, bool searchInCacheOnly)
+        {
+            Core.Get(clientId);
+            return Lookup(c => c.displayName == displayName).FirstOrDefault();
+        }
+
+        public getContactsByPhoneNumberResponse getContactsByPhoneNumber(getContactsByPhoneNumberRequest request)
+        {
+            Core.Get(request.clientId);
+            string number = request.phoneNumber;
+            return new getContactsByPhoneNumberResponse(Lookup(c => new[] { c.businessPhone, c.homePhone, c.mobilePhone, c.otherPhone }.Contains(number)));
+        }
+
+        public getContactsByEmailAddressResponse getContactsByEmailAddress(getContactsByEmailAddressRequest request)
+        {
+            Core.Get(request.clientId);
+            return new getContactsByEmailAddressResponse(Lookup(c => string.Equals(c.emailAddress, request.emailAddress, StringComparison.OrdinalIgnoreCase)));
+        }
+
+        /// <summary>Contacts whose names, URI or e-mail address hold the text, up to the limit.</summary>
+        public ContactSearchResults searchContacts(string clientId, string searchString, int upperLimit, bool searchInCacheOnly)
+        {
+            Core.Get(clientId);
+            string text = (searchString ?? string.Empty).ToLowerInvariant();
+            Contact[] found = Lookup(c => new[] { c.displayName, c.firstName, c.lastName, c.nickname, c.sipUri, c.emailAddress }
+                .Any(field => field != null && field.ToLowerInvariant().Contains(text)));
+            ContactSearchResults results = new ContactSearchResults();
+            results.directoryContacts = found.Take(upperLimit).ToArray();
+            results.recentContacts = new Contact[0];
+            results.moreMatchesInDirectory = found.Length > upperLimit;
+            return results;
+        }
+
+        public string addGroup(string clientId, string groupName)
+        {
+            Core.Get(clientId);
+            return AddGroup(groupName).Id;
+        }
+
+        public void removeGroup(string clientId, string groupId)
+        {
+            Core.Get(clientId);
+            lock (sync)
+            {
+                if (groups.RemoveAll(g => g.Id == groupId) == 0)
+                {
+                    throw new FaultException("No group " + groupId + ".");
+                }
+            }
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onGroupRemoved(sequenceNumber, session.ClientId, groupId));
+            }
+        }
+
+        /// <summary>Adds the contact to the group of that name, making the group if there is none.</summary>
+        public void addExistingContactToGroup(string clientId, string contactId, string groupName)
+        {
+            Core.Get(clientId);
+            Group group;
+            Listener.ContactSummary[] added;
+            lock (sync)
+            {
+                Listener.Contact contact = Find(contactId);
+                group = groups.FirstOrDefault(g => g.Name == groupName) ?? AddGroup(groupName);
+                if (group.ContactIds.Contains(contactId))
+                {
+                    return;
+                }
+                group.ContactIds.Add(contactId);
+                added = new[] { Summary(contact) };
+            }
+            string groupId = group.Id;
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onContactsAddedToGroup(sequenceNumber, session.ClientId, groupId, added));
+            }
+        }
+
+        public removeContactsFromContactGroupsResponse removeContactsFromContactGroups(removeContactsFromContactGroupsRequest request)
+        {
+            Core.Get(request.clientId);
+            foreach (IGrouping<string, ContactListItem> byGroup in (request.contactListItems ?? new ContactListItem[0]).GroupBy(item => item.groupId))
+            {
+                string groupId = byGroup.Key;
+                string[] removed;
+                lock (sync)
+                {
+                    Group group = groups.FirstOrDefault(g => g.Id == groupId);
+                    if (group == null)
+                    {
+                        continue;
+                    }
+                    removed = byGroup.Select(item => item.contactId).Where(id => group.ContactIds.Remove(id)).ToArray();
+                }
+                foreach (Session session in Core.Subscribed("Contact"))
+                {
+                    session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                        (client, sequenceNumber) => client.onContactsRemovedFromGroup(sequenceNumber, session.ClientId, groupId, removed));
+                }
+            }
+            return new removeContactsFromContactGroupsResponse();
+        }
+
+        public void renameGroup(string clientId, string groupId, string groupName)
+        {
+            throw Reply.NotServed("renameGroup");
+        }
+
+        public void enablePresenceForSearchResults(string clientId, bool enable)
+        {
+            throw Reply.NotServed("enablePresenceForSearchResults");
+        }
+
+        public void setPreferredNumberType(string clientId, PreferredNumberType preferredNumberType)
+        {
+            throw Reply.NotServed("setPreferredNumberType");
+        }
+
+        public Contact getMyContactDetails(string clientId)
+        {
+            throw Reply.NotServed("getMyContactDetails");
+        }
+
+        public removeContactsFromCacheResponse removeContactsFromCache(removeContactsFromCacheRequest request)
+        {
+            throw Reply.NotServed("removeContactsFromCache");
+        }
+
+        public cacheContactsResponse cacheContacts(cacheContactsRequest request)
+        {
+            throw Reply.NotServed("cacheContacts");
+        }
+
+        public blockContactsResponse blockContacts(blockContactsRequest request)
+        {
+            throw Reply.NotServed("blockContacts");
+        }
+
+        public void setPreferredDefaultGroupName(string clientId, string groupName)
+        {
+            throw Reply.NotServed("setPreferredDefaultGroupName");
+        }
+
+        /// <summary>Stores the contact under its id (a new id when none) and sends the update.</summary>
+        private string Store(string contactId, NewContact given)
+        {
+            Listener.Contact contact = Copy.To<Listener.Contact>(given);
+            contact.contactId = contactId ?? Guid.NewGuid().ToString("N");
+            lock (sync)
+            {
+                contacts[contact.contactId] = contact;
+            }
+            SendUpdated(contact);
+            return contact.contactId;
+        }
+
+        private void SendUpdated(Listener.Contact contact)
+        {
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onContactUpdated(sequenceNumber, session.ClientId, contact));
+            }
+        }
+
+        private Group AddGroup(string groupName)
+        {
+            Group group = new Group { Id = Guid.NewGuid().ToString("N"), Name = groupName };
+            lock (sync)
+            {
+                groups.Add(group);
+            }
+            Listener.GroupSummary[] added = { Summary(group) };
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onGroupsAdded(sequenceNumber, session.ClientId, added));
+            }
+            return group;
+        }
+
+        private Listener.Contact Find(string contactId)
+        {
+            lock (sync)
+            {
+                Listener.Contact contact;
+                if (contactId == null || !contacts.TryGetValue(contactId, out contact))
+                {
+                    throw new FaultException("No contact " + contactId + ".");
+                }
+                return contact;
+            }
+        }
+
+        private Contact[] Lookup(Func<Listener.Contact, bool> match)
+        {
+            lock (sync)
+            {
+                return Copy.To<Contact[]>(contacts.Values.Where(match).ToArray());
+            }
+        }
+
+        private static Listener.GroupSummary Summary(Group group)
+        {
+            Listener.GroupSummary summary = new Listener.GroupSummary();
+            summary.groupId = group.Id;
+            summary.name = group.Name;
+            return summary;
+        }
+
+        private static Listener.ContactSummary Summary(Listener.Contact contact)
+        {
+            Listener.ContactSummary summary = new Listener.ContactSummary();
+            summary.contactId = contact.contactId;
+            summary.name = contact.displayName;
+            summary.uri = contact.sipUri;
+            summary.photoUri = contact.photoUri;
+            return summary;
+        }
+    }
+}

@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using NUnit.Framework;
+
+namespace ResourceKeys.Tests
+{
+    /// <summary>
+    /// Checks, over the repository's source text, that the dictionaries the client loads at start
+    /// exist and that every resource key the WPF parts look up is defined where the lookup reaches.
+    /// </summary>
+    [TestFixture]
+    public class ResourceKeysTests
+    {
+        // Where 002's loaders look (CcClientLocalisedResourceLoader: skinsPrefix, skinsFilePrefix,
+        // stringsPrefix, filePostfix); "en" is the fallback culture every lookup ends on.
+        private const string SkinPath = "Resources/Skins/{0}/Skin_en.xaml";
+        private const string StringsPath = "Resources/Strings/Strings_en.xaml";
+        private const string SkinAssembly = "Calranex.Uc.Clients.Common.WpfResourceLibrary";
+        private const string StartAssembly = "TALRERIO";
+
+        private static readonly Regex LookupCall = new Regex(@"\b(?:FindResource|TryFindResource|GetString|GetStringWithReplace|GetResource|GetStyle|GetInt32)\s*\(\s*");
+        private static readonly Regex XamlLookup = new Regex(@"\{(?:StaticResource|DynamicResource)\s+(?:ResourceKey=)?([^}\s,{]+)");
+        private static readonly Regex XamlKey = new Regex("x:Key=\"([^\"]+)\"");
+
+        private string root;
+        private Dictionary<string, string> assemblyFolders;
+
+        [OneTimeSetUp]
+        public void FindRepository()
+        {
+            DirectoryInfo dir = new DirectoryInfo(TestContext.CurrentContext.TestDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Program.sln")))
+            {
+                dir = dir.Parent;
+            }
+            Assert.IsNotNull(dir, "no Program.sln above " + TestContext.CurrentContext.TestDirectory);
+            root = dir.FullName;
+            assemblyFolders = new Dictionary<string, string>();
+            foreach (string csproj in Directory.GetFiles(root, "*.csproj", SearchOption.AllDirectories).Where(p => !p.Contains(Path.DirectorySeparatorChar + "tests" + Path.DirectorySeparatorChar)))
+            {
+                Match name = Regex.Match(File.ReadAllText(csproj), "<AssemblyName>([^<]+)</AssemblyName>");
+                if (name.Success)
+                {
+                    assemblyFolders[name.Groups[1].Value] = Path.GetDirectoryName(csproj);
+                }
+            }
+        }
+
+        [Test]
+        public void DictionariesLoadedAtStartExist()
+        {
+            List<string> missing = StartDictionaries().Where(d => Resolve(d.Item1, d.Item2) == null).Select(d => d.Item1 + ";component/" + d.Item2).ToList();
+            Assert.IsEmpty(missing, string.Join(Environment.NewLine, missing));
+        }
+
+        [Test]
+        public void EveryLookedUpKeyIsDefined()
+        {
+            HashSet<string> application = new HashSet<string>();
+            IEnumerable<Tuple<string, string>> reached = StartDictionaries().Concat(assemblyFolders.Keys
+                .Where(a => a.StartsWith("Calranex.", StringComparison.Ordinal)).Select(a => Tuple.Create(a, StringsPath)));
+            foreach (Tuple<string, string> dictionary in reached)
+            {
+                CollectKeys(Resolve(dictionary.Item1, dictionary.Item2), application, new HashSet<string>());
+            }
+
+            List<string> missing = new List<string>();
+            foreach (string folder in assemblyFolders.Values.Distinct().Where(f => File.ReadAllText(Directory.GetFiles(f, "*.csproj")[0]).Contains("<UseWPF>true</UseWPF>")))
+            {
+                foreach (string file in SourceFiles(folder, "*.xaml"))
+                {
+                    HashSet<string> local = new HashSet<string>(XamlKey.Matches(File.ReadAllText(file)).Cast<Match>().Select(m => m.Groups[1].Value));
+                    foreach (Match m in XamlLookup.Matches(File.ReadAllText(file)))
+                    {
+                        Check(m.Groups[1].Value, file, application, local, missing);
+                    }
+                }
+                foreach (string file in SourceFiles(folder, "*.cs"))
+                {
+                    // The element's own XAML (Foo.xaml for Foo.xaml.cs and Foo.2.xaml.cs) is reached too.
+                    string xaml = Regex.Replace(file, @"(\.\d+)?\.xaml\.cs$", ".xaml");
+                    HashSet<string> local = new HashSet<string>();
+                    if (xaml != file && File.Exists(xaml))
+                    {
+                        local.UnionWith(XamlKey.Matches(File.ReadAllText(xaml)).Cast<Match>().Select(m => m.Groups[1].Value));
+                    }
+                    foreach (string key in CodeLookups(File.ReadAllText(file)))
+                    {
+                        Check(key, file, application, local, missing);
+                    }
+                }
+            }
+            Assert.IsEmpty(missing, missing.Count + " keys not defined:" + Environment.NewLine + string.Join(Environment.NewLine, missing));
+        }
+
+        private void Check(string key, string file, HashSet<string> application, HashSet<string> local, List<string> missing)
+        {
+            if (!application.Contains(key) && !local.Contains(key))
+            {
+                missing.Add(key + "  (" + file.Substring(root.Length + 1) + ")");
+            }
+        }
+
+        /// <summary>
+        /// The dictionaries ClientApplication.LoadResources merges: its pack URIs, the common skin and
+        /// the start assembly's strings.
+        /// </summary>
+        private IEnumerable<Tuple<string, string>> StartDictionaries()
+        {
+            string start = File.ReadAllText(Path.Combine(assemblyFolders[StartAssembly], "src", "Main", "clientapplication.cs"));
+            foreach (Match m in Regex.Matches(start, "CreateResourceDictionary\\(\\s*@?\"/([^\"]+)\"\\s*,\\s*@?\"component/([^\"]+)\""))
+            {
+                yield return Tuple.Create(m.Groups[1].Value, m.Groups[2].Value);
+            }
+            foreach (Match m in Regex.Matches(start, "LoadCommonSkin\\(\\s*\"([^\"]+)\""))
+            {
+                yield return Tuple.Create(SkinAssembly, string.Format(SkinPath, m.Groups[1].Value));
+            }
+            yield return Tuple.Create(StartAssembly, StringsPath);
+        }
+
+        /// <summary>The file behind "/assembly;component/path": in the part folder, or under its src folder.</summary>
+        private string Resolve(string assembly, string path)
+        {
+            string folder;
+            if (!assemblyFolders.TryGetValue(assembly, out folder))
+            {
+                return null;
+            }
+            return new[] { Path.Combine(folder, path), Path.Combine(folder, "src", path) }.FirstOrDefault(File.Exists);
+        }
+
+        private void CollectKeys(string file, HashSet<string> keys, HashSet<string> seen)
+        {
+            if (file == null || !seen.Add(file))
+            {
+                return;
+            }
+            string text = File.ReadAllText(file);
+            keys.UnionWith(XamlKey.Matches(text).Cast<Match>().Select(m => m.Groups[1].Value));
+            foreach (Match m in Regex.Matches(text, "Source=\"(?:pack://application:,,,)?/([^;\"]+);component/([^\"]+)\""))
+            {
+                CollectKeys(Resolve(m.Groups[1].Value, m.Groups[2].Value), keys, seen);
+            }
+        }
+
+        /// <summary>
+        /// Keys passed to a lookup as a literal, as a string declared once in the file with a literal,
+        /// or as a sum of those; keys built from runtime values are not collected.
+        /// </summary>
+        private static IEnumerable<string> CodeLookups(string source)
+        {
+            string text = Regex.Replace(source, @"(?m)^\s*//.*$", "");
+            Dictionary<string, string> constants = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(text, "\\b[Ss]tring\\s+(\\w+)\\s*=\\s*@?\"([^\"]+)\"\\s*;"))
+            {
+                if (Regex.Matches(text, "\\b" + m.Groups[1].Value + "\\s*=[^=]").Count == 1)
+                {
+                    constants[m.Groups[1].Value] = m.Groups[2].Value;
+                }
+            }
+            foreach (Match call in LookupCall.Matches(text))
+            {
+                string key = "";
+                foreach (string part in FirstArgument(text, call.Index + call.Length).Split('+').Select(p => p.Trim()))
+                {
+                    Match literal = Regex.Match(part, "^@?\"([^\"]*)\"$");
+                    string name = part.StartsWith("this.", StringComparison.Ordinal) ? part.Substring(5) : part;
+                    if (literal.Success)
+                    {
+                        key += literal.Groups[1].Value;
+                    }
+                    else if (constants.ContainsKey(name))
+                    {
+                        key += constants[name];
+                    }
+                    else
+                    {
+                        key = null;
+                        break;
+                    }
+                }
+                if (!string.IsNullOrEmpty(key))
+                {
+                    yield return key;
+                }
+            }
+        }
+
+        private static string FirstArgument(string text, int start)
+        {
+            int depth = 0;
+            bool inString = false, verbatim = false;
+            for (int i = start; i < text.Length; i++)
+            {
+                char c = text[i];
+                if (inString)
+                {
+                    if (c == '\\' && !verbatim) i++;
+                    else if (c == '"' && verbatim && i + 1 < text.Length && text[i + 1] == '"') i++;
+                    else if (c == '"') inString = false;
+                }
+                else if (c == '"')
+                {
+                    inString = true;
+                    verbatim = i > 0 && text[i - 1] == '@';
+                }
+                else if (c == '(' || c == '[') depth++;
+                else if ((c == ')' || c == ']') && depth-- == 0) return text.Substring(start, i - start);
+                else if (c == ',' && depth == 0) return text.Substring(start, i - start);
+            }
+            return "";
+        }
+
+        private static IEnumerable<string> SourceFiles(string folder, string pattern)
+        {
+            string sep = Path.DirectorySeparatorChar.ToString();
+            return Directory.GetFiles(folder, pattern, SearchOption.AllDirectories)
+                .Where(f => !f.Contains(sep + "obj" + sep) && !f.Contains(sep + "bin" + sep));
+        }
+    }
+}
