@@ -40,6 +40,10 @@ namespace Calranex.Uc.CoreStandIn
                 return 2;
             }
 
+            // Mono's WCF keeps one thread-pool thread waiting in each listening channel; more
+            // threads at hand keep the requests and callbacks from queuing behind them.
+            ThreadPool.SetMinThreads(64, 64);
+
             int port = FreeLoopbackPort();
             string keyFile = Path.Combine(Path.GetTempPath(), "cucsf-standin-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".key");
             Core.SecurityKey = Guid.NewGuid().ToString("N");

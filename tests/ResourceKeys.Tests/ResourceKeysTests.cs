@@ -93,6 +93,7 @@ namespace ResourceKeys.Tests
                     }
                 }
             }
+            missing = missing.Distinct().ToList();
             Assert.IsEmpty(missing, missing.Count + " keys not defined:" + Environment.NewLine + string.Join(Environment.NewLine, missing));
         }
 
@@ -148,46 +149,50 @@ namespace ResourceKeys.Tests
         }
 
         /// <summary>
-        /// Keys passed to a lookup as a literal, as a string declared once in the file with a literal,
-        /// or as a sum of those; keys built from runtime values are not collected.
+        /// Keys passed to a lookup as a literal, as a variable the file sets to literals (directly or
+        /// through "cond ? a : b"), or as a sum of literals and variables the file sets once; keys
+        /// built from runtime values are not collected.
         /// </summary>
         private static IEnumerable<string> CodeLookups(string source)
         {
             string text = Regex.Replace(source, @"(?m)^\s*//.*$", "");
-            Dictionary<string, string> constants = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(text, "\\b[Ss]tring\\s+(\\w+)\\s*=\\s*@?\"([^\"]+)\"\\s*;"))
-            {
-                if (Regex.Matches(text, "\\b" + m.Groups[1].Value + "\\s*=[^=]").Count == 1)
-                {
-                    constants[m.Groups[1].Value] = m.Groups[2].Value;
-                }
-            }
             foreach (Match call in LookupCall.Matches(text))
             {
-                string key = "";
-                foreach (string part in FirstArgument(text, call.Index + call.Length).Split('+').Select(p => p.Trim()))
+                string argument = FirstArgument(text, call.Index + call.Length).Trim();
+                List<string> keys = new List<string> { "" };
+                foreach (string part in argument.Split('+').Select(p => p.Trim()))
                 {
                     Match literal = Regex.Match(part, "^@?\"([^\"]*)\"$");
-                    string name = part.StartsWith("this.", StringComparison.Ordinal) ? part.Substring(5) : part;
-                    if (literal.Success)
+                    List<string> values = literal.Success ? new List<string> { literal.Groups[1].Value } : AssignedLiterals(text, Regex.Replace(part, @"^this\.", ""));
+                    if (values.Count == 0 || (values.Count > 1 && argument.Contains("+")))
                     {
-                        key += literal.Groups[1].Value;
-                    }
-                    else if (constants.ContainsKey(name))
-                    {
-                        key += constants[name];
-                    }
-                    else
-                    {
-                        key = null;
+                        keys.Clear();
                         break;
                     }
+                    keys = keys.SelectMany(k => values.Select(v => k + v)).ToList();
                 }
-                if (!string.IsNullOrEmpty(key))
+                foreach (string key in keys.Where(k => k.Length > 0))
                 {
                     yield return key;
                 }
             }
+        }
+
+        private static List<string> AssignedLiterals(string text, string name)
+        {
+            List<string> values = new List<string>();
+            if (!Regex.IsMatch(name, @"^\w+$"))
+            {
+                return values;
+            }
+            foreach (Match assignment in Regex.Matches(text, @"\b" + name + @"\s*=\s*([^;=][^;]*);"))
+            {
+                Match single = Regex.Match(assignment.Groups[1].Value.Trim(), "^@?\"([^\"]*)\"$");
+                Match either = Regex.Match(assignment.Groups[1].Value.Trim(), "^[^\"?]*\\?\\s*@?\"([^\"]*)\"\\s*:\\s*@?\"([^\"]*)\"$");
+                if (single.Success) values.Add(single.Groups[1].Value);
+                else if (either.Success) values.AddRange(new[] { either.Groups[1].Value, either.Groups[2].Value });
+            }
+            return values.Where(v => v.Length > 0).ToList();
         }
 
         private static string FirstArgument(string text, int start)

@@ -319,7 +319,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                             if (!resubmit)
                             {
                                 // Stop the launch process because the user did not choose to proceed
-                                request.CurrentRequestState = WebConfRequestState.CanceledByUser;
+                                request.CurrentRequestState = WebConfRequestState.eWebConfRequestCanceled;
                             }
                         }
                     }
@@ -793,7 +793,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             // Without a request there is no parent window, so the error is only logged.
             if (webConfInviteRequest != null)
             {
-                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Error, windowTitle, errorType, errorCode, null, false, GetParentWindowFromUserData(webConfInviteRequest));
+                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Critical, windowTitle, errorType, errorCode, null, false, GetParentWindowFromUserData(webConfInviteRequest));
             }
             else
             {
@@ -835,7 +835,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             error.Read = true;
             if (webConfInviteRequest != null)
             {
-                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Error, windowTitle, errorType, errorCode, errorDetails, false, GetParentWindowFromUserData(webConfInviteRequest));
+                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Critical, windowTitle, errorType, errorCode, errorDetails, false, GetParentWindowFromUserData(webConfInviteRequest));
             }
             else
             {
@@ -893,7 +893,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             error.Read = true;
             if (webConfInviteRequest != null)
             {
-                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Error, windowTitle, errorType, errorCode, errorDetails, false, GetParentWindowFromUserData(webConfInviteRequest));
+                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Critical, windowTitle, errorType, errorCode, errorDetails, false, GetParentWindowFromUserData(webConfInviteRequest));
             }
             else
             {
@@ -925,7 +925,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             error.Read = true;
             if (webConfInviteRequest != null)
             {
-                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Error, windowTitle, errorType, errorCode, errorDetails, false, GetParentWindowFromUserData(webConfInviteRequest));
+                PresenterBase.ShowDefaultMessageWindow(AlertLevel.Critical, windowTitle, errorType, errorCode, errorDetails, false, GetParentWindowFromUserData(webConfInviteRequest));
             }
             else
             {

@@ -396,8 +396,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                 return;
             }
 
-            ServicesClient.Instance.ContactManager.ContactGroups.CollectionChanged += this.OnContactGroupsChanged;
-            ServicesClient.Instance.Errors.CollectionChanged += this.OnErrorsChanged;
+            ((INotifyCollectionChanged)ServicesClient.Instance.ContactManager.ContactGroups).CollectionChanged += this.OnContactGroupsChanged;
+            ((INotifyCollectionChanged)ServicesClient.Instance.Errors).CollectionChanged += this.OnErrorsChanged;
         }
 
         /// <summary>
@@ -407,8 +407,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         {
             // Removing a handler that is not attached has no effect, so this is harmless to call
             // more than once.
-            ServicesClient.Instance.ContactManager.ContactGroups.CollectionChanged -= this.OnContactGroupsChanged;
-            ServicesClient.Instance.Errors.CollectionChanged -= this.OnErrorsChanged;
+            ((INotifyCollectionChanged)ServicesClient.Instance.ContactManager.ContactGroups).CollectionChanged -= this.OnContactGroupsChanged;
+            ((INotifyCollectionChanged)ServicesClient.Instance.Errors).CollectionChanged -= this.OnErrorsChanged;
         }
 
         /// <summary>

@@ -40,11 +40,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
             CommunicationHistoryType commTyp = (CommunicationHistoryType)value;
            
-            if (commTyp == CommunicationHistoryType.MissedCall)
+            if (commTyp == CommunicationHistoryType.Conversation)
             {
                 if (!string.IsNullOrEmpty(par))
                 {
-                    // MissedCall shows only the duration column; every other column gets width
+                    // The call history shows only the duration column; every other column gets width
                     // "0".
                     if (par.Equals("FixedWidthDuration") || par.Equals("MinWidthDuration"))
                     {

@@ -68,7 +68,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             // TryFindResource returns null when a key is absent, so a missing resource gives a
             // null image or tooltip rather than an exception.
             return "ToolTip".Equals(parameter)
-                ? (status ? app.TryFindResource(successTootip) as string : app.TryFindResource(failureTooltip) as string)
+                ? (object)(status ? app.TryFindResource(successTootip) as string : app.TryFindResource(failureTooltip) as string)
                     : (status ? app.TryFindResource(successImage) as ImageSource : app.TryFindResource(failureImage) as ImageSource);
 
          }

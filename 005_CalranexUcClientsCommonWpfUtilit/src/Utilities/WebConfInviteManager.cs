@@ -180,7 +180,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
             // The manager subscribes to the global error collection for its whole lifetime.
             // Dispose removes the handler, but the static instance field still points to the
             // disposed object, so Instance keeps returning it.
-            ServicesClient.Instance.Errors.CollectionChanged += OnErrorsChanged;
+            ((System.Collections.Specialized.INotifyCollectionChanged)ServicesClient.Instance.Errors).CollectionChanged += OnErrorsChanged;
 
             // Registry preferences are read once, at first use of Instance. Changes made later
             // take effect only in a new process, unless the public preference properties are set.
@@ -728,7 +728,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
             if (disposing)
             {
                 currentWebInviteRequest = null;
-                ServicesClient.Instance.Errors.CollectionChanged -= OnErrorsChanged;
+                ((System.Collections.Specialized.INotifyCollectionChanged)ServicesClient.Instance.Errors).CollectionChanged -= OnErrorsChanged;
             }
         }
         #endregion

@@ -11,7 +11,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
     using Calranex.Uc.Clients.Common.WpfUtilities.Events;
     using Calranex.Uc.Clients.Common.WpfUtilities.Notifications;
     using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
-    using Interop.GarroVel;
     using log4net;
 
     /// <summary>

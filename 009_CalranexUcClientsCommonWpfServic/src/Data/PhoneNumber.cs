@@ -26,6 +26,14 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public static readonly DependencyProperty PreferredProperty = DependencyProperty.Register("Preferred", typeof(bool), typeof(PhoneNumber), new UIPropertyMetadata(false, OnPreferredChanged));
 
         /// <summary>
+        /// Initializes a new empty instance of the <see cref="PhoneNumber"/> class that belongs to no contact.
+        /// </summary>
+        public PhoneNumber()
+        {
+            this.editable = true;
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="PhoneNumber"/> class for a number that belongs to no contact.
         /// </summary>
         public PhoneNumber(PhoneType type, string number)

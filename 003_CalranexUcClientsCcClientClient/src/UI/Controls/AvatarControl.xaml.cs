@@ -66,7 +66,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
         private void FindAvatarImage()
         {
-            if (AvatarImageUri != null && AvatarImageSize != ImageSize.None)
+            if (AvatarImageUri != null && AvatarImageSize != ImageSize.NONE)
             {
                 BitmapImageDownloader bitmapImageDownloader = BitmapImageHelper.GetBitmapImageDownloader(AvatarImageUri, AvatarImageSize);
                 // A downloader that is already done is used directly, without queueing or
@@ -184,8 +184,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
         void AvatarCtl_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            ControlWidth = AvatarCtl.Width;
-            ControlHeight = AvatarCtl.Height;
+            ControlWidth = this.Width;
+            ControlHeight = this.Height;
         }
     }
 

@@ -512,7 +512,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             AvatarControl avatar = new AvatarControl();
             avatar.Name = "Avatar";
             avatar.AvatarImageUri = participant.PhotoUri;
-            avatar.AvatarImageSize = ImageSize.Conversation;
+            avatar.AvatarImageSize = ImageSize.SMALL;
             avatar.Style = ServiceLocator.Instance.Localization.GetStyle("Calranex.Uc.Clients.CcClient.Styles.IMControl.DefaultAvatarSize");
             BlockUIContainer blockUiContainer = new BlockUIContainer(avatar);
             avatarCell.Blocks.Add(blockUiContainer);

@@ -17,6 +17,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
     using Calranex.Uc.Clients.Common.WpfServicesClient;
     using log4net;
     using System.Reflection;
+    using CommunicationEventFilter = Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.CommunicationHistoryViewObservableCollection<Calranex.Uc.Clients.Common.WpfServicesClient.Data.CommunicationEvent>.FilterType;
 
 
     /// <summary>
@@ -49,7 +50,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
 
         public static readonly DependencyProperty HistoryTypeProperty =
             DependencyProperty.Register("HistoryType", typeof(CommunicationHistoryType), typeof(EimHistoryTabItemControl),
-            new UIPropertyMetadata(CommunicationHistoryType.All));
+            new UIPropertyMetadata(CommunicationHistoryType.Eim));
 
         public CommunicationHistoryType HistoryType {
             get { return (CommunicationHistoryType)GetValue(HistoryTypeProperty); }
@@ -176,10 +177,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
                         this.filteredCommunicationEvents.SetFilterType(CommunicationEventFilter.Yesterday);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Last7Days") as string)) {
-                        this.filteredCommunicationEvents.SetFilterType(CommunicationEventFilter.Last7Days);
+                        this.filteredCommunicationEvents.SetFilterType(CommunicationEventFilter.Last7);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Last30Days") as string)) {
-                        this.filteredCommunicationEvents.SetFilterType(CommunicationEventFilter.Last30Days);
+                        this.filteredCommunicationEvents.SetFilterType(CommunicationEventFilter.Last30);
                     }
                     else if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Missed") as string)) {
                         this.filteredCommunicationEvents.SetFilterType(CommunicationEventFilter.Missed);
@@ -212,7 +213,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
                 // after each unload, and reused by later filter changes.
                 if (this.filteredCommunicationEvents == null) {
                     this.filteredCommunicationEvents =
-                        new CommunicationHistoryViewObservableCollection<CommunicationEvent>(ServicesClient.Instance.CommunicationEventManager.InstantMessageAndPresenceEvents);
+                        new CommunicationHistoryViewObservableCollection<CommunicationEvent>(ServicesClient.Instance.CommunicationEventManager.InstantMessageAndPresenceEvents, CommunicationEventFilter.All);
                     this.communicationEventsCollection = new CustomListCollectionView<CommunicationEvent>(new ReadOnlyObservableCollection<CommunicationEvent>(this.filteredCommunicationEvents));
                 }
 

@@ -19,7 +19,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
         /// reads what SetSelectedItems stored.
         /// </summary>
         private void ParticipantListBox_ContextMenuOpening ( object sender, ContextMenuEventArgs e ) {
-            ServiceLocator.Instance.ContextMenuControlViewModel.SetSelectedItems ( this.ParticipantListBox.SelectedItems );
+            ServiceLocator.Instance.ContextMenuControlViewModel.SetSelectedItems ( this.SelectedItems );
             ServiceLocator.Instance.ContextMenuControlViewModel.Update ( RightClickMenuContext.History );
         }
     }

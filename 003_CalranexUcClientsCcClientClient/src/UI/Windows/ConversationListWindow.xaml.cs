@@ -35,7 +35,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         DependencyProperty.Register("OriginalContact", typeof(Contact), typeof(ConversationListWindow));
 
       public static readonly DependencyProperty HistoryTypeProperty =
-        DependencyProperty.Register("HistoryType", typeof(CommunicationHistoryType), typeof(ConversationListWindow), new UIPropertyMetadata(CommunicationHistoryType.Calls));
+        DependencyProperty.Register("HistoryType", typeof(CommunicationHistoryType), typeof(ConversationListWindow), new UIPropertyMetadata(CommunicationHistoryType.Conversation));
 
       /// <summary>
       /// UI control used to track changes to the Services Client registration state
@@ -83,13 +83,13 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             {
                switch (value)
                {
-                  case CommunicationHistoryType.Calls:
+                  case CommunicationHistoryType.Conversation:
                      CommunicationHistoryTabControl.SelectedItem = CallsHistory;
                      break;
                   case CommunicationHistoryType.Voicemail:
                     CommunicationHistoryTabControl.SelectedItem = VoicemailHistory;
                      break;
-                  case CommunicationHistoryType.EventIM:
+                  case CommunicationHistoryType.Eim:
                      CommunicationHistoryTabControl.SelectedItem = EimHistory;
                      break;
                }
@@ -205,7 +205,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
       {
          if (CallsHistory.IsSelected)
          {
-            HistoryType = CommunicationHistoryType.Calls;
+            HistoryType = CommunicationHistoryType.Conversation;
          }
          if (VoicemailHistory.IsSelected)
          {
@@ -213,7 +213,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
          }
          if (EimHistory.IsSelected)
          {
-            HistoryType = CommunicationHistoryType.EventIM;
+            HistoryType = CommunicationHistoryType.Eim;
          }
       }
 
@@ -364,7 +364,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
                 switch (HistoryType)
                 {
-                   case CommunicationHistoryType.Calls:
+                   case CommunicationHistoryType.Conversation:
                       CallsHistory.Focus();
                       Keyboard.Focus(CallsHistory);
                       break;
@@ -374,7 +374,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                       Keyboard.Focus(VoicemailHistory);
                       break;
 
-                   case CommunicationHistoryType.EventIM:
+                   case CommunicationHistoryType.Eim:
                       EimHistory.Focus();
                       Keyboard.Focus(EimHistory);
                       break;

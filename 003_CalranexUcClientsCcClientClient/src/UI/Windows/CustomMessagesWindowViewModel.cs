@@ -33,7 +33,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
         public static readonly DependencyProperty PresenceStateSelectedProperty = 
             DependencyProperty.Register("PresenceStateSelected", typeof(PresenceState), 
-                    typeof(CustomMessagesWindowViewModel), new UIPropertyMetadata(null));
+                    typeof(CustomMessagesWindowViewModel), new UIPropertyMetadata(PresenceState.Available));
 
         public static readonly DependencyProperty MaxCustomPresenceErrorProperty = 
             DependencyProperty.Register("MaxCustomPresenceError", typeof(bool), 
@@ -254,7 +254,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                     // Subscribed once per successful add and removed only when a match is found,
                     // so several adds before a change arrives leave several subscriptions in
                     // place.
-                    ServicesClient.Instance.ContactManager.PresenceOptions.CollectionChanged += this.PresenceOptionsCollectionChanged;
+                    ((INotifyCollectionChanged)ServicesClient.Instance.ContactManager.PresenceOptions).CollectionChanged += this.PresenceOptionsCollectionChanged;
                     this.CustomMessageText = string.Empty;
                 }
                 else
@@ -286,7 +286,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             {
                 this.PresenceOptionSelected = newCustomStatus;
                 this.mostRecentlyAddedPresenceOption = null;
-                ServicesClient.Instance.ContactManager.PresenceOptions.CollectionChanged -= this.PresenceOptionsCollectionChanged;
+                ((INotifyCollectionChanged)ServicesClient.Instance.ContactManager.PresenceOptions).CollectionChanged -= this.PresenceOptionsCollectionChanged;
             }            
         }
 

@@ -450,6 +450,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactServi
         
         private string nicknameField;
         
+        private string userLogonNameField;
+        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string businessPhone {
             get {
@@ -637,6 +639,16 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactServi
             }
             set {
                 this.nicknameField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=19)]
+        public string userLogonName {
+            get {
+                return this.userLogonNameField;
+            }
+            set {
+                this.userLogonNameField = value;
             }
         }
     }

@@ -1,0 +1,205 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using log4net;
+using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
+using Calranex.Uc.Clients.Common.WpfUtilities.Exceptions;
+using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+
+namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
+{
+    /// <summary>
+    /// Dial pad: the keys are appended to the dialed number and their tones played. Without a
+    /// conversation the Call key (or Return) places a call to the dialed number.
+    /// </summary>
+    public partial class DialpadControl : UserControl
+    {
+        private static readonly ILog log = LogManager.GetLogger(typeof(DialpadControl));
+
+        public static readonly DependencyProperty ConversationProperty =
+            DependencyProperty.Register("Conversation", typeof(Conversation), typeof(DialpadControl),
+            new UIPropertyMetadata(null, OnConversationChanged));
+
+        public DialpadControl()
+        {
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Gets or sets the conversation the dial pad is used in; null for placing a new call.
+        /// </summary>
+        public Conversation Conversation
+        {
+            get { return (Conversation)GetValue(ConversationProperty); }
+            set { SetValue(ConversationProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets the number dialed so far.
+        /// </summary>
+        public string DialedNumber
+        {
+            get { return this.TextBoxDialedNumber.Text; }
+        }
+
+        /// <summary>
+        /// Clears the dialed number.
+        /// </summary>
+        public void ClearText()
+        {
+            this.TextBoxDialedNumber.Clear();
+        }
+
+        /// <summary>
+        /// Starts the dialed-number box afresh for the current conversation.
+        /// </summary>
+        public void SetConversationText()
+        {
+            this.ClearText();
+            this.TextBoxDialedNumber.Focus();
+        }
+
+        /// <summary>
+        /// Appends keys typed elsewhere (e.g. in the conversation window) to the dialed number and plays their tones.
+        /// </summary>
+        /// <param name="keys">The typed digits, '*' or '#'</param>
+        public void AppendToPassword(string keys)
+        {
+            foreach (char key in keys)
+            {
+                this.PressKey(key.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Plays the tone of a DTMF character from the sound file the resources name.
+        /// </summary>
+        /// <param name="dtmfCharacter">The character</param>
+        public static void PlayDtmfWavFile(DtmfCharacter dtmfCharacter)
+        {
+            string toneName;
+            switch (dtmfCharacter)
+            {
+                case DtmfCharacter.Star:
+                    toneName = "DtmfToneAterix";
+                    break;
+                case DtmfCharacter.Pound:
+                    toneName = "DtmfToneHash";
+                    break;
+                default:
+                    if (dtmfCharacter < DtmfCharacter.Zero)
+                    {
+                        log.Debug("No tone for dtmf character " + dtmfCharacter);
+                        return;
+                    }
+
+                    toneName = "DtmfTone" + (dtmfCharacter - DtmfCharacter.Zero);
+                    break;
+            }
+
+            object dtmfTone = Application.Current.TryFindResource(
+                "Calranex.Uc.Clients.Common.WpfResourceLibrary.Resources.Sounds.FileLocation." + toneName);
+            if (dtmfTone == null)
+            {
+                log.Error("Resource key not found while looking for wav file for dtmf " + toneName);
+                return;
+            }
+
+            try
+            {
+                string applicationDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                System.Media.SoundPlayer player = new System.Media.SoundPlayer(Path.Combine(applicationDirectory, dtmfTone.ToString()));
+                player.Play();
+            }
+            catch (ArgumentException ex)
+            {
+                log.Debug("Could not join the exe and sound file location [" + dtmfTone + "]", ex);
+            }
+            catch (PathTooLongException ex)
+            {
+                log.Debug("The sound file path is too long [" + dtmfTone + "]", ex);
+            }
+            catch (FileNotFoundException ex)
+            {
+                log.Debug("Could not find DTMF sound file [" + dtmfTone + "]", ex);
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Key == Key.Return && this.Conversation == null && !string.IsNullOrEmpty(this.DialedNumber))
+            {
+                this.PlaceCall();
+            }
+        }
+
+        private static void OnConversationChanged(DependencyObject obj, DependencyPropertyChangedEventArgs eventArgs)
+        {
+            // Calls are placed only from the dial pad of no conversation.
+            DialpadControl control = (DialpadControl)obj;
+            control.CallButton.Visibility = eventArgs.NewValue == null ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        private void OnDialerButtonClick(object sender, RoutedEventArgs e)
+        {
+            DialerButton button = e.OriginalSource as DialerButton;
+            if (button == null)
+            {
+                return;
+            }
+
+            if (button.ButtonNumber.Equals("B"))
+            {
+                string text = this.TextBoxDialedNumber.Text;
+                if (text.Length > 0)
+                {
+                    this.TextBoxDialedNumber.Text = text.Remove(text.Length - 1, 1);
+                }
+            }
+            else if (button.ButtonNumber.Equals("Call"))
+            {
+                this.PlaceCall();
+            }
+            else
+            {
+                this.PressKey(button.ButtonNumber);
+            }
+        }
+
+        private void PressKey(string key)
+        {
+            try
+            {
+                PlayDtmfWavFile(DialNumberFormatter.ConvertCharToDtmfCharacter(key[0]));
+            }
+            catch (ArgumentException ex)
+            {
+                log.Debug("Not a dtmf key [" + key + "]", ex);
+            }
+
+            this.TextBoxDialedNumber.AppendText(key);
+        }
+
+        private void PlaceCall()
+        {
+            string number = DialNumberFormatter.FormatToValidString(this.DialedNumber);
+            if (string.IsNullOrEmpty(number))
+            {
+                return;
+            }
+
+            try
+            {
+                ConversationHelper.MakeCall(new PhoneNumber(PhoneType.UNKNOWN, number));
+            }
+            catch (MakeCallException ex)
+            {
+                log.Error("Unable to call " + number, ex);
+            }
+        }
+    }
+}
