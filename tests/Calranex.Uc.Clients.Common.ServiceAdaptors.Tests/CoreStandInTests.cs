@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using System.Threading;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Hosts;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService;
@@ -50,6 +51,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         [OneTimeSetUp]
         public void RegisterWithTheCore()
         {
+            // Under Mono each listening WCF channel keeps a thread-pool thread waiting, and the client
+            // listens on 13 callback hosts: with the default minimum (one thread per core) its
+            // requests and callbacks queue behind them for many seconds.
+            ThreadPool.SetMinThreads(64, 64);
             SetMachineSettings();
             RegisterSchemeHandler(Path.Combine(TestContext.CurrentContext.TestDirectory, "CoreStandIn.exe"));
 
@@ -170,8 +175,18 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             host.UnregisterClient();
 
             Assert.IsFalse(host.IsRegistered);
-            Assert.IsFalse(client.heartbeat(clientId));
+            bool knownToTheCore;
+            try
+            {
+                knownToTheCore = client.heartbeat(clientId);
+            }
+            catch (EndpointNotFoundException)
+            {
+                // The core stops once its last client has gone.
+                knownToTheCore = false;
+            }
             client.Abort();
+            Assert.IsFalse(knownToTheCore);
         }
 
         private static T WaitFor<T>(BlockingCollection<T> events, Func<T, bool> match)

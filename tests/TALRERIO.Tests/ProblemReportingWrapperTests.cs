@@ -18,6 +18,8 @@ namespace TALRERIO.Tests
     public class ProblemReportingWrapperTests
     {
         private const string PrtKey = @"SOFTWARE\Calranex Systems, Inc.\Unified Communications\CUCSF";
+        private const string PrtValue = "PathtoPRTexe";
+        private object previousValue;
         private string directory;
         private string argumentsFile;
 
@@ -31,16 +33,29 @@ namespace TALRERIO.Tests
             File.WriteAllText(tool, "#!/bin/sh\nfor a in \"$@\"; do echo \"$a\"; done > \"" + argumentsFile + ".tmp\"\nmv \"" + argumentsFile + ".tmp\" \"" + argumentsFile + "\"\n");
             Process.Start("chmod", "+x \"" + tool + "\"").WaitForExit();
 
+            // Only this value is set and later put back: the key may hold other settings of this machine.
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(PrtKey))
             {
-                key.SetValue("PathtoPRTexe", tool);
+                previousValue = key.GetValue(PrtValue);
+                key.SetValue(PrtValue, tool);
             }
         }
 
         [TearDown]
         public void Unregister()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(PrtKey, false);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(PrtKey))
+            {
+                if (previousValue != null)
+                {
+                    key.SetValue(PrtValue, previousValue);
+                }
+                else
+                {
+                    key.DeleteValue(PrtValue, false);
+                }
+            }
+
             Directory.Delete(directory, true);
         }
 
@@ -69,7 +84,10 @@ namespace TALRERIO.Tests
         [Test]
         public void NoRegisteredToolStartsNothing()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(PrtKey, false);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(PrtKey))
+            {
+                key.DeleteValue(PrtValue, false);
+            }
 
             Assert.DoesNotThrow(() => new ProblemReportingWrapper().GenerateReport());
             Thread.Sleep(500);

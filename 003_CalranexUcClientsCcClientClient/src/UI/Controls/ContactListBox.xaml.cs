@@ -15,6 +15,7 @@ using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data;
 using ConversationHelper = Calranex.Uc.Clients.CcClient.Client.Util.ConversationHelper;
+using MouseUtils = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.NativeUtils.MouseUtils;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 {
@@ -289,7 +290,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                 return;
             }
 
-            Point mousePosition = MouseUtilities.GetPosition(this.contactListBorder);
+            Point mousePosition = this.contactListBorder.PointFromScreen(MouseUtils.GetPosition());
 
             // The scroll zones are the top and bottom 40 pixels of the border, for example Y below
             // 40 or above ActualHeight minus 40.

@@ -11,6 +11,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
     using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
     using log4net;
     using Windows;
+    using MouseUtils = Calranex.Uc.Clients.Common.WpfUtilities.Utilities.NativeUtils.MouseUtils;
 
     /// <summary>
     /// Class that defines the tab's header
@@ -282,7 +283,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         /// <returns>Position instance</returns>
         private static Point GetCursorPoint(System.Windows.Media.Visual target)
         {
-            return MouseUtilities.GetPosition(target);
+            return target.PointFromScreen(MouseUtils.GetPosition());
         }
 
         /// <summary>
