@@ -15,6 +15,12 @@ namespace Calranex.Uc.CoreStandIn
             return (T)Convert(source, typeof(T));
         }
 
+        /// <summary>A copy of the object's members, for a callback sent later while it changes.</summary>
+        internal static T Clone<T>(T source) where T : class, new()
+        {
+            return source == null ? null : (T)Members(source, typeof(T));
+        }
+
         private static object Convert(object source, Type target)
         {
             if (source == null)
@@ -40,6 +46,12 @@ namespace Calranex.Uc.CoreStandIn
                 }
                 return to;
             }
+            return Members(source, target);
+        }
+
+        private static object Members(object source, Type target)
+        {
+            Type type = source.GetType();
             object result = Activator.CreateInstance(target);
             foreach (PropertyInfo property in target.GetProperties())
             {

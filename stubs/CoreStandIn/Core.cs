@@ -37,6 +37,14 @@ namespace Calranex.Uc.CoreStandIn
             Host(baseAddress, "ConfigService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigService), new ConfigServiceStandIn());
             Host(baseAddress, "PresenceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceService), new PresenceServiceStandIn());
             Host(baseAddress, "ContactService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.ContactService), new ContactServiceStandIn());
+            Host(baseAddress, "AudioService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService.AudioService), new AudioServiceStandIn());
+            Host(baseAddress, "DeviceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService.DeviceService), new DeviceServiceStandIn());
+            Host(baseAddress, "WebConfService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService.WebConfService), new WebConfServiceStandIn());
+            PhoneServiceStandIn phone = new PhoneServiceStandIn();
+            CommunicationHistoryServiceStandIn history = new CommunicationHistoryServiceStandIn();
+            Host(baseAddress, "PhoneService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PhoneService.PhoneService), phone);
+            Host(baseAddress, "CommunicationHistoryService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.CommunicationHistoryService), history);
+            Host(baseAddress, "ConversationService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.ConversationService), new ConversationServiceStandIn(phone, history));
             Host(baseAddress, "InstantMessageService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageService), new InstantMessageServiceStandIn());
         }
 

@@ -30,7 +30,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
     /// xdg .desktop entry) and sets the registry values the client reads, where they are not set.
     /// </summary>
     [TestFixture]
-    public class CoreStandInTests
+    public partial class CoreStandInTests
     {
         private const string RegistryPath = @"Software\Calranex Systems, Inc.\Unified Communications\MELLATRA\";
         private const string DesktopEntry = "calranex-cucsf-standin.desktop";
@@ -180,9 +180,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             {
                 knownToTheCore = client.heartbeat(clientId);
             }
-            catch (EndpointNotFoundException)
+            catch (Exception e) when (e is CommunicationException || e is WebException)
             {
-                // The core stops once its last client has gone.
+                // The core stops once its last client has gone: refused, or cut off while closing.
                 knownToTheCore = false;
             }
             client.Abort();

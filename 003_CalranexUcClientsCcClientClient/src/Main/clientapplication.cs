@@ -49,10 +49,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.Main
                 string ArgsKey = null;
                 string ArgsValue = null;
 
-                // Joining then splitting on '-' breaks up every dash, including dashes inside
-                // values. "-URI x-y" becomes the actions "URI x" and "y", so the value arrives cut
-                // short.
-                string[] Actions = allArgs.Split(new char[] { '-' }, System.StringSplitOptions.RemoveEmptyEntries);
+                // An action starts at a '-' that begins an argument, so dashes inside values stay:
+                // "-URI im:a@my-company.com" is the action "URI im:a@my-company.com".
+                string[] Actions = (" " + allArgs).Split(new string[] { " -" }, System.StringSplitOptions.RemoveEmptyEntries);
                 foreach (string arg in Actions)
                 {
                     // Check for an argument value priorly separated by ' ' character

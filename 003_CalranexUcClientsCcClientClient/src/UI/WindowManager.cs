@@ -2596,7 +2596,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             // SourceInitialized, as in ShowWindowAdjacent.
             if (window.SizeToContent == SizeToContent.Manual)
             {
-                return PresenterBase.PlaceBesideWithCentre45PercentDown(window, adjacentToWindow).ShowDialogTopmost();
+                return ((CustomWindow)PresenterBase.PlaceBesideWithCentre45PercentDown(window, adjacentToWindow)).ShowDialogTopmost();
             }
             else
             {

@@ -114,7 +114,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
                 // Footer text
                 string infoText = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.DontAddOneself.Info");
 
-                PresenterBase.ShowDefaultMessageWindow(windowTitle, alertText, infoText, null);
+                PresenterBase.ShowDefaultMessageWindow(windowTitle, alertText, infoText, null, false);
             }
             else
             {

@@ -388,17 +388,17 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         {
             // Each call adds another handler, so calling this twice without
             // StopListeningForNewMessages notifies twice per group.
-            Conversation.ConversationMessages.CollectionChanged += new NotifyCollectionChangedEventHandler(HandleNewMessageGroup);
+            ((INotifyCollectionChanged)Conversation.ConversationMessages).CollectionChanged += new NotifyCollectionChangedEventHandler(HandleNewMessageGroup);
         }
 
         public virtual void StopListeningForNewMessages()
         {
             // Removing a newly created delegate still works because delegates to the same method
             // on the same target compare equal.
-            Conversation.ConversationMessages.CollectionChanged -= new NotifyCollectionChangedEventHandler(HandleNewMessageGroup);
+            ((INotifyCollectionChanged)Conversation.ConversationMessages).CollectionChanged -= new NotifyCollectionChangedEventHandler(HandleNewMessageGroup);
             if (this.currentMessageGroup != null)
             {
-                this.currentMessageGroup.InstantMessages.CollectionChanged -= new NotifyCollectionChangedEventHandler(HandleNewInstantMessageReceived);
+                ((INotifyCollectionChanged)this.currentMessageGroup.InstantMessages).CollectionChanged -= new NotifyCollectionChangedEventHandler(HandleNewInstantMessageReceived);
             }
             ServicesClient.Instance.ContactManager.ContactListChanged -= new EventHandler<EventArgs>(OnContactListChanged);
         }
@@ -426,7 +426,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             {
                 // Unhooking first stops a previous group from still raising notifications once it
                 // is no longer current.
-                this.currentMessageGroup.InstantMessages.CollectionChanged -= new NotifyCollectionChangedEventHandler(HandleNewInstantMessageReceived);
+                ((INotifyCollectionChanged)this.currentMessageGroup.InstantMessages).CollectionChanged -= new NotifyCollectionChangedEventHandler(HandleNewInstantMessageReceived);
             }
 
             //now, hook-up the new one
@@ -437,7 +437,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             HandleNewInstantMessageReceived();
 
             // Hooked after the initial handling so the first message is not processed twice.
-            this.currentMessageGroup.InstantMessages.CollectionChanged += new NotifyCollectionChangedEventHandler(HandleNewInstantMessageReceived);
+            ((INotifyCollectionChanged)this.currentMessageGroup.InstantMessages).CollectionChanged += new NotifyCollectionChangedEventHandler(HandleNewInstantMessageReceived);
         }
 
         /// <summary>

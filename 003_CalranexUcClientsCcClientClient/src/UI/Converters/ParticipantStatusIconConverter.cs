@@ -6,6 +6,7 @@ using Calranex.Uc.Clients.CcClient.Client.Services;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
 using Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters;
+using Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters

@@ -1072,7 +1072,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                     (string)System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.Options.Error.Title"),
                     (string)System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.CcClient.Client.UI.Controls.PhoneCallsOptionsControl.DVO.SettingsNotSaved"),
                     (string)System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.CcClient.Client.UI.Controls.PhoneCallsOptionsControl.DVO.NoCallbackNumber"),
-                    null);
+                    null,
+                    false);
 
                     this.DVOMode = false;
                 }
@@ -1086,7 +1087,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                     (string)System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.Options.Error.Title"),
                     (string)System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.CcClient.Client.UI.Controls.PhoneCallsOptionsControl.DVO.SettingsNotSaved"),
                     (string)System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.CcClient.Client.UI.Controls.PhoneCallsOptionsControl.DVO.InvalidCallbackNumber"),
-                    null);
+                    null,
+                    false);
 
                     // A failed check leaves DVO mode off, so the saved state never pairs DVO mode
                     // on with a rejected number.

@@ -79,7 +79,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                         ServiceLocator.Instance.Localization.GetString(
                                     "Calranex.Uc.Clients.CcClient.Client.UI.Windows.TransferCallWindow.NoPhoneNumberMessage2").ToString(),
                         ServiceLocator.Instance.Localization.GetString(
-                                    "Calranex.Uc.Clients.CcClient.Client.UI.Windows.TransferCallWindow.NoPhoneNumberMessage3").ToString());
+                                    "Calranex.Uc.Clients.CcClient.Client.UI.Windows.TransferCallWindow.NoPhoneNumberMessage3").ToString(),
+                        false);
                     return;
                 }
                 else
@@ -106,7 +107,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                 ServiceLocator.Instance.Localization.GetString(
                              "Calranex.Uc.Clients.CcClient.Client.UI.Windows.SelectContactWindow.InvalidPhoneNumberMessage2"),
                 ServiceLocator.Instance.Localization.GetString(
-                             "Calranex.Uc.Clients.CcClient.Client.UI.Windows.SelectContactWindow.InvalidPhoneNumberMessage3"));
+                             "Calranex.Uc.Clients.CcClient.Client.UI.Windows.SelectContactWindow.InvalidPhoneNumberMessage3"),
+                false);
         }
 
         /// <summary>

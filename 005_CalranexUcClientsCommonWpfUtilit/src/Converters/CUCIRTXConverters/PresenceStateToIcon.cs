@@ -17,7 +17,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
         /// </summary>
         private const string awayIcon = "presence_busy.png";
         private const string offlineIcon = "presence_offline.png";
-        private const string uriPrefix = "pack://application:,,,/CUPC;component/Resources/Images/Icons/";
+        private const string uriPrefix = "pack://application:,,,/TALRERIO;component/Resources/Images/Icons/";
         public static BitmapImage Convert(PresenceState userPresence)
         {
             BitmapImage icon = null;

@@ -30,7 +30,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
         /// This const is read by the static initializers above. That works because consts are
         /// compile-time values, not runtime fields.
         /// </summary>
-        private const string uriPrefix = "pack://application:,,,/CUPC;component/Resources/Images/Icons/";
+        private const string uriPrefix = "pack://application:,,,/TALRERIO;component/Resources/Images/Icons/";
 
         #region Public methods
 

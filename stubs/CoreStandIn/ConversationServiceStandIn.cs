@@ -1,0 +1,213 @@
+namespace Calranex.Uc.CoreStandIn
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.ServiceModel;
+    using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService;
+    using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService;
+
+    /// <summary>
+    /// The conversation service: the conversations started through it and their participants,
+    /// kept in memory. The local participant is the client, under its client name.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    internal class ConversationServiceStandIn : ConversationService
+    {
+        private const string ListenerName = "ConversationCallbackListener";
+        private readonly object sync = new object();
+        private readonly Dictionary<string, Listener.Conversation> conversations = new Dictionary<string, Listener.Conversation>();
+        private readonly Dictionary<string, DateTime> started = new Dictionary<string, DateTime>();
+        private readonly PhoneServiceStandIn phone;
+        private readonly CommunicationHistoryServiceStandIn history;
+
+        /// <summary>The phone service is told of the calls, the history of the conversations that end.</summary>
+        internal ConversationServiceStandIn(PhoneServiceStandIn phone, CommunicationHistoryServiceStandIn history)
+        {
+            this.phone = phone;
+            this.history = history;
+        }
+
+        public void subscribe(string clientId)
+        {
+            Session session = Core.Get(clientId);
+            session.Subscribe("Conversation", delegate
+            {
+                lock (sync)
+                {
+                    Listener.Conversation[] list = conversations.Values.ToArray();
+                    Listener.ConversationServiceCapability[] capabilities = { Listener.ConversationServiceCapability.START_AUDIO_CONVERSATION };
+                    session.Callback<Listener.ConversationCallbackListenerClient>(ListenerName,
+                        (client, sequenceNumber) => client.onConversationSnapshot(sequenceNumber, session.ClientId, list, capabilities));
+                }
+            });
+        }
+
+        public void unsubscribe(string clientId)
+        {
+            Core.Get(clientId).Unsubscribe("Conversation");
+        }
+
+        /// <summary>
+        /// Starts a conversation of the client with the participants given: onConversationStarted,
+        /// then onParticipantAdded for each of them.
+        /// </summary>
+        public startConversationResponse startConversation(startConversationRequest request)
+        {
+            Session session = Core.Get(request.clientId);
+            Listener.Conversation conversation = new Listener.Conversation();
+            conversation.conversationId = Guid.NewGuid().ToString("N");
+            conversation.localParticipant = new Listener.Participant();
+            conversation.localParticipant.participantId = session.ClientName;
+            conversation.localParticipant.conversationId = conversation.conversationId;
+            conversation.localParticipant.mediaData = new Listener.Media[0];
+            conversation.initiatorParticipantId = session.ClientName;
+            conversation.config = Copy.To<Listener.ConversationConfigType>(request.conversationConfig);
+            conversation.capabilities = new[] { Listener.ConversationCapability.END_CONVERSATION, Listener.ConversationCapability.ADD_PARTICIPANTS, Listener.ConversationCapability.REMOVE_PARTICIPANTS };
+            conversation.remoteParticipants = new Listener.Participant[0];
+            lock (sync)
+            {
+                conversations.Add(conversation.conversationId, conversation);
+                started.Add(conversation.conversationId, DateTime.UtcNow);
+            }
+            string conversationId = conversation.conversationId;
+            Send((client, sequenceNumber, id) => client.onConversationStarted(sequenceNumber, id, conversation));
+            phone.ConversationStarted(conversationId, Add(conversationId, request.participants));
+            return new startConversationResponse(conversationId);
+        }
+
+        public void endConversation(string clientId, string conversationId)
+        {
+            Core.Get(clientId);
+            Listener.Conversation conversation;
+            DateTime start;
+            lock (sync)
+            {
+                conversation = Find(conversationId);
+                start = started[conversationId];
+                conversations.Remove(conversationId);
+                started.Remove(conversationId);
+            }
+            phone.ConversationEnded(conversationId);
+            Send((client, sequenceNumber, id) => client.onConversationEnded(sequenceNumber, id, conversationId, Listener.ConversationEndedReason.NORMAL, null));
+            history.ConversationEnded(conversation, start);
+        }
+
+        public addParticipantsResponse addParticipants(addParticipantsRequest request)
+        {
+            Core.Get(request.clientId);
+            lock (sync)
+            {
+                Find(request.conversationId);
+            }
+            phone.ConversationStarted(request.conversationId, Add(request.conversationId, request.participants));
+            return new addParticipantsResponse();
+        }
+
+        public removeParticipantsResponse removeParticipants(removeParticipantsRequest request)
+        {
+            Core.Get(request.clientId);
+            string conversationId = request.conversationId;
+            string[] removed;
+            lock (sync)
+            {
+                Listener.Conversation conversation = Find(conversationId);
+                string[] ids = request.participantIds ?? new string[0];
+                removed = conversation.remoteParticipants.Where(p => ids.Contains(p.participantId)).Select(p => p.participantId).ToArray();
+                conversation.remoteParticipants = conversation.remoteParticipants.Where(p => !ids.Contains(p.participantId)).ToArray();
+            }
+            foreach (string participantId in removed)
+            {
+                Send((client, sequenceNumber, id) => client.onParticipantRemoved(sequenceNumber, id, conversationId, participantId));
+            }
+            return new removeParticipantsResponse();
+        }
+
+        public void updateConversationConfig(string clientId, string conversationId, ConversationConfigType conversationConfig)
+        {
+            Core.Get(clientId);
+            Listener.ConversationConfigType config = Copy.To<Listener.ConversationConfigType>(conversationConfig);
+            lock (sync)
+            {
+                Find(conversationId).config = config;
+            }
+            Send((client, sequenceNumber, id) => client.onConversationConfigUpdated(sequenceNumber, id, conversationId, config));
+        }
+
+        public acceptIncomingConversationResponse acceptIncomingConversation(acceptIncomingConversationRequest request)
+        {
+            throw Reply.NotServed("acceptIncomingConversation");
+        }
+
+        public void rejectIncomingConversation(string clientId, string conversationId, string reason)
+        {
+            throw Reply.NotServed("rejectIncomingConversation");
+        }
+
+        public void addMediaToConversation(string clientId, string conversationId, MediaType mediaType)
+        {
+            throw Reply.NotServed("addMediaToConversation");
+        }
+
+        public void removeMediaFromConversation(string clientId, string conversationId, MediaType mediaType)
+        {
+            throw Reply.NotServed("removeMediaFromConversation");
+        }
+
+        public void merge(string clientId, string firstConversationId, string secondConversationId)
+        {
+            throw Reply.NotServed("merge");
+        }
+
+        public void mute(string clientId, string conversationId, MediaType mediaType)
+        {
+            throw Reply.NotServed("mute");
+        }
+
+        public void unmute(string clientId, string conversationId, MediaType mediaType)
+        {
+            throw Reply.NotServed("unmute");
+        }
+
+        /// <summary>Adds the participants (an id is given to those without) and sends onParticipantAdded.</summary>
+        private Listener.Participant[] Add(string conversationId, Participant[] given)
+        {
+            Listener.Participant[] added = Copy.To<Listener.Participant[]>(given ?? new Participant[0]);
+            lock (sync)
+            {
+                Listener.Conversation conversation = Find(conversationId);
+                foreach (Listener.Participant participant in added)
+                {
+                    participant.participantId = participant.participantId ?? Guid.NewGuid().ToString("N");
+                    participant.conversationId = conversationId;
+                    participant.mediaData = participant.mediaData ?? new Listener.Media[0];
+                }
+                conversation.remoteParticipants = conversation.remoteParticipants.Concat(added).ToArray();
+            }
+            foreach (Listener.Participant participant in added)
+            {
+                Send((client, sequenceNumber, id) => client.onParticipantAdded(sequenceNumber, id, conversationId, participant));
+            }
+            return added;
+        }
+
+        private Listener.Conversation Find(string conversationId)
+        {
+            Listener.Conversation conversation;
+            if (conversationId == null || !conversations.TryGetValue(conversationId, out conversation))
+            {
+                throw new FaultException("No conversation " + conversationId + ".");
+            }
+            return conversation;
+        }
+
+        private static void Send(Action<Listener.ConversationCallbackListenerClient, int, string> call)
+        {
+            foreach (Session session in Core.Subscribed("Conversation"))
+            {
+                string id = session.ClientId;
+                session.Callback<Listener.ConversationCallbackListenerClient>(ListenerName, (client, sequenceNumber) => call(client, sequenceNumber, id));
+            }
+        }
+    }
+}

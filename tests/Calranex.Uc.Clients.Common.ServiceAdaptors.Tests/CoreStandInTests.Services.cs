@@ -1,0 +1,141 @@
+using System.Collections.Concurrent;
+using System.Linq;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
+using NUnit.Framework;
+using ConversationParticipant = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.Participant;
+using ConversationMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.Media;
+using ConversationMediaType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType;
+using ListenerCallState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState;
+using ListenerEndedReason = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.ConversationEndedReason;
+
+namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
+{
+    /// <summary>
+    /// The adaptors ClientHost starts for audio, devices, web conferences and conversations,
+    /// each subscribed and then used for one job against the core stand-in.
+    /// </summary>
+    public partial class CoreStandInTests
+    {
+        [Test, Order(4)]
+        public void AudioVolumeAndMute_ArriveAsAudioUpdates()
+        {
+            BlockingCollection<AudioSnapshotEventArgs> snapshots = new BlockingCollection<AudioSnapshotEventArgs>();
+            BlockingCollection<AudioCurrentOutputVolumeChangedEventArgs> volumes = new BlockingCollection<AudioCurrentOutputVolumeChangedEventArgs>();
+            BlockingCollection<MuteStateChangedEventArgs> mutes = new BlockingCollection<MuteStateChangedEventArgs>();
+            host.AudioAdaptor.OnAudioSnapshot += (s, e) => snapshots.Add(e);
+            host.AudioAdaptor.OnCurrentOutputVolumeChanged += (s, e) => volumes.Add(e);
+            host.AudioAdaptor.OnMuteStateChanged += (s, e) => mutes.Add(e);
+            host.AudioAdaptor.Subscribe();
+            WaitFor(snapshots, e => true);
+
+            host.AudioAdaptor.SetCurrentOutputVolume(37);
+            host.AudioAdaptor.Mute();
+
+            WaitFor(volumes, e => e.VolumeLevel == 37);
+            WaitFor(mutes, e => e.IsMuted);
+            Assert.AreEqual(37, host.AudioAdaptor.GetCurrentOutputVolume());
+        }
+
+        [Test, Order(4)]
+        public void SelectDeviceAndLine_ArrivesAsTheSelectedDevice()
+        {
+            BlockingCollection<DeviceSnapshotEventArgs> snapshots = new BlockingCollection<DeviceSnapshotEventArgs>();
+            BlockingCollection<DeviceSelectedEventArgs> selections = new BlockingCollection<DeviceSelectedEventArgs>();
+            host.DeviceAdaptor.OnDeviceSnapshot += (s, e) => snapshots.Add(e);
+            host.DeviceAdaptor.OnDeviceSelected += (s, e) => selections.Add(e);
+            host.DeviceAdaptor.Subscribe();
+            WaitFor(snapshots, e => true);
+
+            host.DeviceAdaptor.SelectDeviceAndLine("SEP0011AABBCCDD", "line-2");
+
+            WaitFor(selections, e => e.DeviceName == "SEP0011AABBCCDD");
+        }
+
+        [Test, Order(4)]
+        public void CreateWebConference_ArrivesAsTheCreatedConference()
+        {
+            BlockingCollection<WebConfSnapshotEventArgs> snapshots = new BlockingCollection<WebConfSnapshotEventArgs>();
+            BlockingCollection<WebConferenceCreatedEventArgs> created = new BlockingCollection<WebConferenceCreatedEventArgs>();
+            host.WebConfAdaptor.OnWebConfSnapshot += (s, e) => snapshots.Add(e);
+            host.WebConfAdaptor.OnWebConferenceCreated += (s, e) => created.Add(e);
+            host.WebConfAdaptor.Subscribe();
+            WaitFor(snapshots, e => true);
+
+            string handle = host.WebConfAdaptor.CreateWebConference(4, 30, "sesame", "room-42", "Design review").handle;
+
+            WebConferenceCreatedEventArgs conference = WaitFor(created, e => e.Handle == handle);
+            Assert.AreEqual("room-42", conference.MeetingInfo.meetingId);
+            Assert.AreEqual("Design review", conference.MeetingInfo.meetingTitle);
+        }
+
+        [Test, Order(4)]
+        public void StartConversationWithAParticipant_AddsTheParticipantAndEndConversationEndsIt()
+        {
+            BlockingCollection<ConversationSnapshotEventArgs> snapshots = new BlockingCollection<ConversationSnapshotEventArgs>();
+            BlockingCollection<ParticipantAddedEventArgs> joined = new BlockingCollection<ParticipantAddedEventArgs>();
+            BlockingCollection<ConversationEndedEventArgs> ended = new BlockingCollection<ConversationEndedEventArgs>();
+            host.ConversationAdaptor.OnConversationSnapshot += (s, e) => snapshots.Add(e);
+            host.ConversationAdaptor.OnParticipantJoined += (s, e) => joined.Add(e);
+            host.ConversationAdaptor.OnConversationEnded += (s, e) => ended.Add(e);
+            host.ConversationAdaptor.Subscribe();
+            WaitFor(snapshots, e => true);
+
+            string conversationId = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("grace", "+15550100") }, null);
+
+            ParticipantAddedEventArgs added = WaitFor(joined, e => e.ConversationId == conversationId);
+            Assert.AreEqual("grace", added.Participant.contactId);
+            Assert.AreEqual("+15550100", added.Participant.mediaData.Single().address);
+            host.ConversationAdaptor.EndConversation(conversationId);
+            Assert.AreEqual(ListenerEndedReason.NORMAL, WaitFor(ended, e => e.ConversationId == conversationId).Reason);
+        }
+        [Test, Order(4)]
+        public void PhoneCall_IsDialedHeldAndDisconnected()
+        {
+            BlockingCollection<PhoneSnapshotEventArgs> snapshots = new BlockingCollection<PhoneSnapshotEventArgs>();
+            BlockingCollection<PhoneParticipantUpdatedEventArgs> updates = new BlockingCollection<PhoneParticipantUpdatedEventArgs>();
+            host.PhoneAdaptor.OnPhoneSnapshot += (s, e) => snapshots.Add(e);
+            host.PhoneAdaptor.OnPhoneParticipantUpdated += (s, e) => updates.Add(e);
+            host.PhoneAdaptor.Subscribe();
+            WaitFor(snapshots, e => true);
+
+            string conversationId = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("linus", "+15550111") }, null);
+            Assert.AreEqual("+15550111", WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId && e.PhoneParticipant.callState == ListenerCallState.DIALING).PhoneParticipant.participantNumber);
+            host.PhoneAdaptor.Hold(conversationId);
+            WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId && e.PhoneParticipant.callState == ListenerCallState.HELD);
+            host.ConversationAdaptor.EndConversation(conversationId);
+            WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId && e.PhoneParticipant.callState == ListenerCallState.DISCONNECTED);
+        }
+
+        [Test, Order(4)]
+        public void EndedConversation_IsAddedToTheHistoryAndMarkEventsReadModifiesIt()
+        {
+            BlockingCollection<CommunicationHistorySnapShotEventArgs> snapshots = new BlockingCollection<CommunicationHistorySnapShotEventArgs>();
+            BlockingCollection<CommunicationHistoryEventsAddedEventArgs> added = new BlockingCollection<CommunicationHistoryEventsAddedEventArgs>();
+            BlockingCollection<CommunicationHistoryEventsModifiedEventArgs> modified = new BlockingCollection<CommunicationHistoryEventsModifiedEventArgs>();
+            host.CommunicationHistoryAdaptor.OnCommunicationHistorySnapShot += (s, e) => snapshots.Add(e);
+            host.CommunicationHistoryAdaptor.OnEventsAdded += (s, e) => added.Add(e);
+            host.CommunicationHistoryAdaptor.OnEventsModified += (s, e) => modified.Add(e);
+            host.CommunicationHistoryAdaptor.Subscribe();
+            WaitFor(snapshots, e => true);
+            string conversationId = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("margaret", "+15550122") }, null);
+
+            host.ConversationAdaptor.EndConversation(conversationId);
+
+            var historyEvent = WaitFor(added, e => e.HistoryEvents.Any(h => h.remoteParticipants.Any(p => p.contactId == "margaret"))).HistoryEvents.Single();
+            Assert.IsFalse(historyEvent.read);
+            host.CommunicationHistoryAdaptor.MarkEventsRead(new[] { historyEvent.eventId });
+            Assert.IsTrue(WaitFor(modified, e => e.HistoryEvents.Any(h => h.eventId == historyEvent.eventId)).HistoryEvents.Single().read);
+        }
+
+        private static ConversationParticipant VoiceParticipant(string contactId, string number)
+        {
+            ConversationMedia voice = new ConversationMedia();
+            voice.type = ConversationMediaType.VOICE;
+            voice.address = number;
+            ConversationParticipant participant = new ConversationParticipant();
+            participant.contactId = contactId;
+            participant.mediaData = new[] { voice };
+            return participant;
+        }
+    }
+}
