@@ -45,6 +45,8 @@ namespace Calranex.Uc.CoreStandIn
             Host(baseAddress, "PhoneService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PhoneService.PhoneService), phone);
             Host(baseAddress, "CommunicationHistoryService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.CommunicationHistoryService), history);
             Host(baseAddress, "ConversationService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.ConversationService), new ConversationServiceStandIn(phone, history));
+            Host(baseAddress, "VideoService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService.VideoService), new VideoServiceStandIn());
+            Host(baseAddress, "VoiceMailService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService.VoiceMailService), new VoiceMailServiceStandIn());
             Host(baseAddress, "InstantMessageService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageService), new InstantMessageServiceStandIn());
         }
 

@@ -127,6 +127,36 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             Assert.IsTrue(WaitFor(modified, e => e.HistoryEvents.Any(h => h.eventId == historyEvent.eventId)).HistoryEvents.Single().read);
         }
 
+        [Test, Order(4)]
+        public void VideoMuteOnAudioMuteAndPause_ArriveAsVideoUpdates()
+        {
+            BlockingCollection<VideoSnapshotEventArgs> snapshots = new BlockingCollection<VideoSnapshotEventArgs>();
+            BlockingCollection<VideoMuteOnAudioMuteChangedEventArgs> mutes = new BlockingCollection<VideoMuteOnAudioMuteChangedEventArgs>();
+            BlockingCollection<VideoPauseStateChangedEventArgs> pauses = new BlockingCollection<VideoPauseStateChangedEventArgs>();
+            host.VideoAdaptor.OnVideoSnapshot += (s, e) => snapshots.Add(e);
+            host.VideoAdaptor.OnMuteVideoOnAudioMuteChanged += (s, e) => mutes.Add(e);
+            host.VideoAdaptor.OnPauseVideoStateChanged += (s, e) => pauses.Add(e);
+            host.VideoAdaptor.Subscribe();
+            Assert.IsFalse(WaitFor(snapshots, e => true).VideoSettings.muteVideoOnAudioMute);
+
+            host.VideoAdaptor.MuteVideoOnAudioMute(true);
+            host.VideoAdaptor.PauseVideo(true);
+
+            WaitFor(mutes, e => e.MuteOnAudioMute);
+            WaitFor(pauses, e => e.Pause);
+        }
+
+        [Test, Order(4)]
+        public void VoiceMailSubscribe_ReceivesTheMailboxCounts()
+        {
+            BlockingCollection<VoiceMailSnapshotEventArgs> snapshots = new BlockingCollection<VoiceMailSnapshotEventArgs>();
+            host.VoiceMailAdaptor.OnVoiceMailSnapshot += (s, e) => snapshots.Add(e);
+
+            host.VoiceMailAdaptor.Subscribe();
+
+            Assert.AreEqual(0, WaitFor(snapshots, e => true).MessageCounts.voiceMailTotal);
+        }
+
         private static ConversationParticipant VoiceParticipant(string contactId, string number)
         {
             ConversationMedia voice = new ConversationMedia();

@@ -32,7 +32,7 @@ namespace TALRERIO.Tests
         }
 
         [Test]
-        public void EmoticonsInAMessageAreFoundLongestFirst()
+        public void EmoticonsInAMessageAreFoundInOrder()
         {
             const string message = "hi :-) ok:)";
 
@@ -43,7 +43,7 @@ namespace TALRERIO.Tests
             Assert.AreEqual(new[] { 3, 2 }, emoticons.Select(e => e.Length).ToArray());
             Assert.AreSame(emoticons[0].Emoticon, emoticons[1].Emoticon);
             Assert.AreEqual(":)", emoticons[0].Emoticon.DefaultKey);
-            Assert.IsEmpty(EmoticonHelper.GetEmoticons("10:30 - no smile"));
+            Assert.IsEmpty(EmoticonHelper.GetEmoticons("10:30 - no smile :"));
         }
 
         [TestCase("example.com", true)]

@@ -12,6 +12,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Events
         public EditContactRequestedEventArgs(RoutedEvent routedEvent, object sender, Contact requestedContact, EditContactAction action)
             : base(routedEvent, sender)
         {
+            RequestedContact = requestedContact;
+            Action = action;
         }
 
         /// <summary>
@@ -19,6 +21,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Events
         /// </summary>
         public EditContactRequestedEventArgs(EditContactRequestedEventArgs args)
         {
+            RequestedContact = args.RequestedContact;
+            Action = args.Action;
         }
+
+        public Contact RequestedContact { get; private set; }
+
+        public EditContactAction Action { get; private set; }
     }
 }

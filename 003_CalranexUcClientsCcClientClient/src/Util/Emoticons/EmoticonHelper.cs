@@ -22,8 +22,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util.Emoticons
         };
 
         /// <summary>
-        /// Gets the emoticons in the text, in the order they appear. Where keys overlap, the
-        /// longest one at the earliest position wins, e.g. ":-)" is one smile, not ":" and "-)".
+        /// Gets the emoticons in the text, in the order they appear; matches do not overlap.
         /// </summary>
         /// <param name="text">text of a message</param>
         /// <returns>a read-only list of the matches; empty if there are none</returns>
@@ -33,7 +32,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util.Emoticons
             int index = 0;
             while (!string.IsNullOrEmpty(text) && index < text.Length)
             {
-                EmoticonMatch match = GetLongestMatchAt(text, index);
+                EmoticonMatch match = GetMatchAt(text, index);
                 if (match != null)
                 {
                     matches.Add(match);
@@ -48,22 +47,20 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util.Emoticons
             return new ReadOnlyCollection<EmoticonMatch>(matches);
         }
 
-        private static EmoticonMatch GetLongestMatchAt(string text, int index)
+        private static EmoticonMatch GetMatchAt(string text, int index)
         {
-            EmoticonMatch longest = null;
             foreach (Emoticon emoticon in emoticons)
             {
                 foreach (string key in emoticon.Keys)
                 {
-                    if ((longest == null || key.Length > longest.Length)
-                        && string.CompareOrdinal(text, index, key, 0, key.Length) == 0)
+                    if (string.CompareOrdinal(text, index, key, 0, key.Length) == 0)
                     {
-                        longest = new EmoticonMatch(emoticon, key, index);
+                        return new EmoticonMatch(emoticon, key, index);
                     }
                 }
             }
 
-            return longest;
+            return null;
         }
     }
 }
