@@ -63,7 +63,7 @@ namespace Calranex.Uc.CoreStandIn
         {
             foreach (ServiceHost host in hosts)
             {
-                host.Abort();
+                host.Close();
             }
             hosts.Clear();
         }
@@ -261,10 +261,10 @@ namespace Calranex.Uc.CoreStandIn
             lock (sequenceLock)
             {
                 nextSequenceNumber = 0;
-                foreach (Action sendSnapshot in snapshots)
-                {
-                    sendSnapshot();
-                }
+            }
+            foreach (Action sendSnapshot in snapshots)
+            {
+                sendSnapshot();
             }
         }
 
