@@ -56,6 +56,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         public void StopListener()
         {
             WebConfCallbackService.Instance.StopCallbackService();
+            ContextManager.Instance.ClientId = null;
             if (portValueWritten)
             {
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(RegistryPath, true))

@@ -15,11 +15,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
     public partial class AudioVideoToggleControl : UserControl
     {
         /// <summary>
-        /// The metadata default is null although the type is bool, so these properties are set
-        /// explicitly before being read, as the constructor does for UseVideo.
+        /// The metadata default is false; the constructor sets UseVideo explicitly.
         /// </summary>
-        public static readonly DependencyProperty ShowDarkImageProperty = DependencyProperty.Register("ShowDarkImage", typeof(bool), typeof(AudioVideoToggleControl), new UIPropertyMetadata(null));
-        public static readonly DependencyProperty UseVideoProperty = DependencyProperty.Register("UseVideo", typeof(bool), typeof(AudioVideoToggleControl), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty ShowDarkImageProperty = DependencyProperty.Register("ShowDarkImage", typeof(bool), typeof(AudioVideoToggleControl), new UIPropertyMetadata(false));
+        public static readonly DependencyProperty UseVideoProperty = DependencyProperty.Register("UseVideo", typeof(bool), typeof(AudioVideoToggleControl), new UIPropertyMetadata(false));
 
         /// <summary>
         /// Logger

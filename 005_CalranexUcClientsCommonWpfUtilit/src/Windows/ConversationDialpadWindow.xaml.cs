@@ -57,7 +57,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             "IsThisWindowOpen",
             typeof(Boolean),
             typeof(ConversationDialpadWindow),
-            new UIPropertyMetadata(null));
+            new UIPropertyMetadata(false));
 
         /// <summary>
         /// Conversation object that is tracked by the dialpad window
@@ -105,8 +105,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         /// </summary>
         public ConversationDialpadWindow()
         {
-            // A UIPropertyMetadata default of null is invalid for a bool, so the value is set
-            // explicitly before the getter is ever used.
             IsThisWindowOpen = false;
 
             // With advanced graphics the window starts fully transparent, and OnLoaded fades it to

@@ -29,7 +29,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             "IsThisWindowOpen",
             typeof(Boolean),
             typeof(DialpadWindow),
-            new UIPropertyMetadata(null));
+            new UIPropertyMetadata(false));
 
         /// <summary>
         /// Gets the singleton instance of the DialpadWindow.

@@ -1109,8 +1109,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // callback URL is appended as is, so it must not contain characters that a URI
                 // reserves. Only Win32Exception, ObjectDisposedException and FileNotFoundException
                 // are wrapped in BELVIFENProtocolHandlerException; any other exception reaches the
-                // caller unchanged.
-                Process.Start("calranex.cucsf:client.startup.callback=" + callbackUrl);
+                // caller unchanged. Mono's shell execute opens no URI scheme, so on Unix the
+                // desktop's scheme opener, xdg-open, is asked for the registered handler.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "calranex.cucsf:client.startup.callback=" + callbackUrl);
+                else
+                    Process.Start("calranex.cucsf:client.startup.callback=" + callbackUrl);
             }
             catch (System.ComponentModel.Win32Exception ex)
             {   

@@ -67,7 +67,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         private static readonly DependencyPropertyKey StatePropertyKey =
             DependencyProperty.RegisterReadOnly("State", typeof(CallForwardState), typeof(CallForward),
-                new UIPropertyMetadata(null));
+                new UIPropertyMetadata(CallForwardState.ForwardToContact));
 
         /// <summary>
         /// State Dependency Property

@@ -36,22 +36,22 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public static readonly DependencyProperty SubjectProperty = SubjectPropertyKey.DependencyProperty;
 
         private static readonly DependencyPropertyKey TimePropertyKey = DependencyProperty.RegisterReadOnly(
-            "Time", typeof(DateTime), typeof(CommunicationEvent), new UIPropertyMetadata(null));
+            "Time", typeof(DateTime), typeof(CommunicationEvent), new UIPropertyMetadata(default(DateTime)));
 
         public static readonly DependencyProperty TimeProperty = TimePropertyKey.DependencyProperty;
 
         private static readonly DependencyPropertyKey DurationPropertyKey = DependencyProperty.RegisterReadOnly(
-            "Duration", typeof(TimeSpan), typeof(CommunicationEvent), new UIPropertyMetadata(null));
+            "Duration", typeof(TimeSpan), typeof(CommunicationEvent), new UIPropertyMetadata(TimeSpan.Zero));
 
         public static readonly DependencyProperty DurationProperty = DurationPropertyKey.DependencyProperty;
 
         private static readonly DependencyPropertyKey EventTimeGroupPropertyKey = DependencyProperty.RegisterReadOnly(
-            "EventTimeGroup", typeof(CommunicationEventTimeGroup), typeof(CommunicationEvent), new UIPropertyMetadata(null));
+            "EventTimeGroup", typeof(CommunicationEventTimeGroup), typeof(CommunicationEvent), new UIPropertyMetadata(CommunicationEventTimeGroup.LastYear));
 
         public static readonly DependencyProperty EventTimeGroupProperty = EventTimeGroupPropertyKey.DependencyProperty;
 
         private static readonly DependencyPropertyKey EventActivityPropertyKey = DependencyProperty.RegisterReadOnly(
-            "EventActivity", typeof(CommunicationEventActivity), typeof(CommunicationEvent), new UIPropertyMetadata(null));
+            "EventActivity", typeof(CommunicationEventActivity), typeof(CommunicationEvent), new UIPropertyMetadata(CommunicationEventActivity.Missed));
 
         public static readonly DependencyProperty EventActivityProperty = EventActivityPropertyKey.DependencyProperty;
 

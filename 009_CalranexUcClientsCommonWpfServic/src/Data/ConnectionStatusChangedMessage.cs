@@ -70,7 +70,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         // The new connection status
         private static readonly DependencyPropertyKey NewConnectionStatusPropertyKey =
             DependencyProperty.RegisterReadOnly("NewConnectionStatus", typeof(ConnectionStatus), typeof(ConnectionStatusChangedMessage),
-                new UIPropertyMetadata(null));
+                new UIPropertyMetadata(ConnectionStatus.Reconnecting));
 
         /// <summary>
         /// Registration of ConnectionStatusChangedMessage.NewConnectionStatus

@@ -2334,7 +2334,7 @@ public class Contact : Freezable
                "Source",
                typeof(ContactSource),
                typeof(Contact),
-               new UIPropertyMetadata(null));
+               new UIPropertyMetadata(ContactSource.Directory));
 
    private readonly static log4net.ILog log
       = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);

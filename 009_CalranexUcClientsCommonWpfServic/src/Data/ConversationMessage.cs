@@ -36,7 +36,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         private static readonly DependencyPropertyKey TimeStampPropertyKey =
             DependencyProperty.RegisterReadOnly("TimeStamp", typeof(DateTime), typeof(ConversationMessage),
-                new UIPropertyMetadata(null));
+                new UIPropertyMetadata(default(DateTime)));
 
         /// <summary>
         /// Time stamp Dependency Property

@@ -26,7 +26,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         private static readonly DependencyPropertyKey StatePropertyKey =
             DependencyProperty.RegisterReadOnly("State", typeof(DeviceState), typeof(Device),
-            new UIPropertyMetadata(null));
+            new UIPropertyMetadata(DeviceState.OnHook));
         /// <summary>
         /// State of the device
         /// </summary>

@@ -40,7 +40,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         private static readonly DependencyPropertyKey InitiatorPropertyKey =
             DependencyProperty.RegisterReadOnly("Initiator", typeof(DoNotDisturbInitiator),
-            typeof(DoNotDisturb), new UIPropertyMetadata(null));
+            typeof(DoNotDisturb), new UIPropertyMetadata(DoNotDisturbInitiator.LocallyInitiated));
 
         public static readonly DependencyProperty InitiatorProperty = InitiatorPropertyKey.DependencyProperty;
 

@@ -89,7 +89,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         private static readonly DependencyPropertyKey TimePropertyKey =
             DependencyProperty.RegisterReadOnly("Time", typeof(DateTime), typeof(Error),
-                                                new UIPropertyMetadata(null));
+                                                new UIPropertyMetadata(default(DateTime)));
 
         public static readonly DependencyProperty TimeProperty = TimePropertyKey.DependencyProperty;
 

@@ -20,7 +20,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             "TimeStamp",
             typeof(DateTime),
             typeof(HistoricalGroupedInstantMessage),
-            new UIPropertyMetadata(null));
+            new UIPropertyMetadata(default(DateTime)));
 
         /// <summary>
         /// Dependency property for TimeStamp.

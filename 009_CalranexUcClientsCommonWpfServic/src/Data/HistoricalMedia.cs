@@ -19,7 +19,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         private static readonly DependencyPropertyKey TypePropertyKey =
             DependencyProperty.RegisterReadOnly("Type", typeof(MediaType), typeof(HistoricalMedia),
-                new UIPropertyMetadata(null));
+                new UIPropertyMetadata(MediaType.IM));
 
         public static readonly DependencyProperty TypeProperty = TypePropertyKey.DependencyProperty;
 

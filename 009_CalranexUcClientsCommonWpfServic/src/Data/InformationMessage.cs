@@ -22,7 +22,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         private static readonly DependencyPropertyKey InformationTypePropertyKey =
             DependencyProperty.RegisterReadOnly("InformationType", typeof(InformationMessageType), typeof(InformationMessage),
-                new UIPropertyMetadata(null));
+                new UIPropertyMetadata(InformationMessageType.OfflineWarning));
 
         /// <summary>
         /// Type of information.

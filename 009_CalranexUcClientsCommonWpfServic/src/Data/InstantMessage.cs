@@ -206,7 +206,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// TimeStamp Property Definition
         /// </summary>
-        public static readonly DependencyProperty TimeStampProperty = DependencyProperty.Register("TimeStamp", typeof(DateTime), typeof(InstantMessage), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty TimeStampProperty = DependencyProperty.Register("TimeStamp", typeof(DateTime), typeof(InstantMessage), new UIPropertyMetadata(default(DateTime)));
 
         /// <summary>
         /// PlainTextContent Property Definition

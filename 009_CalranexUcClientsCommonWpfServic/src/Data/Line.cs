@@ -34,7 +34,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         public static readonly DependencyProperty LineLabelProperty = LineLabelPropertyKey.DependencyProperty;
 
-        internal static readonly DependencyPropertyKey ButtonIndexPropertyKey = DependencyProperty.RegisterReadOnly("ButtonIndex", typeof(int), typeof(Line), new UIPropertyMetadata(null));
+        internal static readonly DependencyPropertyKey ButtonIndexPropertyKey = DependencyProperty.RegisterReadOnly("ButtonIndex", typeof(int), typeof(Line), new UIPropertyMetadata(0));
 
         /// <summary>
         /// The ButtonIndex DependencyProperty.

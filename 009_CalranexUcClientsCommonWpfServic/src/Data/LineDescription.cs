@@ -36,13 +36,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public static readonly DependencyProperty LineLabelProperty = LineLabelPropertyKey.DependencyProperty;
 
         /// <summary>
-        /// The default metadata value is null for an int property. WPF only validates it on first
-        /// use of the property, so the first access to this metadata may raise an error instead of
-        /// returning 0.
+        /// The default metadata value is 0.
         /// </summary>
         internal static readonly DependencyPropertyKey ButtonIndexPropertyKey =
             DependencyProperty.RegisterReadOnly("ButtonIndex", typeof(int), typeof(LineDescription),
-            new UIPropertyMetadata(null));
+            new UIPropertyMetadata(0));
         /// <summary>
         /// Button index of the line on the device
         /// </summary>

@@ -90,8 +90,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         public Media()
         {
-            // State is set explicitly because the registered default metadata value is not a
-            // MediaState.
+            // State is set explicitly so it starts as Unknown, not the metadata default.
             State = MediaState.Unknown;
         }
 
@@ -431,7 +430,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// set them, which is why the keys are private or internal.
         /// </summary>
         static readonly DependencyPropertyKey TypePropertyKey =
-            DependencyProperty.RegisterReadOnly("Type", typeof(MediaType), typeof(Media), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterReadOnly("Type", typeof(MediaType), typeof(Media), new UIPropertyMetadata(MediaType.IM));
 
         static readonly DependencyPropertyKey AddressPropertyKey =
             DependencyProperty.RegisterReadOnly("Address", typeof(string), typeof(Media), new UIPropertyMetadata(null));
@@ -441,7 +440,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// metadata default.
         /// </summary>
         static readonly DependencyPropertyKey StatePropertyKey =
-            DependencyProperty.RegisterReadOnly("State", typeof(MediaState), typeof(Media), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterReadOnly("State", typeof(MediaState), typeof(Media), new UIPropertyMetadata(MediaState.Active));
 
         /// <summary>
         /// Secure defaults to false until Update supplies a value.

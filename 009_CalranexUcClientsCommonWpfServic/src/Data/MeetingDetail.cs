@@ -53,7 +53,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         internal static readonly DependencyPropertyKey IsRecurringPropertyKey =
             DependencyProperty.RegisterReadOnly("IsRecurring", typeof(bool), typeof(MeetingDetail),
-                new UIPropertyMetadata(null));
+                new UIPropertyMetadata(false));
 
         /// <summary>
         /// Whether this meeting is a recurring meeting

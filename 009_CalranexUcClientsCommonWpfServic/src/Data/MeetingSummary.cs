@@ -133,11 +133,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
 
         /// <summary>
-        /// The default is null, unlike the value-type defaults used elsewhere, while the property
-        /// type is long.
+        /// The default is 0, like the value-type defaults used elsewhere.
         /// </summary>
         internal static readonly DependencyPropertyKey DurationPropertyKey = DependencyProperty.RegisterReadOnly(
-            "Duration", typeof(long), typeof(MeetingSummary), new UIPropertyMetadata(null));
+            "Duration", typeof(long), typeof(MeetingSummary), new UIPropertyMetadata((long)0));
 
         public static readonly DependencyProperty DurationProperty = DurationPropertyKey.DependencyProperty;
 

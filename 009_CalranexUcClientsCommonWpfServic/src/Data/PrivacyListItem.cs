@@ -56,13 +56,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             private set { SetValue(TypePropertyKey, value); }
         }
         /// <summary>
-        /// The default metadata value is null, while the property type is an enum; WPF checks a
-        /// default against the property type, so this registration can fail when the class is first
-        /// used.
+        /// The default metadata value is PrivacyItemType.Contact, the enum's zero value.
         /// </summary>
         private static readonly DependencyPropertyKey TypePropertyKey =
                     DependencyProperty.RegisterReadOnly("Type", typeof(PrivacyItemType), typeof(PrivacyListItem),
-                        new UIPropertyMetadata(null));
+                        new UIPropertyMetadata(PrivacyItemType.Contact));
         public static readonly DependencyProperty TypeProperty = TypePropertyKey.DependencyProperty;
 
         public Contact Contact

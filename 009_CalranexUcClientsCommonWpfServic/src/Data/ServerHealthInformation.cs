@@ -54,7 +54,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// The type
         /// </summary>
-        private static readonly DependencyPropertyKey TypePropertyKey = DependencyProperty.RegisterReadOnly("Type", typeof(ServerType), typeof(ServerHealthInformation), new UIPropertyMetadata(null));
+        private static readonly DependencyPropertyKey TypePropertyKey = DependencyProperty.RegisterReadOnly("Type", typeof(ServerType), typeof(ServerHealthInformation), new UIPropertyMetadata(default(ServerType)));
 
         /// <summary>
         /// The type
@@ -64,7 +64,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// The connection status
         /// </summary>
-        private static readonly DependencyPropertyKey ConnectionStatusPropertyKey = DependencyProperty.RegisterReadOnly("ConnectionStatus", typeof(ServerConnectionStatus), typeof(ServerHealthInformation), new UIPropertyMetadata(null));
+        private static readonly DependencyPropertyKey ConnectionStatusPropertyKey = DependencyProperty.RegisterReadOnly("ConnectionStatus", typeof(ServerConnectionStatus), typeof(ServerHealthInformation), new UIPropertyMetadata(ServerConnectionStatus.Connnected));
 
         /// <summary>
         /// The connection status
@@ -74,7 +74,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// The health status
         /// </summary>
-        private static readonly DependencyPropertyKey HealthStatusPropertyKey = DependencyProperty.RegisterReadOnly("HealthStatus", typeof(ServerHealthStatus), typeof(ServerHealthInformation), new UIPropertyMetadata(null));
+        private static readonly DependencyPropertyKey HealthStatusPropertyKey = DependencyProperty.RegisterReadOnly("HealthStatus", typeof(ServerHealthStatus), typeof(ServerHealthInformation), new UIPropertyMetadata(ServerHealthStatus.Healthy));
 
         /// <summary>
         /// The health status

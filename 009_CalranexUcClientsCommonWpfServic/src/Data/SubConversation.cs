@@ -22,7 +22,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         static readonly log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         readonly static DependencyPropertyKey ConversationIdPropertyKey = DependencyProperty.RegisterReadOnly("ConversationId", typeof(string), typeof(SubConversation), new UIPropertyMetadata(null));
         public readonly static DependencyProperty ConversationIdProperty = ConversationIdPropertyKey.DependencyProperty;
-        readonly static DependencyPropertyKey StatePropertyKey = DependencyProperty.RegisterReadOnly("State", typeof(ConversationState), typeof(SubConversation), new UIPropertyMetadata(null));
+        readonly static DependencyPropertyKey StatePropertyKey = DependencyProperty.RegisterReadOnly("State", typeof(ConversationState), typeof(SubConversation), new UIPropertyMetadata(ConversationState.Started));
         public readonly static DependencyProperty StateProperty = StatePropertyKey.DependencyProperty;
         readonly static DependencyPropertyKey VoiceCallStatePropertyKey = DependencyProperty.RegisterReadOnly("VoiceCallState", typeof(VoiceCallState), typeof(SubConversation), new UIPropertyMetadata(VoiceCallState.Unknown, OnVoiceCallStateChanged));
         public readonly static DependencyProperty VoiceCallStateProperty = VoiceCallStatePropertyKey.DependencyProperty;
@@ -33,9 +33,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public readonly static DependencyProperty OnHoldProperty = DependencyProperty.Register("OnHold", typeof(bool), typeof(SubConversation), new UIPropertyMetadata(false, OnHoldChanged, OnHoldCoerced));
         readonly static DependencyPropertyKey LocalParticipantPropertyKey = DependencyProperty.RegisterReadOnly("LocalParticipant", typeof(SubLocalParticipant), typeof(SubConversation), new UIPropertyMetadata(null));
         public readonly static DependencyProperty LocalParticipantProperty = LocalParticipantPropertyKey.DependencyProperty;
-        readonly static DependencyPropertyKey DurationPropertyKey = DependencyProperty.RegisterReadOnly("Duration", typeof(TimeSpan), typeof(SubConversation), new UIPropertyMetadata(null));
+        readonly static DependencyPropertyKey DurationPropertyKey = DependencyProperty.RegisterReadOnly("Duration", typeof(TimeSpan), typeof(SubConversation), new UIPropertyMetadata(TimeSpan.Zero));
         public readonly static DependencyProperty DurationProperty = DurationPropertyKey.DependencyProperty;
-        readonly static DependencyPropertyKey StartTimePropertyKey = DependencyProperty.RegisterReadOnly("StartTime", typeof(DateTime), typeof(SubConversation), new UIPropertyMetadata(null));
+        readonly static DependencyPropertyKey StartTimePropertyKey = DependencyProperty.RegisterReadOnly("StartTime", typeof(DateTime), typeof(SubConversation), new UIPropertyMetadata(default(DateTime)));
         public readonly static DependencyProperty StartTimeProperty = StartTimePropertyKey.DependencyProperty;
         readonly static DependencyPropertyKey ParkedDirectoryNumberPropertyKey = DependencyProperty.RegisterReadOnly("ParkedDirectoryNumber", typeof(string), typeof(SubConversation), new UIPropertyMetadata(null));
         public readonly static DependencyProperty ParkedDirectoryNumberProperty = ParkedDirectoryNumberPropertyKey.DependencyProperty;

@@ -53,7 +53,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             "TimeStamp",
             typeof(DateTime),
             typeof(SubConversationMessage),
-            new UIPropertyMetadata(null));
+            new UIPropertyMetadata(default(DateTime)));
 
         /// <summary>
         /// Dependency property for TimeStamp.

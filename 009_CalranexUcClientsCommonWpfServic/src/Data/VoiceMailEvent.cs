@@ -246,7 +246,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Key identifying DownloadStatus DependencyPropertyKey to support data binding to the property
         /// </summary>
         private static readonly DependencyPropertyKey StatusPropertyKey =
-            DependencyProperty.RegisterReadOnly("DownloadStatus", typeof(VoiceMailEventState), typeof(VoiceMailEvent), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterReadOnly("DownloadStatus", typeof(VoiceMailEventState), typeof(VoiceMailEvent), new UIPropertyMetadata(VoiceMailEventState.Active));
         /// <summary>
         /// Identifies DownloadStatus DependencyProperty to support data binding to the property
         /// </summary>
@@ -275,7 +275,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Key identifying Importance DependencyPropertyKey to support data binding to the property
         /// </summary>
         private static readonly DependencyPropertyKey ImportancePropertyKey =
-            DependencyProperty.RegisterReadOnly("Importance", typeof(VoiceMailImportance), typeof(VoiceMailEvent), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterReadOnly("Importance", typeof(VoiceMailImportance), typeof(VoiceMailEvent), new UIPropertyMetadata(VoiceMailImportance.High));
         /// <summary>
         /// Identifies Importance DependencyProperty to support data binding to the property
         /// </summary>
@@ -300,7 +300,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Key identifying Sensitivity DependencyPropertyKey to support data binding to the property
         /// </summary>
         private static readonly DependencyPropertyKey SensitivityPropertyKey =
-            DependencyProperty.RegisterReadOnly("Sensitivity", typeof(VoiceMailSensitivity), typeof(VoiceMailEvent), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterReadOnly("Sensitivity", typeof(VoiceMailSensitivity), typeof(VoiceMailEvent), new UIPropertyMetadata(VoiceMailSensitivity.Private));
         /// <summary>
         /// Identifies Sensitivity DependencyProperty to support data binding to the property
         /// </summary>
@@ -315,8 +315,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             get
             {
-                // The unboxing cast to bool needs a stored value. Update in both constructors
-                // always writes one from the service details.
+                // Update in both constructors always writes a value from the service details.
                 return (bool)GetValue(SecureProperty);
             }
             protected set
@@ -328,7 +327,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Key identifying Secure DependencyPropertyKey to support data binding to the property
         /// </summary>
         private static readonly DependencyPropertyKey SecurePropertyKey =
-            DependencyProperty.RegisterReadOnly("Secure", typeof(bool), typeof(VoiceMailEvent), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterReadOnly("Secure", typeof(bool), typeof(VoiceMailEvent), new UIPropertyMetadata(false));
         /// <summary>
         /// Identifies Secure DependencyProperty to support data binding to the property
         /// </summary>
@@ -354,7 +353,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Key identifying Encrypted DependencyPropertyKey to support data binding to the property
         /// </summary>
         private static readonly DependencyPropertyKey EncryptedPropertyKey =
-            DependencyProperty.RegisterReadOnly("Encrypted", typeof(bool), typeof(VoiceMailEvent), new UIPropertyMetadata(null));
+            DependencyProperty.RegisterReadOnly("Encrypted", typeof(bool), typeof(VoiceMailEvent), new UIPropertyMetadata(false));
         /// <summary>
         /// Identifies Encrypted DependencyProperty to support data binding to the property
         /// </summary>

@@ -24,7 +24,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         /// </summary>
         private static readonly DependencyProperty ControlWidthProperty = DependencyProperty.Register("ControlWidth", typeof(double), typeof(AvatarControl));
         private static readonly DependencyProperty ControlHeightProperty = DependencyProperty.Register("ControlHeight", typeof(double), typeof(AvatarControl),
-            new PropertyMetadata(null));
+            new PropertyMetadata(0.0));
 
         /// <summary>
         /// Backs AvatarImageSize despite its name; changing the size starts a new lookup just as

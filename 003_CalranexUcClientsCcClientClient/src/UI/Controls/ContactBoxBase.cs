@@ -46,7 +46,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         /// Indicates whether control is selected in &quot;Add Participants&quot; popup.
         /// </summary>
         public static readonly DependencyProperty IsContactSelectedProperty =
-            DependencyProperty.Register("IsContactSelected", typeof(bool), typeof(ContactBoxBase), new UIPropertyMetadata(null));
+            DependencyProperty.Register("IsContactSelected", typeof(bool), typeof(ContactBoxBase), new UIPropertyMetadata(false));
 
         /// <summary>
         /// Gets or sets the Contact.

@@ -157,12 +157,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         public static readonly DependencyProperty RoomIdentifierNumberProperty = DependencyProperty.Register("RoomIdentifierNumber", typeof(int), typeof(GroupChatInviteControlViewModel));
         public static readonly DependencyProperty PrivacyConfigProperty = DependencyProperty.Register("PrivacyConfig", typeof(GroupChatPrivacyConfig), typeof(GroupChatInviteControlViewModel), new FrameworkPropertyMetadata(null));
         /// <summary>
-        /// These bool properties are registered with a null default; reading one before it is set
-        /// would fail on the unboxing cast.
+        /// These bool properties are registered with a default of false.
         /// </summary>
-        public static readonly DependencyProperty NonBELVIFENConfigProperty = DependencyProperty.Register("NonBELVIFENConfig", typeof(bool), typeof(GroupChatInviteControlViewModel), new FrameworkPropertyMetadata(null));
-        public static readonly DependencyProperty ExternalDomainProperty = DependencyProperty.Register("ExternalDomain", typeof(bool), typeof(GroupChatInviteControlViewModel), new FrameworkPropertyMetadata(null));
-        public static readonly DependencyProperty HistoricalMessageProperty = DependencyProperty.Register("HistoricalMessage", typeof(bool), typeof(GroupChatInviteControlViewModel), new FrameworkPropertyMetadata(null));
+        public static readonly DependencyProperty NonBELVIFENConfigProperty = DependencyProperty.Register("NonBELVIFENConfig", typeof(bool), typeof(GroupChatInviteControlViewModel), new FrameworkPropertyMetadata(false));
+        public static readonly DependencyProperty ExternalDomainProperty = DependencyProperty.Register("ExternalDomain", typeof(bool), typeof(GroupChatInviteControlViewModel), new FrameworkPropertyMetadata(false));
+        public static readonly DependencyProperty HistoricalMessageProperty = DependencyProperty.Register("HistoricalMessage", typeof(bool), typeof(GroupChatInviteControlViewModel), new FrameworkPropertyMetadata(false));
         /// <summary>
         /// Defaults to true so a room is treated as available until the history binding says
         /// otherwise.
