@@ -370,15 +370,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Started,
         Ending,
         Ended,
-        Alerting,
-        Dialing,
         Dormant,
         Establishing,
         Held,
         IDLE,
-        INITIATED,
         Inactive,
-        Initialized,
         Parked
     }
 

@@ -1,19 +1,23 @@
 namespace Calranex.Uc.CoreStandIn
 {
     using System;
+    using System.Collections.Generic;
+    using System.Linq;
     using System.ServiceModel;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VideoService;
 
     /// <summary>
-    /// The video service: the video settings, kept in memory. The stand-in has no camera, so its
-    /// device list is empty and it renders, records and plays no stream.
+    /// The video service: the video settings and the video devices named to it, kept in memory.
+    /// A device first named in a selection is added to the list. The stand-in has no camera, so
+    /// it renders, records and plays no stream.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class VideoServiceStandIn : VideoService
     {
         private const string ListenerName = "VideoCallbackListener";
         private readonly Listener.VideoSettings settings = new Listener.VideoSettings();
+        private readonly List<Listener.VideoDevice> devices = new List<Listener.VideoDevice>();
 
         public subscribeResponse subscribe(subscribeRequest request)
         {
@@ -25,9 +29,10 @@ namespace Calranex.Uc.CoreStandIn
                 {
                     snapshot = Copy.Clone(settings);
                 }
+                Listener.VideoDevice[] list = Devices();
                 Listener.VideoCapability[] capabilities = { Listener.VideoCapability.SET_MUTE_VIDEO_PREFERENCES, Listener.VideoCapability.PAUSE_VIDEO, Listener.VideoCapability.RESUME_VIDEO };
                 session.Callback<Listener.VideoCallbackListenerClient>(ListenerName,
-                    (client, sequenceNumber) => client.onVideoSnapshot(sequenceNumber, session.ClientId, snapshot, capabilities, new Listener.VideoDevice[0]));
+                    (client, sequenceNumber) => client.onVideoSnapshot(sequenceNumber, session.ClientId, snapshot, capabilities, list));
             });
             return new subscribeResponse();
         }
@@ -47,13 +52,40 @@ namespace Calranex.Uc.CoreStandIn
         public getVideoDeviceListResponse getVideoDeviceList(getVideoDeviceListRequest request)
         {
             Core.Get(request.clientId);
-            return new getVideoDeviceListResponse(new VideoDevice[0]);
+            return new getVideoDeviceListResponse(Copy.To<VideoDevice[]>(Devices()));
         }
 
+        /// <summary>Selects the device of that id, added to the list when new (it has no name or vendor).</summary>
         public setVideoDeviceResponse setVideoDevice(setVideoDeviceRequest request)
         {
             Core.Get(request.clientId);
-            throw new FaultException("No video device " + request.deviceId + ": the core stand-in has no camera.");
+            int deviceId = request.deviceId;
+            Listener.VideoDevice added = null;
+            lock (devices)
+            {
+                if (!devices.Any(d => d.deviceId == deviceId))
+                {
+                    Listener.VideoDevice device = new Listener.VideoDevice();
+                    device.deviceId = deviceId;
+                    devices.Add(device);
+                    added = device;
+                }
+                foreach (Listener.VideoDevice device in devices)
+                {
+                    device.selected = device.deviceId == deviceId;
+                }
+                added = Copy.Clone(added);
+            }
+            foreach (Session session in Core.Subscribed("Video"))
+            {
+                string id = session.ClientId;
+                if (added != null)
+                {
+                    session.Callback<Listener.VideoCallbackListenerClient>(ListenerName, (client, sequenceNumber) => client.onVideoDeviceAdded(sequenceNumber, id, added));
+                }
+                session.Callback<Listener.VideoCallbackListenerClient>(ListenerName, (client, sequenceNumber) => client.onVideoDeviceSelected(sequenceNumber, id, deviceId));
+            }
+            return new setVideoDeviceResponse();
         }
 
         public disableVideoResponse disableVideo(disableVideoRequest request)
@@ -149,6 +181,14 @@ namespace Calranex.Uc.CoreStandIn
         public getStreamInfoResponse getStreamInfo(getStreamInfoRequest request) { throw Reply.NotServed("getStreamInfo"); }
         public recordVideoFromStreamResponse recordVideoFromStream(recordVideoFromStreamRequest request) { throw Reply.NotServed("recordVideoFromStream"); }
         public playVideoAsStreamResponse playVideoAsStream(playVideoAsStreamRequest request) { throw Reply.NotServed("playVideoAsStream"); }
+
+        private Listener.VideoDevice[] Devices()
+        {
+            lock (devices)
+            {
+                return devices.Select(d => Copy.Clone(d)).ToArray();
+            }
+        }
 
         private void Set(string clientId, Action<Listener.VideoSettings> change, Action<Listener.VideoCallbackListenerClient, int, string> update)
         {

@@ -1,17 +1,31 @@
 namespace Calranex.Uc.CoreStandIn
 {
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
     using System.ServiceModel;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService;
 
     /// <summary>
-    /// The voice mail service. The stand-in reaches no voice mail server, so the mailbox it
-    /// reports is empty and it has no message to open in the message player.
+    /// The voice mail service: the mailbox and the message player sessions, kept in memory. The
+    /// stand-in reaches no voice mail server: a message first named in openMessagePlayerForReview
+    /// is added to the mailbox, unread until it is played, and the counts of the snapshot are
+    /// those of the mailbox. The player has no recording behind it: it takes the state each
+    /// request sets (playing stays playing) and has no parts or duration to skip through.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class VoiceMailServiceStandIn : VoiceMailService
     {
         private const string ListenerName = "VoiceMailCallbackListener";
+        private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        private static readonly Listener.MessagePlayerCapability[] PlayerCapabilities = { Listener.MessagePlayerCapability.MESSAGE_PLAYER_PLAY_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_PAUSE_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_STOP_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_CHANGE_PLAY_VOLUME_ENABLED };
+        private readonly object sync = new object();
+        /// <summary>Each message of the mailbox and whether it has been read (played).</summary>
+        private readonly Dictionary<string, bool> messages = new Dictionary<string, bool>();
+        private readonly Dictionary<string, Listener.MessagePlayerSession> players = new Dictionary<string, Listener.MessagePlayerSession>();
+        private readonly Dictionary<string, int> sessionVolumes = new Dictionary<string, int>();
+        private int volume;
 
         public subscribeResponse subscribe(subscribeRequest request)
         {
@@ -19,8 +33,14 @@ namespace Calranex.Uc.CoreStandIn
             session.Subscribe("VoiceMail", delegate
             {
                 Listener.MessageCounts counts = new Listener.MessageCounts();
+                lock (sync)
+                {
+                    counts.voiceMailTotal = (uint)messages.Count;
+                    counts.unreadVoiceMailCount = (ushort)messages.Count(m => !m.Value);
+                }
+                Listener.VoiceMailCapability[] capabilities = { Listener.VoiceMailCapability.VOICEMAIL_PLAYBACK };
                 session.Callback<Listener.VoiceMailCallbackListenerClient>(ListenerName,
-                    (client, sequenceNumber) => client.onVoiceMailSnapshot(sequenceNumber, session.ClientId, counts, new Listener.VoiceMailCapability[0]));
+                    (client, sequenceNumber) => client.onVoiceMailSnapshot(sequenceNumber, session.ClientId, counts, capabilities));
             });
             return new subscribeResponse();
         }
@@ -37,29 +57,162 @@ namespace Calranex.Uc.CoreStandIn
             return new initializeResponse();
         }
 
+        /// <summary>Opens a player session for the message, which the mailbox keeps from now on.</summary>
         public openMessagePlayerForReviewResponse openMessagePlayerForReview(openMessagePlayerForReviewRequest request)
         {
             Core.Get(request.clientId);
-            throw new FaultException("No voice mail message " + request.messageId + ": the mailbox is empty.");
+            if (string.IsNullOrEmpty(request.messageId))
+            {
+                throw new FaultException("No message named.");
+            }
+            Listener.MessagePlayerSession player = new Listener.MessagePlayerSession();
+            player.sessionId = Guid.NewGuid().ToString("N");
+            player.ownerId = request.clientId;
+            player.messageId = request.messageId;
+            player.partStartTimeIndexes = new long[0];
+            player.partDurations = new long[0];
+            lock (sync)
+            {
+                if (!messages.ContainsKey(request.messageId))
+                {
+                    messages.Add(request.messageId, false);
+                }
+                players.Add(player.sessionId, player);
+                sessionVolumes.Add(player.sessionId, volume);
+            }
+            Send(player.sessionId, Listener.MessagePlayerEventType.CREATED, Listener.MessagePlayerEventReason.NOT_SET, p => { });
+            return new openMessagePlayerForReviewResponse(player.sessionId);
         }
 
-        public closeMessagePlayerResponse closeMessagePlayer(closeMessagePlayerRequest request) { throw NoSession(); }
-        public playMessagePlayerResponse playMessagePlayer(playMessagePlayerRequest request) { throw NoSession(); }
-        public pauseMessagePlayerResponse pauseMessagePlayer(pauseMessagePlayerRequest request) { throw NoSession(); }
-        public stopMessagePlayerResponse stopMessagePlayer(stopMessagePlayerRequest request) { throw NoSession(); }
-        public skipBackwardPartMessagePlayerResponse skipBackwardPartMessagePlayer(skipBackwardPartMessagePlayerRequest request) { throw NoSession(); }
-        public skipBackwardTimeMessagePlayerResponse skipBackwardTimeMessagePlayer(skipBackwardTimeMessagePlayerRequest request) { throw NoSession(); }
-        public skipForwardPartMessagePlayerResponse skipForwardPartMessagePlayer(skipForwardPartMessagePlayerRequest request) { throw NoSession(); }
-        public skipForwardTimeMessagePlayerResponse skipForwardTimeMessagePlayer(skipForwardTimeMessagePlayerRequest request) { throw NoSession(); }
-        public getVolumeMessagePlayerResponse getVolumeMessagePlayer(getVolumeMessagePlayerRequest request) { throw NoSession(); }
-        public setVolumeMessagePlayerResponse setVolumeMessagePlayer(setVolumeMessagePlayerRequest request) { throw NoSession(); }
-        public getSessionVolumeMessagePlayerResponse getSessionVolumeMessagePlayer(getSessionVolumeMessagePlayerRequest request) { throw NoSession(); }
-        public setSessionVolumeMessagePlayerResponse setSessionVolumeMessagePlayer(setSessionVolumeMessagePlayerRequest request) { throw NoSession(); }
-
-        /// <summary>Player sessions come from openMessagePlayerForReview, which has none to open.</summary>
-        private static FaultException NoSession()
+        /// <summary>Plays from the time index given; the message counts as read from now on.</summary>
+        public playMessagePlayerResponse playMessagePlayer(playMessagePlayerRequest request)
         {
-            return new FaultException("No message player session: the mailbox is empty.");
+            Core.Get(request.clientId);
+            long timeIndex = request.timeIndex;
+            Send(request.sessionId, Listener.MessagePlayerEventType.PLAYING, Listener.MessagePlayerEventReason.NOT_SET, p =>
+            {
+                p.position = timeIndex;
+                messages[p.messageId] = true;
+            });
+            return new playMessagePlayerResponse();
+        }
+
+        public pauseMessagePlayerResponse pauseMessagePlayer(pauseMessagePlayerRequest request)
+        {
+            Core.Get(request.clientId);
+            Send(request.sessionId, Listener.MessagePlayerEventType.PAUSED, Listener.MessagePlayerEventReason.PLAYBACK_ENDED_USER_ACTION_PAUSE, p => { });
+            return new pauseMessagePlayerResponse();
+        }
+
+        public stopMessagePlayerResponse stopMessagePlayer(stopMessagePlayerRequest request)
+        {
+            Core.Get(request.clientId);
+            Send(request.sessionId, Listener.MessagePlayerEventType.STOPPED, Listener.MessagePlayerEventReason.PLAYBACK_ENDED_USER_ACTION_STOP, p => { });
+            return new stopMessagePlayerResponse();
+        }
+
+        public closeMessagePlayerResponse closeMessagePlayer(closeMessagePlayerRequest request)
+        {
+            Core.Get(request.clientId);
+            string sessionId = request.sessionId;
+            Send(sessionId, Listener.MessagePlayerEventType.CLOSED, Listener.MessagePlayerEventReason.PLAYBACK_ENDED_USER_ACTION_CLOSED, p =>
+            {
+                players.Remove(sessionId);
+                sessionVolumes.Remove(sessionId);
+            });
+            return new closeMessagePlayerResponse();
+        }
+
+        /// <summary>The player volume, which each session opened later starts with.</summary>
+        public getVolumeMessagePlayerResponse getVolumeMessagePlayer(getVolumeMessagePlayerRequest request)
+        {
+            Core.Get(request.clientId);
+            lock (sync)
+            {
+                return new getVolumeMessagePlayerResponse(volume);
+            }
+        }
+
+        public setVolumeMessagePlayerResponse setVolumeMessagePlayer(setVolumeMessagePlayerRequest request)
+        {
+            Core.Get(request.clientId);
+            lock (sync)
+            {
+                volume = request.volume;
+            }
+            return new setVolumeMessagePlayerResponse();
+        }
+
+        public getSessionVolumeMessagePlayerResponse getSessionVolumeMessagePlayer(getSessionVolumeMessagePlayerRequest request)
+        {
+            Core.Get(request.clientId);
+            lock (sync)
+            {
+                Find(request.sessionId);
+                return new getSessionVolumeMessagePlayerResponse(sessionVolumes[request.sessionId]);
+            }
+        }
+
+        public setSessionVolumeMessagePlayerResponse setSessionVolumeMessagePlayer(setSessionVolumeMessagePlayerRequest request)
+        {
+            Core.Get(request.clientId);
+            string sessionId = request.sessionId;
+            int sessionVolume = request.volume;
+            lock (sync)
+            {
+                Find(sessionId);
+                sessionVolumes[sessionId] = sessionVolume;
+            }
+            foreach (Session session in Core.Subscribed("VoiceMail"))
+            {
+                string id = session.ClientId;
+                session.Callback<Listener.VoiceMailCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onMessagePlayerVolumeUpdated(sequenceNumber, id, sessionId, sessionVolume));
+            }
+            return new setSessionVolumeMessagePlayerResponse();
+        }
+
+        public skipBackwardPartMessagePlayerResponse skipBackwardPartMessagePlayer(skipBackwardPartMessagePlayerRequest request) { throw Reply.NotServed("skipBackwardPartMessagePlayer"); }
+        public skipBackwardTimeMessagePlayerResponse skipBackwardTimeMessagePlayer(skipBackwardTimeMessagePlayerRequest request) { throw Reply.NotServed("skipBackwardTimeMessagePlayer"); }
+        public skipForwardPartMessagePlayerResponse skipForwardPartMessagePlayer(skipForwardPartMessagePlayerRequest request) { throw Reply.NotServed("skipForwardPartMessagePlayer"); }
+        public skipForwardTimeMessagePlayerResponse skipForwardTimeMessagePlayer(skipForwardTimeMessagePlayerRequest request) { throw Reply.NotServed("skipForwardTimeMessagePlayer"); }
+
+        private Listener.MessagePlayerSession Find(string sessionId)
+        {
+            Listener.MessagePlayerSession player;
+            if (sessionId == null || !players.TryGetValue(sessionId, out player))
+            {
+                throw new FaultException("No message player session " + sessionId + ".");
+            }
+            return player;
+        }
+
+        /// <summary>
+        /// Sets the session to the state (after the change given) and sends the player event,
+        /// with the session as it is then, to each subscribed client.
+        /// </summary>
+        private void Send(string sessionId, Listener.MessagePlayerEventType state, Listener.MessagePlayerEventReason reason, Action<Listener.MessagePlayerSession> change)
+        {
+            Listener.MessagePlayerSession player;
+            lock (sync)
+            {
+                player = Find(sessionId);
+                change(player);
+                player.status = state;
+                player = Copy.Clone(player);
+            }
+            Listener.MessagePlayerEvent playerEvent = new Listener.MessagePlayerEvent();
+            playerEvent.sessionId = sessionId;
+            playerEvent.timestamp = (long)(DateTime.UtcNow - Epoch).TotalMilliseconds;
+            playerEvent.position = player.position;
+            playerEvent.eventType = state;
+            playerEvent.eventReason = reason;
+            foreach (Session session in Core.Subscribed("VoiceMail"))
+            {
+                string id = session.ClientId;
+                session.Callback<Listener.VoiceMailCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onMessagePlayerEvent(sequenceNumber, id, playerEvent, player, PlayerCapabilities));
+            }
         }
     }
 }

@@ -7,6 +7,8 @@ using ConversationMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClie
 using ConversationMediaType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType;
 using ListenerCallState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState;
 using ListenerEndedReason = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.ConversationEndedReason;
+using MessageCounts = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService.MessageCounts;
+using PlayerState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService.MessagePlayerEventType;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
 {
@@ -128,33 +130,49 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(4)]
-        public void VideoMuteOnAudioMuteAndPause_ArriveAsVideoUpdates()
+        public void VideoDeviceSelectionMuteOnAudioMuteAndPause_ArriveAsVideoUpdates()
         {
             BlockingCollection<VideoSnapshotEventArgs> snapshots = new BlockingCollection<VideoSnapshotEventArgs>();
+            BlockingCollection<VideoDeviceSelectedEventArgs> selections = new BlockingCollection<VideoDeviceSelectedEventArgs>();
             BlockingCollection<VideoMuteOnAudioMuteChangedEventArgs> mutes = new BlockingCollection<VideoMuteOnAudioMuteChangedEventArgs>();
             BlockingCollection<VideoPauseStateChangedEventArgs> pauses = new BlockingCollection<VideoPauseStateChangedEventArgs>();
             host.VideoAdaptor.OnVideoSnapshot += (s, e) => snapshots.Add(e);
+            host.VideoAdaptor.OnVideoDeviceSelected += (s, e) => selections.Add(e);
             host.VideoAdaptor.OnMuteVideoOnAudioMuteChanged += (s, e) => mutes.Add(e);
             host.VideoAdaptor.OnPauseVideoStateChanged += (s, e) => pauses.Add(e);
             host.VideoAdaptor.Subscribe();
             Assert.IsFalse(WaitFor(snapshots, e => true).VideoSettings.muteVideoOnAudioMute);
 
+            host.VideoAdaptor.SetVideoDevice(7);
             host.VideoAdaptor.MuteVideoOnAudioMute(true);
             host.VideoAdaptor.PauseVideo(true);
 
+            WaitFor(selections, e => e.VideoDeviceId == 7);
             WaitFor(mutes, e => e.MuteOnAudioMute);
             WaitFor(pauses, e => e.Pause);
         }
 
         [Test, Order(4)]
-        public void VoiceMailSubscribe_ReceivesTheMailboxCounts()
+        public void PlayVoiceMailMessage_SendsThePlayerStateAndTheMessageCountsInTheNextSnapshot()
         {
             BlockingCollection<VoiceMailSnapshotEventArgs> snapshots = new BlockingCollection<VoiceMailSnapshotEventArgs>();
+            BlockingCollection<VoiceMailMessagePlayerEventArgs> players = new BlockingCollection<VoiceMailMessagePlayerEventArgs>();
             host.VoiceMailAdaptor.OnVoiceMailSnapshot += (s, e) => snapshots.Add(e);
-
+            host.VoiceMailAdaptor.OnMessagePlayerEvent += (s, e) => players.Add(e);
             host.VoiceMailAdaptor.Subscribe();
+            MessageCounts before = WaitFor(snapshots, e => true).MessageCounts;
 
-            Assert.AreEqual(0, WaitFor(snapshots, e => true).MessageCounts.voiceMailTotal);
+            string sessionId = host.VoiceMailAdaptor.OpenMessagePlayerForReview("vm-0042");
+            host.VoiceMailAdaptor.PlayMessagePlayer(sessionId, 0);
+
+            Assert.AreEqual("vm-0042", WaitFor(players, e => e.Session.sessionId == sessionId && e.Event.eventType == PlayerState.PLAYING).Session.messageId);
+            host.VoiceMailAdaptor.StopMessagePlayer(sessionId);
+            WaitFor(players, e => e.Session.sessionId == sessionId && e.Event.eventType == PlayerState.STOPPED);
+            host.VoiceMailAdaptor.Unsubscribe();
+            host.VoiceMailAdaptor.Subscribe();
+            MessageCounts after = WaitFor(snapshots, e => true).MessageCounts;
+            Assert.AreEqual(before.voiceMailTotal + 1, after.voiceMailTotal);
+            Assert.AreEqual(before.unreadVoiceMailCount, after.unreadVoiceMailCount, "a played message is read");
         }
 
         private static ConversationParticipant VoiceParticipant(string contactId, string number)

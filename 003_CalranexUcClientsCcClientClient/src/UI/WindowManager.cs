@@ -1729,9 +1729,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             Conversation conv = notifier.PropertySource as Conversation;
             Assertion.Assert(conv != null, "Expected a Conversation");
 
-            // The conversation is started only when it is accepted while still alerting. Any other
+            // The conversation is started only when it is accepted while still running. Any other
             // transition out of Unaccepted just drops the notifier.
-            if ((conv.AcceptanceState == ConversationAcceptanceState.Accepted) && (conv.State == ConversationState.Alerting))
+            if ((conv.AcceptanceState == ConversationAcceptanceState.Accepted) && (conv.State == ConversationState.Started))
             {
 
                 // Voice conversations must also still be present in LocalConversations; non-voice
@@ -1767,7 +1767,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             Assertion.Assert(conv != null, "Expected a Conversation");
 
             if ((conv.AcceptanceState == ConversationAcceptanceState.Accepted) &&
-                (conv.State == ConversationState.Alerting) &&
+                (conv.State == ConversationState.Started) &&
                 (conv.VoiceCallState == VoiceCallState.Alerting))
             {
 				// The attended transfer is started only once. After it begins,

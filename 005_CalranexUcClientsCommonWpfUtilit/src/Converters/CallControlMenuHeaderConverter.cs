@@ -18,9 +18,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            ConversationState state = (ConversationState)value;
+            VoiceCallState state = (VoiceCallState)value;
             string tooltip = "";
-            if (state == ConversationState.Dialing)
+            if (state == VoiceCallState.Dialing)
             {
                 tooltip = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.MenuHeader.Common.Callback") as string;
             }

@@ -14,14 +14,14 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
         /// <summary>
         /// A Dialing state shows the redial tooltip and every other state shows the hang-up
-        /// tooltip. A value that is not a ConversationState throws InvalidCastException, and null
+        /// tooltip. A value that is not a VoiceCallState throws InvalidCastException, and null
         /// throws NullReferenceException.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            ConversationState state = (ConversationState)value;
+            VoiceCallState state = (VoiceCallState)value;
             string tooltip = "";
-            if (state == ConversationState.Dialing)
+            if (state == VoiceCallState.Dialing)
             {
                 tooltip = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.CallControl.Redial.Tooltip") as string;
             }

@@ -7,7 +7,7 @@ using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 {
     /// <summary>
-    /// Decides whether the display name text shows. It expects at least three values: conversation
+    /// Decides whether the display name text shows. It expects at least three values: voice call
     /// state, display text, name string, and optionally a Contact.
     /// </summary>
     public class DisplayNameTextVisibilityConverter : IMultiValueConverter
@@ -19,15 +19,15 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 && values[1] != null
                 && values[1] != DependencyProperty.UnsetValue)
             {
-                // A values[0] that is not a ConversationState throws InvalidCastException, which
+                // A values[0] that is not a VoiceCallState throws InvalidCastException, which
                 // is swallowed so the name checks below still run.
                 try
                 {
-                    ConversationState conversationState = (ConversationState)values[0];
+                    VoiceCallState voiceCallState = (VoiceCallState)values[0];
                     string displayText = values[1] as string;
-                    // An initiated conversation with display text takes priority and hides the
+                    // A call just created (initiated) with display text takes priority and hides the
                     // name.
-                    if (conversationState == ConversationState.INITIATED && !String.IsNullOrEmpty(displayText))
+                    if (voiceCallState == VoiceCallState.Created && !String.IsNullOrEmpty(displayText))
                     {
                         return Visibility.Collapsed;
                     }

@@ -772,24 +772,24 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             // Reset so the flag does not carry over into the next close attempt.
             this.isUpdateNeeded = false;
 
-            // Initialized calls that can end and are not on hold are ended; every non-Initialized
+            // Started calls that can end and are not on hold are ended; every non-Started
             // conversation is disposed; each step lowers the active count even when that
             // conversation was never counted.
             foreach (Conversation conversation in currentConversations)
             {
-                if (conversation.Capabilities.End && !conversation.OnHold && conversation.State == ConversationState.Initialized)
+                if (conversation.Capabilities.End && !conversation.OnHold && conversation.State == ConversationState.Started)
                 {
                     conversation.End();
                     numberOfActiveConversations--;
                 }
-                else if (conversation.State != ConversationState.Initialized)
+                else if (conversation.State != ConversationState.Started)
                 {
                     conversation.Dispose();
                     numberOfActiveConversations--;
                 }
             }
 
-            // Any count left above zero means an Initialized call on hold, or one that could not
+            // Any count left above zero means a Started call on hold, or one that could not
             // be ended, is still present, so the user is told instead of the window closing.
             if (numberOfActiveConversations > 0 || (!activeIsOnHold && numberOfActiveConversations > NotificationManager.Instance.NotificationQueueSize))
             {
@@ -1790,7 +1790,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         }
 
         /// <summary>
-        /// Active means Initialized, remotely accepted, not on hold, and at least one remote
+        /// Active means Started, remotely accepted, not on hold, and at least one remote
         /// participant whose voice media is Active.
         /// </summary>
         private static bool CheckIfSelectedConversationIsActive(Conversation conversation)
@@ -1801,7 +1801,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             {
                 if (conversation.RemoteParticipants.Count > 0)
                 {
-                    if (conversation.State == ConversationState.Initialized
+                    if (conversation.State == ConversationState.Started
                         && conversation.AcceptanceState == ConversationAcceptanceState.Remote && !conversation.OnHold)
                     {
                         foreach (Participant participant in conversation.RemoteParticipants)
