@@ -415,7 +415,7 @@ namespace GarroVel
         /// </summary>
         public void Dispose()
         {
-            // Finalize is called directly so the same teardown runs whether the provider is
+            // Finalize is run here (by reflection) so the same teardown runs whether the provider is
             // disposed or collected; SuppressFinalize then stops the runtime from running that
             // teardown a second time.
             typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);

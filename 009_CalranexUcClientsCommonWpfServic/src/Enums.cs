@@ -123,9 +123,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Disabled,
         Unknown,
         Blocked,
-        External,
-        Failed,
-        Internal
+        Failed
     }
 
     /// <summary>
@@ -265,8 +263,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// Contact is from buddies
         /// </summary>
-        Buddies,
-        LocalDirectory
+        Buddies
     }
 
     /// <summary>
@@ -350,8 +347,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         GroupChatNowMembersOnly,
         GroupChatAffiliationChanged,
         GroupChatServerShutdown,
-        Deleted,
-        Demoted,
         Left,
         SelfLeft
     }
@@ -365,7 +360,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
     {
         /// <summary>
         /// Started is 0, so a default ConversationState reads as Started. The values run 0 to 2 in
-        /// lifecycle order, with Ended last.
+        /// lifecycle order, Ended (2) being the last of them.
         /// </summary>
         Started,
         Ending,
@@ -923,7 +918,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         ResumeBusy,
         WebConfBlockListNullOrEmpty,
         WebConfExpirationTimeInPast,
-        WebConfGenericError,
         WebConfHTTPAPIError,
         WebConfInvalidAuthDomain,
         WebConfInvalidConfID,
@@ -1480,7 +1474,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         UNKNOWN,
         Custom,
         Device,
-        Dial,
         Directory
     }
 
@@ -1501,10 +1494,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Unavailable,
         Away,
         Unknown,
-        ActiveCall,
         DND_OSP,
         INW_BLOCKED,
-        InACall,
         Limited,
         TRANSIENT_BUSY
     }
@@ -1758,9 +1749,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// MeetingPlace is 10, the highest explicit value. The values 1 to 10 have no gaps.
         /// </summary>
         MeetingPlace = 10,
-        Cuc,
-        Mcs,
-        SoftPhone
+        Cuc
     }
 
     /// <summary>

@@ -59,7 +59,6 @@ namespace Calranex.Uc.CoreStandIn
             conversation.conversationId = Guid.NewGuid().ToString("N");
             conversation.localParticipant = new Listener.Participant();
             conversation.localParticipant.participantId = session.ClientName;
-            conversation.localParticipant.conversationId = conversation.conversationId;
             conversation.localParticipant.mediaData = new Listener.Media[0];
             conversation.initiatorParticipantId = session.ClientName;
             conversation.config = Copy.To<Listener.ConversationConfigType>(request.conversationConfig);
@@ -179,7 +178,6 @@ namespace Calranex.Uc.CoreStandIn
                 foreach (Listener.Participant participant in added)
                 {
                     participant.participantId = participant.participantId ?? Guid.NewGuid().ToString("N");
-                    participant.conversationId = conversationId;
                     participant.mediaData = participant.mediaData ?? new Listener.Media[0];
                 }
                 conversation.remoteParticipants = conversation.remoteParticipants.Concat(added).ToArray();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Calranex.Uc.Clients.CcClient.Client.Util;
 using Calranex.Uc.Clients.CcClient.Client.Util.Emoticons;
 using NUnit.Framework;
@@ -56,8 +57,9 @@ namespace TALRERIO.Tests
         [TestCase("", false)]
         public void PrivacyListAcceptsOnlyAJidOrADomain(string address, bool accepted)
         {
-            // PrivacyHelper.IsValidUserInput: a JID or exactly a domain.
-            Assert.AreEqual(accepted, JidVerifier.check(address) || DomainVerifier.IsExactMatch(address));
+            // The check PrivacyHelper.AddToPrivacyList makes before anything is added.
+            MethodInfo isValidUserInput = typeof(PrivacyHelper).GetMethod("IsValidUserInput", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.AreEqual(accepted, isValidUserInput.Invoke(null, new object[] { address }));
         }
     }
 }

@@ -400,10 +400,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.Logging
         {
             log.Info("About to update ucclient config file");
 
-            // Log Level should be DEBUG only for LogLevel.DEBUG_LOGS
+            // Log Level should be DEBUG only for LogLevel.Verbose
             if (logLevel == Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.Verbose)
             {
-                // Only DEBUG_LOGS selects the debug template; every other level, including
+                // Only Verbose selects the debug template; every other level, including
                 // detailed, gets the warn template.
                 CreateLogConfigFile(debugClientLogConfigFilename);
             }
@@ -419,7 +419,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Logging
         /// <param name="detailedLogging"></param>
         public static void SetLogLevel(Boolean detailedLogging)
         {
-            // The boolean maps to only two levels: true gives DEBUG_LOGS and false gives DEFAULT.
+            // The boolean maps to only two levels: true gives Verbose and false gives Default.
             Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel logLevel = detailedLogging ? Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.Verbose : Calranex.Uc.Clients.Common.WpfServicesClient.LogLevel.Default;
 
             log.Info("Setting log level in BELVIFEN to [" + logLevel.ToString() + "]");

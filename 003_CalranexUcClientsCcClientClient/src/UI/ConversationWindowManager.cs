@@ -180,13 +180,13 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     else
                     {
                         // get the handle of the current active window
-                        IntPtr currentActiveWindow = NativeMethods.GetForegroundWindow();
+                        IntPtr currentActiveWindow = Utilities.NativeUtils.NativeMethods.GetForegroundWindow();
 
                         // Show the window
                         imWindow.Show();
 
                         // Activate the last active window.
-                        NativeMethods.SetForegroundWindow(currentActiveWindow);
+                        Utilities.NativeUtils.NativeMethods.SetForegroundWindow(currentActiveWindow);
                     }
                 }
             }

@@ -1634,12 +1634,12 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     string notificationDetails = String.Empty;
                     switch (conversation.EndedReason)
                     {
-                        case ConversationEndedReason.Deleted:
+                        case ConversationEndedReason.GroupChatDestroyed:
                             notificationDetails = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.CloseGroupChatWarning.NotificationDeleted");
                             break;
                         case ConversationEndedReason.Left:
                         case ConversationEndedReason.SelfLeft :
-                        case ConversationEndedReason.Demoted:
+                        case ConversationEndedReason.GroupChatAffiliationChanged:
                             notificationDetails = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.CloseGroupChatWarning.NotificationRemoved");
                             break;
                     }

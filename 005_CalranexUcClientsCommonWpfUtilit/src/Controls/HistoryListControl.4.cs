@@ -118,6 +118,48 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 		public static readonly RoutedEvent ContactCardRequestedEvent = EventManager.RegisterRoutedEvent("ContactCardRequested",
 			RoutingStrategy.Direct, typeof(EventHandler<ContactCardRequestedEventArgs>), typeof(HistoryListControl));
 
+		#region Layout
+
+		// The layout's parts, filled in by InitializeComponent.
+		private bool _contentLoaded;
+		internal HistoryListControl ListViewHistory;
+		internal FixedWidthGridViewColumn DateColumn;
+		internal FixedWidthGridViewColumn SubjectColumn;
+
+		/// <summary>
+		/// Builds the layout of the control and connects its event handlers.
+		/// </summary>
+		public void InitializeComponent()
+		{
+			if (this._contentLoaded)
+			{
+				return;
+			}
+
+			this._contentLoaded = true;
+
+			this.ListViewHistory = this;
+			this.ListViewHistory.Loaded += this.OnCommunicationHistoryListControlLoaded;
+			this.ListViewHistory.Unloaded += this.OnCommunicationHistoryListControlUnloaded;
+			this.ListViewHistory.SelectionChanged += this.OnListViewSelectionChanged;
+			this.ListViewHistory.MouseDoubleClick += this.OnDoubleClickCommunicationEvent;
+			this.ListViewHistory.AddHandler(Keyboard.PreviewKeyDownEvent, new KeyEventHandler(this.OnListViewHistoryKeyDown));
+			this.ListViewHistory.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(this.OnClickGridViewColumnHeader));
+			this.ListViewHistory.ContextMenuOpening += this.OnListViewHistoryContextMenuOpening;
+
+			this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Delete, this.OnExecutedDeleteHistoryEvent, this.OnCanExecuteDeleteHistoryEvent));
+			this.CommandBindings.Add(new CommandBinding(ApplicationCommands.SelectAll, this.OnExecutedSelectAll, this.OnCanExecuteSelectAll));
+
+			GridView gridView = new GridView();
+			this.DateColumn = new FixedWidthGridViewColumn();
+			this.SubjectColumn = new FixedWidthGridViewColumn();
+			gridView.Columns.Add(this.DateColumn);
+			gridView.Columns.Add(this.SubjectColumn);
+			this.View = gridView;
+		}
+
+		#endregion //Layout
+
 		#region Methods
 
 		/// <summary>

@@ -22,8 +22,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 }
                 string vm = values[1] as string;
                 Contact c = values[2] as Contact;
-                // Proceed only when state is External or Internal
-                if((state == CallForwardState.External) || (state == CallForwardState.Internal))
+                // Proceed only when state is ForwardToNumber or ForwardToContact
+                if((state == CallForwardState.ForwardToNumber) || (state == CallForwardState.ForwardToContact))
                 {
                     string s = null;
                     // The signed-in user's own contact is skipped, so the number in values[1] is

@@ -32,7 +32,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             // UserControl the result is null.
             if (callstatisticswindow != null)
             {
-                if (phonemode.Equals(PhoneMode.PhoneControl))
+                if (phonemode.Equals(PhoneMode.SoftPhone))
                 {
                     return callstatisticswindow.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.CallStatisticsWindow.CallStatistic.CallStatisticsSoftphoneMode") as System.Windows.DataTemplate;
                 }

@@ -32,7 +32,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             // The value is unboxed directly, so anything other than a ContactSource throws here.
             switch ((ContactSource)value)
             {
-                case ContactSource.LocalDirectory:
+                case ContactSource.Directory:
                     key = "Calranex.Uc.Clients.Upc.UIUtilities.Converters.Strings.ContactGroups.Directory";
                     break;
 

@@ -47,7 +47,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.DeskPhoneCTI") as string;
                                 break;
 
-                            case ServerType.SoftPhone:
+                            case ServerType.Cucm:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.SoftPhone") as string;
                                 break;
 
@@ -73,8 +73,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                             case ServerType.Srst:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.Srst") as string;
                                 break;
-                            // Mcs is shown with the MeetingPlace resource key.
-                            case ServerType.Mcs:
+                            case ServerType.MeetingPlace:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.MeetingPlace") as string;
                                 break;
                             case ServerType.NotSet:

@@ -550,13 +550,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     {
                         // A generic error is only logged. The request stays Pending and no event
                         // is raised, so listeners get no failure notice for it.
-                        case ErrorCode.WebConfGenericError:
-                            // WebConfGenericError could be generated when meeting limit reached. Since it's a generic error, code
+                        case ErrorCode.WebConferenceGenericError:
+                            // WebConferenceGenericError could be generated when meeting limit reached. Since it's a generic error, code
                             // is not expected to complete any specific handling unless it's explicitly implied by
                             // the error code from the core. So, ignore this to suppress the need for specific handling.
                             log.ErrorFormat("Web Conference Generic Error[{0}] encountered and suppressed", error.Code);
                             break;
-                        // WebConfNoError is grouped with the fatal codes, so it also marks the
+                        // Unknown (no specific web-conference code) is grouped with the fatal codes, so it also marks the
                         // request Failed and raises the error event.
                         case ErrorCode.Unknown:
                         case ErrorCode.WebConfHTTPAPIError:

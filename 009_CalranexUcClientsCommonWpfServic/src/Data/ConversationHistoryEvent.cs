@@ -185,7 +185,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             base.Update(adaptorEvent);
 
-            // Only a DISPLAY event with Info activity can stay unread; every other type or
+            // Only a CONVERSATION event with MISSED activity can stay unread; every other type or
             // activity marks the event read, and a later update never sets it back to unread.
             if (adaptorEvent.eventType != Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.EventType.CONVERSATION ||
                 adaptorEvent.eventActivity != Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.EventActivity.MISSED)

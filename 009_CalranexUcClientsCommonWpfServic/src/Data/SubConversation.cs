@@ -226,7 +226,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             this.ParkedDirectoryNumber = null;
             this.Config = new ConversationConfig(conversation.config, this);
             this.RemoteVideoWindowDimensions = StandardDimensions.EmptyDimension;
-            // When the first local media entry is LOCAL_ON_REMOTE_OFF, the call starts as
+            // When the first local media entry is PASSIVE, the call starts as
             // SharedLine instead of Unknown. Only mediaData[0] is checked.
             if (conversation.localParticipant != null && conversation.localParticipant.mediaData != null && conversation.localParticipant.mediaData.Length > 0 && conversation.localParticipant.mediaData[0].state == global::Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.PASSIVE) {
                 this.VoiceCallState = VoiceCallState.SharedLine;
@@ -1163,7 +1163,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     }
                 }
                 else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.LEAVE) {
-                    // Local client cannot yet react upon received LEFT. Ignoring.
+                    // Local client cannot yet react upon received LEAVE. Ignoring.
                 }
                 else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.JOIN) {
                     // Ignoring.

@@ -27,7 +27,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         Bridge,
         BridgeDesktop,
         BridgedDevice,
-        BusinessMode,
         CommonMode,
         Handset,
         Video,

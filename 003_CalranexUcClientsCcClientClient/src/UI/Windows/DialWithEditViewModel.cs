@@ -51,10 +51,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 		/// <param name="parameter">Not used</param>
 		private void Dial(object parameter)
 		{
-            // The text is normalized through DialNumberFormatter before a PhoneNumber of type Dial
+            // The text is normalized through DialNumberFormatter before a PhoneNumber of type UNKNOWN
             // is built from it.
             string formattedDial = DialNumberFormatter.FormatToValidString(this.DialString);
-            PhoneNumber phoneNumber = new PhoneNumber(PhoneType.Dial, formattedDial);
+            PhoneNumber phoneNumber = new PhoneNumber(PhoneType.UNKNOWN, formattedDial);
             ConversationHelper.MakeCall(phoneNumber);
 			// The window closes through the window manager only after the call has been started.
 			ServiceLocator.Instance.WindowManager.CloseDialWithEditWindow();

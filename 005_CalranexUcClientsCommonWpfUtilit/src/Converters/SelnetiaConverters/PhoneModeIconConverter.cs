@@ -12,7 +12,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
 
     /// <summary>
     /// Multi-value converter that picks the phone-mode icon from a PhoneMode in values[0] and a
-    /// foreground brush in values[1]. Any mode other than BusinessMode or SoftPhoneMode, including
+    /// foreground brush in values[1]. Any mode other than PhoneControl or SoftPhone, including
     /// the BFCPMode default, gets the plain softphone icon.
     /// </summary>
     [XmlRoot(Namespace = "Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters:PhoneModeIconConverter")]
@@ -70,7 +70,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
             }
 
             // Desk phone mode Icon
-            if (phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.BusinessMode)
+            if (phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.PhoneControl)
             {
                 // Selected - White phone
                 if (isSelected)
@@ -80,7 +80,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
             }
             // The selected and unselected checks are separate ifs, not an else. Each mode ends up
             // with exactly one of its two images.
-            if ((phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.BusinessMode) && !isSelected)
+            if ((phoneMode == Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.PhoneControl) && !isSelected)
             {
                 // Non Selected - Dark phone
                 returnImage = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.BusinessPhoneNormal") as ImageSource;

@@ -51,9 +51,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
                     presenceIcon = PresenceStateToIcon.AvailableImage;
                     break;
 
-                // Both in-call states show the busy icon.
-                case Data.PresenceState.InACall:
-                case Data.PresenceState.ActiveCall:
+                case Data.PresenceState.Busy:
                     presenceIcon = PresenceStateToIcon.BusyImage;
                     break;
                     

@@ -13,8 +13,6 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.Conversat
         
         private string contactIdField;
         
-        private string conversationIdField;
-        
         private Media[] mediaDataField;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
@@ -34,16 +32,6 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.Conversat
             }
             set {
                 this.contactIdField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public string conversationId {
-            get {
-                return this.conversationIdField;
-            }
-            set {
-                this.conversationIdField = value;
             }
         }
         
