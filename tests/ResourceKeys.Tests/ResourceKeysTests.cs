@@ -59,13 +59,7 @@ namespace ResourceKeys.Tests
         [Test]
         public void EveryLookedUpKeyIsDefined()
         {
-            HashSet<string> application = new HashSet<string>();
-            IEnumerable<Tuple<string, string>> reached = StartDictionaries().Concat(assemblyFolders.Keys
-                .Where(a => a.StartsWith("Calranex.", StringComparison.Ordinal)).Select(a => Tuple.Create(a, StringsPath)));
-            foreach (Tuple<string, string> dictionary in reached)
-            {
-                CollectKeys(Resolve(dictionary.Item1, dictionary.Item2), application, new HashSet<string>());
-            }
+            HashSet<string> application = ApplicationKeys();
 
             List<string> missing = new List<string>();
             foreach (string folder in assemblyFolders.Values.Distinct().Where(f => File.ReadAllText(Directory.GetFiles(f, "*.csproj")[0]).Contains("<UseWPF>true</UseWPF>")))
@@ -95,6 +89,83 @@ namespace ResourceKeys.Tests
             }
             missing = missing.Distinct().ToList();
             Assert.IsEmpty(missing, missing.Count + " keys not defined:" + Environment.NewLine + string.Join(Environment.NewLine, missing));
+        }
+
+        /// <summary>
+        /// EmoticonMatch.Image looks each emoticon's image up in the application's resources by the
+        /// key EmoticonHelper gives it (prefix + name), a key no lookup call names.
+        /// </summary>
+        [Test]
+        public void EveryEmoticonImageIsDefined()
+        {
+            string helper = File.ReadAllText(Path.Combine(assemblyFolders[StartAssembly], "src", "Util", "Emoticons", "EmoticonHelper.cs"));
+            string prefix = Regex.Match(helper, "IMAGE_KEY_PREFIX\\s*=\\s*\"([^\"]+)\"").Groups[1].Value;
+            List<string> keys = Regex.Matches(helper, "new Emoticon\\(\\s*IMAGE_KEY_PREFIX\\s*\\+\\s*\"([^\"]+)\"").Cast<Match>().Select(m => prefix + m.Groups[1].Value).ToList();
+            Assert.IsNotEmpty(keys, "no emoticons found in EmoticonHelper.cs");
+
+            HashSet<string> application = ApplicationKeys();
+            List<string> missing = keys.Where(k => !application.Contains(k)).ToList();
+            Assert.IsEmpty(missing, string.Join(Environment.NewLine, missing));
+        }
+
+        /// <summary>
+        /// A string the code looks up into a variable and then fills with string.Format or
+        /// AppendFormat (the web-conference invite text, for one) has an English text with a
+        /// placeholder for each value passed, else the values never reach the user.
+        /// </summary>
+        [Test]
+        public void EveryFormattedStringHasItsPlaceholders()
+        {
+            string folder = assemblyFolders[StartAssembly];
+            Dictionary<string, string> english = Regex.Matches(File.ReadAllText(Resolve(StartAssembly, StringsPath)), "x:Key=\"([^\"]+)\">([^<]*)<")
+                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            List<string> faults = new List<string>();
+            int checkedCount = 0;
+            foreach (string file in SourceFiles(folder, "*.cs"))
+            {
+                string text = File.ReadAllText(file);
+                Dictionary<string, string> lookedUp = new Dictionary<string, string>();
+                foreach (Match m in Regex.Matches(text, "\\b(\\w+)\\s*=\\s*[\\w.]*GetString\\(\\s*@?\"([^\"]+)\"\\s*\\)"))
+                {
+                    lookedUp[m.Groups[1].Value] = m.Groups[2].Value;
+                }
+                foreach (Match call in Regex.Matches(text, "\\b(?:Format|AppendFormat)\\(\\s*(?:CultureInfo\\.\\w+\\s*,\\s*)?(\\w+)\\s*,"))
+                {
+                    string key;
+                    if (!lookedUp.TryGetValue(call.Groups[1].Value, out key) || !english.ContainsKey(key))
+                    {
+                        continue;
+                    }
+                    int values = 0;
+                    for (int at = call.Index + call.Length; text[at - 1] == ','; values++)
+                    {
+                        at += FirstArgument(text, at).Length + 1;
+                    }
+                    checkedCount++;
+                    for (int i = 0; i < values; i++)
+                    {
+                        if (!english[key].Contains("{" + i + "}"))
+                        {
+                            faults.Add(key + " has no {" + i + "}  (" + file.Substring(root.Length + 1) + ")");
+                        }
+                    }
+                }
+            }
+            Assert.Greater(checkedCount, 0, "no formatted string found");
+            Assert.IsEmpty(faults, string.Join(Environment.NewLine, faults));
+        }
+
+        /// <summary>Keys of the dictionaries merged at start and of every part's string dictionary.</summary>
+        private HashSet<string> ApplicationKeys()
+        {
+            HashSet<string> application = new HashSet<string>();
+            IEnumerable<Tuple<string, string>> reached = StartDictionaries().Concat(assemblyFolders.Keys
+                .Where(a => a.StartsWith("Calranex.", StringComparison.Ordinal)).Select(a => Tuple.Create(a, StringsPath)));
+            foreach (Tuple<string, string> dictionary in reached)
+            {
+                CollectKeys(Resolve(dictionary.Item1, dictionary.Item2), application, new HashSet<string>());
+            }
+            return application;
         }
 
         private void Check(string key, string file, HashSet<string> application, HashSet<string> local, List<string> missing)

@@ -22,6 +22,14 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util.Emoticons
         };
 
         /// <summary>
+        /// Gets every emoticon, in the order the emoticon picker shows them.
+        /// </summary>
+        public static IList<Emoticon> Emoticons
+        {
+            get { return new ReadOnlyCollection<Emoticon>(emoticons); }
+        }
+
+        /// <summary>
         /// Gets the emoticons in the text, in the order they appear; matches do not overlap.
         /// </summary>
         /// <param name="text">text of a message</param>
