@@ -229,11 +229,13 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
             switch (this.mediaType)
             {
-                // Undefined, Voice and IM start a conversation with that single media type. A
-                // video conversation is always started with voice as well.
+                // Undefined, Voice, IM and Web start a conversation with that single media type (Web
+                // creates a web conference with the contacts as invitees). A video conversation is
+                // always started with voice as well.
                 case MediaType.Undefined:
                 case MediaType.Voice:
                 case MediaType.IM:
+                case MediaType.Web:
                     ConversationHelper.StartConversation(new MediaType[] { this.mediaType }, this.SelectParticipantsViewModel.Contacts.ToArray());
                     break;
 
