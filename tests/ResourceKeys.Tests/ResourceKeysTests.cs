@@ -22,6 +22,9 @@ namespace ResourceKeys.Tests
         private const string StartAssembly = "TALRERIO";
 
         private static readonly Regex LookupCall = new Regex(@"\b(?:FindResource|TryFindResource|GetString|GetStringWithReplace|GetResource|GetStyle|GetInt32)\s*\(\s*");
+        // CommandsBase.BindKeyGestureToCommandFromResource(command, key) looks the gesture text up in the application.
+        private static readonly Regex GestureLookupCall = new Regex(@"\bBindKeyGestureToCommandFromResource\s*\(\s*\w+\s*,\s*");
+        private static readonly Regex StringConstant = new Regex("\\bconst\\s+string\\s+(\\w+)\\s*=\\s*@?\"([^\"]+)\"\\s*;");
         private static readonly Regex XamlLookup = new Regex(@"\{(?:StaticResource|DynamicResource)\s+(?:ResourceKey=)?([^}\s,{]+)");
         private static readonly Regex XamlKey = new Regex("x:Key=\"([^\"]+)\"");
 
@@ -70,6 +73,12 @@ namespace ResourceKeys.Tests
             List<string> missing = new List<string>();
             foreach (string folder in assemblyFolders.Values.Distinct().Where(f => File.ReadAllText(Directory.GetFiles(f, "*.csproj")[0]).Contains("<UseWPF>true</UseWPF>")))
             {
+                // String constants of the part, for keys passed as Class.Constant.
+                Dictionary<string, string> constants = new Dictionary<string, string>();
+                foreach (Match c in SourceFiles(folder, "*.cs").SelectMany(f => StringConstant.Matches(File.ReadAllText(f)).Cast<Match>()))
+                {
+                    constants[c.Groups[1].Value] = c.Groups[2].Value;
+                }
                 foreach (string file in SourceFiles(folder, "*.xaml"))
                 {
                     HashSet<string> local = new HashSet<string>(XamlKey.Matches(File.ReadAllText(file)).Cast<Match>().Select(m => m.Groups[1].Value));
@@ -87,7 +96,7 @@ namespace ResourceKeys.Tests
                     {
                         local.UnionWith(XamlKey.Matches(File.ReadAllText(xaml)).Cast<Match>().Select(m => m.Groups[1].Value));
                     }
-                    foreach (string key in CodeLookups(File.ReadAllText(file)))
+                    foreach (string key in CodeLookups(File.ReadAllText(file), constants))
                     {
                         Check(key, file, application, local, missing);
                     }
@@ -150,20 +159,23 @@ namespace ResourceKeys.Tests
 
         /// <summary>
         /// Keys passed to a lookup as a literal, as a variable the file sets to literals (directly or
-        /// through "cond ? a : b"), or as a sum of literals and variables the file sets once; keys
-        /// built from runtime values are not collected.
+        /// through "cond ? a : b"), as a Class.Constant of the part, or as a sum of literals and
+        /// variables the file sets once; keys built from runtime values are not collected.
         /// </summary>
-        private static IEnumerable<string> CodeLookups(string source)
+        private static IEnumerable<string> CodeLookups(string source, Dictionary<string, string> constants)
         {
             string text = Regex.Replace(source, @"(?m)^\s*//.*$", "");
-            foreach (Match call in LookupCall.Matches(text))
+            foreach (Match call in LookupCall.Matches(text).Cast<Match>().Concat(GestureLookupCall.Matches(text).Cast<Match>()))
             {
                 string argument = FirstArgument(text, call.Index + call.Length).Trim();
                 List<string> keys = new List<string> { "" };
                 foreach (string part in argument.Split('+').Select(p => p.Trim()))
                 {
                     Match literal = Regex.Match(part, "^@?\"([^\"]*)\"$");
-                    List<string> values = literal.Success ? new List<string> { literal.Groups[1].Value } : AssignedLiterals(text, Regex.Replace(part, @"^this\.", ""));
+                    Match constant = Regex.Match(part, @"^\w+\.(\w+)$");
+                    List<string> values = literal.Success ? new List<string> { literal.Groups[1].Value }
+                        : constant.Success && constants.ContainsKey(constant.Groups[1].Value) ? new List<string> { constants[constant.Groups[1].Value] }
+                        : AssignedLiterals(text, Regex.Replace(part, @"^this\.", ""));
                     if (values.Count == 0 || (values.Count > 1 && argument.Contains("+")))
                     {
                         keys.Clear();
