@@ -6,14 +6,16 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using log4net;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
+using Calranex.Uc.Clients.Common.WpfServicesClient.Exceptions;
 using Calranex.Uc.Clients.Common.WpfUtilities.Exceptions;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
 
 namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 {
     /// <summary>
-    /// Dial pad: the keys are appended to the dialed number and their tones played. Without a
-    /// conversation the Call key (or Return) places a call to the dialed number.
+    /// Dial pad: the keys are appended to the dialed number and their tones played; with a
+    /// conversation each key's tone is also sent to the call. Without a conversation the Call key
+    /// (or Return) places a call to the dialed number.
     /// </summary>
     public partial class DialpadControl : UserControl
     {
@@ -63,7 +65,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         }
 
         /// <summary>
-        /// Appends keys typed elsewhere (e.g. in the conversation window) to the dialed number and plays their tones.
+        /// Appends keys typed elsewhere (e.g. in the conversation window) to the dialed number, plays their tones
+        /// and sends them to the conversation.
         /// </summary>
         /// <param name="keys">The typed digits, '*' or '#'</param>
         public void AppendToPassword(string keys)
@@ -174,11 +177,20 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         {
             try
             {
-                PlayDtmfWavFile(DialNumberFormatter.ConvertCharToDtmfCharacter(key[0]));
+                DtmfCharacter dtmfCharacter = DialNumberFormatter.ConvertCharToDtmfCharacter(key[0]);
+                PlayDtmfWavFile(dtmfCharacter);
+                if (this.Conversation != null)
+                {
+                    this.Conversation.SendDtmfTone(dtmfCharacter);
+                }
             }
             catch (ArgumentException ex)
             {
                 log.Debug("Not a dtmf key [" + key + "]", ex);
+            }
+            catch (ServicesClientException ex)
+            {
+                log.Error("Unable to send the tone of [" + key + "] to the conversation", ex);
             }
 
             this.TextBoxDialedNumber.AppendText(key);

@@ -722,6 +722,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public void iDivert() {
             GetAVConversation().iDivert();
         }
+        public void SendDtmfTone(DtmfCharacter dtmfCharacter) {
+            GetAVConversation().SendDtmfTone(dtmfCharacter);
+        }
         /// <summary>
         /// Ends every running sub-conversation. A conversation without any ends at once.
         /// </summary>
