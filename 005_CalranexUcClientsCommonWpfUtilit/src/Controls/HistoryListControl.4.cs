@@ -150,10 +150,28 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 			this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Delete, this.OnExecutedDeleteHistoryEvent, this.OnCanExecuteDeleteHistoryEvent));
 			this.CommandBindings.Add(new CommandBinding(ApplicationCommands.SelectAll, this.OnExecutedSelectAll, this.OnCanExecuteSelectAll));
 
+			// The cells come from the application's CellTemplate* entries and selectors; the header
+			// click sort (OnClickGridViewColumnHeader) recognises each column by the same instances.
 			GridView gridView = new GridView();
+			GridViewColumn typeColumn = new GridViewColumn();
+			typeColumn.Header = "Type";
+			typeColumn.CellTemplateSelector = this.TryFindResource("CommunicationHistoryTypeIconTemplateSelector") as DataTemplateSelector;
+			GridViewColumn nameColumn = new GridViewColumn();
+			nameColumn.Header = "Name";
+			nameColumn.CellTemplateSelector = this.TryFindResource("CommunicationHistoryFromColumnTemplateSelector") as DataTemplateSelector;
 			this.DateColumn = new FixedWidthGridViewColumn();
+			this.DateColumn.Header = "Date";
+			this.DateColumn.CellTemplate = this.TryFindResource("CellTemplateDate") as DataTemplate;
+			GridViewColumn durationColumn = new GridViewColumn();
+			durationColumn.Header = "Duration";
+			durationColumn.CellTemplateSelector = this.TryFindResource("CommunicationHistoryDurationTemplateSelector") as DataTemplateSelector;
 			this.SubjectColumn = new FixedWidthGridViewColumn();
+			this.SubjectColumn.Header = "Subject";
+			this.SubjectColumn.CellTemplate = this.TryFindResource("CellTemplateSubject") as DataTemplate;
+			gridView.Columns.Add(typeColumn);
+			gridView.Columns.Add(nameColumn);
 			gridView.Columns.Add(this.DateColumn);
+			gridView.Columns.Add(durationColumn);
 			gridView.Columns.Add(this.SubjectColumn);
 			this.View = gridView;
 		}
