@@ -255,10 +255,35 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         #endregion
 
         #region Event handling
+        /// <summary>
+        /// Step of one volume key press on the voicemail player, the same step as the call volume.
+        /// </summary>
+        private const int playerVolumeStep = 25;
+
+        /// <summary>
+        /// The volume keys of this tab change the voicemail player's volume, not the call's.
+        /// </summary>
         private void BindCommunicationEventCommands()
         {
-            ConversationCommands.BindVolumeUpCommandToUIElement(this);
-            ConversationCommands.BindVolumeDownCommandToUIElement(this);
+            ConversationCommands.BindVolumeUpCommandToUIElement(this, this.OnExecutedPlayerVolumeUp, this.OnCanExecutePlayerVolume);
+            ConversationCommands.BindVolumeDownCommandToUIElement(this, this.OnExecutedPlayerVolumeDown, this.OnCanExecutePlayerVolume);
+        }
+
+        private void OnCanExecutePlayerVolume(object sender, System.Windows.Input.CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ServicesClient.Instance.CommunicationEventManager != null &&
+                           ServicesClient.Instance.CommunicationEventManager.MessagePlayer != null;
+            e.Handled = true;
+        }
+
+        private void OnExecutedPlayerVolumeUp(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
+        {
+            log.Info("Voicemail player volume set to " + ServicesClient.Instance.CommunicationEventManager.ChangeVolumeLevel(playerVolumeStep));
+        }
+
+        private void OnExecutedPlayerVolumeDown(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
+        {
+            log.Info("Voicemail player volume set to " + ServicesClient.Instance.CommunicationEventManager.ChangeVolumeLevel(-playerVolumeStep));
         }
 
         /// <summary>
