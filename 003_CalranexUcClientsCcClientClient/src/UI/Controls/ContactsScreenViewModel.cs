@@ -1343,6 +1343,17 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
         #endregion
 
         /// <summary>
+        /// Gets the block contact command.
+        /// </summary>
+        public ICommand BlockContactCommand
+        {
+            get
+            {
+                return this.menuCommands.BlockContactCommand;
+            }
+        }
+
+        /// <summary>
         /// Gets the unblock contact command.
         /// </summary>
         public ICommand UnblockContactCommand
