@@ -2,14 +2,18 @@ namespace Calranex.Uc.CoreStandIn
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
     using System.ServiceModel;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService;
 
     /// <summary>
-    /// The communication history: one event for each conversation that ended, kept in memory,
-    /// newest first, at most the number set by setMaxEvents.
+    /// The communication history: one event for each conversation that ended and one VOICEMAIL
+    /// event for each message of the mailbox, kept in memory, newest first, at most the number set
+    /// by setMaxEvents. The mailbox is the folder named by the environment variable
+    /// CUCSF_STANDIN_MAILBOX (none when unset): each file is one message, its name the message id
+    /// and its time the message time. Its files are read, never changed.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class CommunicationHistoryServiceStandIn : CommunicationHistoryService
@@ -18,6 +22,8 @@ namespace Calranex.Uc.CoreStandIn
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private readonly object sync = new object();
         private readonly List<Listener.Event> events = new List<Listener.Event>();
+        private readonly HashSet<string> purgedMessages = new HashSet<string>();
+        private readonly string mailbox = Environment.GetEnvironmentVariable("CUCSF_STANDIN_MAILBOX");
         private int maxEvents = int.MaxValue;
 
         public void subscribe(string clientId)
@@ -44,6 +50,7 @@ namespace Calranex.Uc.CoreStandIn
             Listener.Event[] all;
             lock (sync)
             {
+                ReadMailbox();
                 all = events.ToArray();
             }
             if (all.Length > 0)
@@ -98,6 +105,7 @@ namespace Calranex.Uc.CoreStandIn
             Core.Get(request.clientId);
             lock (sync)
             {
+                ReadMailbox();
                 return new getEventsResponse(Copy.To<Event[]>(events.Skip(request.offset).Take(request.maxRecords).ToArray()));
             }
         }
@@ -108,6 +116,7 @@ namespace Calranex.Uc.CoreStandIn
             Listener.EventType type = Copy.To<Listener.EventType>(request.type);
             lock (sync)
             {
+                ReadMailbox();
                 return new getEventsByTypeResponse(Copy.To<Event[]>(events.Where(e => e.eventType == type).Skip(request.offset).Take(request.maxRecords).ToArray()));
             }
         }
@@ -186,6 +195,7 @@ namespace Calranex.Uc.CoreStandIn
             lock (sync)
             {
                 purged = events.Where(match).Select(e => e.eventId).ToArray();
+                purgedMessages.UnionWith(events.Where(e => purged.Contains(e.eventId) && e.voicemailDetails != null).Select(e => e.voicemailDetails.messageId));
                 events.RemoveAll(e => purged.Contains(e.eventId));
             }
             SendPurged(purged);
@@ -199,13 +209,18 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
-        private Listener.EventCounts Counts()
+        /// <summary>
+        /// The counts of the events kept: the totals count every event of the type, the deleted
+        /// ones too, as getEvents returns them all.
+        /// </summary>
+        internal Listener.EventCounts Counts()
         {
             lock (sync)
             {
+                ReadMailbox();
                 Listener.EventCounts counts = new Listener.EventCounts();
-                counts.conversationTotal = (uint)events.Count(e => e.eventType == Listener.EventType.CONVERSATION && !e.deleted);
-                counts.voiceMailTotal = (uint)events.Count(e => e.eventType == Listener.EventType.VOICEMAIL && !e.deleted);
+                counts.conversationTotal = (uint)events.Count(e => e.eventType == Listener.EventType.CONVERSATION);
+                counts.voiceMailTotal = (uint)events.Count(e => e.eventType == Listener.EventType.VOICEMAIL);
                 counts.unreadConversationCount = (ushort)events.Count(e => e.eventType == Listener.EventType.CONVERSATION && !e.deleted && !e.read);
                 counts.unreadVoiceMailCount = (ushort)events.Count(e => e.eventType == Listener.EventType.VOICEMAIL && !e.deleted && !e.read);
                 counts.deletedConversationCount = (ushort)events.Count(e => e.eventType == Listener.EventType.CONVERSATION && e.deleted);
@@ -213,6 +228,46 @@ namespace Calranex.Uc.CoreStandIn
                 counts.deletedUnreadConversationCount = (ushort)events.Count(e => e.eventType == Listener.EventType.CONVERSATION && e.deleted && !e.read);
                 counts.deletedUnreadVoiceMailCount = (ushort)events.Count(e => e.eventType == Listener.EventType.VOICEMAIL && e.deleted && !e.read);
                 return counts;
+            }
+        }
+
+        /// <summary>True when the mailbox holds the message (not purged).</summary>
+        internal bool HasMessage(string messageId)
+        {
+            lock (sync)
+            {
+                ReadMailbox();
+                return events.Any(e => e.voicemailDetails != null && e.voicemailDetails.messageId == messageId);
+            }
+        }
+
+        /// <summary>
+        /// Adds a VOICEMAIL event, unread and received, for each file of the mailbox not yet known
+        /// or purged, in its place by time.
+        /// </summary>
+        private void ReadMailbox()
+        {
+            if (string.IsNullOrEmpty(mailbox) || !Directory.Exists(mailbox))
+            {
+                return;
+            }
+            foreach (string file in Directory.GetFiles(mailbox))
+            {
+                string messageId = Path.GetFileName(file);
+                if (purgedMessages.Contains(messageId) || events.Any(e => e.voicemailDetails != null && e.voicemailDetails.messageId == messageId))
+                {
+                    continue;
+                }
+                Listener.Event message = new Listener.Event();
+                message.eventId = Guid.NewGuid().ToString("N");
+                message.eventType = Listener.EventType.VOICEMAIL;
+                message.eventActivity = Listener.EventActivity.RECEIVED;
+                message.timestamp = (long)(File.GetLastWriteTimeUtc(file) - Epoch).TotalMilliseconds;
+                message.localParticipant = new Listener.Participant { mediaData = new[] { new Listener.Media { type = Listener.MediaType.VOICE } } };
+                message.remoteParticipants = new Listener.Participant[0];
+                message.voicemailDetails = new Listener.VoiceMailDetails { messageId = messageId, downloadStatus = Listener.VoiceMailDownloadState.DOWNLOADED, importance = Listener.VoiceMailMessageImportance.NORMAL, sensitivity = Listener.VoiceMailMessageSensitivity.NORMAL };
+                int index = events.FindIndex(e => e.timestamp < message.timestamp);
+                events.Insert(index < 0 ? events.Count : index, message);
             }
         }
 

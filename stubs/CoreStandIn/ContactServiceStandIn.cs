@@ -9,7 +9,9 @@ namespace Calranex.Uc.CoreStandIn
 
     /// <summary>
     /// The contact service: contacts and contact groups kept in memory. Contacts are made by
-    /// createNewContact or cacheContact; lookups and searches read them.
+    /// createNewContact or cacheContact; lookups and searches read them. The signed-in user's own
+    /// contact is the user of this machine. The default group is the one named by
+    /// setPreferredDefaultGroupName, else the first group made.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class ContactServiceStandIn : ContactService
@@ -18,6 +20,40 @@ namespace Calranex.Uc.CoreStandIn
         private readonly object sync = new object();
         private readonly Dictionary<string, Listener.Contact> contacts = new Dictionary<string, Listener.Contact>();
         private readonly List<Group> groups = new List<Group>();
+        private readonly Listener.Contact me = new Listener.Contact();
+        private string preferredDefaultGroupName;
+
+        internal ContactServiceStandIn()
+        {
+            me.contactId = Guid.NewGuid().ToString("N");
+            me.userLogonName = Environment.UserName;
+            me.displayName = Environment.UserName;
+            contacts.Add(me.contactId, me);
+        }
+
+        /// <summary>The id of the signed-in user's own contact.</summary>
+        internal string MyContactId
+        {
+            get { return me.contactId; }
+        }
+
+        internal bool Knows(string contactId)
+        {
+            lock (sync)
+            {
+                return contactId != null && contacts.ContainsKey(contactId);
+            }
+        }
+
+        /// <summary>Sends the presence of these contacts as a presence update, the channel the client reads.</summary>
+        internal void PresenceUpdated(Listener.ContactPresence[] presences)
+        {
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onPresenceUpdated(sequenceNumber, session.ClientId, presences));
+            }
+        }
 
         private class Group
         {
@@ -213,9 +249,20 @@ namespace Calranex.Uc.CoreStandIn
             return new removeContactsFromContactGroupsResponse();
         }
 
+        /// <summary>Renames the group; the group is sent again under its id with the new name.</summary>
         public void renameGroup(string clientId, string groupId, string groupName)
         {
-            throw Reply.NotServed("renameGroup");
+            Core.Get(clientId);
+            lock (sync)
+            {
+                Group group = groups.FirstOrDefault(g => g.Id == groupId);
+                if (group == null)
+                {
+                    throw new FaultException("No group " + groupId + ".");
+                }
+                group.Name = groupName;
+            }
+            SendGroups();
         }
 
         public void enablePresenceForSearchResults(string clientId, bool enable)
@@ -230,7 +277,8 @@ namespace Calranex.Uc.CoreStandIn
 
         public Contact getMyContactDetails(string clientId)
         {
-            throw Reply.NotServed("getMyContactDetails");
+            Core.Get(clientId);
+            return Lookup(c => c == me).Single();
         }
 
         public removeContactsFromCacheResponse removeContactsFromCache(removeContactsFromCacheRequest request)
@@ -243,14 +291,43 @@ namespace Calranex.Uc.CoreStandIn
             throw Reply.NotServed("cacheContacts");
         }
 
+        /// <summary>Blocks or allows the known contacts of the list: onContactsBlocked or onContactsAllowed.</summary>
         public blockContactsResponse blockContacts(blockContactsRequest request)
         {
-            throw Reply.NotServed("blockContacts");
+            Core.Get(request.clientId);
+            bool block = request.block;
+            string[] changed;
+            lock (sync)
+            {
+                changed = (request.contactIds ?? new string[0]).Where(contacts.ContainsKey).ToArray();
+                Array.ForEach(changed, id => contacts[id].blocked = block);
+            }
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName, block
+                    ? (Action<Listener.ContactCallbackListenerClient, int>)((client, sequenceNumber) => client.onContactsBlocked(sequenceNumber, session.ClientId, changed))
+                    : (client, sequenceNumber) => client.onContactsAllowed(sequenceNumber, session.ClientId, changed));
+            }
+            return new blockContactsResponse();
         }
 
+        /// <summary>The group of that name becomes the default, made when there is none.</summary>
         public void setPreferredDefaultGroupName(string clientId, string groupName)
         {
-            throw Reply.NotServed("setPreferredDefaultGroupName");
+            Core.Get(clientId);
+            if (string.IsNullOrEmpty(groupName))
+            {
+                return;
+            }
+            lock (sync)
+            {
+                preferredDefaultGroupName = groupName;
+                if (!groups.Any(g => g.Name == groupName))
+                {
+                    AddGroup(groupName);
+                }
+            }
+            SendGroups();
         }
 
         /// <summary>Stores the contact under its id (a new id when none) and sends the update.</summary>
@@ -312,12 +389,31 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
-        private static Listener.GroupSummary Summary(Group group)
+        private Listener.GroupSummary Summary(Group group)
         {
             Listener.GroupSummary summary = new Listener.GroupSummary();
             summary.groupId = group.Id;
             summary.name = group.Name;
+            lock (sync)
+            {
+                summary.isDefault = group == (groups.FirstOrDefault(g => g.Name == preferredDefaultGroupName) ?? groups.FirstOrDefault());
+            }
             return summary;
+        }
+
+        /// <summary>Sends every group again, with its name and whether it is the default.</summary>
+        private void SendGroups()
+        {
+            Listener.GroupSummary[] summaries;
+            lock (sync)
+            {
+                summaries = groups.Select(Summary).ToArray();
+            }
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onGroupsAdded(sequenceNumber, session.ClientId, summaries));
+            }
         }
 
         private static Listener.ContactSummary Summary(Listener.Contact contact)

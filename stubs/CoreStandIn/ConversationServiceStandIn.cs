@@ -9,7 +9,9 @@ namespace Calranex.Uc.CoreStandIn
 
     /// <summary>
     /// The conversation service: the conversations started through it and their participants,
-    /// kept in memory. The local participant is the client, under its client name.
+    /// kept in memory. The local participant is the client, under its client name, with each media
+    /// type asked of the remote participants ACTIVE; the remote media stay PENDING, as the
+    /// stand-in reaches no one to answer.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class ConversationServiceStandIn : ConversationService
@@ -60,9 +62,10 @@ namespace Calranex.Uc.CoreStandIn
             conversation.localParticipant = new Listener.Participant();
             conversation.localParticipant.participantId = session.ClientName;
             conversation.localParticipant.mediaData = new Listener.Media[0];
+            LocalMedia(conversation, Copy.To<Listener.Participant[]>(request.participants ?? new Participant[0]));
             conversation.initiatorParticipantId = session.ClientName;
             conversation.config = Copy.To<Listener.ConversationConfigType>(request.conversationConfig);
-            conversation.capabilities = new[] { Listener.ConversationCapability.END_CONVERSATION, Listener.ConversationCapability.ADD_PARTICIPANTS, Listener.ConversationCapability.REMOVE_PARTICIPANTS };
+            conversation.capabilities = new[] { Listener.ConversationCapability.END_CONVERSATION, Listener.ConversationCapability.ADD_PARTICIPANTS, Listener.ConversationCapability.REMOVE_PARTICIPANTS, Listener.ConversationCapability.MERGE_CONVERSATION };
             conversation.remoteParticipants = new Listener.Participant[0];
             lock (sync)
             {
@@ -153,9 +156,25 @@ namespace Calranex.Uc.CoreStandIn
             throw Reply.NotServed("removeMediaFromConversation");
         }
 
+        /// <summary>
+        /// The remote participants of the second conversation join the first (with their media as
+        /// given), and the second ends.
+        /// </summary>
         public void merge(string clientId, string firstConversationId, string secondConversationId)
         {
-            throw Reply.NotServed("merge");
+            Core.Get(clientId);
+            Participant[] moved;
+            lock (sync)
+            {
+                Find(firstConversationId);
+                if (firstConversationId == secondConversationId)
+                {
+                    throw new FaultException("A conversation cannot be merged with itself.");
+                }
+                moved = Copy.To<Participant[]>(Find(secondConversationId).remoteParticipants);
+            }
+            phone.ConversationStarted(firstConversationId, Add(firstConversationId, moved));
+            endConversation(clientId, secondConversationId);
         }
 
         public void mute(string clientId, string conversationId, MediaType mediaType)
@@ -168,10 +187,35 @@ namespace Calranex.Uc.CoreStandIn
             throw Reply.NotServed("unmute");
         }
 
-        /// <summary>Adds the participants (an id is given to those without) and sends onParticipantAdded.</summary>
+        /// <summary>
+        /// The conversation of the client with these addresses among its remote participants
+        /// (their media address or contact id), or a new one with them reached by instant message.
+        /// </summary>
+        internal string ConversationWith(string clientId, string[] uris)
+        {
+            Core.Get(clientId);
+            lock (sync)
+            {
+                Listener.Conversation found = conversations.Values.FirstOrDefault(c => uris.All(uri => c.remoteParticipants.Any(p =>
+                    string.Equals(p.contactId, uri, StringComparison.OrdinalIgnoreCase) || p.mediaData.Any(m => string.Equals(m.address, uri, StringComparison.OrdinalIgnoreCase)))));
+                if (found != null)
+                {
+                    return found.conversationId;
+                }
+            }
+            Participant[] invited = uris.Select(uri => new Participant { contactId = uri, mediaData = new[] { new Media { type = MediaType.INSTANT_MESSAGE, address = uri } } }).ToArray();
+            return startConversation(new startConversationRequest(clientId, invited, null)).conversationId;
+        }
+
+        /// <summary>
+        /// Adds the participants (an id is given to those without, their media PENDING) and sends
+        /// onParticipantAdded; a media type new to the conversation is added to the local participant.
+        /// </summary>
         private Listener.Participant[] Add(string conversationId, Participant[] given)
         {
             Listener.Participant[] added = Copy.To<Listener.Participant[]>(given ?? new Participant[0]);
+            Listener.Media[] localAdded;
+            string localId;
             lock (sync)
             {
                 Listener.Conversation conversation = Find(conversationId);
@@ -179,13 +223,31 @@ namespace Calranex.Uc.CoreStandIn
                 {
                     participant.participantId = participant.participantId ?? Guid.NewGuid().ToString("N");
                     participant.mediaData = participant.mediaData ?? new Listener.Media[0];
+                    Array.ForEach(participant.mediaData, m => m.state = Listener.MediaState.PENDING);
                 }
                 conversation.remoteParticipants = conversation.remoteParticipants.Concat(added).ToArray();
+                localAdded = LocalMedia(conversation, added);
+                localId = conversation.localParticipant.participantId;
+            }
+            foreach (Listener.Media media in localAdded)
+            {
+                Send((client, sequenceNumber, id) => client.onParticipantMediaDataUpdated(sequenceNumber, id, conversationId, localId, media));
             }
             foreach (Listener.Participant participant in added)
             {
                 Send((client, sequenceNumber, id) => client.onParticipantAdded(sequenceNumber, id, conversationId, participant));
             }
+            return added;
+        }
+
+        /// <summary>Gives the local participant, ACTIVE, each media type of the participants it lacks.</summary>
+        private static Listener.Media[] LocalMedia(Listener.Conversation conversation, Listener.Participant[] participants)
+        {
+            Listener.Participant local = conversation.localParticipant;
+            Listener.Media[] added = participants.SelectMany(p => p.mediaData ?? new Listener.Media[0]).Select(m => m.type).Distinct()
+                .Where(type => !local.mediaData.Any(m => m.type == type))
+                .Select(type => new Listener.Media { type = type, state = Listener.MediaState.ACTIVE }).ToArray();
+            local.mediaData = local.mediaData.Concat(added).ToArray();
             return added;
         }
 

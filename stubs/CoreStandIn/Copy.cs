@@ -34,7 +34,9 @@ namespace Calranex.Uc.CoreStandIn
             }
             if (target.IsEnum)
             {
-                return Enum.Parse(target, source.ToString());
+                // Instant message media is INSTANT_MESSAGE in the conversation types and IM in the history types.
+                string name = source.ToString();
+                return Enum.Parse(target, name == "INSTANT_MESSAGE" && !Enum.IsDefined(target, name) ? "IM" : name);
             }
             if (target.IsArray)
             {

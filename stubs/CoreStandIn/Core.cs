@@ -33,21 +33,23 @@ namespace Calranex.Uc.CoreStandIn
         internal static void Open(int port)
         {
             string baseAddress = "http://127.0.0.1:" + port + "/v2/";
-            Host(baseAddress, "SystemService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.SystemService.SystemService), new SystemServiceStandIn());
-            Host(baseAddress, "ConfigService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigService), new ConfigServiceStandIn());
-            Host(baseAddress, "PresenceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceService), new PresenceServiceStandIn());
-            Host(baseAddress, "ContactService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.ContactService), new ContactServiceStandIn());
-            Host(baseAddress, "AudioService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService.AudioService), new AudioServiceStandIn());
-            Host(baseAddress, "DeviceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService.DeviceService), new DeviceServiceStandIn());
-            Host(baseAddress, "WebConfService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService.WebConfService), new WebConfServiceStandIn());
+            ContactServiceStandIn contacts = new ContactServiceStandIn();
             PhoneServiceStandIn phone = new PhoneServiceStandIn();
             CommunicationHistoryServiceStandIn history = new CommunicationHistoryServiceStandIn();
+            ConversationServiceStandIn conversations = new ConversationServiceStandIn(phone, history);
+            Host(baseAddress, "SystemService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.SystemService.SystemService), new SystemServiceStandIn());
+            Host(baseAddress, "ConfigService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigService), new ConfigServiceStandIn());
+            Host(baseAddress, "PresenceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceService), new PresenceServiceStandIn(contacts));
+            Host(baseAddress, "ContactService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.ContactService), contacts);
+            Host(baseAddress, "AudioService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService.AudioService), new AudioServiceStandIn());
+            Host(baseAddress, "DeviceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService.DeviceService), new DeviceServiceStandIn(phone));
+            Host(baseAddress, "WebConfService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService.WebConfService), new WebConfServiceStandIn());
             Host(baseAddress, "PhoneService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PhoneService.PhoneService), phone);
             Host(baseAddress, "CommunicationHistoryService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.CommunicationHistoryService), history);
-            Host(baseAddress, "ConversationService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.ConversationService), new ConversationServiceStandIn(phone, history));
+            Host(baseAddress, "ConversationService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.ConversationService), conversations);
             Host(baseAddress, "VideoService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService.VideoService), new VideoServiceStandIn());
-            Host(baseAddress, "VoiceMailService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService.VoiceMailService), new VoiceMailServiceStandIn());
-            Host(baseAddress, "InstantMessageService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageService), new InstantMessageServiceStandIn());
+            Host(baseAddress, "VoiceMailService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService.VoiceMailService), new VoiceMailServiceStandIn(history));
+            Host(baseAddress, "InstantMessageService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageService), new InstantMessageServiceStandIn(conversations));
         }
 
         private static void Host(string baseAddress, string name, Type contract, object service)

@@ -1,5 +1,6 @@
 namespace Calranex.Uc.CoreStandIn
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
@@ -9,7 +10,7 @@ namespace Calranex.Uc.CoreStandIn
     /// <summary>
     /// The device service: the phone mode, the devices and lines named to it and the device
     /// selected in each mode, kept in memory. A device or line first named in a selection is
-    /// added to the list.
+    /// added to the list; the lines of the device selected are the phone service's lines.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class DeviceServiceStandIn : DeviceService
@@ -19,6 +20,13 @@ namespace Calranex.Uc.CoreStandIn
         private readonly Dictionary<string, Listener.Device> devices = new Dictionary<string, Listener.Device>();
         private readonly Dictionary<Listener.PhoneMode, string> selected = new Dictionary<Listener.PhoneMode, string>();
         private Listener.PhoneMode phoneMode = Listener.PhoneMode.SOFTPHONE;
+        private readonly PhoneServiceStandIn phone;
+
+        /// <summary>The phone service gets the lines of the device selected.</summary>
+        internal DeviceServiceStandIn(PhoneServiceStandIn phone)
+        {
+            this.phone = phone;
+        }
 
         public void subscribe(string clientId)
         {
@@ -50,12 +58,15 @@ namespace Calranex.Uc.CoreStandIn
                 throw new FaultException("No device named.");
             }
             Listener.PhoneMode mode;
+            string[] lineIds;
             lock (sync)
             {
                 Known(deviceName, lineId);
                 mode = phoneMode;
                 selected[mode] = deviceName;
+                lineIds = devices[deviceName].lineDescriptions.Select(l => l.lineId).ToArray();
             }
+            Array.ForEach(lineIds, phone.LineSelected);
             foreach (Session session in Core.Subscribed("Device"))
             {
                 session.Callback<Listener.DeviceCallbackListenerClient>(ListenerName,

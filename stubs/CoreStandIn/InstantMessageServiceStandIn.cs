@@ -23,8 +23,15 @@ namespace Calranex.Uc.CoreStandIn
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private readonly object sync = new object();
         private readonly Dictionary<string, List<Listener.InstantMessage>> conversations = new Dictionary<string, List<Listener.InstantMessage>>();
+        private readonly ConversationServiceStandIn conversationService;
         private readonly List<Listener.ChatRoomBookmark> bookmarks = new List<Listener.ChatRoomBookmark>();
         private bool dndNoNotifyEnabled;
+
+        /// <summary>The conversation service finds (or starts) the conversation of an invite.</summary>
+        internal InstantMessageServiceStandIn(ConversationServiceStandIn conversationService)
+        {
+            this.conversationService = conversationService;
+        }
 
         public subscribeResponse subscribe(subscribeRequest request)
         {
@@ -68,21 +75,12 @@ namespace Calranex.Uc.CoreStandIn
             return Reply.Empty<initializeResponse1>();
         }
 
-        public sendInstantMessageResponse1 sendInstantMessage(sendInstantMessageRequest request)
+        /// <summary>
+        /// Adds the message of the sender to its conversation and sends it to every client
+        /// subscribed to instant messages.
+        /// </summary>
+        private void Deliver(Session sender, string conversationId, Listener.InstantMessageContent content)
         {
-            Session sender = Core.Get(request.sendInstantMessage.clientId);
-            string conversationId = request.sendInstantMessage.conversationId;
-            Listener.InstantMessageContent content = request.sendInstantMessage.instantMessageContent;
-            if (conversationId == null || content == null)
-            {
-                throw new FaultException("sendInstantMessage needs a conversation and a content.");
-            }
-            int size = Math.Max((content.plainTextPayload ?? string.Empty).Length, (content.richTextPayload ?? string.Empty).Length);
-            if (size > MaxMessageSize)
-            {
-                throw new FaultException("The message is longer than " + MaxMessageSize + " characters.");
-            }
-
             Listener.InstantMessage message = new Listener.InstantMessage();
             message.updateType = Listener.InstantMessageUpdateType.IM;
             message.datetime = (long)(DateTime.UtcNow - Epoch).TotalMilliseconds;
@@ -107,6 +105,24 @@ namespace Calranex.Uc.CoreStandIn
                 session.Callback<Listener.InstantMessageCallbackListenerClient>(ListenerName,
                     (client, sequenceNumber) => client.onInstantMessagesAdded(sequenceNumber, session.ClientId, conversationId, new[] { message }));
             }
+        }
+
+        public sendInstantMessageResponse1 sendInstantMessage(sendInstantMessageRequest request)
+        {
+            Session sender = Core.Get(request.sendInstantMessage.clientId);
+            string conversationId = request.sendInstantMessage.conversationId;
+            Listener.InstantMessageContent content = request.sendInstantMessage.instantMessageContent;
+            if (conversationId == null || content == null)
+            {
+                throw new FaultException("sendInstantMessage needs a conversation and a content.");
+            }
+            int size = Math.Max((content.plainTextPayload ?? string.Empty).Length, (content.richTextPayload ?? string.Empty).Length);
+            if (size > MaxMessageSize)
+            {
+                throw new FaultException("The message is longer than " + MaxMessageSize + " characters.");
+            }
+
+            Deliver(sender, conversationId, content);
             return Reply.Empty<sendInstantMessageResponse1>();
         }
 
@@ -214,9 +230,20 @@ namespace Calranex.Uc.CoreStandIn
             throw Reply.NotServed("destroyChatRoom");
         }
 
+        /// <summary>
+        /// Delivers the invite as an instant message of the sender in the conversation with the
+        /// invited participants (started when there is none).
+        /// </summary>
         public sendWebConferenceInvitesResponse1 sendWebConferenceInvites(sendWebConferenceInvitesRequest request)
         {
-            throw Reply.NotServed("sendWebConferenceInvites");
+            sendWebConferenceInvites given = request.sendWebConferenceInvites;
+            Session sender = Core.Get(given.clientId);
+            if (given.inviteMessage == null || given.participantUris == null || given.participantUris.Length == 0)
+            {
+                throw new FaultException("sendWebConferenceInvites needs an invite and the participants' URIs.");
+            }
+            Deliver(sender, conversationService.ConversationWith(given.clientId, given.participantUris), given.inviteMessage);
+            return Reply.Empty<sendWebConferenceInvitesResponse1>();
         }
 
         public isDestroyChatRoomAllowedResponse1 isDestroyChatRoomAllowed(isDestroyChatRoomAllowedRequest request)

@@ -10,7 +10,8 @@ namespace Calranex.Uc.CoreStandIn
     /// <summary>
     /// The phone service: the calls of the conversations with voice media and the do-not-disturb
     /// state, kept in memory. The stand-in reaches no call server, so a call it places stays
-    /// DIALING until it is held or ended.
+    /// DIALING until it is held or ended. A line is known once the client selects it on a device
+    /// or names it in a call forward request; its call forward is kept here.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class PhoneServiceStandIn : PhoneService
@@ -18,6 +19,7 @@ namespace Calranex.Uc.CoreStandIn
         private const string ListenerName = "PhoneCallbackListener";
         private readonly object sync = new object();
         private readonly List<Listener.PhoneParticipant> calls = new List<Listener.PhoneParticipant>();
+        private readonly List<Listener.LineState> lines = new List<Listener.LineState>();
         private Listener.DoNotDisturbFeatureInformation doNotDisturb = new Listener.DoNotDisturbFeatureInformation { initiator = Listener.DoNotDisturbInitiator.UNKNOWN, state = Listener.DoNotDisturbState.DISABLED };
 
         public void subscribe(string clientId)
@@ -120,10 +122,41 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
-        public void callForwardToContact(string clientId, string contactId, string lineId) { throw Reply.NotServed("callForwardToContact"); }
-        public void callForwardToNumber(string clientId, string forwardingPhoneNumber, string lineId) { throw Reply.NotServed("callForwardToNumber"); }
-        public void callForwardToVoiceMail(string clientId, string lineId) { throw Reply.NotServed("callForwardToVoiceMail"); }
-        public void disableCallForward(string clientId, string lineId) { throw Reply.NotServed("disableCallForward"); }
+        public void callForwardToContact(string clientId, string contactId, string lineId)
+        {
+            Forward(clientId, lineId, Listener.CallForwardState.FORWARD_TO_CONTACT, contactId, null);
+        }
+
+        public void callForwardToNumber(string clientId, string forwardingPhoneNumber, string lineId)
+        {
+            Forward(clientId, lineId, Listener.CallForwardState.FORWARD_TO_NUMBER, null, forwardingPhoneNumber);
+        }
+
+        public void callForwardToVoiceMail(string clientId, string lineId)
+        {
+            Forward(clientId, lineId, Listener.CallForwardState.FORWARD_TO_VOICE_MAIL, null, null);
+        }
+
+        public void disableCallForward(string clientId, string lineId)
+        {
+            Forward(clientId, lineId, Listener.CallForwardState.DISABLED, null, null);
+        }
+
+        /// <summary>Called by the device service: the line selected on a device is known from now on.</summary>
+        internal void LineSelected(string lineId)
+        {
+            Listener.LineState line;
+            lock (sync)
+            {
+                if (lines.Any(l => l.lineId == lineId))
+                {
+                    return;
+                }
+                line = Line(lineId);
+            }
+            SendLine(line);
+        }
+
         public void iDivert(string clientId, string conversationId) { throw Reply.NotServed("iDivert"); }
         public void callPark(string clientId, string conversationId) { throw Reply.NotServed("callPark"); }
         public void unattendedTransferToNumber(string clientId, string conversationId, string directoryNumber) { throw Reply.NotServed("unattendedTransferToNumber"); }
@@ -140,6 +173,50 @@ namespace Calranex.Uc.CoreStandIn
         public void sendToMobile(string clientId, string conversationId) { throw Reply.NotServed("sendToMobile"); }
         public getCallStatisticsResponse1 getCallStatistics(getCallStatisticsRequest request) { throw Reply.NotServed("getCallStatistics"); }
         public deleteCtlFileResponse1 deleteCtlFile(deleteCtlFileRequest request) { throw Reply.NotServed("deleteCtlFile"); }
+
+        /// <summary>Sets the call forward of the line (known from now on) and sends the line.</summary>
+        private void Forward(string clientId, string lineId, Listener.CallForwardState state, string contactId, string number)
+        {
+            Core.Get(clientId);
+            if (string.IsNullOrEmpty(lineId))
+            {
+                throw new FaultException("No line named.");
+            }
+            Listener.LineState line;
+            lock (sync)
+            {
+                line = lines.FirstOrDefault(l => l.lineId == lineId) ?? Line(lineId);
+                line.callForward = new Listener.CallForward { state = state, contactId = contactId, number = number };
+            }
+            SendLine(line);
+        }
+
+        /// <summary>A new line of that id, with no call forward, added to the lines.</summary>
+        private Listener.LineState Line(string lineId)
+        {
+            Listener.LineState line = new Listener.LineState();
+            line.lineId = lineId;
+            line.buttonIndex = lines.Count + 1;
+            line.messageWaitingStatus = Listener.MessageWaitingStatus.UNKNOWN;
+            line.capabilities = new[] { Listener.LineCapability.CALL_FORWARD_ALL, Listener.LineCapability.CALL_FORWARD_TO_VOICEMAIL, Listener.LineCapability.DISABLE_CALL_FORWARDING };
+            line.callForward = new Listener.CallForward { state = Listener.CallForwardState.DISABLED };
+            lines.Add(line);
+            return line;
+        }
+
+        private void SendLine(Listener.LineState line)
+        {
+            Listener.LineState sent;
+            lock (sync)
+            {
+                sent = Copy.Clone(line);
+            }
+            foreach (Session session in Core.Subscribed("Phone"))
+            {
+                session.Callback<Listener.PhoneCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onLineStateUpdated(sequenceNumber, session.ClientId, sent));
+            }
+        }
 
         private Listener.PhoneParticipant[] Calls(string conversationId)
         {
@@ -166,8 +243,8 @@ namespace Calranex.Uc.CoreStandIn
             {
                 data.phoneParticipants = calls.ToArray();
                 data.doNotDisturbFeatureInformation = doNotDisturb;
+                data.lines = lines.Select(l => Copy.Clone(l)).ToArray();
             }
-            data.lines = new Listener.LineState[0];
             Listener.PhoneCapability[] capabilities = { Listener.PhoneCapability.ENABLE_DO_NOT_DISTURB, Listener.PhoneCapability.DISABLE_DO_NOT_DISTURB };
             session.Callback<Listener.PhoneCallbackListenerClient>(ListenerName,
                 (client, sequenceNumber) => client.onPhoneSnapshot(sequenceNumber, session.ClientId, data, capabilities));

@@ -4,11 +4,14 @@ namespace Calranex.Uc.CoreStandIn
     using System.Linq;
     using System.ServiceModel;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService;
+    using Contacts = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ContactService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService;
 
     /// <summary>
     /// The presence service: the user's own presence and its options, kept in memory. The derived
-    /// presence is AVAILABLE, or AWAY while idle, until a state is set by hand.
+    /// presence is AVAILABLE, or AWAY while idle, until a state is set by hand. It is also the
+    /// presence of the user's own contact, sent as that contact's presence update; every other
+    /// contact is UNAVAILABLE, as no one else is signed in to the stand-in.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class PresenceServiceStandIn : PresenceService
@@ -24,6 +27,14 @@ namespace Calranex.Uc.CoreStandIn
         private string outOfOfficeStatus;
         private bool idle;
         private Listener.PresenceDetails manual;
+        private readonly HashSet<string> watched = new HashSet<string>();
+        private readonly ContactServiceStandIn contacts;
+
+        /// <summary>The contact service sends the presence of the contacts.</summary>
+        internal PresenceServiceStandIn(ContactServiceStandIn contacts)
+        {
+            this.contacts = contacts;
+        }
 
         public subscribeResponse subscribe(subscribeRequest request)
         {
@@ -37,7 +48,7 @@ namespace Calranex.Uc.CoreStandIn
                     bool company = companyAllowed, others = allOthersAllowed, calendar = calendarIntegration;
                     Listener.PhonePresenceOptionType option = phonePresenceOption;
                     string outOfOffice = outOfOfficeStatus;
-                    Listener.PresenceCapability[] capabilities = { Listener.PresenceCapability.BASIC_PRESENCE, Listener.PresenceCapability.SET_CALENDAR_INTEGRATION, Listener.PresenceCapability.PRESENCE_OPTIONS_CONFIG };
+                    Listener.PresenceCapability[] capabilities = { Listener.PresenceCapability.BASIC_PRESENCE, Listener.PresenceCapability.ADVANCED_PRESENCE, Listener.PresenceCapability.SET_CALENDAR_INTEGRATION, Listener.PresenceCapability.PRESENCE_OPTIONS_CONFIG };
                     session.Callback<Listener.PresenceCallbackListenerClient>(ListenerName,
                         (client, sequenceNumber) => client.onPresenceSnapshot(sequenceNumber, session.ClientId, capabilities, states, privacy, company, others, option, calendar, outOfOffice));
                 }
@@ -133,14 +144,8 @@ namespace Calranex.Uc.CoreStandIn
                 privacyList = Copy.To<Listener.PrivacyEntry[]>(request.setPrivacyList.privacyList) ?? new Listener.PrivacyEntry[0];
                 companyAllowed = request.setPrivacyList.companyAllowed;
                 allOthersAllowed = request.setPrivacyList.allOthersAllowed;
-                Listener.PrivacyEntry[] list = privacyList;
-                bool company = companyAllowed, others = allOthersAllowed;
-                foreach (Session session in Core.Subscribed("Presence"))
-                {
-                    session.Callback<Listener.PresenceCallbackListenerClient>(ListenerName,
-                        (client, sequenceNumber) => client.onPrivacyListUpdated(sequenceNumber, session.ClientId, list, company, others));
-                }
             }
+            SendPrivacyList();
             return Reply.Empty<setPrivacyListResponse1>();
         }
 
@@ -190,19 +195,47 @@ namespace Calranex.Uc.CoreStandIn
             return Reply.Empty<disableOutOfOfficeResponse1>();
         }
 
+        /// <summary>ALLOW and DENY put the contact in the privacy list, allowed or not; IGNORE changes nothing.</summary>
         public respondToSubscriptionRequestResponse1 respondToSubscriptionRequest(respondToSubscriptionRequestRequest request)
         {
-            throw Reply.NotServed("respondToSubscriptionRequest");
+            respondToSubscriptionRequest given = request.respondToSubscriptionRequest;
+            Core.Get(given.clientId);
+            if (given.response != SubscriptionResponse.IGNORE)
+            {
+                Listener.PrivacyEntry entry = new Listener.PrivacyEntry();
+                entry.privacyEntryType = Listener.PrivacyEntryType.CONTACT_ID;
+                entry.value = given.contactId;
+                entry.allowed = given.response == SubscriptionResponse.ALLOW;
+                lock (sync)
+                {
+                    privacyList = privacyList.Where(e => !(e.privacyEntryType == entry.privacyEntryType && e.value == entry.value)).Concat(new[] { entry }).ToArray();
+                }
+                SendPrivacyList();
+            }
+            return Reply.Empty<respondToSubscriptionRequestResponse1>();
         }
 
+        /// <summary>Watches the contacts the stand-in knows and sends their presence.</summary>
         public startWatchingResponse1 startWatching(startWatchingRequest request)
         {
-            throw Reply.NotServed("startWatching");
+            Core.Get(request.startWatching.clientId);
+            string[] known = (request.startWatching.contactIds ?? new string[0]).Where(contacts.Knows).ToArray();
+            lock (sync)
+            {
+                watched.UnionWith(known);
+            }
+            SendContactPresence(known);
+            return Reply.Empty<startWatchingResponse1>();
         }
 
         public stopWatchingResponse1 stopWatching(stopWatchingRequest request)
         {
-            throw Reply.NotServed("stopWatching");
+            Core.Get(request.stopWatching.clientId);
+            lock (sync)
+            {
+                watched.ExceptWith(request.stopWatching.contactIds ?? new string[0]);
+            }
+            return Reply.Empty<stopWatchingResponse1>();
         }
 
         private void SetOutOfOffice(string status)
@@ -234,6 +267,7 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
+        /// <summary>The user's presence: the derived presence update, then that of the user's own contact.</summary>
         private void SendPresence()
         {
             Listener.PresenceDetails details = Current();
@@ -241,6 +275,43 @@ namespace Calranex.Uc.CoreStandIn
             {
                 session.Callback<Listener.PresenceCallbackListenerClient>(ListenerName,
                     (client, sequenceNumber) => client.onDerivedPresenceUpdated(sequenceNumber, session.ClientId, details));
+            }
+            SendContactPresence(new[] { contacts.MyContactId });
+        }
+
+        private void SendContactPresence(string[] contactIds)
+        {
+            Listener.PresenceDetails mine = Current();
+            Contacts.ContactPresence[] presences = contactIds.Select(id =>
+            {
+                Contacts.ContactPresence presence = new Contacts.ContactPresence();
+                presence.contactId = id;
+                presence.presence = new Contacts.Presence();
+                presence.presence.presenceDetails = id == contacts.MyContactId
+                    ? Copy.To<Contacts.PresenceDetails>(mine)
+                    : new Contacts.PresenceDetails { presenceState = Contacts.PresenceState.UNAVAILABLE, onThePhone = Contacts.PhoneState.UNKNOWN };
+                return presence;
+            }).ToArray();
+            if (presences.Length > 0)
+            {
+                contacts.PresenceUpdated(presences);
+            }
+        }
+
+        private void SendPrivacyList()
+        {
+            Listener.PrivacyEntry[] list;
+            bool company, others;
+            lock (sync)
+            {
+                list = privacyList;
+                company = companyAllowed;
+                others = allOthersAllowed;
+            }
+            foreach (Session session in Core.Subscribed("Presence"))
+            {
+                session.Callback<Listener.PresenceCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onPrivacyListUpdated(sequenceNumber, session.ClientId, list, company, others));
             }
         }
 

@@ -10,7 +10,8 @@ namespace Calranex.Uc.CoreStandIn
     /// <summary>
     /// The video service: the video settings and the video devices named to it, kept in memory.
     /// A device first named in a selection is added to the list. The stand-in has no camera, so
-    /// it renders, records and plays no stream.
+    /// it records and plays no stream; renderVideo shows the local stream (0) while video is
+    /// enabled and a device is selected, and draws nothing.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class VideoServiceStandIn : VideoService
@@ -173,7 +174,32 @@ namespace Calranex.Uc.CoreStandIn
             return new setThrottleDecodeCapResponse();
         }
 
-        public renderVideoResponse renderVideo(renderVideoRequest request) { throw Reply.NotServed("renderVideo"); }
+        public renderVideoResponse renderVideo(renderVideoRequest request)
+        {
+            Core.Get(request.clientId);
+            if (request.videoStreamHandle != 0)
+            {
+                throw new FaultException("No video stream " + request.videoStreamHandle + ": the core stand-in has only the local stream 0.");
+            }
+            if (request.showCommand == ShowCommand.SHOW)
+            {
+                lock (settings)
+                {
+                    if (settings.videoDisabled)
+                    {
+                        throw new FaultException("Video is disabled.");
+                    }
+                }
+                lock (devices)
+                {
+                    if (!devices.Any(d => d.selected))
+                    {
+                        throw new FaultException("No video device is selected.");
+                    }
+                }
+            }
+            return new renderVideoResponse();
+        }
         public showVideoSettingsDialogResponse showVideoSettingsDialog(showVideoSettingsDialogRequest request) { throw Reply.NotServed("showVideoSettingsDialog"); }
         public cloneStreamResponse cloneStream(cloneStreamRequest request) { throw Reply.NotServed("cloneStream"); }
         public renderVideoFullscreenResponse renderVideoFullscreen(renderVideoFullscreenRequest request) { throw Reply.NotServed("renderVideoFullscreen"); }

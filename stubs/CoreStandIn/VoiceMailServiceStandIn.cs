@@ -8,11 +8,11 @@ namespace Calranex.Uc.CoreStandIn
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService;
 
     /// <summary>
-    /// The voice mail service: the mailbox and the message player sessions, kept in memory. The
-    /// stand-in reaches no voice mail server: a message first named in openMessagePlayerForReview
-    /// is added to the mailbox, unread until it is played, and the counts of the snapshot are
-    /// those of the mailbox. The player has no recording behind it: it takes the state each
-    /// request sets (playing stays playing) and has no parts or duration to skip through.
+    /// The voice mail service: the message player sessions, kept in memory, over the mailbox
+    /// folder whose messages are the VOICEMAIL events of the communication history (which keeps
+    /// whether each is read or deleted); the counts of the snapshot are those of the history.
+    /// The player decodes no recording: it is ready as soon as it is created, takes the state
+    /// each request sets (playing stays playing) and has no parts or duration to skip through.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class VoiceMailServiceStandIn : VoiceMailService
@@ -21,23 +21,23 @@ namespace Calranex.Uc.CoreStandIn
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private static readonly Listener.MessagePlayerCapability[] PlayerCapabilities = { Listener.MessagePlayerCapability.MESSAGE_PLAYER_PLAY_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_PAUSE_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_STOP_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_CHANGE_PLAY_VOLUME_ENABLED };
         private readonly object sync = new object();
-        /// <summary>Each message of the mailbox and whether it has been read (played).</summary>
-        private readonly Dictionary<string, bool> messages = new Dictionary<string, bool>();
         private readonly Dictionary<string, Listener.MessagePlayerSession> players = new Dictionary<string, Listener.MessagePlayerSession>();
         private readonly Dictionary<string, int> sessionVolumes = new Dictionary<string, int>();
         private int volume;
+        private readonly CommunicationHistoryServiceStandIn history;
+
+        /// <summary>The history holds the messages of the mailbox.</summary>
+        internal VoiceMailServiceStandIn(CommunicationHistoryServiceStandIn history)
+        {
+            this.history = history;
+        }
 
         public subscribeResponse subscribe(subscribeRequest request)
         {
             Session session = Core.Get(request.clientId);
             session.Subscribe("VoiceMail", delegate
             {
-                Listener.MessageCounts counts = new Listener.MessageCounts();
-                lock (sync)
-                {
-                    counts.voiceMailTotal = (uint)messages.Count;
-                    counts.unreadVoiceMailCount = (ushort)messages.Count(m => !m.Value);
-                }
+                Listener.MessageCounts counts = Copy.To<Listener.MessageCounts>(history.Counts());
                 Listener.VoiceMailCapability[] capabilities = { Listener.VoiceMailCapability.VOICEMAIL_PLAYBACK };
                 session.Callback<Listener.VoiceMailCallbackListenerClient>(ListenerName,
                     (client, sequenceNumber) => client.onVoiceMailSnapshot(sequenceNumber, session.ClientId, counts, capabilities));
@@ -57,13 +57,13 @@ namespace Calranex.Uc.CoreStandIn
             return new initializeResponse();
         }
 
-        /// <summary>Opens a player session for the message, which the mailbox keeps from now on.</summary>
+        /// <summary>Opens a player session for a message of the mailbox: CREATED, then PLAYBACK_READY.</summary>
         public openMessagePlayerForReviewResponse openMessagePlayerForReview(openMessagePlayerForReviewRequest request)
         {
             Core.Get(request.clientId);
-            if (string.IsNullOrEmpty(request.messageId))
+            if (!history.HasMessage(request.messageId))
             {
-                throw new FaultException("No message named.");
+                throw new FaultException("No message " + request.messageId + " in the mailbox.");
             }
             Listener.MessagePlayerSession player = new Listener.MessagePlayerSession();
             player.sessionId = Guid.NewGuid().ToString("N");
@@ -73,27 +73,20 @@ namespace Calranex.Uc.CoreStandIn
             player.partDurations = new long[0];
             lock (sync)
             {
-                if (!messages.ContainsKey(request.messageId))
-                {
-                    messages.Add(request.messageId, false);
-                }
                 players.Add(player.sessionId, player);
                 sessionVolumes.Add(player.sessionId, volume);
             }
             Send(player.sessionId, Listener.MessagePlayerEventType.CREATED, Listener.MessagePlayerEventReason.NOT_SET, p => { });
+            Send(player.sessionId, Listener.MessagePlayerEventType.PLAYBACK_READY, Listener.MessagePlayerEventReason.NOT_SET, p => { });
             return new openMessagePlayerForReviewResponse(player.sessionId);
         }
 
-        /// <summary>Plays from the time index given; the message counts as read from now on.</summary>
+        /// <summary>Plays from the time index given.</summary>
         public playMessagePlayerResponse playMessagePlayer(playMessagePlayerRequest request)
         {
             Core.Get(request.clientId);
             long timeIndex = request.timeIndex;
-            Send(request.sessionId, Listener.MessagePlayerEventType.PLAYING, Listener.MessagePlayerEventReason.NOT_SET, p =>
-            {
-                p.position = timeIndex;
-                messages[p.messageId] = true;
-            });
+            Send(request.sessionId, Listener.MessagePlayerEventType.PLAYING, Listener.MessagePlayerEventReason.NOT_SET, p => p.position = timeIndex);
             return new playMessagePlayerResponse();
         }
 
