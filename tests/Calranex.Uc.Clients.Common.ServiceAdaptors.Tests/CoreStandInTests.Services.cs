@@ -1,13 +1,20 @@
 using System.Collections.Concurrent;
 using System.Linq;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService;
 using NUnit.Framework;
 using ConversationParticipant = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.Participant;
 using ConversationMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.Media;
 using ConversationMediaType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType;
 using ListenerCallState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState;
 using ListenerEndedReason = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.ConversationEndedReason;
-using MessageCounts = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService.MessageCounts;
+using HistoryEventType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType;
+using ImContent = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent;
+using ListenerForwardState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState;
+using ListenerMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.Media;
+using ListenerMediaState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState;
+using ListenerMediaType = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaType;
 using PlayerState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService.MessagePlayerEventType;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
@@ -39,18 +46,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(4)]
-        public void SelectDeviceAndLine_ArrivesAsTheSelectedDevice()
+        public void SelectDeviceAndLine_ArrivesAsTheSelectedDeviceWhoseLineCallsForward()
         {
             BlockingCollection<DeviceSnapshotEventArgs> snapshots = new BlockingCollection<DeviceSnapshotEventArgs>();
             BlockingCollection<DeviceSelectedEventArgs> selections = new BlockingCollection<DeviceSelectedEventArgs>();
+            BlockingCollection<PhoneLineStateUpdatedEventArgs> lines = new BlockingCollection<PhoneLineStateUpdatedEventArgs>();
             host.DeviceAdaptor.OnDeviceSnapshot += (s, e) => snapshots.Add(e);
             host.DeviceAdaptor.OnDeviceSelected += (s, e) => selections.Add(e);
+            host.PhoneAdaptor.OnLineStateUpdated += (s, e) => lines.Add(e);
             host.DeviceAdaptor.Subscribe();
+            host.PhoneAdaptor.Subscribe();
             WaitFor(snapshots, e => true);
 
             host.DeviceAdaptor.SelectDeviceAndLine("SEP0011AABBCCDD", "line-2");
 
             WaitFor(selections, e => e.DeviceName == "SEP0011AABBCCDD");
+            WaitFor(lines, e => e.LineState.lineId == "line-2");
+            host.PhoneAdaptor.CallForwardToNumber("+15550199", "line-2");
+            WaitFor(lines, e => e.LineState.lineId == "line-2" && e.LineState.callForward.state == ListenerForwardState.FORWARD_TO_NUMBER && e.LineState.callForward.number == "+15550199");
         }
 
         [Test, Order(4)]
@@ -68,15 +81,19 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             WebConferenceCreatedEventArgs conference = WaitFor(created, e => e.Handle == handle);
             Assert.AreEqual("room-42", conference.MeetingInfo.meetingId);
             Assert.AreEqual("Design review", conference.MeetingInfo.meetingTitle);
+            host.InstantMessageAdaptor.SendWebConferenceInvites(new ImContent { plainTextPayload = "join room-42" }, new[] { "ada@example.org" });
+            WaitFor(messagesAdded, e => e.InstantMessages.Any(m => m.messageContent.plainTextPayload == "join room-42"));
         }
 
         [Test, Order(4)]
         public void StartConversationWithAParticipant_AddsTheParticipantAndEndConversationEndsIt()
         {
             BlockingCollection<ConversationSnapshotEventArgs> snapshots = new BlockingCollection<ConversationSnapshotEventArgs>();
+            BlockingCollection<ConversationStartedEventArgs> started = new BlockingCollection<ConversationStartedEventArgs>();
             BlockingCollection<ParticipantAddedEventArgs> joined = new BlockingCollection<ParticipantAddedEventArgs>();
             BlockingCollection<ConversationEndedEventArgs> ended = new BlockingCollection<ConversationEndedEventArgs>();
             host.ConversationAdaptor.OnConversationSnapshot += (s, e) => snapshots.Add(e);
+            host.ConversationAdaptor.OnConversationStarted += (s, e) => started.Add(e);
             host.ConversationAdaptor.OnParticipantJoined += (s, e) => joined.Add(e);
             host.ConversationAdaptor.OnConversationEnded += (s, e) => ended.Add(e);
             host.ConversationAdaptor.Subscribe();
@@ -84,12 +101,34 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
 
             string conversationId = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("grace", "+15550100") }, null);
 
+            ListenerMedia local = WaitFor(started, e => e.Conversation.conversationId == conversationId).Conversation.localParticipant.mediaData.Single();
+            Assert.AreEqual(ListenerMediaType.VOICE, local.type);
+            Assert.AreEqual(ListenerMediaState.ACTIVE, local.state);
             ParticipantAddedEventArgs added = WaitFor(joined, e => e.ConversationId == conversationId);
             Assert.AreEqual("grace", added.Participant.contactId);
             Assert.AreEqual("+15550100", added.Participant.mediaData.Single().address);
+            Assert.AreEqual(ListenerMediaState.PENDING, added.Participant.mediaData.Single().state);
             host.ConversationAdaptor.EndConversation(conversationId);
             Assert.AreEqual(ListenerEndedReason.NORMAL, WaitFor(ended, e => e.ConversationId == conversationId).Reason);
         }
+        [Test, Order(4)]
+        public void MergeConversation_MovesTheSecondsParticipantsIntoTheFirstAndEndsTheSecond()
+        {
+            BlockingCollection<ParticipantAddedEventArgs> joined = new BlockingCollection<ParticipantAddedEventArgs>();
+            BlockingCollection<ConversationEndedEventArgs> ended = new BlockingCollection<ConversationEndedEventArgs>();
+            host.ConversationAdaptor.OnParticipantJoined += (s, e) => joined.Add(e);
+            host.ConversationAdaptor.OnConversationEnded += (s, e) => ended.Add(e);
+            host.ConversationAdaptor.Subscribe();
+            string first = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("ada", "+15550131") }, null);
+            string second = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("alan", "+15550132") }, null);
+
+            host.ConversationAdaptor.MergeConversation(first, second);
+
+            WaitFor(joined, e => e.ConversationId == first && e.Participant.contactId == "alan");
+            WaitFor(ended, e => e.ConversationId == second);
+            host.ConversationAdaptor.EndConversation(first);
+        }
+
         [Test, Order(4)]
         public void PhoneCall_IsDialedHeldAndDisconnected()
         {
@@ -109,7 +148,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(4)]
-        public void EndedConversation_IsAddedToTheHistoryAndMarkEventsReadModifiesIt()
+        public void EndedConversation_IsAddedToTheHistoryMarkedReadAndDeletedWithTotalsThatMatchGetEvents()
         {
             BlockingCollection<CommunicationHistorySnapShotEventArgs> snapshots = new BlockingCollection<CommunicationHistorySnapShotEventArgs>();
             BlockingCollection<CommunicationHistoryEventsAddedEventArgs> added = new BlockingCollection<CommunicationHistoryEventsAddedEventArgs>();
@@ -127,10 +166,14 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             Assert.IsFalse(historyEvent.read);
             host.CommunicationHistoryAdaptor.MarkEventsRead(new[] { historyEvent.eventId });
             Assert.IsTrue(WaitFor(modified, e => e.HistoryEvents.Any(h => h.eventId == historyEvent.eventId)).HistoryEvents.Single().read);
+            host.CommunicationHistoryAdaptor.DeleteEvents(new[] { historyEvent.eventId });
+            host.CommunicationHistoryAdaptor.Subscribe();
+            var counts = WaitFor(snapshots, e => true).EventCounts;
+            Assert.AreEqual(counts.conversationTotal + counts.voiceMailTotal, host.CommunicationHistoryAdaptor.GetEvents(0, 1000).Length, "the snapshot totals page through every event");
         }
 
         [Test, Order(4)]
-        public void VideoDeviceSelectionMuteOnAudioMuteAndPause_ArriveAsVideoUpdates()
+        public void VideoDeviceSelectionMuteOnAudioMuteAndPause_ArriveAsVideoUpdatesAndTheLocalVideoRenders()
         {
             BlockingCollection<VideoSnapshotEventArgs> snapshots = new BlockingCollection<VideoSnapshotEventArgs>();
             BlockingCollection<VideoDeviceSelectedEventArgs> selections = new BlockingCollection<VideoDeviceSelectedEventArgs>();
@@ -146,6 +189,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             host.VideoAdaptor.SetVideoDevice(7);
             host.VideoAdaptor.MuteVideoOnAudioMute(true);
             host.VideoAdaptor.PauseVideo(true);
+            host.VideoAdaptor.RenderVideo(0, 11, ShowCommand.SHOW);
+            Assert.Catch<AdaptorException>(() => host.VideoAdaptor.RenderVideo(3, 11, ShowCommand.SHOW), "no stream 3");
 
             WaitFor(selections, e => e.VideoDeviceId == 7);
             WaitFor(mutes, e => e.MuteOnAudioMute);
@@ -153,26 +198,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(4)]
-        public void PlayVoiceMailMessage_SendsThePlayerStateAndTheMessageCountsInTheNextSnapshot()
+        public void MailboxMessage_IsAVoiceMailEventOpenedReadyToPlayAndMarkedRead()
         {
             BlockingCollection<VoiceMailSnapshotEventArgs> snapshots = new BlockingCollection<VoiceMailSnapshotEventArgs>();
             BlockingCollection<VoiceMailMessagePlayerEventArgs> players = new BlockingCollection<VoiceMailMessagePlayerEventArgs>();
             host.VoiceMailAdaptor.OnVoiceMailSnapshot += (s, e) => snapshots.Add(e);
             host.VoiceMailAdaptor.OnMessagePlayerEvent += (s, e) => players.Add(e);
             host.VoiceMailAdaptor.Subscribe();
-            MessageCounts before = WaitFor(snapshots, e => true).MessageCounts;
+            Assert.AreEqual(1, WaitFor(snapshots, e => true).MessageCounts.unreadVoiceMailCount);
+            var message = host.CommunicationHistoryAdaptor.GetEvents(0, 1000).Single(e => e.eventType == HistoryEventType.VOICEMAIL);
+            Assert.AreEqual("vm-0042", message.voicemailDetails.messageId);
 
             string sessionId = host.VoiceMailAdaptor.OpenMessagePlayerForReview("vm-0042");
-            host.VoiceMailAdaptor.PlayMessagePlayer(sessionId, 0);
+            WaitFor(players, e => e.Session.sessionId == sessionId && e.Event.eventType == PlayerState.PLAYBACK_READY);
+            host.CommunicationHistoryAdaptor.MarkEventsRead(new[] { message.eventId });
 
-            Assert.AreEqual("vm-0042", WaitFor(players, e => e.Session.sessionId == sessionId && e.Event.eventType == PlayerState.PLAYING).Session.messageId);
-            host.VoiceMailAdaptor.StopMessagePlayer(sessionId);
-            WaitFor(players, e => e.Session.sessionId == sessionId && e.Event.eventType == PlayerState.STOPPED);
-            host.VoiceMailAdaptor.Unsubscribe();
             host.VoiceMailAdaptor.Subscribe();
-            MessageCounts after = WaitFor(snapshots, e => true).MessageCounts;
-            Assert.AreEqual(before.voiceMailTotal + 1, after.voiceMailTotal);
-            Assert.AreEqual(before.unreadVoiceMailCount, after.unreadVoiceMailCount, "a played message is read");
+            Assert.AreEqual(0, WaitFor(snapshots, e => true).MessageCounts.unreadVoiceMailCount, "a message marked read");
         }
 
         private static ConversationParticipant VoiceParticipant(string contactId, string number)

@@ -16,10 +16,13 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities;
 using Microsoft.Win32;
 using NUnit.Framework;
 using ImContent = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent;
-using ListenerPresenceState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PresenceState;
+using ContactPresence = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ContactService.ContactPresence;
+using ContactPresenceState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ContactService.PresenceState;
+using ListenerPresenceCapability = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PresenceCapability;
 using ListenerServiceName = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServiceName;
 using ListenerServiceState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServiceState;
 using PresenceState = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceState;
+using SubscriptionResponse = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.SubscriptionResponse;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
 {
@@ -42,7 +45,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         private readonly BlockingCollection<PresenceSnapshotEventArgs> presenceSnapshots = new BlockingCollection<PresenceSnapshotEventArgs>();
         private readonly BlockingCollection<ContactSnapShotEventArgs> contactSnapshots = new BlockingCollection<ContactSnapShotEventArgs>();
         private readonly BlockingCollection<InstantMessageSnapshotEventArgs> imSnapshots = new BlockingCollection<InstantMessageSnapshotEventArgs>();
-        private readonly BlockingCollection<DerivedPresenceUpdatedEventArgs> presenceUpdates = new BlockingCollection<DerivedPresenceUpdatedEventArgs>();
+        private readonly BlockingCollection<ContactPresenceUpdatedEventArgs> contactPresences = new BlockingCollection<ContactPresenceUpdatedEventArgs>();
         private readonly BlockingCollection<ContactGroupsAddedEventArgs> groupsAdded = new BlockingCollection<ContactGroupsAddedEventArgs>();
         private readonly BlockingCollection<ContactsAddedToGroupEventArgs> contactsAddedToGroup = new BlockingCollection<ContactsAddedToGroupEventArgs>();
         private readonly BlockingCollection<InstantMessagesAddedEventArgs> messagesAdded = new BlockingCollection<InstantMessagesAddedEventArgs>();
@@ -57,13 +60,18 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             ThreadPool.SetMinThreads(64, 64);
             SetMachineSettings();
             RegisterSchemeHandler(Path.Combine(TestContext.CurrentContext.TestDirectory, "CoreStandIn.exe"));
+            // The stand-in's voicemail mailbox, one message in it; the launched stand-in inherits the setting.
+            string mailbox = Path.Combine(Path.GetTempPath(), "core-stand-in-tests-mailbox");
+            Directory.CreateDirectory(mailbox);
+            File.WriteAllText(Path.Combine(mailbox, "vm-0042"), "");
+            Environment.SetEnvironmentVariable("CUCSF_STANDIN_MAILBOX", mailbox);
 
             host = new ClientHost(message => { }, () => { });
             host.SystemAdaptor.OnSystemSnapshot += (s, e) => systemSnapshots.Add(e);
             host.ConfigAdaptor.OnConfigSnapShot += (s, e) => configSnapshots.Add(e);
             host.ConfigAdaptor.OnConfigDataUpdated += (s, e) => configUpdates.Add(e);
             host.PresenceAdaptor.OnPresenceSnapshot += (s, e) => presenceSnapshots.Add(e);
-            host.PresenceAdaptor.OnDerivedPresenceUpdated += (s, e) => presenceUpdates.Add(e);
+            host.ContactAdaptor.OnPresenceUpdated += (s, e) => contactPresences.Add(e);
             host.ContactAdaptor.OnContactSnapshot += (s, e) => contactSnapshots.Add(e);
             host.ContactAdaptor.OnGroupsAdded += (s, e) => groupsAdded.Add(e);
             host.ContactAdaptor.OnContactsAddedToGroup += (s, e) => contactsAddedToGroup.Add(e);
@@ -96,7 +104,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             SystemSnapshotEventArgs system = WaitFor(systemSnapshots, e => true);
             Assert.AreEqual(ListenerServiceState.ENABLED, system.ServiceInformation.Single(i => i.name == ListenerServiceName.PRESENCE_SERVICE).state);
             WaitFor(configSnapshots, e => true);
-            WaitFor(presenceSnapshots, e => true);
+            CollectionAssert.Contains(WaitFor(presenceSnapshots, e => true).Capabilities, ListenerPresenceCapability.ADVANCED_PRESENCE);
             WaitFor(contactSnapshots, e => true);
             Assert.Greater(WaitFor(imSnapshots, e => true).InstantMessageData.maxMessageSize, 0);
         }
@@ -113,13 +121,45 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(3)]
-        public void SetPresence_ArrivesAsThePresenceUpdateWithThatState()
+        public void SetPresence_ArrivesAsThePresenceOfTheUsersOwnContact()
         {
+            string myContactId = host.ContactAdaptor.GetMyContactDetails().contactId;
+
             host.PresenceAdaptor.SetPresence(PresenceState.BUSY, "writing tests", false);
 
-            DerivedPresenceUpdatedEventArgs update = WaitFor(presenceUpdates, e => e.PresenceDetails.message == "writing tests");
-            Assert.AreEqual(ListenerPresenceState.BUSY, update.PresenceDetails.presenceState);
-            Assert.IsTrue(update.PresenceDetails.isManual);
+            ContactPresence mine = WaitFor(contactPresences, e => e.ContactPresences.Any(p => p.contactId == myContactId && p.presence.presenceDetails.message == "writing tests")).ContactPresences.Single();
+            Assert.AreEqual(ContactPresenceState.BUSY, mine.presence.presenceDetails.presenceState);
+            Assert.IsTrue(mine.presence.presenceDetails.isManual);
+        }
+
+        [Test, Order(3)]
+        public void SubscriptionResponseAndWatching_ArriveAsThePrivacyListAndTheContactsPresence()
+        {
+            BlockingCollection<PresencePrivacyListUpdatedEventArgs> privacy = new BlockingCollection<PresencePrivacyListUpdatedEventArgs>();
+            host.PresenceAdaptor.OnPresencePrivacyListUpdated += (s, e) => privacy.Add(e);
+            string contactId = host.ContactAdaptor.CreateNewContact(new NewContact { displayName = "Grace Hopper" });
+
+            host.PresenceAdaptor.RespondToSubscriptionRequest(contactId, SubscriptionResponse.ALLOW);
+            host.PresenceAdaptor.StartWatching(new[] { contactId });
+
+            Assert.IsTrue(WaitFor(privacy, e => e.PrivacyList.Any(p => p.value == contactId)).PrivacyList.Single(p => p.value == contactId).allowed);
+            WaitFor(contactPresences, e => e.ContactPresences.Any(p => p.contactId == contactId));
+        }
+
+        [Test, Order(3)]
+        public void DefaultGroupRenameAndBlock_ArriveAsGroupAndBlockedUpdates()
+        {
+            BlockingCollection<ContactsBlockedEventArgs> blocked = new BlockingCollection<ContactsBlockedEventArgs>();
+            host.ContactAdaptor.OnContactsBlocked += (s, e) => blocked.Add(e);
+            string contactId = host.ContactAdaptor.CreateNewContact(new NewContact { displayName = "Charles Babbage" });
+
+            host.ContactAdaptor.SetPreferredDefaultGroupName("Colleagues");
+            string groupId = WaitFor(groupsAdded, e => e.GroupSummary.Any(g => g.name == "Colleagues" && g.isDefault)).GroupSummary.Single(g => g.name == "Colleagues").groupId;
+            host.ContactAdaptor.RenameGroup(groupId, "Team");
+            host.ContactAdaptor.BlockContact(new[] { contactId }, true);
+
+            WaitFor(groupsAdded, e => e.GroupSummary.Any(g => g.groupId == groupId && g.name == "Team" && g.isDefault));
+            Assert.AreEqual(contactId, WaitFor(blocked, e => true).ContactIds.Single());
         }
 
         [Test, Order(3)]
