@@ -27,7 +27,6 @@ namespace Calranex.Uc.CoreStandIn
         private string outOfOfficeStatus;
         private bool idle;
         private Listener.PresenceDetails manual;
-        private readonly HashSet<string> watched = new HashSet<string>();
         private readonly ContactServiceStandIn contacts;
 
         /// <summary>The contact service sends the presence of the contacts.</summary>
@@ -215,26 +214,21 @@ namespace Calranex.Uc.CoreStandIn
             return Reply.Empty<respondToSubscriptionRequestResponse1>();
         }
 
-        /// <summary>Watches the contacts the stand-in knows and sends their presence.</summary>
+        /// <summary>Sends the presence of the contacts of the list that the stand-in knows.</summary>
         public startWatchingResponse1 startWatching(startWatchingRequest request)
         {
             Core.Get(request.startWatching.clientId);
-            string[] known = (request.startWatching.contactIds ?? new string[0]).Where(contacts.Knows).ToArray();
-            lock (sync)
-            {
-                watched.UnionWith(known);
-            }
-            SendContactPresence(known);
+            SendContactPresence((request.startWatching.contactIds ?? new string[0]).Where(contacts.Knows).ToArray());
             return Reply.Empty<startWatchingResponse1>();
         }
 
+        /// <summary>
+        /// Nothing to stop: only the user's own presence changes here, and it is always sent, as
+        /// the client reads it from the user's own contact.
+        /// </summary>
         public stopWatchingResponse1 stopWatching(stopWatchingRequest request)
         {
             Core.Get(request.stopWatching.clientId);
-            lock (sync)
-            {
-                watched.ExceptWith(request.stopWatching.contactIds ?? new string[0]);
-            }
             return Reply.Empty<stopWatchingResponse1>();
         }
 
