@@ -10,7 +10,7 @@ namespace Calranex.Uc.CoreStandIn
     /// <summary>
     /// The contact service: contacts and contact groups kept in memory. Contacts are made by
     /// createNewContact or cacheContact; lookups and searches read them. The signed-in user's own
-    /// contact is the user of this machine. The default group is the one named by
+    /// contact bears the user name of the credentials set (else that of the user of this machine). The default group is the one named by
     /// setPreferredDefaultGroupName, else the first group made.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
@@ -20,21 +20,21 @@ namespace Calranex.Uc.CoreStandIn
         private readonly object sync = new object();
         private readonly Dictionary<string, Listener.Contact> contacts = new Dictionary<string, Listener.Contact>();
         private readonly List<Group> groups = new List<Group>();
-        private readonly Listener.Contact me = new Listener.Contact();
+        private readonly string myContactId = Guid.NewGuid().ToString("N");
         private string preferredDefaultGroupName;
+        private readonly SystemServiceStandIn system;
 
-        internal ContactServiceStandIn()
+        /// <summary>The system service knows the user signed in.</summary>
+        internal ContactServiceStandIn(SystemServiceStandIn system)
         {
-            me.contactId = Guid.NewGuid().ToString("N");
-            me.userLogonName = Environment.UserName;
-            me.displayName = Environment.UserName;
-            contacts.Add(me.contactId, me);
+            this.system = system;
+            contacts.Add(myContactId, new Listener.Contact { contactId = myContactId });
         }
 
         /// <summary>The id of the signed-in user's own contact.</summary>
         internal string MyContactId
         {
-            get { return me.contactId; }
+            get { return myContactId; }
         }
 
         internal bool Knows(string contactId)
@@ -278,7 +278,13 @@ namespace Calranex.Uc.CoreStandIn
         public Contact getMyContactDetails(string clientId)
         {
             Core.Get(clientId);
-            return Lookup(c => c == me).Single();
+            lock (sync)
+            {
+                Listener.Contact mine = contacts[myContactId];
+                mine.userLogonName = system.UserName ?? Environment.UserName;
+                mine.displayName = mine.displayName ?? mine.userLogonName;
+            }
+            return Lookup(c => c.contactId == myContactId).Single();
         }
 
         public removeContactsFromCacheResponse removeContactsFromCache(removeContactsFromCacheRequest request)

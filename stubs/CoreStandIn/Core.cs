@@ -33,11 +33,12 @@ namespace Calranex.Uc.CoreStandIn
         internal static void Open(int port)
         {
             string baseAddress = "http://127.0.0.1:" + port + "/v2/";
-            ContactServiceStandIn contacts = new ContactServiceStandIn();
+            SystemServiceStandIn system = new SystemServiceStandIn();
+            ContactServiceStandIn contacts = new ContactServiceStandIn(system);
             PhoneServiceStandIn phone = new PhoneServiceStandIn();
             CommunicationHistoryServiceStandIn history = new CommunicationHistoryServiceStandIn();
             ConversationServiceStandIn conversations = new ConversationServiceStandIn(phone, history);
-            Host(baseAddress, "SystemService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.SystemService.SystemService), new SystemServiceStandIn());
+            Host(baseAddress, "SystemService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.SystemService.SystemService), system);
             Host(baseAddress, "ConfigService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigService), new ConfigServiceStandIn());
             Host(baseAddress, "PresenceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceService), new PresenceServiceStandIn(contacts));
             Host(baseAddress, "ContactService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.ContactService), contacts);

@@ -88,6 +88,9 @@ namespace Calranex.Uc.CoreStandIn
             return Core.IsRegistered(clientId);
         }
 
+        /// <summary>The user name of the credentials set last: the signed-in user (null before any).</summary>
+        internal string UserName { get; private set; }
+
         public setCredentialsResponse setCredentials(setCredentialsRequest request)
         {
             Core.Get(request.clientId);
@@ -102,6 +105,7 @@ namespace Calranex.Uc.CoreStandIn
                     stored.usernameData.username = given.username;
                     stored.usernameData.cached = request.rememberCredentials;
                     credentials[given.authenticatingService] = stored;
+                    UserName = given.username ?? UserName;
                 }
             }
             return new setCredentialsResponse();
