@@ -281,11 +281,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Federated,
         Personal,
         /// <summary>
-        /// Unknown is 3, so default(ContactType) is Directory, not Unknown.
+        /// Unknown is 3 and last, so default(ContactType) is Directory, not Unknown.
         /// </summary>
-        Unknown,
-        Regular,
-        Skype
+        Unknown
     }
 
     /// <summary>
@@ -302,8 +300,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Pending,
         Accepted,
         Rejected,
-        None,
-        Remote
     }
 
     /// <summary>
@@ -360,17 +356,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
     {
         /// <summary>
         /// Started is 0, so a default ConversationState reads as Started. The values run 0 to 2 in
-        /// lifecycle order, Ended (2) being the last of them.
+        /// lifecycle order, with Ended last.
         /// </summary>
         Started,
         Ending,
         Ended,
-        Dormant,
-        Establishing,
-        Held,
-        IDLE,
-        Inactive,
-        Parked
     }
 
     /// <summary>

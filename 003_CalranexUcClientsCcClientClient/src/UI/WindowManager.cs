@@ -609,7 +609,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         /// <param name="contact"></param>
         public void ShowEditContactDetailsWindow(Contact contact)
         {
-            if (contact.Type == ContactType.Regular)
+            if (contact.Type == ContactType.Directory || contact.Type == ContactType.Personal)
             {
                 if (editContactDetailsWindow == null)
                 {
@@ -619,7 +619,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
 
                 ShowModalWindowAdjacentToHub(editContactDetailsWindow);
             }
-            else if (contact.Type == ContactType.Federated || contact.Type == ContactType.Skype)
+            else if (contact.Type == ContactType.Federated)
             {
                 if (editFederatedContactDetailsWindow == null)
                 {

@@ -29,8 +29,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // For every parameter, values[0] is the is-not-active flag and is checked first. An
-            // inactive conversation always gets the inactive resource regardless of state. Held
-            // and every other non-Active state share the inactive resource.
+            // inactive conversation always gets the inactive resource regardless of state. Every
+            // state other than Started shares the inactive resource.
             try
             {
                 if (parameter != null)
@@ -56,7 +56,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Borders.ActiveConversation");
-                            case ConversationState.Held:
                             default:
 
                                 //// Conference Conversation or for Individuals on Hold
@@ -83,7 +82,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 ////Foreground Brush used by active conversation
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Styles.Brushes.ConversationWindow.ActiveConversation.Foreground");
                             ////Conference Conversation or Individuals on Hold : Foreground brush used by inactive conversations
-                            case ConversationState.Held:
                             default:
 
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Styles.Brushes.ConversationWindow.InactiveConversation.Foreground");
@@ -111,7 +109,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 //// Active Conversation and for Individuals active
                                return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Styles.Brushes.ActiveBackgroundBrush");
                             
-                            case ConversationState.Held:
                             default:
 
                                 //// Conference Conversation or for Individuals on Hold
@@ -138,7 +135,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Brushes.ActiveConferenceCallControlBrush");
-                            case ConversationState.Held:
                             default:
 
                                 //// Conference Conversation or for Individuals on Hold
@@ -167,7 +163,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Brushes.ActiveRosterBorderBrush");
-                            case ConversationState.Held:
                             default:
 
                                 //// Conference Conversation or for Individuals on Hold
@@ -193,7 +188,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                                 //// Active Conversation and for Individuals active
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Styles.Brushes.ActiveConferenceRosterBrush");
-                            case ConversationState.Held:
                             default:
 
                                 //// Conference Conversation or for Individuals on Hold

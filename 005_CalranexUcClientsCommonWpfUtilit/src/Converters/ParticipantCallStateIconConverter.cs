@@ -35,8 +35,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 {
                     String targetName = parameter as String;
                     // The parked check runs only for the "Image" parameter and wins over hold and
-                    // voice state. It needs both a Parked state and a park address that is not
-                    // blank.
+                    // voice state. It needs both an Ended state (a parked call ends and
+                    // keeps its park number) and a park address that is not blank.
                     if ("Image".Equals(targetName))
                     {
                         if ((values[4] != null) && (values[4] != DependencyProperty.UnsetValue) &&
@@ -45,7 +45,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                             WpfServicesClient.Data.ConversationState conversationState = (WpfServicesClient.Data.ConversationState)values[4];
                             System.String parkAddress = values[5] as System.String;
 
-                            if ((conversationState == WpfServicesClient.Data.ConversationState.Parked) &&
+                            if ((conversationState == WpfServicesClient.Data.ConversationState.Ended) &&
                                 (parkAddress != null) && (parkAddress.Trim().Length > 0)) 
                             {
                                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.PNGs.CallState.Parked");

@@ -97,8 +97,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     return (string)Application.Current.TryFindResource(ResourcePrefix + "FACRequiredCallState");
                 }
 
-                // Get resource for "voice call states".
-                if (conversationState == ConversationState.Establishing || conversationState == ConversationState.Inactive)
+                // Get resource for "voice call states" while the conversation runs.
+                if (conversationState == ConversationState.Started)
                 {
                     if(isMuted == true)
                     {
@@ -155,9 +155,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
         private bool IsParked(ConversationState conversationState, string ParkDN)
         {
-            // Parked text needs both the Parked state and a park number that is not blank; a
-            // number made only of whitespace does not count.
-            return ConversationState.Parked.Equals(conversationState) && ParkDN != null && ParkDN.Trim().Length > 0;
+            // Parked text needs both the Ended state (a parked call ends and keeps its park
+            // number) and a park number that is not blank; one of only whitespace does not count.
+            return ConversationState.Ended.Equals(conversationState) && ParkDN != null && ParkDN.Trim().Length > 0;
         }
 
         /// <summary>

@@ -565,7 +565,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
 
             foreach (Conversation conv in this.ConversationListControl.Items)
             {
-                if (conv.AcceptanceState == ConversationAcceptanceState.Remote)
+                if (conv.AcceptanceState == ConversationAcceptanceState.Accepted)
                 {
                     closeWindow = false;
                     break;
@@ -665,9 +665,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                         activeIsOnHold = conversation.Capabilities.End;
                     }
 
-                    // A conversation counts as active only when it is not Dormant and has some
-                    // acceptance state other than None.
-                    if (conversation.State != ConversationState.Dormant && conversation.AcceptanceState != ConversationAcceptanceState.None)
+                    // A conversation counts as active only when it has not ended.
+                    if (conversation.State != ConversationState.Ended)
                     {
                         numberOfActiveConversations++;
                     }
@@ -759,7 +758,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                             activeIsOnHold = conversation.Capabilities.End;
                         }
 
-                        if (conversation.State != ConversationState.Dormant && conversation.AcceptanceState != ConversationAcceptanceState.None)
+                        if (conversation.State != ConversationState.Ended)
                         {
                             numberOfActiveConversations++;
                         }
@@ -1790,7 +1789,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         }
 
         /// <summary>
-        /// Active means Started, remotely accepted, not on hold, and at least one remote
+        /// Active means Started, accepted, not on hold, and at least one remote
         /// participant whose voice media is Active.
         /// </summary>
         private static bool CheckIfSelectedConversationIsActive(Conversation conversation)
@@ -1802,7 +1801,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 if (conversation.RemoteParticipants.Count > 0)
                 {
                     if (conversation.State == ConversationState.Started
-                        && conversation.AcceptanceState == ConversationAcceptanceState.Remote && !conversation.OnHold)
+                        && conversation.AcceptanceState == ConversationAcceptanceState.Accepted && !conversation.OnHold)
                     {
                         foreach (Participant participant in conversation.RemoteParticipants)
                         {

@@ -127,9 +127,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         /// <param name="e">Event arguments</param>
         protected void CloseButtonClicked(object sender, RoutedEventArgs e)
         {
-            // Closing is ignored unless the conversation is idle and read, so a click while it is
-            // still active or unread does nothing.
-            if (this.Conversation.State == ConversationState.IDLE && this.Conversation.Read)
+            // Closing is ignored unless the conversation is started (not already ending) and read,
+            // so a click while it is unread does nothing.
+            if (this.Conversation.State == ConversationState.Started && this.Conversation.Read)
             {
                 this.Conversation.End();
             }
