@@ -56,16 +56,16 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
         {
             if (errorEventArgs != null)
             {
-                // For directory number errors, only these device adapter codes show the window.
-                // Other codes are ignored without logging.
+                // For device adaptor errors, only the codes the device selection error window has a
+                // text for show the window. Other codes are ignored without logging.
                 switch (errorEventArgs.Error.Code)
                 {
-                    case ErrorCode.DcaFailure:
-                    case ErrorCode.DcaAlreadyInUse:
-                    case ErrorCode.DcaAppInvalid:
-                    case ErrorCode.DcaMonitorInvalid:
-                    case ErrorCode.DcaInternalError:
-                    case ErrorCode.DcaNoPhone:
+                    case ErrorCode.DeviceNotSelectable:
+                    case ErrorCode.UnknownSelectedDevice:
+                    case ErrorCode.LineNotSelectable:
+                    case ErrorCode.CtiNotAllowed:
+                    case ErrorCode.UnknownDevice:
+                    case ErrorCode.UnknownLine:
                         {
                             ShowPhoneDeviceOrLineErrorDialog(errorEventArgs);
                             break;
@@ -80,23 +80,23 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             {
                 switch (errorEventArgs.Error.Type)
                 {
-                    // Invalid phone device errors are deliberately ignored here, with no window
-                    // and no log.
-                    case ErrorType.InvalidPhoneDevice:
+                    // A switch to a device that is not allowed is deliberately ignored here, with
+                    // no window and no log: the error window has no text for it.
+                    case ErrorType.SwitchToSelectedNotAllowed:
                         {
                             break;
                         }
-                    case ErrorType.InvalidDirectoryNumber:
+                    case ErrorType.DeviceAdaptor:
                         {
                             HandleDeviceAdapatorError(errorEventArgs);
                             break;
                         }
-                    case ErrorType.InvalidActivePhoneDeviceInformation:
-                    case ErrorType.P2PDeviceActiveError:
-                    case ErrorType.P2PLineActiveError:
-                    case ErrorType.P2PLineAlreadyInCallError:
-                    case ErrorType.P2PDeviceDisconnectedError:
-                    case ErrorType.P2PDeviceUnknownError:
+                    case ErrorType.SelectDeviceAndLineFailed:
+                    case ErrorType.SelectedDeviceNotAvailable:
+                    case ErrorType.SelectedDeviceWentOutOfService:
+                    case ErrorType.SetPhoneModeFailed:
+                    case ErrorType.SetDefaultLineFailed:
+                    case ErrorType.SelectDefaultLineFailed:
                         {
                             ShowPhoneDeviceOrLineErrorDialog(errorEventArgs);
                             break;

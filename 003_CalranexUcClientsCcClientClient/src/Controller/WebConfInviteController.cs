@@ -344,7 +344,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                 // Error is sent when a password is required
                 switch (errorInfo.Code)
                 {
-                    case ErrorCode.WebConferenceInvalidCharMask:
+                    case ErrorCode.WebConferenceMtgPasswordRequired:
                         // Re-prompt - Meeting Password is required
                         {
                             string passwordRequiredMsg = "WebConf Request Aborted:  Meeting Password is Required...";
@@ -371,7 +371,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                         break;
 
                     // The following are just Error messages that can not be helped by the user. Meeting ID was already used or Meeting ID length was invalid
-                    case ErrorCode.WebConferenceUsedUserName:
+                    case ErrorCode.WebConferenceMtgIdAlreadyExists:
                         // Error - The MeetingID that the user used was already fully utilized.
                         {
                             string usedMeetingIDMsg = "WebConf Request Aborted:  Meeting ID Already In Use...";
@@ -379,7 +379,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                             ShowGeneralErrorMessageWindow(errorInfo, failedWebConfRequest);
                         }
                         break;
-                    case ErrorCode.WebConferenceInvalidUsrNameLength:
+                    case ErrorCode.WebConferenceInvalidMtgIdLength:
                         // Error - Meeting ID Length entered by user was invalid
                         {
                             string badIDMsg = "WebConf Request Aborted:  Meeting ID has an Invalid Length...";
@@ -481,16 +481,13 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                         }
 
                         break;
-                    case ErrorCode.WebConferenceUnknown:
-                    case ErrorCode.WebConferenceInvalidUsrNameLength:
-                    case ErrorCode.WebConferenceUsedUserName:
-                    case ErrorCode.WebConferenceFail:
-                    case ErrorCode.WebConferenceInvalidServer:
+                    case ErrorCode.WebConferenceUserNotActive:
+                    case ErrorCode.WebConferencePasswordExpired:
+                    case ErrorCode.WebConferenceNoPermission:
                     case ErrorCode.WebConferenceServerNotConnected:
-                    case ErrorCode.WebConferenceNoResponse:
-                    case ErrorCode.WebConferenceInvalidCredentials:
-                    case ErrorCode.WebConferenceRequestTimeout:
-                    case ErrorCode.WebConferenceInvalidResponse:
+                    case ErrorCode.WebConferenceMeetingInProgress:
+                    case ErrorCode.WebConferenceCertValidationError:
+                    case ErrorCode.WebConferenceResourceRequestTooLarge:
                         {
                             ShowGeneralErrorMessageWindow(errorInfo, currentWebConfRequest);
                         }

@@ -2531,9 +2531,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
             {
                 //End Call of Consult Conversation
                 Conversation aConv = commandParam.CurrentConversation;
-                // A conversation associated as a Transfer is treated as a consult leg. Ending it
+                // The consult leg of an attended transfer (AttendedTransferFrom): ending it
                 // cancels the transfer instead of ending the call.
-                if (aConv.Association.Type == ConversationAssociationType.Transfer)
+                if (aConv.Association.Type == ConversationAssociationType.AttendedTransferFrom)
                 {
                     try
                     {

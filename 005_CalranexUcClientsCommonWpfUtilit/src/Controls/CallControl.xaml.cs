@@ -209,10 +209,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             log.Info("Entering OnEndButtonClick");
             bool endConversation = true;
 
-            // For this association type, End first tries to cancel the transfer and leaves the
-            // call up. If the cancel throws one of the listed exceptions, the flow falls through
-            // and ends the conversation.
-            if (this.Conversation.Association.Type == WpfServicesClient.Data.ConversationAssociationType.X1BCBTConference)
+            // For the consult leg of an attended transfer, End first tries to cancel the transfer
+            // and leaves the call up. If the cancel throws one of the listed exceptions, the flow
+            // falls through and ends the conversation.
+            if (this.Conversation.Association.Type == WpfServicesClient.Data.ConversationAssociationType.AttendedTransferFrom)
             {
                 try
                 {

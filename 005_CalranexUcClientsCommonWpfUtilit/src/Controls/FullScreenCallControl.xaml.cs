@@ -67,7 +67,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
             // Conversation is dereferenced here before the null check in the else branch, so a
             // missing Conversation throws here.
-            if (Conversation.Association.Type == ConversationAssociationType.Transfer)
+            if (Conversation.Association.Type == ConversationAssociationType.AttendedTransferFrom)
             {
 
                 // Transfer failures are only logged at debug level, so the button click never

@@ -437,7 +437,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     {
                         // A message already playing successfully, or one being repositioned, is
                         // not restarted, so the position in it is kept.
-                        if (vmEvent.PlayerState != VoiceMailEvent.MessagePlayerState.PlaySuccess && !Repositioning)
+                        if (vmEvent.PlayerState != VoiceMailEvent.MessagePlayerState.Playing && !Repositioning)
                             PlayVoicemail();
                         else
                             log.Debug("Don't need to play a repositioning voicemail.");
@@ -605,7 +605,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                             // An open voicemail message is closed before deletion so the player
                             // does not keep a message that is being removed.
-                            if (vmEvent != null && vmEvent.PlayerState != VoiceMailEvent.MessagePlayerState.Release)
+                            if (vmEvent != null && vmEvent.PlayerState != VoiceMailEvent.MessagePlayerState.Closed)
                             {
                                 vmEvent.CloseMessage();
                             }

@@ -28,8 +28,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             TimeSpan eventDurationValue = TimeSpan.Zero;
             TimeSpan previousEventDurationValue = TimeSpan.Zero;
 
-            // Defaults to Played, so a missing state always shows the event's own duration.
-            VoiceMailEvent.MessagePlayerState currentState = VoiceMailEvent.MessagePlayerState.Played;
+            // Defaults to Closed, so a missing state always shows the event's own duration.
+            VoiceMailEvent.MessagePlayerState currentState = VoiceMailEvent.MessagePlayerState.Closed;
 
             if (values[0] != null && values[0] != DependencyProperty.UnsetValue)
             {
@@ -53,8 +53,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
             // While playback is in progress and a previous duration is known, that duration is
             // shown as a countdown, for example 42 s gives "-00:42".
-            if (currentState != VoiceMailEvent.MessagePlayerState.Played && 
-                currentState != VoiceMailEvent.MessagePlayerState.Ready && 
+            if (currentState != VoiceMailEvent.MessagePlayerState.Closed && 
+                currentState != VoiceMailEvent.MessagePlayerState.Stopped && 
                 previousEventDurationValue != TimeSpan.Zero)
             {
                 return "-" + FormatTimeSpanToString(previousEventDurationValue, culture);

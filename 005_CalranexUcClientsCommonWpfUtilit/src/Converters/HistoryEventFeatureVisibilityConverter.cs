@@ -68,8 +68,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 }
                 return Visibility.Collapsed;
             }
-            // In the Undefined state both Play and Error are visible together.
-            if (currentState == VoiceMailEvent.MessagePlayerState.Undefined)
+            // In the Error state both Play and Error are visible together.
+            if (currentState == VoiceMailEvent.MessagePlayerState.Error)
             {
                 if ("Play".Equals(check))
                 {

@@ -556,19 +556,15 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                             // the error code from the core. So, ignore this to suppress the need for specific handling.
                             log.ErrorFormat("Web Conference Generic Error[{0}] encountered and suppressed", error.Code);
                             break;
-                        // Unknown (no specific web-conference code) is grouped with the fatal codes, so it also marks the
-                        // request Failed and raises the error event.
-                        case ErrorCode.Unknown:
-                        case ErrorCode.WebConfHTTPAPIError:
-                        case ErrorCode.WebConfExpirationTimeInPast:
-                        case ErrorCode.WebConfInvalidPeerResponce:
-                        case ErrorCode.WebConfXMLParserError:
-                        case ErrorCode.WebConfInvalidConfID:
-                        case ErrorCode.WebConfInvalidConfPass:
-                        case ErrorCode.WebConfInvalidMtgTime:
-                        case ErrorCode.WebConfInvalidDisplayName:
-                        case ErrorCode.WebConfInvalidAuthDomain:
-                        case ErrorCode.WebConfInvalidHostKey:
+                        case ErrorCode.WebConferenceUserNotActive:
+                        case ErrorCode.WebConferencePasswordExpired:
+                        case ErrorCode.WebConferenceNoPermission:
+                        case ErrorCode.WebConferenceNoResources:
+                        case ErrorCode.WebConferenceServerNotConnected:
+                        case ErrorCode.WebConferenceMeetingInProgress:
+                        case ErrorCode.WebConferenceCertValidationError:
+                        case ErrorCode.WebConferenceMissingTemplates:
+                        case ErrorCode.WebConferenceResourceRequestTooLarge:
                             // unrecoverable errors with the create conference web request
                             log.Error("WebConf Request Failed with error[" + error.Code + "]");
 
@@ -591,11 +587,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
 
                         // These codes move the request to InputRequested. The client is expected
                         // to update the same request object and pass it to ResubmitWebConfRequest.
-                        case ErrorCode.WebConfLocUserAttendURLMissing:
-                        case ErrorCode.WebConfTimestampMissing:
-                        case ErrorCode.WebConfBlockListNullOrEmpty:
-                        case ErrorCode.WebConfValueNullOrListModFail:
-                        case ErrorCode.WebConfValueNullOrEmptyList:
+                        case ErrorCode.WebConferenceInvalidDuration:
+                        case ErrorCode.WebConferenceInvalidMtgIdLength:
+                        case ErrorCode.WebConferenceMtgIdAlreadyExists:
+                        case ErrorCode.WebConferenceMtgPasswordRequired:
+                        case ErrorCode.WebConferenceInvalidMtgPassword:
+                        case ErrorCode.WebConferenceInvalidMtgPwLength:
                             // recoverable error - re-submit the current request with more input from the user -
                             // i.e., prompt the user for more input related to the error...
                             log.Error("WebConf Request Failed due to missing or invalid user input: error[" +

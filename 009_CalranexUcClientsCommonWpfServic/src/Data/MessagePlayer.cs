@@ -145,9 +145,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     this.TotalDuration = e.Session.totalDuration;
                     if (e.Session.partStartTimeIndexes != null)
                     {
-                        // Parts are appended to whatever is already in the collection, so a second
-                        // PARTS_UPDATED for the same session adds a second set rather than
-                        // replacing the first.
+                        // Each PLAYBACK_READY carries the session's whole part list, so it
+                        // replaces the parts held from an earlier ready or message.
+                        this.messageParts.Clear();
                         for (int i = 0; i < e.Session.partStartTimeIndexes.Length; ++i)
                         {
                             MessagePart messagePart = new MessagePart();

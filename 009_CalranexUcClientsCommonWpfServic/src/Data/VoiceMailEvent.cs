@@ -130,12 +130,12 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             /// The player has closed the message.
             /// </summary>
             Closed,
-            PlaySuccess,
-            Played,
-            Readed,
-            Ready,
-            Release,
-            Undefined
+
+            /// <summary>
+            /// No state the message player sets fits this one; only
+            /// HistoryEventFeatureVisibilityConverter tests it, and nothing sets it.
+            /// </summary>
+            Readed
         }
 
         /// <summary>
