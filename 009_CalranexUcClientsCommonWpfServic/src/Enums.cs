@@ -42,12 +42,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
         Started,                          // Signifies the entire services client has started executing, and all enabled services are operational.
 
         /// <summary>
-        /// Stopping is 2 and Stopped is 3. The values run in lifecycle order from 0 to 3; Crashed (4)
-        /// follows them.
+        /// Stopping is 2 and Stopped is 3. The values run in lifecycle order from 0 to 3, with no
+        /// member for a failed state.
         /// </summary>
         Stopping,
         Stopped,
-        Crashed
     }
 
     /// <summary>

@@ -48,6 +48,16 @@ namespace TALRERIO.Tests
         }
 
         [Test]
+        public void OnlyColoursWpfKnowsBecomeForeground()
+        {
+            string xaml = HtmlToXamlConverter.ConvertHtmlToXaml("<font color=\"Red\">a</font><font color=\"grey\">b</font>"
+                + "<span style=\"color:inherit\">c</span><font color=\"window\">d</font><span style=\"color:#0f0\">e</span>", false);
+
+            Assert.AreEqual(Section + "<Paragraph><Run Foreground=\"red\">a</Run><Run>b</Run><Run>c</Run><Run>d</Run>"
+                + "<Run Foreground=\"#0f0\">e</Run></Paragraph></Section>", xaml);
+        }
+
+        [Test]
         public void IllFormedHtmlStillConverts()
         {
             string xaml = HtmlToXamlConverter.ConvertHtmlToXaml("<b>bold <i>both</b> 1 < 2 </x><u class=x>open <a href=", false);

@@ -91,7 +91,7 @@ namespace HTMLConverter
                     Set(format, "FontFamily", text.Split(',')[0].Trim('"', '\'', ' '));
                     break;
                 case "color":
-                    Set(format, "Foreground", Regex.IsMatch(value, "^(#([0-9a-f]{3,4}|[0-9a-f]{6}|[0-9a-f]{8})|[a-z]+)$") ? value : null);
+                    Set(format, "Foreground", Regex.IsMatch(value, "^#([0-9a-f]{3,4}|[0-9a-f]{6}|[0-9a-f]{8})$") || IsNamedColour(value) ? value : null);
                     break;
                 case "font-size":
                     Match size = Regex.Match(value, @"^([0-9]*\.?[0-9]+)\s*(pt|px)?$");
@@ -102,6 +102,14 @@ namespace HTMLConverter
                     }
                     break;
             }
+        }
+
+        // The named colours WPF knows are the web colours (and Transparent) of System.Drawing's table;
+        // its system colours (Control, Window...) and other names (grey, inherit) are not.
+        private static bool IsNamedColour(string value)
+        {
+            System.Drawing.Color colour = System.Drawing.Color.FromName(value);
+            return Regex.IsMatch(value, "^[a-z]+$") && colour.IsKnownColor && !colour.IsSystemColor;
         }
 
         private static void Set(string[] format, string property, string value)

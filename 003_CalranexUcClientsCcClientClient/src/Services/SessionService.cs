@@ -204,7 +204,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             ClickToXStartup.ShutdownClickToCommunicateExtensionProviderServer();
             this.ExitApplicationStarted();
             
-            ServiceLocator.Instance.WindowManager.SaveOpenWindowSettings();
+            if (isVisibleUIMode)
+            {
+                ServiceLocator.Instance.WindowManager.SaveOpenWindowSettings();
+            }
             UserControlSettingsManager.Instance.WriteSettings();
 
             System.Windows.Application.Current.SessionEnding -= new SessionEndingCancelEventHandler(this.OnSessionEnding);
@@ -372,10 +375,13 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
         private void DoLogout()
         {
             // Opening a new window will force the system tray to appear, so dispose together with window manager
-            ServiceLocator.Instance.WindowManager.DisposeSystemTrayIcon();
+            if (isVisibleUIMode)
+            {
+                ServiceLocator.Instance.WindowManager.DisposeSystemTrayIcon();
 
 
-            ServiceLocator.Instance.WindowManager.ReinitializeHubWindow();
+                ServiceLocator.Instance.WindowManager.ReinitializeHubWindow();
+            }
 
             this.UnRegisterFromServicesFrameworkIfAlreadyStarted();
         }
@@ -500,7 +506,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             this.CacheCapabilities();
 
             // UCCPBUG:506949 - BELVIFEN dispatcher exceptions causing clients to crash
-            if (ServicesClient.Instance.State == Common.WpfServicesClient.ServicesClientState.Crashed)
+            // A services client that is already stopped sends no stopped callback, so shut down here.
+            if (ServicesClient.Instance.State == Common.WpfServicesClient.ServicesClientState.Stopped)
             {
                 System.Windows.Application.Current.Shutdown(this.applicationExitCode);
                 return;

@@ -128,10 +128,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
 
             if (String.IsNullOrEmpty(text))
             {
-                // With no override text, only Available, Unavailable and Offline are collapsed.
+                // With no override text, only Available and Unavailable (offline) are collapsed.
                 // Every other state stays visible.
                 if (presence.State == PresenceState.Available ||
-                    presence.State == PresenceState.Unavailable ||
                     presence.State == PresenceState.Unavailable)
                 {
                     return Visibility.Collapsed;

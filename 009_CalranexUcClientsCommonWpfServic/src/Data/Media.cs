@@ -402,9 +402,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     return MediaState.Inactive;
                 case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.PENDING:
                     return MediaState.Pending;
+                case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.PASSIVE:
+                    return MediaState.Passive;
                 case Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState.UNKNOWN:
                     return MediaState.Unknown;
-                // Any callback state outside these four throws. Update then stops partway, with
+                // Any callback state outside these five throws. Update then stops partway, with
                 // Address and Type already changed.
                 default:
                     throw new ArgumentException("Unexpected media state");

@@ -775,7 +775,8 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
 
         /// <summary>
         /// The flags are applied as non-local updates, so their change callbacks do not write back
-        /// to the service. The privacy list is then rebuilt completely from the snapshot.
+        /// to the service. The privacy list is then rebuilt completely from the snapshot, and the
+        /// custom states are stored as the update handler stores them.
         /// </summary>
         private void OnPresenceAdaptorSnapshot(object sender, PresenceSnapshotEventArgs e)
         {
@@ -794,6 +795,8 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                 foreach (Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PrivacyEntry privacyEntry in e.PrivacyList) {
                     privacyList.Add(new PrivacyListItem(privacyEntry, client));
                 }
+                customPresenceStates = e.CustomPresenceStates;
+                UpdatePresenceOptions();
             });
         }
 
