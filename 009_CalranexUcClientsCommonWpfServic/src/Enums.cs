@@ -1442,10 +1442,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Unavailable,
         Away,
         Unknown,
-        DND_OSP,
-        INW_BLOCKED,
-        Limited,
-        TRANSIENT_BUSY
+        DND_OSP,                          // No state 009 converts means this; only the tray icon map names it, and nothing sets it.
+        TRANSIENT_BUSY                    // No state 009 converts means this; only presence icon converters name it, and nothing sets it.
     }
 
     /// <summary>

@@ -118,9 +118,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 (Conversation != null) &&
                 (conversation.ConversationId == Conversation.ConversationId))
             {
-                // The offer is shown only if video is possible in the current phone mode: handset
-                // needs deskphone video capability, softphone needs the video function running.
-                if (((ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.Handset) &&
+                // The offer is shown only if video is possible in the current phone mode: desk phone
+                // control needs deskphone video capability, softphone needs the video function running.
+                if (((ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.PhoneControl) &&
                         ServicesClient.Instance.ConversationManager.Capabilities.DeskphoneVideo) ||
                     ((ServicesClient.Instance.ConversationManager.PhoneMode == PhoneMode.SoftPhone) &&
                         (ServicesClient.Instance.Functions.Video.State == ServicesClientFunctionState.Started)))

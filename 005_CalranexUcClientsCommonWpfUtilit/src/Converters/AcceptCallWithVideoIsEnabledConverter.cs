@@ -28,7 +28,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             // The indexes are fixed positions in the MultiBinding: 0 video channel started, 1
-            // phone mode, 2 common-mode flag, 3 video function state, 4 the gate flag checked
+            // phone mode, 2 desk-phone-mode flag, 3 video function state, 4 the gate flag checked
             // first. A missing or unset value at 4, 0 or 1 gives false.
             if (values[4] != null && values[4] != DependencyProperty.UnsetValue)
             {
@@ -50,16 +50,16 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                             return false;
                         }
 
-                        //Get the default value which indicates the phone is in common mode or video mode
-                        PhoneMode phoneMode = PhoneMode.CommonMode;
-                        // Unless a phone mode is supplied the result stays false; the CommonMode
+                        //Get the default value which indicates the phone is in desk phone (common) mode or soft phone (video) mode
+                        PhoneMode phoneMode = PhoneMode.PhoneControl;
+                        // Unless a phone mode is supplied the result stays false; the PhoneControl
                         // default set above is never used on its own.
                         if (values[1] != null && values[1] != DependencyProperty.UnsetValue)
                         {
                             phoneMode = (PhoneMode)values[1];
                             bool flag = false;
-                            // In common mode the answer is the boolean at index 2 taken as is.
-                            if (phoneMode == PhoneMode.CommonMode)
+                            // In desk phone mode the answer is the boolean at index 2 taken as is.
+                            if (phoneMode == PhoneMode.PhoneControl)
                             {
                                 if (values[2] != null && values[2] != DependencyProperty.UnsetValue)
                                 {
@@ -68,9 +68,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                             }
 
-                            else if (phoneMode == PhoneMode.VideoMode)
+                            else if (phoneMode == PhoneMode.SoftPhone)
                             {
-                                // In video mode only the Functional state enables the item; any
+                                // In soft phone mode only the Functional state enables the item; any
                                 // other state or a missing value gives false.
                                 if (values[3] != null && values[3] != DependencyProperty.UnsetValue)
                                 {

@@ -23,14 +23,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         /// Indicates that the phone mode is unknown.
         /// </summary>
         Unknown,
-        BFCPMode,
+
+        // No mode 009 converts from the device service means these; nothing sets them. Bridge and
+        // BridgeDesktop are tested by CallControlAudioCapabilityConverter, Video by
+        // CallStatisticsWindow, Webex by the options window's DVO save.
         Bridge,
         BridgeDesktop,
-        BridgedDevice,
-        CommonMode,
-        Handset,
         Video,
-        VideoMode,
         Webex
     }
 }

@@ -219,7 +219,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             int contactNotInviteableCount = 0;
             foreach (Contact contact in MenuItems.GetAsContacts(this.GetAllSelectedItems()))
             {
-                if (contact.Presence.State.Equals(PresenceState.INW_BLOCKED) || !contact.Capabilities.InstantMessaging)
+                if (contact.Blocked || !contact.Capabilities.InstantMessaging)
                 {
                     contactNotInviteableCount++;
                 }
@@ -1603,7 +1603,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             // uses, so the enabled state and the action agree about who gets invited.
             foreach (Contact contact in MenuItems.GetAsContacts(this.GetAllSelectedItems()))
             {
-                if (contact.Presence.State.Equals(PresenceState.INW_BLOCKED) || !contact.Capabilities.InstantMessaging)
+                if (contact.Blocked || !contact.Capabilities.InstantMessaging)
                 {
                     incapableContacts.Add(contact);
                     continue;

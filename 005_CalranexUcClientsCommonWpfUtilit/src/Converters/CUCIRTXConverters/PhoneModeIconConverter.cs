@@ -17,9 +17,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
         public Object Convert(Object[] values, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
         {
             bool isSelected = false;
-            // Bridged device mode, or no mode bound, matches none of the checks below and keeps
-            // the default softphone icon.
-            PhoneMode phoneMode = PhoneMode.BridgedDevice;
+            // An unknown mode, or no mode bound, matches none of the checks below and keeps the
+            // default softphone icon.
+            PhoneMode phoneMode = PhoneMode.Unknown;
             ImageSource source = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.DeviceSelectionSoftphone") as ImageSource;
 
             log.Info("Running Convert for PhoneModeAndForegroundIconConverter");

@@ -33,11 +33,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // Defaults used when a binding value is unset, null or of the wrong type. The row is
-            // treated as unselected and the mode as BFCPMode.
+            // treated as unselected and the mode as Unknown.
             bool isSelected = false;
-            //set the default to BFCP mode
+            //set the default to an unknown mode
             Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode phoneMode = 
-                Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.BFCPMode;
+                Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode.Unknown;
 
             //will be set as the return type for the converter
             ImageSource returnImage = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.DeviceSelectionSoftphone") as ImageSource;
@@ -49,7 +49,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
                 // Get PhoneMode
                 if (values[0] is Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode)
                 {
-                    // Values of any other type are ignored, so the BFCPMode default stays in
+                    // Values of any other type are ignored, so the Unknown default stays in
                     // place.
                     phoneMode = (Calranex.Uc.Clients.Common.WpfServicesClient.Utilities.PhoneMode)values[0];
                 }

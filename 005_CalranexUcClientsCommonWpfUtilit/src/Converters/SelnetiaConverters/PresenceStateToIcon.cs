@@ -41,7 +41,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
         /// <returns>Returns a Presence icon that is present based on the user's presence state</returns>
         public static BitmapImage Convert(Data.PresenceState userPresence)
         {
-            // This stays null for Limited and for unknown states, and callers must handle a null
+            // This stays null for Unknown and for states not listed, and callers must handle a null
             // icon.
             BitmapImage presenceIcon = null;
 
@@ -63,7 +63,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
                     presenceIcon = PresenceStateToIcon.UnavailableImage;
                     break;
 
-                case Data.PresenceState.Limited:
+                case Data.PresenceState.Unknown:
                     presenceIcon = null;
                     break;
 
