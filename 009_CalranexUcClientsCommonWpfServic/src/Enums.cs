@@ -120,9 +120,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Disabled or Unknown.
         /// </summary>
         Disabled,
-        Unknown,
-        Blocked,
-        Failed
+        Unknown
     }
 
     /// <summary>
@@ -241,7 +239,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         Managed,
         Unmanaged,
-        CVO
+        CVO                               // No mode 009 sets means this; only Participant's dial checks test it.
     }
 
     /// <summary>
@@ -339,9 +337,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         GroupChatDestroyed,
         GroupChatNowMembersOnly,
         GroupChatAffiliationChanged,
-        GroupChatServerShutdown,
-        Left,
-        SelfLeft
+        GroupChatServerShutdown
     }
 
     /// <summary>
@@ -406,6 +402,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         LineLabel,
         DirectoryNumber,
         DirectoryNumberWithPartition,
+        // No source 009 sets means these three; only DevicePhoneNumberDisplayNameConverter tests them.
         UseNA,
         UsePhoneLabel,
         UsePrimaryLineThenSecondary
@@ -875,6 +872,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         SSOProviderError = 2300,            // SSO Provider generic error
         SSOProviderGSSAPIError = 2301,      // SSO Provider GSSAPI error
         SSOFallbackToNonSSOConfig = 2302,   // Fallback to perform non-sso call as SSO authentication failed
+        // No code the core sends means any of the following; they stand only in 003's error lists
+        // and nothing sets them.
         CapfUserAuthorizationRequired,
         CauCertificateEnrollmentFailureNeedAuthCode,
         ChatRoomNameOverridden,
@@ -1220,6 +1219,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// values unchanged.
         /// </summary>
         RemoveContactsFromCacheFailed,
+        // No type 009 raises means any of the following; they stand only in the error lists and
+        // checks of 003/005/009 and nothing sets them.
         UserError,                                    // Logged, but never added to the Errors list
         AccessForbiddenError,
         BadRequestError,
@@ -1256,9 +1257,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         ServiceUnavailableError,
         StoreChatLogFailure,
         TransferNotPossible,
-        UnableToUpdateRemoteCallForwardAlwaysState,
-        UnableToUpdateRemoteCallForwardBusyState,
-        UnableToUpdateRemoteCallForwardNoAnswerState,
         UnexpectedException,
         UnhandledSipFailure,
         UserDefined,
@@ -1362,6 +1360,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Pending,
         Passive,
         Unknown,
+        // No state 009 converts from the core means these three; only media state converters test
+        // them and nothing sets them.
         Hold,
         Originating,
         Proceeding
@@ -1381,7 +1381,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Voice,
         Video,
         Web,
-        Undefined
     }
 
     /// <summary>
@@ -1398,7 +1397,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         OffHook,
         OnHook,
         Unknown,
-        Ringing
+        Ringing                           // No phone state 009 converts means this; only BasePhonePresenceIconConverter tests it.
     }
 
     /// <summary>
@@ -1421,7 +1420,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         UNKNOWN,
         Custom,
-        Device,
+        Device,                           // No type 009 or its callers set means this; only the preferred-number save tests it.
         Directory
     }
 
@@ -1467,8 +1466,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Clients connnectd to  cup will not allow users to subscribe to the user’s presence and send the user IM.
         /// </summary>
         INVITATION_REQUIRED,
-        PartyJoinOrLeave,
-        PublicSearch
+        PartyJoinOrLeave                  // No setting 009 converts means this; only the group chat privacy text tests it.
     }
 
     /// <summary>
@@ -1643,7 +1641,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Video is disabled for the server
         /// </summary>
         ConnectedVideoDisabled,
-        DisconnectingBackup
+        DisconnectingBackup               // No status the core sends means this; only ServerConnectionStatusConverter tests it.
     }
 
     /// <summary>
@@ -1694,8 +1692,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// MeetingPlace is 10, the highest explicit value. The values 1 to 10 have no gaps.
         /// </summary>
-        MeetingPlace = 10,
-        Cuc
+        MeetingPlace = 10
     }
 
     /// <summary>

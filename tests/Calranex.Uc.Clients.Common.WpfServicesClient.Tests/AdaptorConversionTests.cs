@@ -67,7 +67,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Tests
             Adaptor.ServerAddressType sent = ServerAddress.Convert(new[] { new ServerAddress("meet.example.test", ServerType.MeetingPlace) })[0];
 
             Assert.AreEqual(Adaptor.ServerType.WEBCONF, sent.serverType);
-            Assert.Throws<ArgumentException>(() => ServerAddress.Convert(new[] { new ServerAddress("x", ServerType.Cuc) }));
+            Assert.Throws<ArgumentException>(() => ServerAddress.Convert(new[] { new ServerAddress("x", (ServerType)0) }));
         }
     }
 }

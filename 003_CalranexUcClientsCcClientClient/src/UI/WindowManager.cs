@@ -1637,8 +1637,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                         case ConversationEndedReason.GroupChatDestroyed:
                             notificationDetails = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.CloseGroupChatWarning.NotificationDeleted");
                             break;
-                        case ConversationEndedReason.Left:
-                        case ConversationEndedReason.SelfLeft :
+                        case ConversationEndedReason.GroupChatKicked:
+                        case ConversationEndedReason.GroupChatBanned:
                         case ConversationEndedReason.GroupChatAffiliationChanged:
                             notificationDetails = ServiceLocator.Instance.Localization.GetString("Calranex.Uc.Clients.CcClient.Client.UI.Windows.CloseGroupChatWarning.NotificationRemoved");
                             break;

@@ -129,15 +129,15 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 log.Error("Failed to read the account credentials", ex);
             }
 
-            VoicemailErrorCode = GetServerErrorCode(ServerType.Cuc);
+            VoicemailErrorCode = GetServerErrorCode(ServerType.Vvm_MailStore, ServerType.Vvm_System);
             LdapErrorCode = GetServerErrorCode(ServerType.Ldap);
             MeetingPlaceErrorCode = GetServerErrorCode(ServerType.MeetingPlace);
         }
 
-        private static int GetServerErrorCode(ServerType serverType)
+        private static int GetServerErrorCode(params ServerType[] serverTypes)
         {
             return AccountsOptionsControlBackgroundConverter.GetOverallServerStatus(
-                ServicesClient.Instance.ServerHealth, new Collection<ServerType> { serverType }, 0);
+                ServicesClient.Instance.ServerHealth, new Collection<ServerType>(serverTypes), 0);
         }
 
         private TextBox GetUserNameTextBox(AuthenticatingService service)

@@ -302,7 +302,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // authorization code. The flag is set only where the code opens the pad. If the user
             // opened the pad manually, it stays open when the call state resolves.
             if ((true == this.autoCloseDialpad) && 
-                (WpfServicesClient.Data.VoiceCallState.NoResolution != this.Conversation.VoiceCallState) &&
+                (WpfServicesClient.Data.VoiceCallState.Created != this.Conversation.VoiceCallState) &&
                 (true == ConversationDialpadWindow.Instance.IsVisible))
             {
                 // Close the conversation dialpad.

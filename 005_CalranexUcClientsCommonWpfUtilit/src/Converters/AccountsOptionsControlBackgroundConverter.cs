@@ -30,7 +30,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 // Only the parameters "VoicemailBG", "LDAPBG" and "MeetingPlaceBG" add a server
                 // type, and only while the client is Joined. Any other parameter leaves the list
                 // empty, so the error code check further down is skipped.
-                serverTypeList.Add(ServerType.Cuc);
+                serverTypeList.Add(ServerType.Vvm_MailStore);
+                serverTypeList.Add(ServerType.Vvm_System);
 
                 // A service whose credentials cannot be edited always gets the disabled brush,
                 // whatever values[0] and values[1] hold.

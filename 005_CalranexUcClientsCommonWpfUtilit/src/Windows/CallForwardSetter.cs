@@ -148,13 +148,14 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         {
             try
             {
-                // Only the three remote call-forward update failures get a message box; every
+                // Only the call-forward update failures the line raises get a message box; every
                 // error is still passed on through ErrorEvent below.
                 foreach (Error currentError in eventArgs.NewItems)
                 {
-                    if (currentError.Type == ErrorType.UnableToUpdateRemoteCallForwardNoAnswerState ||
-                        currentError.Type == ErrorType.UnableToUpdateRemoteCallForwardBusyState ||
-                        currentError.Type == ErrorType.UnableToUpdateRemoteCallForwardAlwaysState)
+                    if (currentError.Type == ErrorType.ForwardCallsToVoiceMailFailed ||
+                        currentError.Type == ErrorType.ForwardCallsToNumberFailed ||
+                        currentError.Type == ErrorType.ForwardCallsToContactFailed ||
+                        currentError.Type == ErrorType.DisableCallForwardingFailed)
                     {
                         log.Error("error with call forward", currentError.Cause);
                         // an error occured on the server when setting the call forward

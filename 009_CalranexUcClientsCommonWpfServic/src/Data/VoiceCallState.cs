@@ -45,7 +45,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         RemoteOrigination,
 
         /// <summary>One of the phone's lines has become unavailable.</summary>
-        SharedLine,
-        NoResolution
+        SharedLine
     };
 }

@@ -53,6 +53,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         LastPluggedIn,
         /// <summary>
         /// Indicates that the device selected by the operating system is used; the client does not fall back to a device of its own.
+        /// No defined mode means this; ConversationManager tests it, and nothing sets it.
         /// </summary>
         OsDefault
     }

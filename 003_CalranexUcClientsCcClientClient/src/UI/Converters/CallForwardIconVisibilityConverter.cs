@@ -34,8 +34,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
 
             // Unboxing throws if the second binding produced null or UnsetValue.
             CallForwardState state = (CallForwardState)values[1];
-            // Only the Blocked and Failed states hide the icon; every other state shows it.
-            if (state == CallForwardState.Blocked || state == CallForwardState.Failed)
+            // Only the Disabled and Unknown states hide the icon; every forwarding state shows it.
+            if (state == CallForwardState.Disabled || state == CallForwardState.Unknown)
             {
                 return Visibility.Collapsed;
             }

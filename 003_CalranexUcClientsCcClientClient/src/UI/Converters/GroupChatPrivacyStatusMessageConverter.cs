@@ -33,7 +33,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
             {
                 if (update != null)
                 {
-                    if (update.Setting.Equals(PrivacySetting.PublicSearch))
+                    if (update.Setting.Equals(PrivacySetting.ANONYMOUS_USERS_ALLOWED))
                     {
                         // A newline goes in only between entries, so the result never starts with
                         // a blank line from the first two setting kinds.

@@ -229,9 +229,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
             switch (this.mediaType)
             {
-                // Undefined, Voice and IM start a conversation with that single media type. A
-                // video conversation is always started with voice as well.
-                case MediaType.Undefined:
+                // Voice and IM start a conversation with that single media type. A video
+                // conversation is always started with voice as well.
                 case MediaType.Voice:
                 case MediaType.IM:
                     ConversationHelper.StartConversation(new MediaType[] { this.mediaType }, this.SelectParticipantsViewModel.Contacts.ToArray());
