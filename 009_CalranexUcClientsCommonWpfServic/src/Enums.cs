@@ -42,12 +42,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
         Started,                          // Signifies the entire services client has started executing, and all enabled services are operational.
 
         /// <summary>
-        /// Stopping is 2 and Stopped is 3. The values run in lifecycle order from 0 to 3; Crashed (4)
-        /// follows them.
+        /// Stopping is 2 and Stopped is 3. The values run in lifecycle order from 0 to 3, with no
+        /// member for a failed state.
         /// </summary>
         Stopping,
         Stopped,
-        Crashed
     }
 
     /// <summary>
@@ -121,9 +120,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Disabled or Unknown.
         /// </summary>
         Disabled,
-        Unknown,
-        Blocked,
-        Failed
+        Unknown
     }
 
     /// <summary>
@@ -242,7 +239,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         Managed,
         Unmanaged,
-        CVO
+        CVO                               // No mode 009 sets means this; only Participant's dial checks test it.
     }
 
     /// <summary>
@@ -281,11 +278,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Federated,
         Personal,
         /// <summary>
-        /// Unknown is 3, so default(ContactType) is Directory, not Unknown.
+        /// Unknown is 3 and last, so default(ContactType) is Directory, not Unknown.
         /// </summary>
-        Unknown,
-        Regular,
-        Skype
+        Unknown
     }
 
     /// <summary>
@@ -302,8 +297,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Pending,
         Accepted,
         Rejected,
-        None,
-        Remote
     }
 
     /// <summary>
@@ -324,8 +317,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         AttendedTransferFrom,
         AttendedTransferTo,
-        Transfer,
-        X1BCBTConference
     }
 
     /// <summary>
@@ -346,9 +337,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         GroupChatDestroyed,
         GroupChatNowMembersOnly,
         GroupChatAffiliationChanged,
-        GroupChatServerShutdown,
-        Left,
-        SelfLeft
+        GroupChatServerShutdown
     }
 
     /// <summary>
@@ -360,17 +349,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
     {
         /// <summary>
         /// Started is 0, so a default ConversationState reads as Started. The values run 0 to 2 in
-        /// lifecycle order, Ended (2) being the last of them.
+        /// lifecycle order, with Ended last.
         /// </summary>
         Started,
         Ending,
         Ended,
-        Dormant,
-        Establishing,
-        Held,
-        IDLE,
-        Inactive,
-        Parked
     }
 
     /// <summary>
@@ -419,6 +402,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         LineLabel,
         DirectoryNumber,
         DirectoryNumberWithPartition,
+        // No source 009 sets means these three; only DevicePhoneNumberDisplayNameConverter tests them.
         UseNA,
         UsePhoneLabel,
         UsePrimaryLineThenSecondary
@@ -888,16 +872,12 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         SSOProviderError = 2300,            // SSO Provider generic error
         SSOProviderGSSAPIError = 2301,      // SSO Provider GSSAPI error
         SSOFallbackToNonSSOConfig = 2302,   // Fallback to perform non-sso call as SSO authentication failed
+        // No code the core sends means any of the following; they stand only in 003's error lists
+        // and nothing sets them.
         CapfUserAuthorizationRequired,
         CauCertificateEnrollmentFailureNeedAuthCode,
         ChatRoomNameOverridden,
         ConferenceFailed,
-        DcaAlreadyInUse,
-        DcaAppInvalid,
-        DcaFailure,
-        DcaInternalError,
-        DcaMonitorInvalid,
-        DcaNoPhone,
         HoldBusy,
         MediaCTSARException,
         MediaCTSConnectionRejected,
@@ -916,31 +896,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         NotNegatedChatRoomName,
         ParamReadOnly,
         ResumeBusy,
-        WebConfBlockListNullOrEmpty,
-        WebConfExpirationTimeInPast,
-        WebConfHTTPAPIError,
-        WebConfInvalidAuthDomain,
-        WebConfInvalidConfID,
-        WebConfInvalidConfPass,
-        WebConfInvalidDisplayName,
-        WebConfInvalidHostKey,
-        WebConfInvalidMtgTime,
-        WebConfInvalidPeerResponce,
-        WebConfLocUserAttendURLMissing,
-        WebConfTimestampMissing,
-        WebConfValueNullOrEmptyList,
-        WebConfValueNullOrListModFail,
-        WebConfXMLParserError,
-        WebConferenceFail,
-        WebConferenceInvalidCharMask,
-        WebConferenceInvalidCredentials,
-        WebConferenceInvalidResponse,
-        WebConferenceInvalidServer,
-        WebConferenceInvalidUsrNameLength,
-        WebConferenceNoResponse,
-        WebConferenceRequestTimeout,
-        WebConferenceUnknown,
-        WebConferenceUsedUserName
     }
 
     /// <summary>
@@ -1264,6 +1219,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// values unchanged.
         /// </summary>
         RemoveContactsFromCacheFailed,
+        // No type 009 raises means any of the following; they stand only in the error lists and
+        // checks of 003/005/009 and nothing sets them.
         UserError,                                    // Logged, but never added to the Errors list
         AccessForbiddenError,
         BadRequestError,
@@ -1273,10 +1230,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         DuplicateSubscription,
         InternalProtocolError,
         InternalServerError,
-        InvalidActivePhoneDeviceInformation,
         InvalidArgumentError,
-        InvalidDirectoryNumber,
-        InvalidPhoneDevice,
         LocalChatSessionNonFatalError,
         MessageSendFailRemoteUserNotAvailable,
         MoveContactFailed,
@@ -1284,11 +1238,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         NoDeleteSelf,
         NoResultsFromServer,
         NotFoundError,
-        P2PDeviceActiveError,
-        P2PDeviceDisconnectedError,
-        P2PDeviceUnknownError,
-        P2PLineActiveError,
-        P2PLineAlreadyInCallError,
         Protocol,
         RequestTimeoutError,
         ServerChatNotSupported,
@@ -1308,9 +1257,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         ServiceUnavailableError,
         StoreChatLogFailure,
         TransferNotPossible,
-        UnableToUpdateRemoteCallForwardAlwaysState,
-        UnableToUpdateRemoteCallForwardBusyState,
-        UnableToUpdateRemoteCallForwardNoAnswerState,
         UnexpectedException,
         UnhandledSipFailure,
         UserDefined,
@@ -1414,6 +1360,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Pending,
         Passive,
         Unknown,
+        // No state 009 converts from the core means these three; only media state converters test
+        // them and nothing sets them.
         Hold,
         Originating,
         Proceeding
@@ -1433,7 +1381,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Voice,
         Video,
         Web,
-        Undefined
     }
 
     /// <summary>
@@ -1450,7 +1397,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         OffHook,
         OnHook,
         Unknown,
-        Ringing
+        Ringing                           // No phone state 009 converts means this; only BasePhonePresenceIconConverter tests it.
     }
 
     /// <summary>
@@ -1473,7 +1420,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         UNKNOWN,
         Custom,
-        Device,
+        Device,                           // No type 009 or its callers set means this; only the preferred-number save tests it.
         Directory
     }
 
@@ -1494,10 +1441,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         Unavailable,
         Away,
         Unknown,
-        DND_OSP,
-        INW_BLOCKED,
-        Limited,
-        TRANSIENT_BUSY
+        DND_OSP,                          // No state 009 converts means this; only the tray icon map names it, and nothing sets it.
+        TRANSIENT_BUSY                    // No state 009 converts means this; only presence icon converters name it, and nothing sets it.
     }
 
     /// <summary>
@@ -1521,8 +1466,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Clients connnectd to  cup will not allow users to subscribe to the user’s presence and send the user IM.
         /// </summary>
         INVITATION_REQUIRED,
-        PartyJoinOrLeave,
-        PublicSearch
+        PartyJoinOrLeave                  // No setting 009 converts means this; only the group chat privacy text tests it.
     }
 
     /// <summary>
@@ -1697,7 +1641,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// Video is disabled for the server
         /// </summary>
         ConnectedVideoDisabled,
-        DisconnectingBackup
+        DisconnectingBackup               // No status the core sends means this; only ServerConnectionStatusConverter tests it.
     }
 
     /// <summary>
@@ -1748,8 +1692,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// MeetingPlace is 10, the highest explicit value. The values 1 to 10 have no gaps.
         /// </summary>
-        MeetingPlace = 10,
-        Cuc
+        MeetingPlace = 10
     }
 
     /// <summary>

@@ -209,10 +209,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             log.Info("Entering OnEndButtonClick");
             bool endConversation = true;
 
-            // For this association type, End first tries to cancel the transfer and leaves the
-            // call up. If the cancel throws one of the listed exceptions, the flow falls through
-            // and ends the conversation.
-            if (this.Conversation.Association.Type == WpfServicesClient.Data.ConversationAssociationType.X1BCBTConference)
+            // For the consult leg of an attended transfer, End first tries to cancel the transfer
+            // and leaves the call up. If the cancel throws one of the listed exceptions, the flow
+            // falls through and ends the conversation.
+            if (this.Conversation.Association.Type == WpfServicesClient.Data.ConversationAssociationType.AttendedTransferFrom)
             {
                 try
                 {
@@ -302,7 +302,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // authorization code. The flag is set only where the code opens the pad. If the user
             // opened the pad manually, it stays open when the call state resolves.
             if ((true == this.autoCloseDialpad) && 
-                (WpfServicesClient.Data.VoiceCallState.NoResolution != this.Conversation.VoiceCallState) &&
+                (WpfServicesClient.Data.VoiceCallState.Created != this.Conversation.VoiceCallState) &&
                 (true == ConversationDialpadWindow.Instance.IsVisible))
             {
                 // Close the conversation dialpad.

@@ -229,10 +229,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
             switch (this.mediaType)
             {
-                // Undefined, Voice, IM and Web start a conversation with that single media type (Web
-                // creates a web conference with the contacts as invitees). A video conversation is
-                // always started with voice as well.
-                case MediaType.Undefined:
+                // Voice, IM and Web start a conversation with that single media type (Web creates a web
+                // conference with the contacts as invitees). A video conversation is always started with
+                // voice as well.
                 case MediaType.Voice:
                 case MediaType.IM:
                 case MediaType.Web:
