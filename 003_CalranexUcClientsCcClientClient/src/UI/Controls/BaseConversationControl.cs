@@ -15,6 +15,17 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
     public class BaseConversationControl : UserControl, IConversationControl
     {
         /// <summary>
+        /// Initializes a new instance of the BaseConversationControl class and hooks its load,
+        /// unload and mouse handlers.
+        /// </summary>
+        public BaseConversationControl()
+        {
+            this.Loaded += this.OnConversationControlLoaded;
+            this.Unloaded += this.OnConversationControlUnloaded;
+            this.MouseDown += this.OnConversationControlMouseDown;
+        }
+
+        /// <summary>
         /// Reads the conversation through the data context, so the data context must be a
         /// ConversationControlViewModel before this is read.
         /// </summary>
