@@ -874,8 +874,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         SSOFallbackToNonSSOConfig = 2302,   // Fallback to perform non-sso call as SSO authentication failed
         // No code the core sends means any of the following; they stand only in 003's error lists
         // and nothing sets them.
-        CapfUserAuthorizationRequired,
-        CauCertificateEnrollmentFailureNeedAuthCode,
         ChatRoomNameOverridden,
         ConferenceFailed,
         HoldBusy,

@@ -2404,8 +2404,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     string details = null;
                     // Each branch marks its error Read once handled. Errors matching no branch
                     // stay unread.
-                    if (error.Code == ErrorCode.CapfUserAuthorizationRequired ||
-                        error.Code == ErrorCode.CauCertificateEnrollmentFailureNeedAuthCode)
+                    if (error.Code == ErrorCode.AuthenticationRequired ||
+                        error.Code == ErrorCode.CertificateEnrollmentFailed)
                     {
                         ShowCapfInputWindow();
                         error.Read = true;

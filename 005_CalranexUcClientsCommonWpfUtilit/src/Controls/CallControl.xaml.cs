@@ -123,7 +123,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                                                      WpfServicesClient.Data.Conversation.VoiceCallStateProperty,
                                                      typeof(WpfServicesClient.Data.Conversation));
                 // Registered before the FAC check, so a dial pad opened just below can still be
-                // closed when VoiceCallState leaves NoResolution.
+                // closed when VoiceCallState leaves Created.
                 this.VoiceCallStatePropertyDescriptor.AddValueChanged(this.Conversation, this.OnVoiceCallStatePropertyChanged);
 
                 // Check if FAC is required.
