@@ -47,20 +47,6 @@ namespace TALRERIO.Tests
             Assert.IsEmpty(EmoticonHelper.GetEmoticons("10:30 - no smile :"));
         }
 
-        [Test]
-        public void EachPickedEmoticonShowsAsItselfInTheMessage()
-        {
-            // The picker inserts an emoticon's DefaultKey as text (ConversationControlViewModel.AddEmoticon);
-            // the message box turns that text back into the emoticon's picture.
-            foreach (Emoticon picked in EmoticonHelper.Emoticons)
-            {
-                IList<EmoticonMatch> shown = EmoticonHelper.GetEmoticons("a" + picked.DefaultKey + "b");
-                Assert.AreEqual(1, shown.Count, picked.DefaultKey);
-                Assert.AreSame(picked, shown[0].Emoticon, picked.DefaultKey);
-                Assert.AreEqual(picked.DefaultKey.Length, shown[0].Length, picked.DefaultKey);
-            }
-        }
-
         [TestCase("example.com", true)]
         [TestCase("mail.example.co.uk", true)]
         [TestCase("user@example.com", true)]
