@@ -73,8 +73,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
 
     /// <summary>
     /// A DelegateCommand whose delegates take no parameter; the command parameter is ignored.
+    /// Bound controls also re-query CanExecute whenever WPF suggests it, since nothing raises
+    /// CanExecuteChanged when the selection or the session state the menu commands test changes.
     /// </summary>
-    public class DelegateCommand : DelegateCommand<object>
+    public class DelegateCommand : DelegateCommand<object>, ICommand
     {
         public DelegateCommand(Action executeMethod)
             : base(parameter => executeMethod())
@@ -84,6 +86,21 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
         public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod)
             : base(parameter => executeMethod(), parameter => canExecuteMethod())
         {
+        }
+
+        event EventHandler ICommand.CanExecuteChanged
+        {
+            add
+            {
+                this.CanExecuteChanged += value;
+                CommandManager.RequerySuggested += value;
+            }
+
+            remove
+            {
+                this.CanExecuteChanged -= value;
+                CommandManager.RequerySuggested -= value;
+            }
         }
     }
 }
