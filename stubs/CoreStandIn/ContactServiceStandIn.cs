@@ -45,6 +45,15 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
+        /// <summary>The id of the contact with this SIP URI, null when there is none.</summary>
+        internal string ContactIdOf(string uri)
+        {
+            lock (sync)
+            {
+                return contacts.Values.Where(c => string.Equals(c.sipUri, uri, StringComparison.OrdinalIgnoreCase)).Select(c => c.contactId).FirstOrDefault();
+            }
+        }
+
         /// <summary>Sends the presence of these contacts as a presence update, the channel the client reads.</summary>
         internal void PresenceUpdated(Listener.ContactPresence[] presences)
         {

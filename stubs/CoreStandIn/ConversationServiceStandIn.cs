@@ -22,12 +22,17 @@ namespace Calranex.Uc.CoreStandIn
         private readonly Dictionary<string, DateTime> started = new Dictionary<string, DateTime>();
         private readonly PhoneServiceStandIn phone;
         private readonly CommunicationHistoryServiceStandIn history;
+        private readonly ContactServiceStandIn contacts;
 
-        /// <summary>The phone service is told of the calls, the history of the conversations that end.</summary>
-        internal ConversationServiceStandIn(PhoneServiceStandIn phone, CommunicationHistoryServiceStandIn history)
+        /// <summary>
+        /// The phone service is told of the calls, the history of the conversations that end; the
+        /// contact service knows the contacts of the addresses invited.
+        /// </summary>
+        internal ConversationServiceStandIn(PhoneServiceStandIn phone, CommunicationHistoryServiceStandIn history, ContactServiceStandIn contacts)
         {
             this.phone = phone;
             this.history = history;
+            this.contacts = contacts;
         }
 
         public void subscribe(string clientId)
@@ -189,21 +194,23 @@ namespace Calranex.Uc.CoreStandIn
 
         /// <summary>
         /// The conversation of the client with these addresses among its remote participants
-        /// (their media address or contact id), or a new one with them reached by instant message.
+        /// (their media address or the contact of that SIP URI), or a new one with them reached by
+        /// instant message.
         /// </summary>
         internal string ConversationWith(string clientId, string[] uris)
         {
             Core.Get(clientId);
+            string[] contactIds = uris.Select(contacts.ContactIdOf).ToArray();
             lock (sync)
             {
-                Listener.Conversation found = conversations.Values.FirstOrDefault(c => uris.All(uri => c.remoteParticipants.Any(p =>
-                    string.Equals(p.contactId, uri, StringComparison.OrdinalIgnoreCase) || p.mediaData.Any(m => string.Equals(m.address, uri, StringComparison.OrdinalIgnoreCase)))));
+                Listener.Conversation found = conversations.Values.FirstOrDefault(c => uris.Select((uri, i) => c.remoteParticipants.Any(p =>
+                    (contactIds[i] != null && p.contactId == contactIds[i]) || p.mediaData.Any(m => string.Equals(m.address, uri, StringComparison.OrdinalIgnoreCase)))).All(has => has));
                 if (found != null)
                 {
                     return found.conversationId;
                 }
             }
-            Participant[] invited = uris.Select(uri => new Participant { contactId = uri, mediaData = new[] { new Media { type = MediaType.INSTANT_MESSAGE, address = uri } } }).ToArray();
+            Participant[] invited = uris.Select((uri, i) => new Participant { contactId = contactIds[i], mediaData = new[] { new Media { type = MediaType.INSTANT_MESSAGE, address = uri } } }).ToArray();
             return startConversation(new startConversationRequest(clientId, invited, null)).conversationId;
         }
 

@@ -37,7 +37,7 @@ namespace Calranex.Uc.CoreStandIn
             ContactServiceStandIn contacts = new ContactServiceStandIn(system);
             PhoneServiceStandIn phone = new PhoneServiceStandIn();
             CommunicationHistoryServiceStandIn history = new CommunicationHistoryServiceStandIn();
-            ConversationServiceStandIn conversations = new ConversationServiceStandIn(phone, history);
+            ConversationServiceStandIn conversations = new ConversationServiceStandIn(phone, history, contacts);
             Host(baseAddress, "SystemService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.SystemService.SystemService), system);
             Host(baseAddress, "ConfigService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigService), new ConfigServiceStandIn());
             Host(baseAddress, "PresenceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceService), new PresenceServiceStandIn(contacts));

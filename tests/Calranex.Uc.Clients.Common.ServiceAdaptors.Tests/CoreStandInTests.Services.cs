@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Linq;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
-using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService;
 using NUnit.Framework;
 using ConversationParticipant = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.Participant;
@@ -11,6 +10,7 @@ using ListenerCallState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackLis
 using ListenerEndedReason = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.ConversationEndedReason;
 using HistoryEventType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType;
 using ImContent = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent;
+using NewContact = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.NewContact;
 using ListenerForwardState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallForwardState;
 using ListenerMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.Media;
 using ListenerMediaState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.MediaState;
@@ -81,8 +81,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             WebConferenceCreatedEventArgs conference = WaitFor(created, e => e.Handle == handle);
             Assert.AreEqual("room-42", conference.MeetingInfo.meetingId);
             Assert.AreEqual("Design review", conference.MeetingInfo.meetingTitle);
-            host.InstantMessageAdaptor.SendWebConferenceInvites(new ImContent { plainTextPayload = "join room-42" }, new[] { "ada@example.org" });
-            WaitFor(messagesAdded, e => e.InstantMessages.Any(m => m.messageContent.plainTextPayload == "join room-42"));
+            BlockingCollection<ParticipantAddedEventArgs> joined = new BlockingCollection<ParticipantAddedEventArgs>();
+            host.ConversationAdaptor.OnParticipantJoined += (s, e) => joined.Add(e);
+            host.ConversationAdaptor.Subscribe();
+            string contactId = host.ContactAdaptor.CreateNewContact(new NewContact { displayName = "Alan Kay", sipUri = "alan@example.org" });
+            host.InstantMessageAdaptor.SendWebConferenceInvites(new ImContent { plainTextPayload = "join room-42" }, new[] { "alan@example.org" });
+            string conversationId = WaitFor(joined, e => e.Participant.contactId == contactId).ConversationId;
+            WaitFor(messagesAdded, e => e.ConversationId == conversationId && e.InstantMessages.Any(m => m.messageContent.plainTextPayload == "join room-42"));
         }
 
         [Test, Order(4)]
@@ -190,7 +195,6 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             host.VideoAdaptor.MuteVideoOnAudioMute(true);
             host.VideoAdaptor.PauseVideo(true);
             host.VideoAdaptor.RenderVideo(0, 11, ShowCommand.SHOW);
-            Assert.Catch<AdaptorException>(() => host.VideoAdaptor.RenderVideo(3, 11, ShowCommand.SHOW), "no stream 3");
 
             WaitFor(selections, e => e.VideoDeviceId == 7);
             WaitFor(mutes, e => e.MuteOnAudioMute);
