@@ -4,6 +4,7 @@ namespace Calranex.Uc.CoreStandIn
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
+    using System.Threading;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService;
 
@@ -11,13 +12,14 @@ namespace Calranex.Uc.CoreStandIn
     /// The voice mail service: the message player sessions, kept in memory, over the mailbox
     /// folder whose messages are the VOICEMAIL events of the communication history (which keeps
     /// whether each is read or deleted); the counts of the snapshot are those of the history.
-    /// The player decodes no recording: it is ready as soon as it is created, takes the state
+    /// The player decodes no recording: it is ready shortly after it is created, takes the state
     /// each request sets (playing stays playing) and has no parts or duration to skip through.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class VoiceMailServiceStandIn : VoiceMailService
     {
         private const string ListenerName = "VoiceMailCallbackListener";
+        private const int ReadyDelayMilliseconds = 250;
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private static readonly Listener.MessagePlayerCapability[] PlayerCapabilities = { Listener.MessagePlayerCapability.MESSAGE_PLAYER_PLAY_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_PAUSE_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_STOP_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_CHANGE_PLAY_VOLUME_ENABLED };
         private readonly object sync = new object();
@@ -77,7 +79,21 @@ namespace Calranex.Uc.CoreStandIn
                 sessionVolumes.Add(player.sessionId, volume);
             }
             Send(player.sessionId, Listener.MessagePlayerEventType.CREATED, Listener.MessagePlayerEventReason.NOT_SET, p => { });
-            Send(player.sessionId, Listener.MessagePlayerEventType.PLAYBACK_READY, Listener.MessagePlayerEventReason.NOT_SET, p => { });
+            // The client takes player events only for a session whose open call has returned, so
+            // ready follows the reply, as a core's does once the recording is buffered.
+            string sessionId = player.sessionId;
+            ThreadPool.QueueUserWorkItem(state =>
+            {
+                Thread.Sleep(ReadyDelayMilliseconds);
+                try
+                {
+                    Send(sessionId, Listener.MessagePlayerEventType.PLAYBACK_READY, Listener.MessagePlayerEventReason.NOT_SET, p => { });
+                }
+                catch (FaultException)
+                {
+                    // Closed before it was ready: a closed session sends nothing more.
+                }
+            });
             return new openMessagePlayerForReviewResponse(player.sessionId);
         }
 
