@@ -492,7 +492,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                             ShowGeneralErrorMessageWindow(errorInfo, currentWebConfRequest);
                         }
                         break;
-                    // NoError needs no dialog.
+                    // Unknown (no error) needs no dialog.
                     case ErrorCode.Unknown:
                         break;
                 }

@@ -226,7 +226,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
 
         public void SetCredentials(string username, string password, bool rememberMe)
         {
-            // A single username and password are applied to the CU service only. The remember-me
+            // A single username and password are applied to the Cup service only. The remember-me
             // choice is also stored as the auto-login flag in config.
             ServicesClient.Instance.SetCredentials(Credentials.CreateMultipleFromSingleCredentials(new AuthenticatingService[] { AuthenticatingService.Cup }, username, password), rememberMe);
             this.SaveRememberMe(rememberMe);
@@ -400,7 +400,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             }
             
             // IM conversations count whatever their state. Voice conversations count only when
-            // Connected.
+            // Started.
             foreach (var conversation in ServicesClient.Instance.ConversationManager.Conversations)
             {
                 if (conversation.IsIMConversation())
@@ -808,7 +808,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
 
             foreach (Credentials cred in credentials)
             {
-                // Only the CU credential with a non-empty user name counts. The method returns
+                // Only the Cup credential with a non-empty user name counts. The method returns
                 // null if there is none.
                 if (cred.AuthenticatingService == AuthenticatingService.Cup
                     && !string.IsNullOrEmpty(cred.UserName))
@@ -863,7 +863,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
 
         private void SetAudioDeviceSelectionModes()
         {
-            // All three device auto-selection modes are set to Disabled before any function
+            // All three device auto-selection modes are set to None before any function
             // starts.
             ServicesClient.Instance.ConversationManager.AudioInputDeviceAutoSelectionMode = AutoSelectionMode.None; ;
             ServicesClient.Instance.ConversationManager.AudioOutputDeviceAutoSelectionMode = AutoSelectionMode.None; ;

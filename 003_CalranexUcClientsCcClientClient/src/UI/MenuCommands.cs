@@ -300,7 +300,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         {
             if (this.OnCanExecutePlaceVideoCall())
             {
-                // Video calls are started with both Audio and Video, in that order.
+                // Video calls are started with both Voice and Video, in that order.
                 this.StartConversationWithSelectedContacts(new MediaType[2] { MediaType.Voice, MediaType.Video });
             }
             else

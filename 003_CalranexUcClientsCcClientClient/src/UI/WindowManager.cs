@@ -1576,7 +1576,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
 
         private void HandleConversationStarted(Conversation conversation)
         {
-            // Unaccepted conversations only get a notification here. A notifier waits for the
+            // Pending conversations only get a notification here. A notifier waits for the
             // acceptance change, and ConversationStarted runs later from
             // OnConversationAcceptedStateChanged. Already-accepted conversations start
             // immediately.
@@ -1585,7 +1585,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                 var notifier = new PropertyChangeNotifier(conversation, Conversation.AcceptanceStateProperty);
                 notifier.ValueChanged += OnConversationAcceptedStateChanged;
                 // The notifier is kept in a list so it stays referenced until the acceptance state
-                // leaves Unaccepted, at which point it is removed and disposed.
+                // leaves Pending, at which point it is removed and disposed.
                 pendingConversationNotifiers.Add(notifier);
 
                 if (conversation.IsIMConversation())
@@ -1730,7 +1730,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             Assertion.Assert(conv != null, "Expected a Conversation");
 
             // The conversation is started only when it is accepted while still running. Any other
-            // transition out of Unaccepted just drops the notifier.
+            // transition out of Pending just drops the notifier.
             if ((conv.AcceptanceState == ConversationAcceptanceState.Accepted) && (conv.State == ConversationState.Started))
             {
 
@@ -1742,7 +1742,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                 }
             }
 
-            // Once the state is no longer Unaccepted, no further transitions are of interest. The
+            // Once the state is no longer Pending, no further transitions are of interest. The
             // handler is detached and the notifier disposed so it does not keep the conversation
             // alive.
             if (conv.AcceptanceState != ConversationAcceptanceState.Pending)
@@ -2456,7 +2456,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     {
                         description = Common.WpfUtilities.Converters.NotificationErrorDescriptionTextConverter.GetErrorTypeString(error.Type);
                         
-                        // UnknownError gets no details line; only the type description is shown.
+                        // Unknown gets no details line; only the type description is shown.
                         if (error.Code != ErrorCode.Unknown)
                         {
                             details = Common.WpfUtilities.Converters.NotificationErrorDescriptionTextConverter.GetErrorCodeString(error.Code, true);

@@ -535,7 +535,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
         }
 
         /// <summary>
-        /// Any ContactListOrder value other than Presence falls back to sorting by display name.
+        /// Any ContactListOrder value other than OrderByPresence falls back to sorting by display name.
         /// </summary>
         private static IComparer<ContactListItemViewModel> GetContactListSortOrderComparer()
         {

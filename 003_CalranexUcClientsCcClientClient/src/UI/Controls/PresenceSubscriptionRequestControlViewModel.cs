@@ -69,7 +69,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             this.SelectedGroup = ContactUtils.GetInitialContactGroup();
             this.AllowDomain = false;
             this.BlockDomain = false;
-            // The allow-domain option is only offered for Company contacts.
+            // The allow-domain option is only offered for Directory contacts.
             this.IsAllowDomainAnOption = (contact.Type == ContactType.Directory);
         }
         #endregion
@@ -246,7 +246,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             {
                 if (this.Contact.Type != ContactType.Directory)
                 {
-                    // For non-company contacts the domain choice goes to the company-wide allowed
+                    // For non-Directory contacts the domain choice goes to the company-wide allowed
                     // flag instead of a domain entry in the privacy list.
                     ServicesClient.Instance.ContactManager.PrivacyListCompanyAllowed = this.AllowDomain;
                 }

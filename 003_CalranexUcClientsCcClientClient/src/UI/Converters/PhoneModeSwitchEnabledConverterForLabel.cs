@@ -49,7 +49,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
             if (values[2] != null && values[2] != DependencyProperty.UnsetValue)
             {
                 phoneModeValue = (PhoneMode)values[2];
-                // Despite its name this flag is true when the current mode is DeskPhone.
+                // Despite its name this flag is true when the current mode is PhoneControl.
                 isNoDeviceAvailable = phoneModeValue == PhoneMode.PhoneControl;
             }
 

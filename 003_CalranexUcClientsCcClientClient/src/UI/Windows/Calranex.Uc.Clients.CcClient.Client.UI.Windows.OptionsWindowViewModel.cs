@@ -291,7 +291,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             this.IdlePresenceInactivityMinutes = UserActivityMonitor.Instance.GetSavedIdleMonitorMinutes();
             this.InstantMessageDndEnabled = ServicesClient.Instance.ConversationManager.InstantMessageDndEnabled;
             this.InAMeetingEnabled = ServicesClient.Instance.ContactManager.CalendarIntegration;
-            // Either the default directory or the extra option counts as on when loading.
+            // Either Always or WhenLoggedIn counts as on when loading.
             this.OnThePhoneEnabled = ServicesClient.Instance.ContactManager.PhonePresenceOption == PhonePresenceOptionType.Always
                 || ServicesClient.Instance.ContactManager.PhonePresenceOption == PhonePresenceOptionType.WhenLoggedIn;
         }
@@ -305,8 +305,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             UserActivityMonitor.Instance.SetIdleMonitor(this.InactivityStatus, this.IdlePresenceInactivityMinutes);
             ServicesClient.Instance.ConversationManager.InstantMessageDndEnabled = this.InstantMessageDndEnabled;
             ServicesClient.Instance.ContactManager.CalendarIntegration = this.InAMeetingEnabled;
-            // Saving on always stores DefaultDirectorySetting, so a stored ExtraSetting becomes
-            // DefaultDirectorySetting after a save with the box checked.
+            // Saving on always stores Always, so a stored WhenLoggedIn becomes
+            // Always after a save with the box checked.
             ServicesClient.Instance.ContactManager.PhonePresenceOption = this.OnThePhoneEnabled ? PhonePresenceOptionType.Always : PhonePresenceOptionType.Never;
         }
         #endregion

@@ -199,7 +199,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
       /// <summary>
       /// The checks run in sequence, so when more than one tab reports selected, the last match
-      /// (EventIM) wins.
+      /// (Eim) wins.
       /// </summary>
       private void OnSeletedTabNotifierValueChanged(object sender, EventArgs e)
       {
@@ -234,7 +234,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
       }
 
       /// <summary>
-      /// The window closes on any state other than Services_Connected, and that close triggers the
+      /// The window closes on any state other than Started, and that close triggers the
       /// full cleanup in OnWindowClosed.
       /// </summary>
       private void OnRegisteredChanged(object sender, EventArgs e)
@@ -428,7 +428,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
       }
 
       /// <summary>
-      /// Nothing is marked while the client is not Services_Connected, so unread flags survive a
+      /// Nothing is marked while the client is not Started, so unread flags survive a
       /// disconnect.
       /// </summary>
       private static void MarkAllCallsRead()

@@ -130,7 +130,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         public DeviceSelectionErrorDialogViewModel(DeviceSelectionErrorDialog window, PhoneDeviceAndLineErrorEventArgs errorEventArgs)
         {
             // Both flags are reset before InitializeErrorWindow runs, so that an error type with
-            // no handler leaves the dialog showing UnknownError with no device list offered.
+            // no handler leaves the dialog showing Unknown with no device list offered.
             Window = window;
             IsDeviceSelectionError = false;
             DeviceErrorType = ErrorType.Unknown;
@@ -323,7 +323,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                     // Check if there are more than 1 deskphone device available in case of deskpohone device selection failure
                     IsDeviceSelectionError = (deskPhoneDeviceCount > 1) ? true : false;
                     break;
-                // Undefined is treated as "either kind will do", so more than one device of any
+                // Unknown is treated as "either kind will do", so more than one device of any
                 // single type is enough.
                 case PhoneMode.Unknown: //selected device went out of service case
                     // Show the Select another button if there are more than 1 device which available in case of selected device going out of service case
@@ -482,7 +482,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
                 }
 
                 // When the device name is missing, the wording falls back on the target mode.
-                // Anything other than Deskphone, including Undefined, gets the softphone text.
+                // Anything other than PhoneControl, including Unknown, gets the softphone text.
                 if (!string.IsNullOrEmpty(phoneType) && !string.IsNullOrEmpty(selectedLine))
                 {
                     ILocalizationService localizationService = ServiceLocator.Instance.Localization;
@@ -587,7 +587,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             if (null != errorEventArgs)
             {
                 // Only a clean softphone/deskphone switch gets specific wording. Any pairing
-                // involving Undefined, or the same mode twice, gets the generic text.
+                // involving Unknown, or the same mode twice, gets the generic text.
                 if (errorEventArgs.OldPhoneMode == PhoneMode.PhoneControl &&
                     errorEventArgs.NewPhoneMode == PhoneMode.SoftPhone)
                 {
@@ -635,7 +635,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
         /// <summary>
         /// Switches the Phone mode from Softphone to Deskphone or vice-versa, if the new phone mode is NOT possible,
-        /// or the phone mode is Undefined e.g. We get FatalError when the phone mode is undefined
+        /// or the phone mode is Unknown e.g. We get FatalError when the phone mode is undefined
         /// </summary>
         private void SwitchPhoneModeIfRequired()
         {
