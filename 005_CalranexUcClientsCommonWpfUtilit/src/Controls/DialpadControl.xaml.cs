@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -78,57 +76,15 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         }
 
         /// <summary>
-        /// Plays the tone of a DTMF character from the sound file the resources name.
+        /// Plays the tone of a DTMF character, through the search box's tone player.
         /// </summary>
         /// <param name="dtmfCharacter">The character</param>
         public static void PlayDtmfWavFile(DtmfCharacter dtmfCharacter)
         {
-            string toneName;
-            switch (dtmfCharacter)
-            {
-                case DtmfCharacter.Star:
-                    toneName = "DtmfToneAterix";
-                    break;
-                case DtmfCharacter.Pound:
-                    toneName = "DtmfToneHash";
-                    break;
-                default:
-                    if (dtmfCharacter < DtmfCharacter.Zero)
-                    {
-                        log.Debug("No tone for dtmf character " + dtmfCharacter);
-                        return;
-                    }
-
-                    toneName = "DtmfTone" + (dtmfCharacter - DtmfCharacter.Zero);
-                    break;
-            }
-
-            object dtmfTone = Application.Current.TryFindResource(
-                "Calranex.Uc.Clients.Common.WpfResourceLibrary.Resources.Sounds.FileLocation." + toneName);
-            if (dtmfTone == null)
-            {
-                log.Error("Resource key not found while looking for wav file for dtmf " + toneName);
-                return;
-            }
-
-            try
-            {
-                string applicationDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                System.Media.SoundPlayer player = new System.Media.SoundPlayer(Path.Combine(applicationDirectory, dtmfTone.ToString()));
-                player.Play();
-            }
-            catch (ArgumentException ex)
-            {
-                log.Debug("Could not join the exe and sound file location [" + dtmfTone + "]", ex);
-            }
-            catch (PathTooLongException ex)
-            {
-                log.Debug("The sound file path is too long [" + dtmfTone + "]", ex);
-            }
-            catch (FileNotFoundException ex)
-            {
-                log.Debug("Could not find DTMF sound file [" + dtmfTone + "]", ex);
-            }
+            // Zero to Nine give their digit; A to D give no key the player has a tone for.
+            SearchBox.PlayDtmfWavFileOnClient(dtmfCharacter == DtmfCharacter.Star ? "*"
+                : dtmfCharacter == DtmfCharacter.Pound ? "#"
+                : (dtmfCharacter - DtmfCharacter.Zero).ToString());
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

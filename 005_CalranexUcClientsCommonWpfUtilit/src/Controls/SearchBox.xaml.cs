@@ -658,7 +658,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             }
         }
 
-        private void PlayDtmfWavFileOnClient(string digit)
+        internal static void PlayDtmfWavFileOnClient(string digit)
         {
             log.Info("Entering SearchBox PlayDtmfWavFileOnClient");
             // The player is created for each key press; the file path is built relative to the
