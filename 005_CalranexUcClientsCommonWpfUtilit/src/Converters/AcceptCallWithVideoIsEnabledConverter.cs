@@ -70,7 +70,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 
                             else if (phoneMode == PhoneMode.SoftPhone)
                             {
-                                // In soft phone mode only the Functional state enables the item; any
+                                // In soft phone mode only the Started state enables the item; any
                                 // other state or a missing value gives false.
                                 if (values[3] != null && values[3] != DependencyProperty.UnsetValue)
                                 {

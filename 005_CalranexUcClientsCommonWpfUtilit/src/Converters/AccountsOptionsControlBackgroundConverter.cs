@@ -28,7 +28,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             if (converterParameter != null && converterParameter.Equals("VoicemailBG") && ServicesClient.Instance.State == ServicesClientState.Started)
             {
                 // Only the parameters "VoicemailBG", "LDAPBG" and "MeetingPlaceBG" add a server
-                // type, and only while the client is Joined. Any other parameter leaves the list
+                // type, and only while the client is Started. Any other parameter leaves the list
                 // empty, so the error code check further down is skipped.
                 serverTypeList.Add(ServerType.Vvm_MailStore);
                 serverTypeList.Add(ServerType.Vvm_System);
@@ -83,7 +83,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 return "Transparent";
             }
 
-            // The error code check runs only when a service parameter matched while Joined.
+            // The error code check runs only when a service parameter matched while Started.
             // Without that, any non-null value in values[0] falls through to the
             // invalid-credential brush.
             if (values[1] != DependencyProperty.UnsetValue && values[1] != null&& serverTypeList.Count > 0)

@@ -20,7 +20,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         #region public fields
 
         /// <summary>
-        /// Only Desktop mode uses the softphone template. Every other mode, BiB included, gets the
+        /// Only SoftPhone mode uses the softphone template. Every other mode gets the
         /// deskphone template.
         /// </summary>
         public object Convert(object[] value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

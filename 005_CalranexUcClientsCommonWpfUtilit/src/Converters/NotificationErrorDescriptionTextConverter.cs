@@ -47,7 +47,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 presTextStrValue = GetErrorCodeString(errorCode, false);
             }
 
-            // ERR_NONE, whether bound or defaulted, shows only the type text, with no code
+            // Unknown, whether bound or defaulted, shows only the type text, with no code
             // appended.
             if (errorCode == ErrorCode.Unknown)
             {

@@ -73,7 +73,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                             WpfServicesClient.Data.VoiceCallState voiceCallState = (WpfServicesClient.Data.VoiceCallState)values[0];
                             switch (voiceCallState)
                             {
-                                // Disconnected, Hold, State_Unknown and Error all share the
+                                // Disconnected, Held, Unknown and Failed all share the
                                 // Disconnected icon. Only the other states reach the secure and
                                 // connected choice.
                                 case WpfServicesClient.Data.VoiceCallState.Disconnected:

@@ -30,7 +30,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         {
             MediaState mediaState = MediaState.Unknown;
 
-            // Anything that is not a MediaState, including null, is treated as Undefined.
+            // Anything that is not a MediaState, including null, is treated as Unknown.
             if (value != null && value is MediaState)
             {
                 mediaState = (MediaState)value;
@@ -48,11 +48,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     return new SolidColorBrush(Colors.Green);
                     
                 case MediaState.Unknown:
-                    // Undefined returns an empty string rather than a brush, so the binding gets
+                    // Unknown returns an empty string rather than a brush, so the binding gets
                     // no usable colour for that state.
                     return string.Empty;
                     
-                // Any state besides Active, Inactive, Hold and Undefined is shown in light gray.
+                // Any state besides Active, Inactive, Hold and Unknown is shown in light gray.
                 default:
                     return new SolidColorBrush(Colors.LightGray);
             }

@@ -81,7 +81,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 break;
 
                             // Values with no named case share the UnknownServer text with
-                            // ServerType.Unknown.
+                            // ServerType.NotSet.
                             default:
                                 resourceString = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ServerStatusWindow.UnknownServer") as string;
                                 break;

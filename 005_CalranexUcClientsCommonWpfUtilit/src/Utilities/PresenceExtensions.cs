@@ -20,7 +20,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
         private static string DNDMessage = Application.Current.FindResource("Calranex.Uc.Clients.Common.WpfUtilities.PresenceText.DoNotDisturb") as String;
         private static string UnavailableMessage = Application.Current.FindResource("Calranex.Uc.Clients.Common.WpfUtilities.PresenceText.Unavailable") as String;
         /// <summary>
-        /// Returned for Offline and for any state the switch does not recognise.
+        /// Returned for Unknown and for any state the switch does not recognise.
         /// </summary>
         private static string UnknownMessage = String.Empty;
         private static string SubscriptionPendingMessage = Application.Current.FindResource("Calranex.Uc.Clients.Common.WpfUtilities.PresenceText.SubscriptionPending") as String;
@@ -60,7 +60,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
             // default to a language translated version of the state
             if (String.IsNullOrEmpty(text))
             {
-                // Null or empty override text falls back to the state text. For Offline this is
+                // Null or empty override text falls back to the state text. For Unknown this is
                 // still empty.
                 text = GetLocalisedPresenceText(presence.State);
             }

@@ -35,7 +35,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
                 case PresenceState.DoNotDisturb:
                     icon = GetBitmapImageForIcon(dndIcon);
                     break;
-                // NONE is treated as offline.
+                // Unavailable is treated as offline.
                 case PresenceState.Unavailable:
                     icon = GetBitmapImageForIcon(offlineIcon);
                     break;
@@ -43,7 +43,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
                     icon = null; // don't show status icon for unknown
                     break;
                 // A state added to the enum later lands here and returns null, the same as
-                // UNKNOWN.
+                // Unknown.
                 default:
                     Assertion.Assert(false, "Presence state out of range");
                     break;

@@ -65,7 +65,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
                         }
                     case PresenceState.DoNotDisturb:
                         return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.MELLATRA.Images.Image.PresenceIcons.DND") as ImageSource;
-                    // NONE shows idle when inactive but AvailableInactive when the window is
+                    // Unavailable shows idle when inactive but AvailableInactive when the window is
                     // active.
                     case PresenceState.Unavailable:
                         if (isWindowActive)

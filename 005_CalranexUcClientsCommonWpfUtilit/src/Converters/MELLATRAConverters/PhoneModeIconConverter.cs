@@ -33,7 +33,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
 
                 if( mode == PhoneMode.PhoneControl )
                 {
-                    // Only DesktopPhone gets the business phone icon.
+                    // Only PhoneControl gets the business phone icon.
                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.BusinessPhoneSelected") as System.Windows.Media.ImageSource;
                 }
                 else if( mode == PhoneMode.SoftPhone )
@@ -42,7 +42,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
                 }
                 else
                 {
-                    // Any mode other than DesktopPhone or Softphone shows the softphone icon.
+                    // Any mode other than PhoneControl or SoftPhone shows the softphone icon.
                     return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfResourceLibrary.Common.Images.Image.DeviceSelectionSoftphone") as System.Windows.Media.ImageSource;
                 }
             }

@@ -13,7 +13,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
     /// <summary>
     /// Multi-value converter that picks the phone-mode icon from a PhoneMode in values[0] and a
     /// foreground brush in values[1]. Any mode other than PhoneControl or SoftPhone, including
-    /// the BFCPMode default, gets the plain softphone icon.
+    /// the Unknown default, gets the plain softphone icon.
     /// </summary>
     [XmlRoot(Namespace = "Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters:PhoneModeIconConverter")]
     [XmlType(Namespace = "Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters:PhoneModeIconConverter")]
