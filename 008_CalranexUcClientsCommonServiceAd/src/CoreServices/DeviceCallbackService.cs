@@ -5,6 +5,7 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.DeviceService;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Notifications;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities;
+using EventNotification = Calranex.Uc.Clients.Common.ServiceAdaptors.Events._EventTypes;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CoreServices
 {
