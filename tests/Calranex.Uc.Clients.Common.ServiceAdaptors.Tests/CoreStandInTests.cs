@@ -220,9 +220,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             {
                 knownToTheCore = client.heartbeat(clientId);
             }
-            catch (Exception e) when (e is CommunicationException || e is WebException)
+            catch (Exception e) when (e is CommunicationException || e is WebException || e is NullReferenceException)
             {
-                // The core stops once its last client has gone: refused, or cut off while closing.
+                // The core stops once its last client has gone: refused, or cut off while closing
+                // (Mono's channel throws NullReferenceException on a reply cut off midway).
                 knownToTheCore = false;
             }
             client.Abort();
