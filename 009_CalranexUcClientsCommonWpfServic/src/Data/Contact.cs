@@ -843,7 +843,7 @@ public class Contact : Freezable
 
    /// <summary>
    /// Fills in defaults for contacts with a SIP uri. An Unknown presence becomes Unavailable, and
-   /// an IM state that is Unknown or Available becomes Offline until real presence arrives.
+   /// an IM state that is Unknown or Online becomes Offline until real presence arrives.
    /// HasPhone is only ever set to true here, never cleared.
    /// </summary>
    private void UpdateDefaultPresenceStates()

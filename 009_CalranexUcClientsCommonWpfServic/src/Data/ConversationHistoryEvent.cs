@@ -255,7 +255,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
 
         /// <summary>
-        /// Converts a callback-side priority. URGENT maps to High, NON_URGENT to Low and NORMAL to
+        /// Converts a callback-side priority. HIGH maps to High, LOW to Low and NORMAL to
         /// Normal; any other value throws.
         /// </summary>
         internal static InstantMessagePriority Convert(Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService.MessagePriorityData adaptorMessagePriority)

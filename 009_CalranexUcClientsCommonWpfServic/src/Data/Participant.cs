@@ -740,7 +740,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         public void MergeToConference()
         {
-            // Unlike Dial, merging requires the conversation to be exactly Active, not merely not
+            // Unlike Dial, merging requires the conversation to be exactly Started, not merely not
             // Ending.
             if (this.conversation.State != ConversationState.Started)
             {

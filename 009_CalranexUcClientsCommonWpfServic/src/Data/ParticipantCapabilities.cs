@@ -141,7 +141,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 Dial = false;
                 Remove = true;
                 SetVoiceMediaAddress = false;
-                // Merging is offered only once the consult leg's voice media is Idle; any other
+                // Merging is offered only once the consult leg's voice media is Inactive; any other
                 // state turns it off.
                 if (mediaState == MediaState.Inactive)
                 {

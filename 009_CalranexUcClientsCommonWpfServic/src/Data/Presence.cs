@@ -268,7 +268,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
 
         /// <summary>
-        /// Maps the adaptor IM state to the client enum. IM_AVAILABLE maps to IMState.None, not to
+        /// Maps the adaptor IM state to the client enum. NONE maps to IMState.None, not to
         /// Online. Any value not listed throws ArgumentException, so a new adaptor value must be
         /// added here before the service sends it.
         /// </summary>
@@ -290,7 +290,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
 
         /// <summary>
-        /// The adaptor spells the unknown value PRESENCE_UNKOWN here. PRESENCE_OFFLINE becomes
+        /// The adaptor's UNAVAILABLE becomes
         /// Unavailable.
         /// </summary>
         internal static PresenceState Convert(ContactService.PresenceState adaptorPresenceState)
@@ -371,7 +371,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         /// <summary>
         /// Reverse mapping for sending a state to the presence service client. Unavailable goes
-        /// back as PRESENCE_OFFLINE, so converting a state there and back gives the same value.
+        /// back as UNAVAILABLE, so converting a state there and back gives the same value.
         /// </summary>
         internal static ServiceAdaptors.ServiceClients.PresenceService.PresenceState Convert(Data.PresenceState presenceState)
         {

@@ -1153,7 +1153,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.IM) {
                     InstantMessage imessage = new InstantMessage(message);
                     conversationMessages.AddInstantMessage(imessage, participant, conversationMessageDirection);
-                    // Only live messages from another contact mark the conversation unread. Urgent
+                    // Only live messages from another contact mark the conversation unread. High
                     // priority also sets the priority flag, which is cleared only by MarkAsRead.
                     if (LocalParticipant.Contact != participant.Contact && imessage.IsHistorical==false) {
                         Read = false;
@@ -1169,7 +1169,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     // Ignoring.
                 }
                 else if (message.updateType == Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageUpdateType.CONNECTION_STATUS_CHANGE) {
-                    // Negotation of media path, ignore.
+                    // Connection status changes, ignore.
                 }
             }
             else {
@@ -1336,7 +1336,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             }
         }
         /// <summary>
-        /// Current media types come only from remote media that is Established or Pending. Types
+        /// Current media types come only from remote media that is Active or Pending. Types
         /// are added before stale ones are removed, so a type present both before and after never
         /// drops out of the collection for a moment. Each collection raises its own change events.
         /// </summary>

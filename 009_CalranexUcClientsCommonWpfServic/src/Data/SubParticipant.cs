@@ -368,7 +368,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         /// <summary>
         /// Runs before OnMutedChanged. Throwing here rejects the new value, so a mute request never
-        /// reaches the adaptor unless the participant is local, the conversation is Validated and
+        /// reaches the adaptor unless the participant is local, the conversation is Started and
         /// Voice is among CurrentMediaTypes. Updates from the service skip these checks.
         /// </summary>
         private static object OnMutedCoerced(DependencyObject obj, object value)
@@ -405,7 +405,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         #region RegionIsTypingNotification
         /// <summary>
-        /// The typing indicator is sent only when the conversation is Validated. In any other state
+        /// The typing indicator is sent only when the conversation is Started. In any other state
         /// the change is kept locally and only a warning is logged.
         /// </summary>
         private static void OnIsTypingChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
@@ -415,7 +415,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
             if (conversation.client.LocalUpdate == true)
             {
-                // State must be Validated
+                // State must be Started
                 if (conversation.State == ConversationState.Started)
                 {
                     // Only allowed to set this property for Local Participant

@@ -148,7 +148,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             switch (profileChangedReason)
             {
-                // LOWER_BITRATE_REQUEST does not map back to LowBitrateMode here, so converting
+                // STREAM_UPDATE_BITRATE does not map back to LowBitrateMode here, so converting
                 // out and back turns LowBitrateMode into EncoderThrottle.
                 case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_DYNAMIC_THROTTLE_ENCODER:
                     return ProfileChangedReason.EncoderThrottle;

@@ -109,7 +109,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
             // Stop capture on the outgoing call before starting it on the new one, so statistics
             // are only collected for one call at a time. Capture is stopped only while that call
-            // is still Active; a call that has already ended is left alone.
+            // is still Started; a call that has already ended is left alone.
             if (CurrentVoiceConversation != null && conversation != CurrentVoiceConversation
                 && CaptureCurrentVoiceConversationStatistics
                 && CurrentVoiceConversation.State == ConversationState.Started)

@@ -437,7 +437,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
                     if (participant != null)
                     {
-                        // A new media entry starts from Unknown rather than NotExist. Its first
+                        // A new media entry starts from Unknown rather than Inactive. Its first
                         // event therefore never triggers the video start or stop rendering below.
                         MediaState oldMediaState = MediaState.Unknown;
 
@@ -465,8 +465,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
                         if (media.Type == MediaType.Video)
                         {
-                            // Video is rendered only when the state moves into or out of NotExist.
-                            // On a move out of NotExist, only the local participant's video is
+                            // Video is rendered only when the state moves into or out of Inactive.
+                            // On a move out of Inactive, only the local participant's video is
                             // started here.
                             if ((oldMediaState == MediaState.Inactive) && (media.State != MediaState.Inactive))
                             {
@@ -843,7 +843,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
                                         // The overall selected device follows the deskphone only
                                         // in PhoneControl mode, and follows the softphone only in
-                                        // AppControl mode.
+                                        // SoftPhone mode.
                                         if (this.PhoneMode == PhoneMode.PhoneControl)
                                         {
                                             SelectedDevice = device;

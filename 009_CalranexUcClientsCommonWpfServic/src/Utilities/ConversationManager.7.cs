@@ -150,7 +150,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         SubConversation conversation = GetConversationOrLogFailure(e.ConversationId);
         if (conversation != null)
         {
-          // A FAC prompt is only flagged while the call has not reached Released, so a prompt
+          // A FAC prompt is only flagged while the call has not reached Disconnected, so a prompt
           // arriving late for an ended call is ignored. This relies on the VoiceCallState values
           // being ordered by call progress.
           if (conversation.VoiceCallState < VoiceCallState.Disconnected)

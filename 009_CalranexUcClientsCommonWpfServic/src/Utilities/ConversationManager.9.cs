@@ -202,7 +202,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 				else if (subconv.State == ConversationState.Ended)
 				{
 					// Subconversations already Ended are only disposed here. Any other state
-					// besides Active and Ended is left untouched.
+					// besides Started and Ended is left untouched.
 					subconv.Dispose();
 				}
 				// Runs for every subconversation, including ones skipped above, so the parent's
@@ -218,7 +218,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 			foreach (Conversation conv in copyOfConvs)
 			{
 				// Only conversations left with no subconversations are ended here. Any still
-				// holding a subconversation, for example one kept under PhoneControl, stay Active.
+				// holding a subconversation, for example one kept under PhoneControl, stay Started.
 				if (conv.State == ConversationState.Started && conv.subConversations.Count==0)
 				{
 					conv.End();
