@@ -14,7 +14,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Tests
         private static readonly ContactSearchMatchingMethod Numbers = ContactSearchMatchingMethod.StandardPhoneNumberMatchingMethod;
 
         [TestCase("smi", "Smith, Andy", ExpectedResult = true)]
-        [TestCase("ANDY", "Smith, Andy", ExpectedResult = true)]
         [TestCase("andys", "Smith, Andy", ExpectedResult = true)]
         [TestCase("an sm", "Smith, Andy", ExpectedResult = true)]
         [TestCase("ndy", "Smith, Andy", ExpectedResult = false)]

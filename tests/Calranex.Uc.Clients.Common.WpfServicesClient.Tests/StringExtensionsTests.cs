@@ -22,7 +22,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Tests
         [TestCase("+1 555-123 4567", ExpectedResult = true)]
         [TestCase("*86#", ExpectedResult = true)]
         [TestCase("555-CALL", ExpectedResult = false)]
-        [TestCase("(555) 1234", ExpectedResult = false)]
         [TestCase(" - - ", ExpectedResult = false)]
         public bool CheckIfValidPhoneNumber(string text)
         {

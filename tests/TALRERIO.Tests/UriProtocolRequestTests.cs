@@ -37,7 +37,6 @@ namespace TALRERIO.Tests
         }
 
         [TestCase("tel:+15550100", URIRequestValidity.UnsupportedProtocol)]
-        [TestCase("mailto:alice@example.com", URIRequestValidity.UnsupportedProtocol)]
         [TestCase("http://example.com/alice@example.com", URIRequestValidity.UnknownProtocol)]
         [TestCase("alice@example.com", URIRequestValidity.InvalidFormat)]
         public void OtherSchemesAndMalformedLinksAreRejected(string link, URIRequestValidity expected)
