@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.WebConfService;
@@ -10,7 +8,6 @@ using Calranex.Uc.Clients.Common.ServiceAdaptors.CoreServices;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Events;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Notifications;
 using Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities;
-using Microsoft.Win32;
 using NUnit.Framework;
 
 namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
@@ -22,31 +19,15 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
     [TestFixture]
     public class CallbackRequesterTests
     {
-        private const string RegistryPath = @"Software\Calranex Systems, Inc.\Unified Communications\MELLATRA\";
-        private const string PortValueName = "MELLATRACSFPort";
         private const string ClientId = "desk-17-9f8e7d";
 
-        private bool portValueWritten;
         private string listenerAddress;
         private Queue<Notification> queue;
 
         [OneTimeSetUp]
         public void StartListener()
         {
-            // The callback port is a machine setting: use the one set, else set a free one.
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RegistryPath))
-            {
-                if (key.GetValue(PortValueName) == null)
-                {
-                    TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                    probe.Start();
-                    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                    probe.Stop();
-                    key.SetValue(PortValueName, port.ToString());
-                    portValueWritten = true;
-                }
-            }
-
+            CoreStandInTests.SetMachineSettings();
             ContextManager.Instance.ClientId = ClientId;
             WebConfCallbackService.Instance.StartCallbackService();
             listenerAddress = ConfigurationHelper.Instance.GetCallbackServiceAddressByType(typeof(WebConfCallbackService));
@@ -57,13 +38,6 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         {
             WebConfCallbackService.Instance.StopCallbackService();
             ContextManager.Instance.ClientId = null;
-            if (portValueWritten)
-            {
-                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(RegistryPath, true))
-                {
-                    key.DeleteValue(PortValueName, false);
-                }
-            }
         }
 
         [SetUp]

@@ -237,7 +237,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         /// The callback port and the core start-up timeout are machine settings: the ones set are
         /// kept, else a free port and 30 s are set.
         /// </summary>
-        private static void SetMachineSettings()
+        internal static void SetMachineSettings()
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RegistryPath))
             {
