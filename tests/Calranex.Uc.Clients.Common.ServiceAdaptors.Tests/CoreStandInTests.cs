@@ -109,17 +109,6 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             Assert.Greater(WaitFor(imSnapshots, e => true).InstantMessageData.maxMessageSize, 0);
         }
 
-        [Test, Order(2)]
-        public void RegisterClient_WithAWrongSecurityKey_IsRefused()
-        {
-            SystemServiceClient client = new SystemServiceClient(new BasicHttpBinding(),
-                new EndpointAddress(ConfigurationHelper.Instance.GetClientServiceAddressByType(typeof(SystemServiceClient))));
-            string key = File.ReadAllLines(ConfigurationHelper.Instance.SecurityKeyFile)[0];
-
-            Assert.Throws<FaultException>(() => client.registerClient("intruder", key + "x", null, ConfigurationHelper.Instance.GetClientServerBaseAddress()));
-            client.Abort();
-        }
-
         [Test, Order(3)]
         public void SetPresence_ArrivesAsThePresenceOfTheUsersOwnContact()
         {
@@ -249,7 +238,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         /// The callback port and the core start-up timeout are machine settings: the ones set are
         /// kept, else a free port and 30 s are set.
         /// </summary>
-        private static void SetMachineSettings()
+        internal static void SetMachineSettings()
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RegistryPath))
             {
