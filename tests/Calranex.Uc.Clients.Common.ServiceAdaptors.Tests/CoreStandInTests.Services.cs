@@ -61,6 +61,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             host.DeviceAdaptor.SelectDeviceAndLine("SEP0011AABBCCDD", "line-2");
 
             WaitFor(selections, e => e.DeviceName == "SEP0011AABBCCDD");
+            WaitFor(lines, e => e.LineState.lineId == "line-2");
             host.PhoneAdaptor.CallForwardToNumber("+15550199", "line-2");
             WaitFor(lines, e => e.LineState.lineId == "line-2" && e.LineState.callForward.state == ListenerForwardState.FORWARD_TO_NUMBER && e.LineState.callForward.number == "+15550199");
         }
@@ -134,7 +135,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(4)]
-        public void PhoneCall_IsDialedAndHeld()
+        public void PhoneCall_IsDialedHeldAndDisconnected()
         {
             BlockingCollection<PhoneSnapshotEventArgs> snapshots = new BlockingCollection<PhoneSnapshotEventArgs>();
             BlockingCollection<PhoneParticipantUpdatedEventArgs> updates = new BlockingCollection<PhoneParticipantUpdatedEventArgs>();
@@ -148,10 +149,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             host.PhoneAdaptor.Hold(conversationId);
             WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId && e.PhoneParticipant.callState == ListenerCallState.HELD);
             host.ConversationAdaptor.EndConversation(conversationId);
+            WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId && e.PhoneParticipant.callState == ListenerCallState.DISCONNECTED);
         }
 
         [Test, Order(4)]
-        public void EndedConversation_IsAddedToTheHistoryAndMarkedRead()
+        public void EndedConversation_IsAddedToTheHistoryMarkedReadAndDeletedWithTotalsThatMatchGetEvents()
         {
             BlockingCollection<CommunicationHistorySnapShotEventArgs> snapshots = new BlockingCollection<CommunicationHistorySnapShotEventArgs>();
             BlockingCollection<CommunicationHistoryEventsAddedEventArgs> added = new BlockingCollection<CommunicationHistoryEventsAddedEventArgs>();
@@ -169,6 +171,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             Assert.IsFalse(historyEvent.read);
             host.CommunicationHistoryAdaptor.MarkEventsRead(new[] { historyEvent.eventId });
             Assert.IsTrue(WaitFor(modified, e => e.HistoryEvents.Any(h => h.eventId == historyEvent.eventId)).HistoryEvents.Single().read);
+            host.CommunicationHistoryAdaptor.DeleteEvents(new[] { historyEvent.eventId });
+            host.CommunicationHistoryAdaptor.Subscribe();
+            var counts = WaitFor(snapshots, e => true).EventCounts;
+            Assert.AreEqual(counts.conversationTotal + counts.voiceMailTotal, host.CommunicationHistoryAdaptor.GetEvents(0, 1000).Length, "the snapshot totals page through every event");
         }
 
         [Test, Order(4)]
@@ -196,7 +202,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(4)]
-        public void MailboxMessage_IsAVoiceMailEventOpenedReadyToPlay()
+        public void MailboxMessage_IsAVoiceMailEventOpenedReadyToPlayAndMarkedRead()
         {
             BlockingCollection<VoiceMailSnapshotEventArgs> snapshots = new BlockingCollection<VoiceMailSnapshotEventArgs>();
             BlockingCollection<VoiceMailMessagePlayerEventArgs> players = new BlockingCollection<VoiceMailMessagePlayerEventArgs>();
@@ -209,6 +215,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
 
             string sessionId = host.VoiceMailAdaptor.OpenMessagePlayerForReview("vm-0042");
             WaitFor(players, e => e.Session.sessionId == sessionId && e.Event.eventType == PlayerState.PLAYBACK_READY);
+            host.CommunicationHistoryAdaptor.MarkEventsRead(new[] { message.eventId });
+
+            host.VoiceMailAdaptor.Subscribe();
+            Assert.AreEqual(0, WaitFor(snapshots, e => true).MessageCounts.unreadVoiceMailCount, "a message marked read");
         }
 
         private static ConversationParticipant VoiceParticipant(string contactId, string number)

@@ -109,6 +109,17 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             Assert.Greater(WaitFor(imSnapshots, e => true).InstantMessageData.maxMessageSize, 0);
         }
 
+        [Test, Order(2)]
+        public void RegisterClient_WithAWrongSecurityKey_IsRefused()
+        {
+            SystemServiceClient client = new SystemServiceClient(new BasicHttpBinding(),
+                new EndpointAddress(ConfigurationHelper.Instance.GetClientServiceAddressByType(typeof(SystemServiceClient))));
+            string key = File.ReadAllLines(ConfigurationHelper.Instance.SecurityKeyFile)[0];
+
+            Assert.Throws<FaultException>(() => client.registerClient("intruder", key + "x", null, ConfigurationHelper.Instance.GetClientServerBaseAddress()));
+            client.Abort();
+        }
+
         [Test, Order(3)]
         public void SetPresence_ArrivesAsThePresenceOfTheUsersOwnContact()
         {
