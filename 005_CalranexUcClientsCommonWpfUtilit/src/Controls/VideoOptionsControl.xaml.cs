@@ -93,6 +93,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // have already been pushed to the ConversationManager.
             this.originalLowbandwidthLevel = ServicesClient.Instance.ConversationManager.LowBitRateLevel;
             log.Debug("Initial LowBandwidth level is [" + this.originalLowbandwidthLevel.ToString() + "].");
+            VideoBandwidthSlider.Value = (int)this.originalLowbandwidthLevel;
 
             // The lock object and the flag differ in scope: the lock is static and shared by every
             // instance, while the flag belongs to each instance. The flag keeps a second Loaded
