@@ -9,7 +9,8 @@ namespace Calranex.Uc.CoreStandIn
 
     /// <summary>
     /// The contact service: contacts and contact groups kept in memory. Contacts are made by
-    /// createNewContact or cacheContact; lookups and searches read them. The signed-in user's own
+    /// createNewContact, cacheContact or cacheContacts, and removeContactsFromCache forgets those in
+    /// no group; lookups and searches read them. The signed-in user's own
     /// contact bears the user name of the credentials set (else that of the user of this machine). The default group is the one named by
     /// setPreferredDefaultGroupName, else the first group made.
     /// </summary>
@@ -43,6 +44,13 @@ namespace Calranex.Uc.CoreStandIn
             {
                 return contactId != null && contacts.ContainsKey(contactId);
             }
+        }
+
+        /// <summary>The number a call to the contact dials: its first phone number, else its SIP URI.</summary>
+        internal string NumberOf(string contactId)
+        {
+            Listener.Contact contact = Find(contactId);
+            return new[] { contact.businessPhone, contact.mobilePhone, contact.homePhone, contact.otherPhone, contact.sipUri }.FirstOrDefault(n => !string.IsNullOrEmpty(n));
         }
 
         /// <summary>The id of the contact with this SIP URI, null when there is none.</summary>
@@ -296,14 +304,35 @@ namespace Calranex.Uc.CoreStandIn
             return Lookup(c => c.contactId == myContactId).Single();
         }
 
+        /// <summary>
+        /// Forgets the contacts of the list, except the user's own and those in a group:
+        /// onContactsRemovedFromCache names the ones forgotten.
+        /// </summary>
         public removeContactsFromCacheResponse removeContactsFromCache(removeContactsFromCacheRequest request)
         {
-            throw Reply.NotServed("removeContactsFromCache");
+            Core.Get(request.clientId);
+            string[] removed;
+            lock (sync)
+            {
+                removed = (request.contactIds ?? new string[0]).Where(id => id != myContactId && !groups.Any(g => g.ContactIds.Contains(id)) && contacts.Remove(id)).ToArray();
+            }
+            foreach (Session session in Core.Subscribed("Contact"))
+            {
+                session.Callback<Listener.ContactCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onContactsRemovedFromCache(sequenceNumber, session.ClientId, removed));
+            }
+            return new removeContactsFromCacheResponse();
         }
 
+        /// <summary>Keeps each contact as cacheContact does.</summary>
         public cacheContactsResponse cacheContacts(cacheContactsRequest request)
         {
-            throw Reply.NotServed("cacheContacts");
+            Core.Get(request.clientId);
+            foreach (NewContact contact in request.contacts ?? new NewContact[0])
+            {
+                Store(null, contact);
+            }
+            return new cacheContactsResponse();
         }
 
         /// <summary>Blocks or allows the known contacts of the list: onContactsBlocked or onContactsAllowed.</summary>

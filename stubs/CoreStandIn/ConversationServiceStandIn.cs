@@ -57,30 +57,57 @@ namespace Calranex.Uc.CoreStandIn
 
         /// <summary>
         /// Starts a conversation of the client with the participants given: onConversationStarted,
-        /// then onParticipantAdded for each of them.
+        /// which lists them, then onParticipantAdded for each of them.
         /// </summary>
         public startConversationResponse startConversation(startConversationRequest request)
         {
-            Session session = Core.Get(request.clientId);
+            return new startConversationResponse(Start(request.clientId, request.participants, request.conversationConfig, null));
+        }
+
+        /// <summary>
+        /// A consultation call to the contact or number, associated with the conversation it
+        /// transfers (the association 009 reads as the attended transfer from it).
+        /// </summary>
+        internal string Consult(string clientId, string conversationId, string contactId, string number)
+        {
+            return Start(clientId, new[] { Callee(contactId, number) }, null, new Listener.Association { conversationId = conversationId, type = Listener.AssociationType.ATTENDED_TRANSFER });
+        }
+
+        /// <summary>The participant a call reaches: the contact at its number, or the number.</summary>
+        internal Participant Callee(string contactId, string number)
+        {
+            Media voice = new Media { type = MediaType.VOICE, address = contactId == null ? number : contacts.NumberOf(contactId) };
+            return new Participant { contactId = contactId, mediaData = new[] { voice } };
+        }
+
+        private string Start(string clientId, Participant[] participants, ConversationConfigType config, Listener.Association association)
+        {
+            Session session = Core.Get(clientId);
             Listener.Conversation conversation = new Listener.Conversation();
             conversation.conversationId = Guid.NewGuid().ToString("N");
             conversation.localParticipant = new Listener.Participant();
             conversation.localParticipant.participantId = session.ClientName;
             conversation.localParticipant.mediaData = new Listener.Media[0];
-            LocalMedia(conversation, Copy.To<Listener.Participant[]>(request.participants ?? new Participant[0]));
             conversation.initiatorParticipantId = session.ClientName;
-            conversation.config = Copy.To<Listener.ConversationConfigType>(request.conversationConfig);
+            conversation.config = Copy.To<Listener.ConversationConfigType>(config);
             conversation.capabilities = new[] { Listener.ConversationCapability.END_CONVERSATION, Listener.ConversationCapability.ADD_PARTICIPANTS, Listener.ConversationCapability.REMOVE_PARTICIPANTS, Listener.ConversationCapability.MERGE_CONVERSATION };
+            conversation.association = association;
             conversation.remoteParticipants = new Listener.Participant[0];
+            Listener.Participant[] added = Copy.To<Listener.Participant[]>(participants ?? new Participant[0]);
+            Join(conversation, added);
+            // Sent as it starts, listing its participants, in a copy that later changes leave alone.
+            Listener.Conversation sent = Copy.Clone(conversation);
+            sent.localParticipant = Copy.Clone(conversation.localParticipant);
+            string conversationId = conversation.conversationId;
             lock (sync)
             {
-                conversations.Add(conversation.conversationId, conversation);
-                started.Add(conversation.conversationId, DateTime.UtcNow);
+                conversations.Add(conversationId, conversation);
+                started.Add(conversationId, DateTime.UtcNow);
             }
-            string conversationId = conversation.conversationId;
-            Send((client, sequenceNumber, id) => client.onConversationStarted(sequenceNumber, id, conversation));
-            phone.ConversationStarted(conversationId, Add(conversationId, request.participants));
-            return new startConversationResponse(conversationId);
+            Send((client, sequenceNumber, id) => client.onConversationStarted(sequenceNumber, id, sent));
+            SendAdded(conversationId, added);
+            phone.ConversationStarted(conversationId, added, association == null ? null : association.conversationId);
+            return conversationId;
         }
 
         public void endConversation(string clientId, string conversationId)
@@ -215,8 +242,8 @@ namespace Calranex.Uc.CoreStandIn
         }
 
         /// <summary>
-        /// Adds the participants (an id is given to those without, their media PENDING) and sends
-        /// onParticipantAdded; a media type new to the conversation is added to the local participant.
+        /// Adds the participants and sends onParticipantAdded; a media type new to the conversation
+        /// is added to the local participant.
         /// </summary>
         private Listener.Participant[] Add(string conversationId, Participant[] given)
         {
@@ -226,25 +253,40 @@ namespace Calranex.Uc.CoreStandIn
             lock (sync)
             {
                 Listener.Conversation conversation = Find(conversationId);
-                foreach (Listener.Participant participant in added)
-                {
-                    participant.participantId = participant.participantId ?? Guid.NewGuid().ToString("N");
-                    participant.mediaData = participant.mediaData ?? new Listener.Media[0];
-                    Array.ForEach(participant.mediaData, m => m.state = Listener.MediaState.PENDING);
-                }
-                conversation.remoteParticipants = conversation.remoteParticipants.Concat(added).ToArray();
-                localAdded = LocalMedia(conversation, added);
+                localAdded = Join(conversation, added);
                 localId = conversation.localParticipant.participantId;
             }
             foreach (Listener.Media media in localAdded)
             {
                 Send((client, sequenceNumber, id) => client.onParticipantMediaDataUpdated(sequenceNumber, id, conversationId, localId, media));
             }
+            SendAdded(conversationId, added);
+            return added;
+        }
+
+        /// <summary>
+        /// Puts the participants in the conversation (an id is given to those without, their media
+        /// PENDING); answers the media types the local participant gained.
+        /// </summary>
+        private static Listener.Media[] Join(Listener.Conversation conversation, Listener.Participant[] added)
+        {
+            foreach (Listener.Participant participant in added)
+            {
+                participant.participantId = participant.participantId ?? Guid.NewGuid().ToString("N");
+                participant.mediaData = participant.mediaData ?? new Listener.Media[0];
+                Array.ForEach(participant.mediaData, m => m.state = Listener.MediaState.PENDING);
+            }
+            conversation.remoteParticipants = conversation.remoteParticipants.Concat(added).ToArray();
+            return LocalMedia(conversation, added);
+        }
+
+        /// <summary>onParticipantAdded for each; 009 takes one it already lists as an update.</summary>
+        private static void SendAdded(string conversationId, Listener.Participant[] added)
+        {
             foreach (Listener.Participant participant in added)
             {
                 Send((client, sequenceNumber, id) => client.onParticipantAdded(sequenceNumber, id, conversationId, participant));
             }
-            return added;
         }
 
         /// <summary>Gives the local participant, ACTIVE, each media type of the participants it lacks.</summary>

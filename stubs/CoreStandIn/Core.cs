@@ -38,6 +38,7 @@ namespace Calranex.Uc.CoreStandIn
             PhoneServiceStandIn phone = new PhoneServiceStandIn();
             CommunicationHistoryServiceStandIn history = new CommunicationHistoryServiceStandIn();
             ConversationServiceStandIn conversations = new ConversationServiceStandIn(phone, history, contacts);
+            phone.ConversationStandIn = conversations;
             Host(baseAddress, "SystemService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.SystemService.SystemService), system);
             Host(baseAddress, "ConfigService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigService), new ConfigServiceStandIn());
             Host(baseAddress, "PresenceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceService), new PresenceServiceStandIn(contacts));

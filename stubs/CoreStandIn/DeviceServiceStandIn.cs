@@ -9,8 +9,10 @@ namespace Calranex.Uc.CoreStandIn
 
     /// <summary>
     /// The device service: the phone mode, the devices and lines named to it and the device
-    /// selected in each mode, kept in memory. A device or line first named in a selection is
-    /// added to the list; the lines of the device selected are the phone service's lines.
+    /// selected in each mode, kept in memory. The devices to choose from are those the setting
+    /// CUCSF_STANDIN_DEVICES names ("name=line,line;name:type=line", none when unset); a device or
+    /// line first named in a selection is added to the list. The lines of the device selected are
+    /// the phone service's lines, and the line selected (else the device's default) its default line.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class DeviceServiceStandIn : DeviceService
@@ -26,6 +28,18 @@ namespace Calranex.Uc.CoreStandIn
         internal DeviceServiceStandIn(PhoneServiceStandIn phone)
         {
             this.phone = phone;
+            foreach (string entry in (Environment.GetEnvironmentVariable("CUCSF_STANDIN_DEVICES") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] device = entry.Split('=');
+                string[] nameAndType = device[0].Split(':');
+                string name = nameAndType[0].Trim();
+                Known(name, null);
+                devices[name].deviceType = nameAndType.Length > 1 ? nameAndType[1].Trim() : null;
+                foreach (string line in (device.Length > 1 ? device[1] : "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Known(name, line.Trim());
+                }
+            }
         }
 
         public void subscribe(string clientId)
@@ -58,15 +72,20 @@ namespace Calranex.Uc.CoreStandIn
                 throw new FaultException("No device named.");
             }
             Listener.PhoneMode mode;
-            string[] lineIds;
+            Listener.LineDescription[] lines;
             lock (sync)
             {
                 Known(deviceName, lineId);
                 mode = phoneMode;
                 selected[mode] = deviceName;
-                lineIds = devices[deviceName].lineDescriptions.Select(l => l.lineId).ToArray();
+                lines = devices[deviceName].lineDescriptions;
             }
-            Array.ForEach(lineIds, phone.LineSelected);
+            Array.ForEach(lines, l => phone.LineSelected(l.lineId, l.directoryNumber));
+            string defaultLineId = lineId ?? lines.Where(l => l.@default).Select(l => l.lineId).FirstOrDefault();
+            if (defaultLineId != null)
+            {
+                phone.DefaultLineSelected(defaultLineId);
+            }
             foreach (Session session in Core.Subscribed("Device"))
             {
                 session.Callback<Listener.DeviceCallbackListenerClient>(ListenerName,
@@ -156,6 +175,7 @@ namespace Calranex.Uc.CoreStandIn
             {
                 Listener.LineDescription line = new Listener.LineDescription();
                 line.lineId = lineId;
+                line.directoryNumber = lineId;
                 line.buttonIndex = device.lineDescriptions.Length + 1;
                 line.@default = device.lineDescriptions.Length == 0;
                 device.lineDescriptions = device.lineDescriptions.Concat(new[] { line }).ToArray();

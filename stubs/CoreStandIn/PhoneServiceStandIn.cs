@@ -11,7 +11,10 @@ namespace Calranex.Uc.CoreStandIn
     /// The phone service: the calls of the conversations with voice media and the do-not-disturb
     /// state, kept in memory. The stand-in reaches no call server, so a call it places stays
     /// DIALING until it is held or ended. A line is known once the client selects it on a device
-    /// or names it in a call forward request; its call forward is kept here.
+    /// or names it in a call forward request; its call forward is kept here, and the line selected
+    /// last is the default line. A tone sent on a call is accepted (nothing is played). A transfer
+    /// ends the call here; an attended one first places a consultation call, associated with the
+    /// call it transfers, which completing ends with that call and cancelling ends alone.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class PhoneServiceStandIn : PhoneService
@@ -20,6 +23,10 @@ namespace Calranex.Uc.CoreStandIn
         private readonly object sync = new object();
         private readonly List<Listener.PhoneParticipant> calls = new List<Listener.PhoneParticipant>();
         private readonly List<Listener.LineState> lines = new List<Listener.LineState>();
+        private static readonly Listener.CallCapability[] Dialing = { Listener.CallCapability.HOLD_CALL, Listener.CallCapability.SEND_DTMF, Listener.CallCapability.UNATTENDED_TRANSFER, Listener.CallCapability.ATTENDED_TRANSFER };
+        private static readonly Listener.CallCapability[] Consulting = { Listener.CallCapability.HOLD_CALL, Listener.CallCapability.SEND_DTMF, Listener.CallCapability.COMPLETE_ATTENDED_TRANSFER, Listener.CallCapability.CANCEL_ATTENDED_TRANSFER };
+        private readonly Dictionary<string, string> transferred = new Dictionary<string, string>();
+        private string defaultLineId;
         private Listener.DoNotDisturbFeatureInformation doNotDisturb = new Listener.DoNotDisturbFeatureInformation { initiator = Listener.DoNotDisturbInitiator.UNKNOWN, state = Listener.DoNotDisturbState.DISABLED };
 
         public void subscribe(string clientId)
@@ -39,12 +46,22 @@ namespace Calranex.Uc.CoreStandIn
             return Reply.Empty<initializeResponse1>();
         }
 
+        /// <summary>The conversation service places the consultation calls and ends the calls transferred.</summary>
+        internal ConversationServiceStandIn ConversationStandIn;
+
         /// <summary>
         /// Called by the conversation service: each participant reached by voice is a call,
-        /// DIALING the participant's voice address.
+        /// DIALING the participant's voice address. A consultation call names the call it transfers.
         /// </summary>
-        internal void ConversationStarted(string conversationId, Conversations.Participant[] participants)
+        internal void ConversationStarted(string conversationId, Conversations.Participant[] participants, string transfers = null)
         {
+            if (transfers != null)
+            {
+                lock (sync)
+                {
+                    transferred[conversationId] = transfers;
+                }
+            }
             foreach (Conversations.Participant participant in participants)
             {
                 Conversations.Media voice = participant.mediaData.FirstOrDefault(m => m.type == Conversations.MediaType.VOICE);
@@ -59,9 +76,9 @@ namespace Calranex.Uc.CoreStandIn
                 call.participantNumber = voice.address;
                 call.participantName = voice.displayName;
                 call.callState = Listener.CallState.DIALING;
-                call.capabilities = new[] { Listener.CallCapability.HOLD_CALL };
                 lock (sync)
                 {
+                    call.capabilities = transferred.ContainsKey(conversationId) ? Consulting : Dialing;
                     calls.Add(call);
                 }
                 SendUpdated(call);
@@ -71,6 +88,10 @@ namespace Calranex.Uc.CoreStandIn
         /// <summary>Called by the conversation service: its calls are DISCONNECTED.</summary>
         internal void ConversationEnded(string conversationId)
         {
+            lock (sync)
+            {
+                transferred.Remove(conversationId);
+            }
             foreach (Listener.PhoneParticipant call in Calls(conversationId))
             {
                 lock (sync)
@@ -100,7 +121,10 @@ namespace Calranex.Uc.CoreStandIn
             foreach (Listener.PhoneParticipant call in Calls(conversationId))
             {
                 call.callState = Listener.CallState.DIALING;
-                call.capabilities = new[] { Listener.CallCapability.HOLD_CALL };
+                lock (sync)
+                {
+                    call.capabilities = transferred.ContainsKey(conversationId) ? Consulting : Dialing;
+                }
                 SendUpdated(call);
             }
         }
@@ -143,7 +167,7 @@ namespace Calranex.Uc.CoreStandIn
         }
 
         /// <summary>Called by the device service: the line selected on a device is known from now on.</summary>
-        internal void LineSelected(string lineId)
+        internal void LineSelected(string lineId, string directoryNumber)
         {
             Listener.LineState line;
             lock (sync)
@@ -153,19 +177,70 @@ namespace Calranex.Uc.CoreStandIn
                     return;
                 }
                 line = Line(lineId);
+                line.directoryNumber = directoryNumber;
             }
             SendLine(line);
         }
 
+        /// <summary>Called by the device service: the line selected is the default line from now on.</summary>
+        internal void DefaultLineSelected(string lineId)
+        {
+            lock (sync)
+            {
+                defaultLineId = lineId;
+            }
+            foreach (Session session in Core.Subscribed("Phone"))
+            {
+                session.Callback<Listener.PhoneCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onDefaultLineUpdated(sequenceNumber, session.ClientId, lineId));
+            }
+        }
+
         public void iDivert(string clientId, string conversationId) { throw Reply.NotServed("iDivert"); }
         public void callPark(string clientId, string conversationId) { throw Reply.NotServed("callPark"); }
-        public void unattendedTransferToNumber(string clientId, string conversationId, string directoryNumber) { throw Reply.NotServed("unattendedTransferToNumber"); }
-        public string attendedTransferToNumber(string clientId, string conversationId, string directoryNumber) { throw Reply.NotServed("attendedTransferToNumber"); }
-        public void cancelAttendedTransfer(string clientId, string conversationId) { throw Reply.NotServed("cancelAttendedTransfer"); }
-        public void completeAttendedTransfer(string clientId, string conversationId) { throw Reply.NotServed("completeAttendedTransfer"); }
-        public void unattendedTransferToContact(string clientId, string conversationId, string contactId) { throw Reply.NotServed("unattendedTransferToContact"); }
-        public string attendedTransferToContact(string clientId, string conversationId, string contactId) { throw Reply.NotServed("attendedTransferToContact"); }
-        public void sendDtmfTone(string clientId, string conversationId, DtmfCharacter dtmfCharacter) { throw Reply.NotServed("sendDtmfTone"); }
+
+        public void unattendedTransferToNumber(string clientId, string conversationId, string directoryNumber)
+        {
+            Transfer(clientId, conversationId, null, directoryNumber);
+        }
+
+        public void unattendedTransferToContact(string clientId, string conversationId, string contactId)
+        {
+            Transfer(clientId, conversationId, contactId, null);
+        }
+
+        public string attendedTransferToNumber(string clientId, string conversationId, string directoryNumber)
+        {
+            return Consult(clientId, conversationId, null, directoryNumber);
+        }
+
+        public string attendedTransferToContact(string clientId, string conversationId, string contactId)
+        {
+            return Consult(clientId, conversationId, contactId, null);
+        }
+
+        /// <summary>Ends the call transferred and then the consultation call.</summary>
+        public void completeAttendedTransfer(string clientId, string conversationId)
+        {
+            Core.Get(clientId);
+            ConversationStandIn.endConversation(clientId, Transferred(conversationId));
+            ConversationStandIn.endConversation(clientId, conversationId);
+        }
+
+        /// <summary>Ends the consultation call; the call it would transfer stays.</summary>
+        public void cancelAttendedTransfer(string clientId, string conversationId)
+        {
+            Core.Get(clientId);
+            Transferred(conversationId);
+            ConversationStandIn.endConversation(clientId, conversationId);
+        }
+
+        /// <summary>Accepted on a call kept here; nothing is played.</summary>
+        public void sendDtmfTone(string clientId, string conversationId, DtmfCharacter dtmfCharacter)
+        {
+            Core.Get(clientId);
+            WithCall(conversationId);
+        }
         public string getVoicemailPilotNumber(string clientId) { throw Reply.NotServed("getVoicemailPilotNumber"); }
         public enrollCertificateResponse1 enrollCertificate(enrollCertificateRequest request) { throw Reply.NotServed("enrollCertificate"); }
         public void enableMobility(string clientId) { throw Reply.NotServed("enableMobility"); }
@@ -173,6 +248,47 @@ namespace Calranex.Uc.CoreStandIn
         public void sendToMobile(string clientId, string conversationId) { throw Reply.NotServed("sendToMobile"); }
         public getCallStatisticsResponse1 getCallStatistics(getCallStatisticsRequest request) { throw Reply.NotServed("getCallStatistics"); }
         public deleteCtlFileResponse1 deleteCtlFile(deleteCtlFileRequest request) { throw Reply.NotServed("deleteCtlFile"); }
+
+        /// <summary>The call is handed on to the contact or number, which no call server rings here: it ends.</summary>
+        private void Transfer(string clientId, string conversationId, string contactId, string number)
+        {
+            Core.Get(clientId);
+            WithCall(conversationId);
+            ConversationStandIn.Callee(contactId, number);
+            ConversationStandIn.endConversation(clientId, conversationId);
+        }
+
+        /// <summary>Holds the call and places the consultation call to the contact or number.</summary>
+        private string Consult(string clientId, string conversationId, string contactId, string number)
+        {
+            Core.Get(clientId);
+            WithCall(conversationId);
+            string consultation = ConversationStandIn.Consult(clientId, conversationId, contactId, number);
+            hold(clientId, conversationId);
+            return consultation;
+        }
+
+        /// <summary>The call that the consultation call transfers.</summary>
+        private string Transferred(string conversationId)
+        {
+            lock (sync)
+            {
+                string transfers;
+                if (conversationId == null || !transferred.TryGetValue(conversationId, out transfers))
+                {
+                    throw new FaultException("No attended transfer from " + conversationId + ".");
+                }
+                return transfers;
+            }
+        }
+
+        private void WithCall(string conversationId)
+        {
+            if (Calls(conversationId).Length == 0)
+            {
+                throw new FaultException("No call in conversation " + conversationId + ".");
+            }
+        }
 
         /// <summary>Sets the call forward of the line (known from now on) and sends the line.</summary>
         private void Forward(string clientId, string lineId, Listener.CallForwardState state, string contactId, string number)
@@ -244,6 +360,7 @@ namespace Calranex.Uc.CoreStandIn
                 data.phoneParticipants = calls.ToArray();
                 data.doNotDisturbFeatureInformation = doNotDisturb;
                 data.lines = lines.Select(l => Copy.Clone(l)).ToArray();
+                data.defaultLineId = defaultLineId;
             }
             Listener.PhoneCapability[] capabilities = { Listener.PhoneCapability.ENABLE_DO_NOT_DISTURB, Listener.PhoneCapability.DISABLE_DO_NOT_DISTURB };
             session.Callback<Listener.PhoneCallbackListenerClient>(ListenerName,

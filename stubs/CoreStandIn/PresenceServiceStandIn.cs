@@ -9,8 +9,8 @@ namespace Calranex.Uc.CoreStandIn
 
     /// <summary>
     /// The presence service: the user's own presence and its options, kept in memory. The derived
-    /// presence is AVAILABLE, or AWAY while idle, until a state is set by hand. It is also the
-    /// presence of the user's own contact, sent as that contact's presence update; every other
+    /// presence is AVAILABLE, or AWAY while idle. The presence of the user's own contact is the
+    /// state set by hand, else the derived one, sent as that contact's presence update; every other
     /// contact is UNAVAILABLE, as no one else is signed in to the stand-in.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
@@ -61,11 +61,11 @@ namespace Calranex.Uc.CoreStandIn
             return new unsubscribeResponse();
         }
 
-        /// <summary>Answers with the presence as it stands.</summary>
+        /// <summary>Answers with the derived presence as it stands.</summary>
         public initializeResponse1 initialize(initializeRequest request)
         {
             Session session = Core.Get(request.initialize.clientId);
-            Listener.PresenceDetails details = Current();
+            Listener.PresenceDetails details = Derived();
             session.Callback<Listener.PresenceCallbackListenerClient>(ListenerName,
                 (client, sequenceNumber) => client.onDerivedPresenceUpdated(sequenceNumber, session.ClientId, details));
             return Reply.Empty<initializeResponse1>();
@@ -245,15 +245,20 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
-        /// <summary>The state set by hand, else AWAY while idle, else AVAILABLE.</summary>
+        /// <summary>The state set by hand, else the derived presence.</summary>
         private Listener.PresenceDetails Current()
         {
             lock (sync)
             {
-                if (manual != null)
-                {
-                    return manual;
-                }
+                return manual ?? Derived();
+            }
+        }
+
+        /// <summary>AWAY while idle, else AVAILABLE.</summary>
+        private Listener.PresenceDetails Derived()
+        {
+            lock (sync)
+            {
                 Listener.PresenceDetails derived = new Listener.PresenceDetails();
                 derived.presenceState = idle ? Listener.PresenceState.AWAY : Listener.PresenceState.AVAILABLE;
                 derived.onThePhone = Listener.PhoneState.UNKNOWN;
@@ -264,7 +269,7 @@ namespace Calranex.Uc.CoreStandIn
         /// <summary>The user's presence: the derived presence update, then that of the user's own contact.</summary>
         private void SendPresence()
         {
-            Listener.PresenceDetails details = Current();
+            Listener.PresenceDetails details = Derived();
             foreach (Session session in Core.Subscribed("Presence"))
             {
                 session.Callback<Listener.PresenceCallbackListenerClient>(ListenerName,

@@ -4,6 +4,7 @@ namespace Calranex.Uc.CoreStandIn
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
+    using System.Threading;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.WebConfService;
 
@@ -15,6 +16,7 @@ namespace Calranex.Uc.CoreStandIn
     internal class WebConfServiceStandIn : WebConfService
     {
         private const string ListenerName = "WebConfCallbackListener";
+        private const int CreatedDelayMilliseconds = 250;
         private readonly List<MeetingInfo> hosted = new List<MeetingInfo>();
 
         public subscribeResponse subscribe(subscribeRequest request)
@@ -43,7 +45,7 @@ namespace Calranex.Uc.CoreStandIn
 
         /// <summary>
         /// Makes the conference (its id is the preferred one when given) and answers with its
-        /// handle; onWebConferenceCreated follows with the same handle.
+        /// handle; onWebConferenceCreated follows the reply with the same handle.
         /// </summary>
         public createWebConferenceResponse1 createWebConference(createWebConferenceRequest request)
         {
@@ -59,11 +61,18 @@ namespace Calranex.Uc.CoreStandIn
                 hosted.Add(meeting);
             }
             Listener.MeetingInfo created = Copy.To<Listener.MeetingInfo>(meeting);
-            if (session.IsSubscribed("WebConf"))
+            // The client keeps the handle only once this call has returned and drops a created event
+            // it does not expect, so created follows the reply, as PLAYBACK_READY follows the opening
+            // of a message player.
+            ThreadPool.QueueUserWorkItem(state =>
             {
-                session.Callback<Listener.WebConfCallbackListenerClient>(ListenerName,
-                    (client, sequenceNumber) => client.onWebConferenceCreated(sequenceNumber, session.ClientId, handle, created));
-            }
+                Thread.Sleep(CreatedDelayMilliseconds);
+                if (Core.IsRegistered(session.ClientId) && session.IsSubscribed("WebConf"))
+                {
+                    session.Callback<Listener.WebConfCallbackListenerClient>(ListenerName,
+                        (client, sequenceNumber) => client.onWebConferenceCreated(sequenceNumber, session.ClientId, handle, created));
+                }
+            });
             createWebConferenceResponse1 reply = Reply.Empty<createWebConferenceResponse1>();
             reply.createWebConferenceResponse.handle = handle;
             return reply;
