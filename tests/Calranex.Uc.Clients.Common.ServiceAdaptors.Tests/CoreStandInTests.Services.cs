@@ -6,6 +6,10 @@ using NUnit.Framework;
 using ConversationParticipant = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.Participant;
 using ConversationMedia = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.Media;
 using ConversationMediaType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.MediaType;
+using Calranex.Uc.Clients.Common.ServiceAdaptors.Exceptions;
+using DtmfCharacter = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PhoneService.DtmfCharacter;
+using ListenerAssociationType = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.AssociationType;
+using ListenerCallCapability = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallCapability;
 using ListenerCallState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PhoneService.CallState;
 using ListenerEndedReason = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.ConversationEndedReason;
 using HistoryEventType = Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.EventType;
@@ -46,24 +50,28 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(4)]
-        public void SelectDeviceAndLine_ArrivesAsTheSelectedDeviceWhoseLineCallsForward()
+        public void SelectDeviceAndLineFromTheSnapshot_ArrivesAsTheSelectedDeviceWhoseDefaultLineCallsForward()
         {
             BlockingCollection<DeviceSnapshotEventArgs> snapshots = new BlockingCollection<DeviceSnapshotEventArgs>();
             BlockingCollection<DeviceSelectedEventArgs> selections = new BlockingCollection<DeviceSelectedEventArgs>();
             BlockingCollection<PhoneLineStateUpdatedEventArgs> lines = new BlockingCollection<PhoneLineStateUpdatedEventArgs>();
+            BlockingCollection<PhoneDefaultLineUpdatedEventArgs> defaultLines = new BlockingCollection<PhoneDefaultLineUpdatedEventArgs>();
             host.DeviceAdaptor.OnDeviceSnapshot += (s, e) => snapshots.Add(e);
             host.DeviceAdaptor.OnDeviceSelected += (s, e) => selections.Add(e);
             host.PhoneAdaptor.OnLineStateUpdated += (s, e) => lines.Add(e);
+            host.PhoneAdaptor.OnDefaultLineUpdated += (s, e) => defaultLines.Add(e);
             host.DeviceAdaptor.Subscribe();
             host.PhoneAdaptor.Subscribe();
-            WaitFor(snapshots, e => true);
+            var device = WaitFor(snapshots, e => true).Devices.Single(d => d.deviceName == "SEP0011AABBCCDD");
+            string lineId = device.lineDescriptions.Single(l => l.directoryNumber == "1002").lineId;
 
-            host.DeviceAdaptor.SelectDeviceAndLine("SEP0011AABBCCDD", "line-2");
+            host.DeviceAdaptor.SelectDeviceAndLine(device.deviceName, lineId);
 
-            WaitFor(selections, e => e.DeviceName == "SEP0011AABBCCDD");
-            WaitFor(lines, e => e.LineState.lineId == "line-2");
-            host.PhoneAdaptor.CallForwardToNumber("+15550199", "line-2");
-            WaitFor(lines, e => e.LineState.lineId == "line-2" && e.LineState.callForward.state == ListenerForwardState.FORWARD_TO_NUMBER && e.LineState.callForward.number == "+15550199");
+            WaitFor(selections, e => e.DeviceName == device.deviceName);
+            Assert.AreEqual("1002", WaitFor(lines, e => e.LineState.lineId == lineId).LineState.directoryNumber);
+            WaitFor(defaultLines, e => e.LineId == lineId);
+            host.PhoneAdaptor.CallForwardToNumber("+15550199", lineId);
+            WaitFor(lines, e => e.LineState.lineId == lineId && e.LineState.callForward.state == ListenerForwardState.FORWARD_TO_NUMBER && e.LineState.callForward.number == "+15550199");
         }
 
         [Test, Order(4)]
@@ -106,7 +114,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
 
             string conversationId = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("grace", "+15550100") }, null);
 
-            ListenerMedia local = WaitFor(started, e => e.Conversation.conversationId == conversationId).Conversation.localParticipant.mediaData.Single();
+            var conversation = WaitFor(started, e => e.Conversation.conversationId == conversationId).Conversation;
+            Assert.AreEqual("grace", conversation.remoteParticipants.Single().contactId, "the started conversation lists its participant");
+            ListenerMedia local = conversation.localParticipant.mediaData.Single();
             Assert.AreEqual(ListenerMediaType.VOICE, local.type);
             Assert.AreEqual(ListenerMediaState.ACTIVE, local.state);
             ParticipantAddedEventArgs added = WaitFor(joined, e => e.ConversationId == conversationId);
@@ -150,6 +160,49 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId && e.PhoneParticipant.callState == ListenerCallState.HELD);
             host.ConversationAdaptor.EndConversation(conversationId);
             WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId && e.PhoneParticipant.callState == ListenerCallState.DISCONNECTED);
+        }
+
+        [Test, Order(4)]
+        public void DialPadTone_IsAcceptedOnACallAndRefusedForAnUnknownConversation()
+        {
+            BlockingCollection<PhoneParticipantUpdatedEventArgs> updates = new BlockingCollection<PhoneParticipantUpdatedEventArgs>();
+            host.PhoneAdaptor.OnPhoneParticipantUpdated += (s, e) => updates.Add(e);
+            host.PhoneAdaptor.Subscribe();
+            string conversationId = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("edsger", "+15550141") }, null);
+            CollectionAssert.Contains(WaitFor(updates, e => e.PhoneParticipant.conversationId == conversationId).PhoneParticipant.capabilities, ListenerCallCapability.SEND_DTMF);
+
+            host.PhoneAdaptor.SendDtmfTone(conversationId, DtmfCharacter.FIVE);
+
+            Assert.Catch<AdaptorException>(() => host.PhoneAdaptor.SendDtmfTone("no-such-conversation", DtmfCharacter.FIVE));
+            host.ConversationAdaptor.EndConversation(conversationId);
+        }
+
+        [Test, Order(4)]
+        public void Transfers_ConsultAssociatedCancelKeepsTheCallCompleteEndsBothUnattendedEndsTheCall()
+        {
+            BlockingCollection<ConversationStartedEventArgs> started = new BlockingCollection<ConversationStartedEventArgs>();
+            BlockingCollection<ConversationEndedEventArgs> ended = new BlockingCollection<ConversationEndedEventArgs>();
+            host.ConversationAdaptor.OnConversationStarted += (s, e) => started.Add(e);
+            host.ConversationAdaptor.OnConversationEnded += (s, e) => ended.Add(e);
+            host.ConversationAdaptor.Subscribe();
+            string contactId = host.ContactAdaptor.CreateNewContact(new NewContact { displayName = "Barbara Liskov", businessPhone = "+15550152" });
+            string call = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("tony", "+15550151") }, null);
+
+            string consultation = host.PhoneAdaptor.AttendedTransferToContact(call, contactId);
+            var consulting = WaitFor(started, e => e.Conversation.conversationId == consultation).Conversation;
+            Assert.AreEqual(call, consulting.association.conversationId);
+            Assert.AreEqual(ListenerAssociationType.ATTENDED_TRANSFER, consulting.association.type);
+            Assert.AreEqual("+15550152", consulting.remoteParticipants.Single().mediaData.Single().address);
+            host.PhoneAdaptor.CancelAttendedTransfer(consultation);
+            WaitFor(ended, e => e.ConversationId == consultation);
+            string second = host.PhoneAdaptor.AttendedTransferToNumber(call, "+15550153");
+            host.PhoneAdaptor.CompleteAttendedTransfer(second);
+            WaitFor(ended, e => e.ConversationId == call);
+            WaitFor(ended, e => e.ConversationId == second);
+
+            string other = host.ConversationAdaptor.StartConversation(new[] { VoiceParticipant("niklaus", "+15550154") }, null);
+            host.PhoneAdaptor.UnattendedTransferToNumber(other, "+15550155");
+            WaitFor(ended, e => e.ConversationId == other);
         }
 
         [Test, Order(4)]

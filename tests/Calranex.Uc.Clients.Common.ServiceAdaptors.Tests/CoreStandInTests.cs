@@ -18,6 +18,7 @@ using NUnit.Framework;
 using ImContent = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.InstantMessageService.InstantMessageContent;
 using ContactPresence = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ContactService.ContactPresence;
 using ContactPresenceState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ContactService.PresenceState;
+using DerivedPresenceState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PresenceState;
 using ListenerPresenceCapability = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.PresenceService.PresenceCapability;
 using ListenerServiceName = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServiceName;
 using ListenerServiceState = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.SystemService.ServiceState;
@@ -65,6 +66,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             Directory.CreateDirectory(mailbox);
             File.WriteAllText(Path.Combine(mailbox, "vm-0042"), "");
             Environment.SetEnvironmentVariable("CUCSF_STANDIN_MAILBOX", mailbox);
+            // The stand-in's devices to choose from: one desk phone with two lines.
+            Environment.SetEnvironmentVariable("CUCSF_STANDIN_DEVICES", "SEP0011AABBCCDD=1001,1002");
 
             host = new ClientHost(message => { }, () => { });
             host.SystemAdaptor.OnSystemSnapshot += (s, e) => systemSnapshots.Add(e);
@@ -121,8 +124,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
         }
 
         [Test, Order(3)]
-        public void SetPresence_ArrivesAsThePresenceOfTheUsersOwnContact()
+        public void SetPresence_ArrivesAsThePresenceOfTheUsersOwnContactWhileTheDerivedPresenceStays()
         {
+            BlockingCollection<DerivedPresenceUpdatedEventArgs> derived = new BlockingCollection<DerivedPresenceUpdatedEventArgs>();
+            host.PresenceAdaptor.OnDerivedPresenceUpdated += (s, e) => derived.Add(e);
             string myContactId = host.ContactAdaptor.GetMyContactDetails().contactId;
 
             host.PresenceAdaptor.SetPresence(PresenceState.BUSY, "writing tests", false);
@@ -130,6 +135,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             ContactPresence mine = WaitFor(contactPresences, e => e.ContactPresences.Any(p => p.contactId == myContactId && p.presence.presenceDetails.message == "writing tests")).ContactPresences.Single();
             Assert.AreEqual(ContactPresenceState.BUSY, mine.presence.presenceDetails.presenceState);
             Assert.IsTrue(mine.presence.presenceDetails.isManual);
+            Assert.AreEqual(DerivedPresenceState.AVAILABLE, WaitFor(derived, e => true).PresenceDetails.presenceState, "the derived presence is the one derived from idle");
         }
 
         [Test, Order(3)]
@@ -177,6 +183,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             Assert.AreEqual(contactId, added.ContactSummaries.Single().contactId);
             Assert.AreEqual("Ada Lovelace", added.ContactSummaries.Single().name);
             Assert.AreEqual("Ada Lovelace", host.ContactAdaptor.GetContactById(contactId).displayName);
+        }
+
+        [Test, Order(3)]
+        public void RemoveContactsFromCache_ForgetsTheCachedContactsInNoGroup()
+        {
+            BlockingCollection<ContactUpdatedEventArgs> updated = new BlockingCollection<ContactUpdatedEventArgs>();
+            BlockingCollection<ContactsRemovedFromCacheEventArgs> removed = new BlockingCollection<ContactsRemovedFromCacheEventArgs>();
+            host.ContactAdaptor.OnContactUpdated += (s, e) => updated.Add(e);
+            host.ContactAdaptor.OnContactsRemovedFromCache += (s, e) => removed.Add(e);
+            host.ContactAdaptor.CacheContacts(new[] { new NewContact { displayName = "Result One", sipUri = "one@example.org" }, new NewContact { displayName = "Result Two", sipUri = "two@example.org" } });
+            string one = WaitFor(updated, e => e.Contact.sipUri == "one@example.org").Contact.contactId;
+            string two = WaitFor(updated, e => e.Contact.sipUri == "two@example.org").Contact.contactId;
+            host.ContactAdaptor.AddExistingContactToGroup(two, "Kept");
+
+            host.ContactAdaptor.RemoveContactsFromCache(new[] { one, two });
+
+            CollectionAssert.AreEqual(new[] { one }, WaitFor(removed, e => true).ContactIds);
+            Assert.AreEqual("Result Two", host.ContactAdaptor.GetContactById(two).displayName);
         }
 
         [Test, Order(3)]
