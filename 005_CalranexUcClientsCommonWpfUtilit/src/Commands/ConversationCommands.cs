@@ -1842,9 +1842,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
             {
                 PhoneMode phoneMode = ServicesClient.Instance.ConversationManager.PhoneMode;
 
-                // In CTI soft phone and desk phone modes this returns false early, regardless of
-                // the mute capabilities.
-                if (phoneMode == PhoneMode.SoftPhone || phoneMode == PhoneMode.PhoneControl)
+                // In desk phone control (CTI) mode this returns false early, regardless of the mute
+                // capabilities; the local soft phone is not a CTI mode.
+                if (phoneMode == PhoneMode.PhoneControl)
                 {
                     return false;
                 }
