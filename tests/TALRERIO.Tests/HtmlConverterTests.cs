@@ -35,13 +35,15 @@ namespace TALRERIO.Tests
             string html = HtmlFromXamlConverter.ConvertXamlToHtml(
                 "<FlowDocument PagePadding=\"5,0,5,0\" AllowDrop=\"True\" xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">"
                 + "<Paragraph><Run FontWeight=\"Bold\" Foreground=\"#FFFF0000\">red &amp; bold</Run><Run xml:space=\"preserve\"> </Run>"
-                + "<Run FontFamily=\"Segoe UI\" FontSize=\"16\" FontStyle=\"Italic\" TextDecorations=\"Underline\">big</Run><LineBreak />"
+                + "<Run FontFamily=\"Segoe UI\" FontSize=\"16\" FontStyle=\"Italic\" TextDecorations=\"Underline\">big</Run>"
+                + "<Run><Run.TextDecorations><TextDecoration Location=\"Underline\" /></Run.TextDecorations>under</Run><LineBreak />"
                 + "<Hyperlink NavigateUri=\"http://example.com/?a=1&amp;b=2\">site</Hyperlink></Paragraph>"
                 + "<List><ListItem><Paragraph>item</Paragraph></ListItem></List></FlowDocument>");
 
             Assert.AreEqual(Section
                 + "<Paragraph><Run FontWeight=\"Bold\" Foreground=\"#ff0000\">red &amp; bold</Run><Run> </Run>"
-                + "<Run FontFamily=\"Segoe UI\" FontSize=\"16\" FontStyle=\"Italic\" TextDecorations=\"Underline\">big</Run><LineBreak />"
+                + "<Run FontFamily=\"Segoe UI\" FontSize=\"16\" FontStyle=\"Italic\" TextDecorations=\"Underline\">big</Run>"
+                + "<Run TextDecorations=\"Underline\">under</Run><LineBreak />"
                 + "<Hyperlink NavigateUri=\"http://example.com/?a=1&amp;b=2\"><Run>site</Run></Hyperlink></Paragraph>"
                 + "<List><ListItem><Paragraph><Run>item</Run></Paragraph></ListItem></List></Section>",
                 HtmlToXamlConverter.ConvertHtmlToXaml(html, false));

@@ -121,6 +121,14 @@ namespace HTMLConverter
                         break;
                 }
             }
+            foreach (XmlNode child in xaml.ChildNodes)
+            {
+                // XamlWriter writes a Run's underline as the property element <Run.TextDecorations>
+                if (child.LocalName == xaml.LocalName + ".TextDecorations")
+                {
+                    style.Append("text-decoration:").Append(child.InnerXml.Contains("Underline") ? "underline" : "none").Append(';');
+                }
+            }
             return style.ToString();
         }
     }

@@ -8,6 +8,7 @@ using System.Windows.Media;
 
 using log4net;
 using Calranex.Uc.Clients.Common.WpfUtilities.Utilities;
+using Calranex.Uc.Clients.CcClient.Client.Services;
 
 
 namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
@@ -82,6 +83,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
       #region constructors
       public IMInputRichTextBox()
       {
+         // the chat font defaults that ConversationControlViewModel starts its FontFace, TextSize and TextColour from
+         DefaultFontFace = SettingsService.DEFAULT_FONT_FACE;
+         DefaultTextSize = SettingsService.DEFAULT_TEXT_SIZE;
+         DefaultTextColour = SettingsService.DEFAULT_TEXT_COLOUR;
          Loaded += IMInputRichTextBox_Loaded;
       }
 

@@ -58,6 +58,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
 
             this.removeFromParticipantListCommand = this.CreateCommand(this.RemoveFromParticipantList, this.CanRemoveFromParticipantList);
             this.addToParticipantListCommand = this.CreateCommand(this.AddToParticipantList, this.CanAddToContactList);
+            // CanAddToContactList reads the selected search results, so the add command is re-queried when they change
+            this.SelectedSearchResults.CollectionChanged += (sender, e) => this.addToParticipantListCommand.NotifyCanExecuteChanged();
 
             this.addToConversationCommand = addToConversation;
         }
