@@ -827,6 +827,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             this.Read = true;
             this.NumberOfUnreadMessages = 0;
         }
+        public void CreateChatRoom() {
+            GetIMConversation().CreateChatRoom();
+        }
         public void BookmarkChatRoom() {
             if (IsIMConversation() && Config != null && Config.IMConfig != null && Config.IMConfig.RoomUri != null) {
                 client.ConversationManager.BookmarkChatRoom(Config.IMConfig.RoomName, Config.IMConfig.RoomUri);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Input;
 
 using Calranex.Uc.Clients.CcClient.Client.Util.Comparers;
 using Calranex.Uc.Clients.Common.WpfServicesClient.Data;
@@ -60,6 +61,22 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             {
                 this.Conversation.Config.IMConfig.Subject = this.RoomSubject;
             }
+        }
+
+        /// <summary>
+        /// Creates the room with the name, subject and invite setting entered in the participant list.
+        /// </summary>
+        public ICommand CreateChatRoomCommand
+        {
+            get { return this.CreateCommand(parameter => this.Conversation.CreateChatRoom()); }
+        }
+
+        /// <summary>
+        /// Ends the group chat whose room was not created.
+        /// </summary>
+        public ICommand CancelChatRoomCommand
+        {
+            get { return this.CreateCommand(parameter => this.Conversation.End()); }
         }
 
         /// <summary>
