@@ -348,7 +348,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             // custom number.
             if (!federatedContact)
             { // the visibility of the phone type labels only occurs for fed contacs
-                return PhoneType.OTHER;
+                return PhoneType.Custom;
             }
 
             // find the index from the resources
@@ -362,7 +362,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                 case 1: return PhoneType.MOBILE;
                 case 2: return PhoneType.HOME;
                 case 3: return PhoneType.OTHER;
-                default: return PhoneType.OTHER;
+                default: return PhoneType.Custom;
             }
         }
 

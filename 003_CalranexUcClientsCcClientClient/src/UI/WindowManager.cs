@@ -950,7 +950,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
 
             if (optionsWindow == null)
             {
-                optionsWindow = new OptionsWindow();
+                optionsWindow = OptionsWindow.Instance;
                 this.optionsWindow.Closed += OptionsWindowClosed;
             }
 
@@ -1452,8 +1452,6 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                 this.forwardCallWindow.Closed += ForwardCallWindowClosed;
             }
 
-            // Centring uses OptionsWindow.Instance, not the optionsWindow field kept by this
-            // class.
             ShowModalWindowCentred(forwardCallWindow, OptionsWindow.Instance);
         }
 

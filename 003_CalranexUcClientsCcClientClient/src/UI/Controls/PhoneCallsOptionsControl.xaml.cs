@@ -29,6 +29,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         {
             this.InitializeComponent();
             this.ForwardOptionsControl.ContactSearchButtonClick += this.ForwardOptionsControl_ContactSearchButtonClick;
+            this.ForwardOptionsControl.OnDeviceSelectionRequested += this.ForwardOptionsControl_OnDeviceSelectionRequested;
             // The view only lists the client user's numbers for which FilterPhoneTypeOther returns
             // true, sorted ascending by number text.
             this.ClientUserPhoneNumbers = new CustomListCollectionView<PhoneNumber>(ServicesClient.Instance.ClientUser.PhoneNumbers,
@@ -47,6 +48,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         private void ForwardOptionsControl_ContactSearchButtonClick(object sender, RoutedEventArgs e)
         {
             ServiceLocator.Instance.WindowManager.ShowForwardCallWindow();
+        }
+
+        private void ForwardOptionsControl_OnDeviceSelectionRequested(object sender, RoutedEventArgs e)
+        {
+            ServiceLocator.Instance.WindowManager.ShowDeviceSelectionWindow(false, null);
         }
 
         /// <summary>
