@@ -1903,6 +1903,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                 ConversationCommands.TransferToContactRequestedEvent -= HandleTransferToContactRequestEvent;
                 ConversationCommands.ConfWithContactRequestedEvent -= HandleAddAdditionalContactToAudioCallRequestEvent;
                 ConversationCommands.ConnectionStatisticsRequestedEvent -= HandleConnectionStatisticsRequestedEvent;
+                GlobalAppCommands.OpenHelpEvent -= HandleOpenHelpEvent;
 
             }
         }
@@ -1943,6 +1944,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                     ConversationCommands.TransferToContactRequestedEvent += HandleTransferToContactRequestEvent;
                     ConversationCommands.ConfWithContactRequestedEvent += HandleAddAdditionalContactToAudioCallRequestEvent;
                     ConversationCommands.ConnectionStatisticsRequestedEvent += HandleConnectionStatisticsRequestedEvent;
+                    GlobalAppCommands.OpenHelpEvent += HandleOpenHelpEvent;
 
                     SetTopMostStateOfTelephonySessionWindow();
 
@@ -2360,6 +2362,12 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         private void HandleConnectionStatisticsRequestedEvent(object sender, EventArgs e)
         {
             ShowCallStatisticsWindow(telephonySessionWindow);
+        }
+
+        private void HandleOpenHelpEvent(object sender, OpenHelpEventArgs e)
+        {
+            // the call window's Help menu and F1 open the same help index as the hub's Help topics
+            BrowserAndEmailLauncher.LaunchBrowserOrEmail(HelpFileLocalizationHelper.UserHelpIndex);
         }
 
 		#endregion
