@@ -254,7 +254,7 @@ namespace Calranex.Uc.CoreStandIn
         {
             Core.Get(clientId);
             WithCall(conversationId);
-            ConversationStandIn.Callee(contactId, number);
+            ConversationStandIn.Callee(contactId, number);  // refuses an unknown contact
             ConversationStandIn.endConversation(clientId, conversationId);
         }
 

@@ -3,6 +3,7 @@ namespace Calranex.Uc.CoreStandIn
     using System;
     using System.Reflection;
     using System.ServiceModel;
+    using System.Threading;
 
     internal static class Reply
     {
@@ -26,6 +27,20 @@ namespace Calranex.Uc.CoreStandIn
         internal static FaultException NotServed(string operation)
         {
             return new FaultException(operation + " is not served by the core stand-in.");
+        }
+
+        /// <summary>
+        /// Sends a callback shortly after the reply of the operation under way, for a client that
+        /// takes the callback only once that call has returned (Mono raises no OperationCompleted
+        /// to send it on).
+        /// </summary>
+        internal static void After(Action send)
+        {
+            ThreadPool.QueueUserWorkItem(state =>
+            {
+                Thread.Sleep(250);
+                send();
+            });
         }
     }
 }

@@ -4,7 +4,6 @@ namespace Calranex.Uc.CoreStandIn
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
-    using System.Threading;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.VoiceMailService;
 
@@ -19,7 +18,6 @@ namespace Calranex.Uc.CoreStandIn
     internal class VoiceMailServiceStandIn : VoiceMailService
     {
         private const string ListenerName = "VoiceMailCallbackListener";
-        private const int ReadyDelayMilliseconds = 250;
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private static readonly Listener.MessagePlayerCapability[] PlayerCapabilities = { Listener.MessagePlayerCapability.MESSAGE_PLAYER_PLAY_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_PAUSE_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_STOP_ENABLED, Listener.MessagePlayerCapability.MESSAGE_PLAYER_CHANGE_PLAY_VOLUME_ENABLED };
         private readonly object sync = new object();
@@ -82,9 +80,8 @@ namespace Calranex.Uc.CoreStandIn
             // The client takes player events only for a session whose open call has returned, so
             // ready follows the reply, as a core's does once the recording is buffered.
             string sessionId = player.sessionId;
-            ThreadPool.QueueUserWorkItem(state =>
+            Reply.After(() =>
             {
-                Thread.Sleep(ReadyDelayMilliseconds);
                 try
                 {
                     Send(sessionId, Listener.MessagePlayerEventType.PLAYBACK_READY, Listener.MessagePlayerEventReason.NOT_SET, p => { });

@@ -4,7 +4,6 @@ namespace Calranex.Uc.CoreStandIn
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
-    using System.Threading;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.WebConfService;
 
@@ -16,7 +15,6 @@ namespace Calranex.Uc.CoreStandIn
     internal class WebConfServiceStandIn : WebConfService
     {
         private const string ListenerName = "WebConfCallbackListener";
-        private const int CreatedDelayMilliseconds = 250;
         private readonly List<MeetingInfo> hosted = new List<MeetingInfo>();
 
         public subscribeResponse subscribe(subscribeRequest request)
@@ -64,9 +62,8 @@ namespace Calranex.Uc.CoreStandIn
             // The client keeps the handle only once this call has returned and drops a created event
             // it does not expect, so created follows the reply, as PLAYBACK_READY follows the opening
             // of a message player.
-            ThreadPool.QueueUserWorkItem(state =>
+            Reply.After(() =>
             {
-                Thread.Sleep(CreatedDelayMilliseconds);
                 if (Core.IsRegistered(session.ClientId) && session.IsSubscribed("WebConf"))
                 {
                     session.Callback<Listener.WebConfCallbackListenerClient>(ListenerName,
