@@ -612,8 +612,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
         public void SelectDeviceAndLine(string deviceName, string lineId)
         {
-            // The transition starts before the asynchronous request. On this path it is only ended
-            // here on failure, after the error has been raised on the UI thread.
+            // The transition starts before the asynchronous request. It is ended here on failure,
+            // after the error has been raised on the UI thread, else when the service reports the
+            // selection done.
             StartDeviceOrLineTransition();
             DispatcherExtensions.RunWithoutAccess(Dispatcher.CurrentDispatcher, () =>
                    {

@@ -791,6 +791,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                             UpdateSelectedDevice();
                             Capabilities.SetDoNotDisturbNotImplemented(false);
                         });
+                    if (DeviceOrLineSwitchInProgress)
+                    {
+                        TerminateDeviceTransition();
+                    }
                 });
         }
 

@@ -128,6 +128,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
         // Message waiting is recalculated after the mode change has been queued.
         UpdateMessageWaiting();
+        if (DeviceOrLineSwitchInProgress)
+        {
+          TerminateDeviceTransition();
+        }
       });
     }
     #endregion
@@ -486,6 +490,10 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         {
           // Kept so the line can be selected once it is added.
           prematureSelectedLineId = e.LineId;
+        }
+        else if (DeviceOrLineSwitchInProgress)
+        {
+          TerminateDeviceTransition();
         }
       });
     }
