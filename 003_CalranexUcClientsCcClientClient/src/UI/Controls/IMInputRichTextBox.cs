@@ -83,10 +83,14 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
       #region constructors
       public IMInputRichTextBox()
       {
-         // the chat font defaults that ConversationControlViewModel starts its FontFace, TextSize and TextColour from
-         DefaultFontFace = SettingsService.DEFAULT_FONT_FACE;
-         DefaultTextSize = SettingsService.DEFAULT_TEXT_SIZE;
-         DefaultTextColour = SettingsService.DEFAULT_TEXT_COLOUR;
+         // new runs take the outgoing message font the user saved on Options > Chats
+         SettingsService settings = ServiceLocator.Instance.SettingsService;
+         DefaultFontFace = settings.OutgoingMessageFontFace;
+         DefaultTextSize = settings.OutgoingMessageTextSize;
+         DefaultTextColour = settings.OutgoingMessageTextColour;
+         DefaultFontWeight = settings.OutgoingMessagesIsBold ? FontWeights.Bold : FontWeights.Normal;
+         DefaultFontStyle = settings.OutgoingMessagesIsItalic ? FontStyles.Italic : FontStyles.Normal;
+         DefaultTextDecorations = settings.OutgoingMessagesIsUnderline ? TextDecorations.Underline : null;
          Loaded += IMInputRichTextBox_Loaded;
       }
 
