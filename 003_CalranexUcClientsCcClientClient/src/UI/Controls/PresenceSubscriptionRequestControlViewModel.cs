@@ -28,7 +28,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         /// <summary>
         /// Dependency property for NotInContactList
         /// </summary>      
-        public static readonly DependencyProperty NotInContactListProperty = DependencyProperty.Register("Boolean", typeof(bool), typeof(PresenceSubscriptionRequestControlViewModel), new UIPropertyMetadata(true));
+        public static readonly DependencyProperty NotInContactListProperty = DependencyProperty.Register("NotInContactList", typeof(bool), typeof(PresenceSubscriptionRequestControlViewModel), new UIPropertyMetadata(true));
 
         /// <summary>
         /// Dependency property for SelectedGroup
