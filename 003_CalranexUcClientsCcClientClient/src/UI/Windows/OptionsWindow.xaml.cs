@@ -177,6 +177,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
              AudioOptionsControl.Save();
              AccountsOptionsControl.Save();
              VideoOptionsControl.Save();
+             // The bandwidth level applied here becomes the one a later Cancel goes back to.
+             VideoOptionsControl.SaveSlider();
 
              // Store setting in click2call option
              ClickToCallManager.Instance.SetCallWithVideoOption(VideoOptionsControl.EnableVideo);
