@@ -27,9 +27,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         {
             get
             {
-                // The getter reads the base Contact property, not ParticipantProperty, so reading
-                // back does not return what the setter stored.
-                return this.GetValue(ContactBoxBase.ContactProperty);
+                return this.GetValue(ParticipantProperty);
             }
 
             set
