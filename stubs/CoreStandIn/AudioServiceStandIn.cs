@@ -7,7 +7,7 @@ namespace Calranex.Uc.CoreStandIn
 
     /// <summary>
     /// The audio service: volumes, mute and the audio processing settings, kept in memory. The
-    /// stand-in has no audio hardware, so its device lists are empty.
+    /// stand-in has no audio hardware, so its device lists are empty and it plays no audio file.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class AudioServiceStandIn : AudioService
@@ -243,9 +243,10 @@ namespace Calranex.Uc.CoreStandIn
             throw Reply.NotServed("getAudioStatisticsForConversation");
         }
 
+        /// <summary>Accepted, as a tone is: the stand-in plays nothing, so no file is needed.</summary>
         public void playAudioFile(string clientId, string absolutePathToAudioFile)
         {
-            throw Reply.NotServed("playAudioFile");
+            Core.Get(clientId);
         }
 
         private void Set(string clientId, ref int field, int value, Action<Listener.AudioCallbackListenerClient, int, string> update)

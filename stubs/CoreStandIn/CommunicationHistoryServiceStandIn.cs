@@ -9,9 +9,10 @@ namespace Calranex.Uc.CoreStandIn
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.CommunicationHistoryService;
 
     /// <summary>
-    /// The communication history: one event for each conversation that ended and one VOICEMAIL
-    /// event for each message of the mailbox, kept in memory, newest first, at most the number set
-    /// by setMaxEvents. The mailbox is the folder named by the environment variable
+    /// The communication history: one event for each conversation that ended, under the
+    /// conversation's id (its transcript is what the instant message service kept of it), and one
+    /// VOICEMAIL event for each message of the mailbox, kept in memory, newest first, at most the
+    /// number set by setMaxEvents. The mailbox is the folder named by the environment variable
     /// CUCSF_STANDIN_MAILBOX (none when unset): each file is one message, its name the message id
     /// and its time the message time. Its files are read, never changed.
     /// </summary>
@@ -25,6 +26,9 @@ namespace Calranex.Uc.CoreStandIn
         private readonly HashSet<string> purgedMessages = new HashSet<string>();
         private readonly string mailbox = Environment.GetEnvironmentVariable("CUCSF_STANDIN_MAILBOX");
         private int maxEvents = int.MaxValue;
+
+        /// <summary>The instant message service keeps the messages of each conversation.</summary>
+        internal InstantMessageServiceStandIn InstantMessageStandIn;
 
         public void subscribe(string clientId)
         {
@@ -67,7 +71,7 @@ namespace Calranex.Uc.CoreStandIn
         internal void ConversationEnded(Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.Conversation conversation, DateTime started)
         {
             Listener.Event added = new Listener.Event();
-            added.eventId = Guid.NewGuid().ToString("N");
+            added.eventId = conversation.conversationId;
             added.eventType = Listener.EventType.CONVERSATION;
             added.eventActivity = Listener.EventActivity.PLACED;
             added.timestamp = (long)(started - Epoch).TotalMilliseconds;
@@ -168,9 +172,21 @@ namespace Calranex.Uc.CoreStandIn
             Purge(clientId, e => e.deleted && e.eventType == listenerType);
         }
 
+        /// <summary>The messages of the event's conversation, sent as historical ones.</summary>
         public void getInstantMessageTranscriptsByEventId(string clientId, string eventId)
         {
-            throw Reply.NotServed("getInstantMessageTranscriptsByEventId");
+            Session session = Core.Get(clientId);
+            lock (sync)
+            {
+                if (!events.Any(e => e.eventId == eventId && e.eventType == Listener.EventType.CONVERSATION))
+                {
+                    throw new FaultException("No conversation event " + eventId + ".");
+                }
+            }
+            Listener.InstantMessageData[] transcript = Copy.To<Listener.InstantMessageData[]>(InstantMessageStandIn.MessagesOf(eventId));
+            Array.ForEach(transcript, m => m.isHistorical = true);
+            session.Callback<Listener.CommunicationHistoryCallbackListenerClient>(ListenerName,
+                (client, sequenceNumber) => client.onInstantMessageTranscriptsRetrieved(sequenceNumber, session.ClientId, eventId, transcript));
         }
 
         private void Modify(string clientId, string[] eventIds, Action<Listener.Event> change)

@@ -282,14 +282,25 @@ namespace Calranex.Uc.CoreStandIn
             SendGroups();
         }
 
+        /// <summary>Kept for the client and accepted.</summary>
         public void enablePresenceForSearchResults(string clientId, bool enable)
         {
-            throw Reply.NotServed("enablePresenceForSearchResults");
+            Core.Get(clientId).Enable("PresenceForSearchResults", enable);
         }
 
+        /// <summary>The user's own contact prefers its number of that type; the contact update follows.</summary>
         public void setPreferredNumberType(string clientId, PreferredNumberType preferredNumberType)
         {
-            throw Reply.NotServed("setPreferredNumberType");
+            Core.Get(clientId);
+            Listener.Contact mine;
+            lock (sync)
+            {
+                mine = contacts[myContactId];
+                // In the order of the type's members: NOT_SET has no number, UNKNOWN is the other phone.
+                string[] numbers = { null, mine.businessPhone, mine.homePhone, mine.mobilePhone, mine.otherPhone };
+                mine.preferredNumber = new Listener.PreferredNumber { type = Copy.To<Listener.PreferredNumberType>(preferredNumberType), number = numbers[(int)preferredNumberType] };
+            }
+            SendUpdated(mine);
         }
 
         public Contact getMyContactDetails(string clientId)

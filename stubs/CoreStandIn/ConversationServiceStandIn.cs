@@ -5,13 +5,16 @@ namespace Calranex.Uc.CoreStandIn
     using System.Linq;
     using System.ServiceModel;
     using Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService;
+    using Capability = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService.ConversationCapability;
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.ConversationService;
 
     /// <summary>
     /// The conversation service: the conversations started through it and their participants,
     /// kept in memory. The local participant is the client, under its client name, with each media
     /// type asked of the remote participants ACTIVE; the remote media stay PENDING, as the
-    /// stand-in reaches no one to answer.
+    /// stand-in reaches no one to answer. A call can take video (the local stream, the remote
+    /// video PENDING) and mute it; a group chat's own IM media is ACTIVE once the instant message
+    /// service has made its room.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class ConversationServiceStandIn : ConversationService
@@ -23,6 +26,9 @@ namespace Calranex.Uc.CoreStandIn
         private readonly PhoneServiceStandIn phone;
         private readonly CommunicationHistoryServiceStandIn history;
         private readonly ContactServiceStandIn contacts;
+
+        /// <summary>The instant message service makes the rooms of the group chats.</summary>
+        internal InstantMessageServiceStandIn InstantMessageStandIn;
 
         /// <summary>
         /// The phone service is told of the calls, the history of the conversations that end; the
@@ -43,7 +49,7 @@ namespace Calranex.Uc.CoreStandIn
                 lock (sync)
                 {
                     Listener.Conversation[] list = conversations.Values.ToArray();
-                    Listener.ConversationServiceCapability[] capabilities = { Listener.ConversationServiceCapability.START_AUDIO_CONVERSATION };
+                    Listener.ConversationServiceCapability[] capabilities = { Listener.ConversationServiceCapability.START_AUDIO_CONVERSATION, Listener.ConversationServiceCapability.START_VIDEO_CONVERSATION };
                     session.Callback<Listener.ConversationCallbackListenerClient>(ListenerName,
                         (client, sequenceNumber) => client.onConversationSnapshot(sequenceNumber, session.ClientId, list, capabilities));
                 }
@@ -61,7 +67,7 @@ namespace Calranex.Uc.CoreStandIn
         /// </summary>
         public startConversationResponse startConversation(startConversationRequest request)
         {
-            return new startConversationResponse(Start(request.clientId, request.participants, request.conversationConfig, null));
+            return new startConversationResponse(Start(request.clientId, request.participants, Copy.To<Listener.ConversationConfigType>(request.conversationConfig), null));
         }
 
         /// <summary>
@@ -80,7 +86,13 @@ namespace Calranex.Uc.CoreStandIn
             return new Participant { contactId = contactId, mediaData = new[] { voice } };
         }
 
-        private string Start(string clientId, Participant[] participants, ConversationConfigType config, Listener.Association association)
+        /// <summary>Called by the instant message service: a group chat of the client in the room of that config.</summary>
+        internal void JoinRoom(string clientId, Listener.IMConfigType room)
+        {
+            Start(clientId, new Participant[0], new Listener.ConversationConfigType { imConfig = room }, null);
+        }
+
+        private string Start(string clientId, Participant[] participants, Listener.ConversationConfigType config, Listener.Association association)
         {
             Session session = Core.Get(clientId);
             Listener.Conversation conversation = new Listener.Conversation();
@@ -89,12 +101,39 @@ namespace Calranex.Uc.CoreStandIn
             conversation.localParticipant.participantId = session.ClientName;
             conversation.localParticipant.mediaData = new Listener.Media[0];
             conversation.initiatorParticipantId = session.ClientName;
-            conversation.config = Copy.To<Listener.ConversationConfigType>(config);
-            conversation.capabilities = new[] { Listener.ConversationCapability.END_CONVERSATION, Listener.ConversationCapability.ADD_PARTICIPANTS, Listener.ConversationCapability.REMOVE_PARTICIPANTS, Listener.ConversationCapability.MERGE_CONVERSATION };
+            conversation.config = config;
             conversation.association = association;
             conversation.remoteParticipants = new Listener.Participant[0];
             Listener.Participant[] added = Copy.To<Listener.Participant[]>(participants ?? new Participant[0]);
             Join(conversation, added);
+            Listener.Participant local = conversation.localParticipant;
+            List<Capability> capabilities = new List<Capability> { Capability.END_CONVERSATION, Capability.ADD_PARTICIPANTS, Capability.REMOVE_PARTICIPANTS, Capability.MERGE_CONVERSATION };
+            Listener.IMConfigType room = config?.imConfig;
+            if (room != null && room.groupChat)
+            {
+                // Its room is made now when asked to be made as it starts, else by createChatRoom:
+                // until then the own IM media is PENDING and CREATE_CHAT_ROOM is offered.
+                if (room.autoCreateRoom && room.roomUri == null)
+                {
+                    InstantMessageStandIn.NewRoom(session, room);
+                }
+                Listener.Media im = new Listener.Media { type = Listener.MediaType.INSTANT_MESSAGE, state = room.roomUri == null ? Listener.MediaState.PENDING : Listener.MediaState.ACTIVE };
+                local.mediaData = local.mediaData.Where(m => m.type != im.type).Concat(new[] { im }).ToArray();
+                capabilities.AddRange(new[] { Capability.UPDATE_CONFIG_IM_ALL, Capability.UPDATE_CONFIG_IM_ROOM_SUBJECT });
+                if (room.roomUri == null)
+                {
+                    capabilities.Add(Capability.CREATE_CHAT_ROOM);
+                }
+                else if (InstantMessageStandIn.Owns(session, room.roomUri))
+                {
+                    capabilities.Add(Capability.DESTROY_CHAT_ROOM);
+                }
+            }
+            if (local.mediaData.Any(m => m.type == Listener.MediaType.VOICE))
+            {
+                capabilities.AddRange(new[] { local.mediaData.Any(m => m.type == Listener.MediaType.VIDEO) ? Capability.REMOVE_VIDEO_MEDIA : Capability.ADD_VIDEO_MEDIA, Capability.MUTE_VIDEO });
+            }
+            conversation.capabilities = capabilities.ToArray();
             // Sent as it starts, listing its participants, in a copy that later changes leave alone.
             Listener.Conversation sent = Copy.Clone(conversation);
             sent.localParticipant = Copy.Clone(conversation.localParticipant);
@@ -113,6 +152,32 @@ namespace Calranex.Uc.CoreStandIn
         public void endConversation(string clientId, string conversationId)
         {
             Core.Get(clientId);
+            End(conversationId, Listener.ConversationEndedReason.NORMAL);
+        }
+
+        /// <summary>Called by the instant message service: each conversation in the room ends, as the room is destroyed.</summary>
+        internal void EndRoom(string roomUri)
+        {
+            string[] inRoom;
+            lock (sync)
+            {
+                inRoom = conversations.Values.Where(c => c.config?.imConfig?.roomUri == roomUri).Select(c => c.conversationId).ToArray();
+            }
+            Array.ForEach(inRoom, id => End(id, Listener.ConversationEndedReason.GROUP_CHAT_DESTROYED));
+        }
+
+        /// <summary>When the conversation started.</summary>
+        internal DateTime StartOf(string conversationId)
+        {
+            lock (sync)
+            {
+                Find(conversationId);
+                return started[conversationId];
+            }
+        }
+
+        private void End(string conversationId, Listener.ConversationEndedReason reason)
+        {
             Listener.Conversation conversation;
             DateTime start;
             lock (sync)
@@ -123,7 +188,7 @@ namespace Calranex.Uc.CoreStandIn
                 started.Remove(conversationId);
             }
             phone.ConversationEnded(conversationId);
-            Send((client, sequenceNumber, id) => client.onConversationEnded(sequenceNumber, id, conversationId, Listener.ConversationEndedReason.NORMAL, null));
+            Send((client, sequenceNumber, id) => client.onConversationEnded(sequenceNumber, id, conversationId, reason, null));
             history.ConversationEnded(conversation, start);
         }
 
@@ -163,7 +228,15 @@ namespace Calranex.Uc.CoreStandIn
             Listener.ConversationConfigType config = Copy.To<Listener.ConversationConfigType>(conversationConfig);
             lock (sync)
             {
-                Find(conversationId).config = config;
+                Listener.Conversation conversation = Find(conversationId);
+                // The client sends no room uri (the core gives it): a group chat keeps its room's,
+                // and its room takes the subject and persistence set.
+                if (config?.imConfig != null)
+                {
+                    config.imConfig.roomUri = conversation.config?.imConfig?.roomUri;
+                    InstantMessageStandIn.RoomUpdated(config.imConfig);
+                }
+                conversation.config = config;
             }
             Send((client, sequenceNumber, id) => client.onConversationConfigUpdated(sequenceNumber, id, conversationId, config));
         }
@@ -178,14 +251,19 @@ namespace Calranex.Uc.CoreStandIn
             throw Reply.NotServed("rejectIncomingConversation");
         }
 
+        /// <summary>
+        /// Video joins the call: the local participant's ACTIVE, the remote participants' PENDING;
+        /// ADD_VIDEO_MEDIA gives way to REMOVE_VIDEO_MEDIA.
+        /// </summary>
         public void addMediaToConversation(string clientId, string conversationId, MediaType mediaType)
         {
-            throw Reply.NotServed("addMediaToConversation");
+            SetVideo(clientId, conversationId, mediaType, Listener.MediaState.ACTIVE, Listener.MediaState.PENDING, Capability.ADD_VIDEO_MEDIA, Capability.REMOVE_VIDEO_MEDIA);
         }
 
+        /// <summary>Video leaves the call: every participant's INACTIVE; REMOVE_VIDEO_MEDIA gives way to ADD_VIDEO_MEDIA.</summary>
         public void removeMediaFromConversation(string clientId, string conversationId, MediaType mediaType)
         {
-            throw Reply.NotServed("removeMediaFromConversation");
+            SetVideo(clientId, conversationId, mediaType, Listener.MediaState.INACTIVE, Listener.MediaState.INACTIVE, Capability.REMOVE_VIDEO_MEDIA, Capability.ADD_VIDEO_MEDIA);
         }
 
         /// <summary>
@@ -209,14 +287,42 @@ namespace Calranex.Uc.CoreStandIn
             endConversation(clientId, secondConversationId);
         }
 
+        /// <summary>The video of the call is muted: MUTE_VIDEO gives way to UNMUTE_VIDEO.</summary>
         public void mute(string clientId, string conversationId, MediaType mediaType)
         {
-            throw Reply.NotServed("mute");
+            VideoOnly(clientId, mediaType);
+            Swap(conversationId, Capability.MUTE_VIDEO, Capability.UNMUTE_VIDEO);
         }
 
         public void unmute(string clientId, string conversationId, MediaType mediaType)
         {
-            throw Reply.NotServed("unmute");
+            VideoOnly(clientId, mediaType);
+            Swap(conversationId, Capability.UNMUTE_VIDEO, Capability.MUTE_VIDEO);
+        }
+
+        /// <summary>
+        /// Called by the instant message service: the group chat gets the room that create makes
+        /// of its config (which gains the room's uri and name), CREATE_CHAT_ROOM gives way to
+        /// DESTROY_CHAT_ROOM and its own IM media becomes ACTIVE.
+        /// </summary>
+        internal void CreateRoom(string conversationId, Action<Listener.IMConfigType> create)
+        {
+            Swap(conversationId, Capability.CREATE_CHAT_ROOM, Capability.DESTROY_CHAT_ROOM);
+            Listener.ConversationConfigType config;
+            string localId;
+            Listener.Media im;
+            lock (sync)
+            {
+                Listener.Conversation conversation = Find(conversationId);
+                create(conversation.config.imConfig);
+                config = conversation.config;
+                localId = conversation.localParticipant.participantId;
+                im = conversation.localParticipant.mediaData.Single(m => m.type == Listener.MediaType.INSTANT_MESSAGE);
+                im.state = Listener.MediaState.ACTIVE;
+                im = Copy.Clone(im);
+            }
+            Send((client, sequenceNumber, id) => client.onParticipantMediaDataUpdated(sequenceNumber, id, conversationId, localId, im));
+            Send((client, sequenceNumber, id) => client.onConversationConfigUpdated(sequenceNumber, id, conversationId, config));
         }
 
         /// <summary>
@@ -274,7 +380,11 @@ namespace Calranex.Uc.CoreStandIn
             {
                 participant.participantId = participant.participantId ?? Guid.NewGuid().ToString("N");
                 participant.mediaData = participant.mediaData ?? new Listener.Media[0];
-                Array.ForEach(participant.mediaData, m => m.state = Listener.MediaState.PENDING);
+                Array.ForEach(participant.mediaData, m =>
+                {
+                    m.state = Listener.MediaState.PENDING;
+                    m.videoMediaInfo = StreamOf(m.type, false);
+                });
             }
             conversation.remoteParticipants = conversation.remoteParticipants.Concat(added).ToArray();
             return LocalMedia(conversation, added);
@@ -295,9 +405,76 @@ namespace Calranex.Uc.CoreStandIn
             Listener.Participant local = conversation.localParticipant;
             Listener.Media[] added = participants.SelectMany(p => p.mediaData ?? new Listener.Media[0]).Select(m => m.type).Distinct()
                 .Where(type => !local.mediaData.Any(m => m.type == type))
-                .Select(type => new Listener.Media { type = type, state = Listener.MediaState.ACTIVE }).ToArray();
+                .Select(type => new Listener.Media { type = type, state = Listener.MediaState.ACTIVE, videoMediaInfo = StreamOf(type, true) }).ToArray();
             local.mediaData = local.mediaData.Concat(added).ToArray();
             return added;
+        }
+
+        /// <summary>
+        /// The stream of video media: the local participant's is the stand-in's local stream 0; a
+        /// remote participant's has none (-1), as no one sends one here.
+        /// </summary>
+        private static Listener.VideoMediaInfo StreamOf(Listener.MediaType type, bool local)
+        {
+            return type == Listener.MediaType.VIDEO ? new Listener.VideoMediaInfo { streamId = local ? 0 : -1 } : null;
+        }
+
+        /// <summary>
+        /// Swaps the capabilities, then sets the video of each participant of the call (video media
+        /// added where it has none) to its state and sends it.
+        /// </summary>
+        private void SetVideo(string clientId, string conversationId, MediaType mediaType, Listener.MediaState localState, Listener.MediaState remoteState, Capability from, Capability to)
+        {
+            VideoOnly(clientId, mediaType);
+            Swap(conversationId, from, to);
+            List<KeyValuePair<string, Listener.Media>> updated = new List<KeyValuePair<string, Listener.Media>>();
+            lock (sync)
+            {
+                Listener.Conversation conversation = Find(conversationId);
+                foreach (Listener.Participant participant in new[] { conversation.localParticipant }.Concat(conversation.remoteParticipants))
+                {
+                    bool local = participant == conversation.localParticipant;
+                    Listener.Media video = participant.mediaData.FirstOrDefault(m => m.type == Listener.MediaType.VIDEO);
+                    if (video == null)
+                    {
+                        video = new Listener.Media { type = Listener.MediaType.VIDEO, videoMediaInfo = StreamOf(Listener.MediaType.VIDEO, local) };
+                        participant.mediaData = participant.mediaData.Concat(new[] { video }).ToArray();
+                    }
+                    video.state = local ? localState : remoteState;
+                    updated.Add(new KeyValuePair<string, Listener.Media>(participant.participantId, Copy.Clone(video)));
+                }
+            }
+            foreach (KeyValuePair<string, Listener.Media> media in updated)
+            {
+                Send((client, sequenceNumber, id) => client.onParticipantMediaDataUpdated(sequenceNumber, id, conversationId, media.Key, media.Value));
+            }
+        }
+
+        /// <summary>Only video is added, removed, muted or unmuted: no call server carries other media here.</summary>
+        private static void VideoOnly(string clientId, MediaType mediaType)
+        {
+            Core.Get(clientId);
+            if (mediaType != MediaType.VIDEO)
+            {
+                throw new FaultException("Only video is added, removed, muted or unmuted by the core stand-in.");
+            }
+        }
+
+        /// <summary>Puts one capability of the conversation in place of another it offers, and sends its capabilities.</summary>
+        private void Swap(string conversationId, Capability from, Capability to)
+        {
+            Capability[] capabilities;
+            lock (sync)
+            {
+                Listener.Conversation conversation = Find(conversationId);
+                if (!conversation.capabilities.Contains(from))
+                {
+                    throw new FaultException("Conversation " + conversationId + " does not offer " + from + ".");
+                }
+                conversation.capabilities = conversation.capabilities.Select(c => c == from ? to : c).ToArray();
+                capabilities = conversation.capabilities;
+            }
+            Send((client, sequenceNumber, id) => client.onConversationCapabilitiesUpdated(sequenceNumber, id, conversationId, capabilities));
         }
 
         private Listener.Conversation Find(string conversationId)

@@ -38,20 +38,23 @@ namespace Calranex.Uc.CoreStandIn
             PhoneServiceStandIn phone = new PhoneServiceStandIn();
             CommunicationHistoryServiceStandIn history = new CommunicationHistoryServiceStandIn();
             ConversationServiceStandIn conversations = new ConversationServiceStandIn(phone, history, contacts);
+            InstantMessageServiceStandIn instantMessages = new InstantMessageServiceStandIn(conversations, system);
             phone.ConversationStandIn = conversations;
+            conversations.InstantMessageStandIn = instantMessages;
+            history.InstantMessageStandIn = instantMessages;
             Host(baseAddress, "SystemService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.SystemService.SystemService), system);
             Host(baseAddress, "ConfigService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConfigService.ConfigService), new ConfigServiceStandIn());
             Host(baseAddress, "PresenceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PresenceService.PresenceService), new PresenceServiceStandIn(contacts));
             Host(baseAddress, "ContactService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.ContactService), contacts);
             Host(baseAddress, "AudioService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.AudioService.AudioService), new AudioServiceStandIn());
             Host(baseAddress, "DeviceService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.DeviceService.DeviceService), new DeviceServiceStandIn(phone));
-            Host(baseAddress, "WebConfService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService.WebConfService), new WebConfServiceStandIn());
+            Host(baseAddress, "WebConfService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.WebConfService.WebConfService), new WebConfServiceStandIn(contacts));
             Host(baseAddress, "PhoneService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.PhoneService.PhoneService), phone);
             Host(baseAddress, "CommunicationHistoryService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.CommunicationHistoryService.CommunicationHistoryService), history);
             Host(baseAddress, "ConversationService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.ConversationService), conversations);
             Host(baseAddress, "VideoService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VideoService.VideoService), new VideoServiceStandIn());
             Host(baseAddress, "VoiceMailService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.VoiceMailService.VoiceMailService), new VoiceMailServiceStandIn(history));
-            Host(baseAddress, "InstantMessageService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageService), new InstantMessageServiceStandIn(conversations));
+            Host(baseAddress, "InstantMessageService", typeof(Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.InstantMessageService.InstantMessageService), instantMessages);
         }
 
         private static void Host(string baseAddress, string name, Type contract, object service)
@@ -176,6 +179,7 @@ namespace Calranex.Uc.CoreStandIn
     {
         private readonly BlockingCollection<Action> outgoing = new BlockingCollection<Action>();
         private readonly Dictionary<string, Action> subscriptions = new Dictionary<string, Action>();
+        private readonly HashSet<string> enabled = new HashSet<string>();
         private readonly object sequenceLock = new object();
         private int nextSequenceNumber;
 
@@ -248,6 +252,22 @@ namespace Calranex.Uc.CoreStandIn
             lock (subscriptions)
             {
                 return subscriptions.ContainsKey(service);
+            }
+        }
+
+        /// <summary>Turns on or off a setting that this client asked a service for (for example device selection events).</summary>
+        internal void Enable(string setting, bool on)
+        {
+            lock (enabled)
+            {
+                if (on)
+                {
+                    enabled.Add(setting);
+                }
+                else
+                {
+                    enabled.Remove(setting);
+                }
             }
         }
 

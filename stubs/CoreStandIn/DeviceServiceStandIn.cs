@@ -146,14 +146,15 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
+        /// <summary>Kept for the client; onDeviceSelected goes to every client subscribed to devices all the same.</summary>
         public void enableDeviceSelectionEvents(string clientId)
         {
-            throw Reply.NotServed("enableDeviceSelectionEvents");
+            Core.Get(clientId).Enable("DeviceSelectionEvents", true);
         }
 
         public void disableDeviceSelectionEvents(string clientId)
         {
-            throw Reply.NotServed("disableDeviceSelectionEvents");
+            Core.Get(clientId).Enable("DeviceSelectionEvents", false);
         }
 
         /// <summary>The device of that name, added (with the line, if one is named) when new.</summary>

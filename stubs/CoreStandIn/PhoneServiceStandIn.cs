@@ -1,5 +1,6 @@
 namespace Calranex.Uc.CoreStandIn
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
@@ -12,9 +13,11 @@ namespace Calranex.Uc.CoreStandIn
     /// state, kept in memory. The stand-in reaches no call server, so a call it places stays
     /// DIALING until it is held or ended. A line is known once the client selects it on a device
     /// or names it in a call forward request; its call forward is kept here, and the line selected
-    /// last is the default line. A tone sent on a call is accepted (nothing is played). A transfer
-    /// ends the call here; an attended one first places a consultation call, associated with the
-    /// call it transfers, which completing ends with that call and cancelling ends alone.
+    /// last is the default line. A tone sent on a call is accepted (nothing is played). A transfer,
+    /// sending to mobile and parking end the call here; an attended transfer first places a
+    /// consultation call, associated with the call it transfers, which completing ends with that
+    /// call and cancelling ends alone. The voicemail pilot number is the one the setting
+    /// CUCSF_STANDIN_VOICEMAIL_PILOT names.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class PhoneServiceStandIn : PhoneService
@@ -23,9 +26,11 @@ namespace Calranex.Uc.CoreStandIn
         private readonly object sync = new object();
         private readonly List<Listener.PhoneParticipant> calls = new List<Listener.PhoneParticipant>();
         private readonly List<Listener.LineState> lines = new List<Listener.LineState>();
-        private static readonly Listener.CallCapability[] Dialing = { Listener.CallCapability.HOLD_CALL, Listener.CallCapability.SEND_DTMF, Listener.CallCapability.UNATTENDED_TRANSFER, Listener.CallCapability.ATTENDED_TRANSFER };
+        private static readonly Listener.CallCapability[] Dialing = { Listener.CallCapability.HOLD_CALL, Listener.CallCapability.SEND_DTMF, Listener.CallCapability.UNATTENDED_TRANSFER, Listener.CallCapability.ATTENDED_TRANSFER, Listener.CallCapability.PARK_CALL, Listener.CallCapability.SEND_TO_MOBILE };
         private static readonly Listener.CallCapability[] Consulting = { Listener.CallCapability.HOLD_CALL, Listener.CallCapability.SEND_DTMF, Listener.CallCapability.COMPLETE_ATTENDED_TRANSFER, Listener.CallCapability.CANCEL_ATTENDED_TRANSFER };
         private readonly Dictionary<string, string> transferred = new Dictionary<string, string>();
+        private readonly string voicemailPilot = Environment.GetEnvironmentVariable("CUCSF_STANDIN_VOICEMAIL_PILOT");
+        private int parkSlots;
         private string defaultLineId;
         private Listener.DoNotDisturbFeatureInformation doNotDisturb = new Listener.DoNotDisturbFeatureInformation { initiator = Listener.DoNotDisturbInitiator.UNKNOWN, state = Listener.DoNotDisturbState.DISABLED };
 
@@ -197,7 +202,27 @@ namespace Calranex.Uc.CoreStandIn
         }
 
         public void iDivert(string clientId, string conversationId) { throw Reply.NotServed("iDivert"); }
-        public void callPark(string clientId, string conversationId) { throw Reply.NotServed("callPark"); }
+
+        /// <summary>
+        /// Parks the call on the next park slot (numbered from 1): onCallParked with its number, then
+        /// the call ends, as no one here picks it up.
+        /// </summary>
+        public void callPark(string clientId, string conversationId)
+        {
+            Core.Get(clientId);
+            WithCall(conversationId);
+            string number;
+            lock (sync)
+            {
+                number = (++parkSlots).ToString();
+            }
+            foreach (Session session in Core.Subscribed("Phone"))
+            {
+                session.Callback<Listener.PhoneCallbackListenerClient>(ListenerName,
+                    (client, sequenceNumber) => client.onCallParked(sequenceNumber, session.ClientId, conversationId, number));
+            }
+            ConversationStandIn.endConversation(clientId, conversationId);
+        }
 
         public void unattendedTransferToNumber(string clientId, string conversationId, string directoryNumber)
         {
@@ -241,15 +266,46 @@ namespace Calranex.Uc.CoreStandIn
             Core.Get(clientId);
             WithCall(conversationId);
         }
-        public string getVoicemailPilotNumber(string clientId) { throw Reply.NotServed("getVoicemailPilotNumber"); }
+
+        /// <summary>The number the setting CUCSF_STANDIN_VOICEMAIL_PILOT names, null when it is unset.</summary>
+        public string getVoicemailPilotNumber(string clientId)
+        {
+            Core.Get(clientId);
+            return voicemailPilot;
+        }
+
         public enrollCertificateResponse1 enrollCertificate(enrollCertificateRequest request) { throw Reply.NotServed("enrollCertificate"); }
         public void enableMobility(string clientId) { throw Reply.NotServed("enableMobility"); }
         public void disableMobility(string clientId) { throw Reply.NotServed("disableMobility"); }
-        public void sendToMobile(string clientId, string conversationId) { throw Reply.NotServed("sendToMobile"); }
-        public getCallStatisticsResponse1 getCallStatistics(getCallStatisticsRequest request) { throw Reply.NotServed("getCallStatistics"); }
+
+        public void sendToMobile(string clientId, string conversationId)
+        {
+            Transfer(clientId, conversationId, null, null);
+        }
+
+        /// <summary>
+        /// The audio of the call, which the stand-in neither sends nor receives: no packets or bytes
+        /// in the time since it started, so a bit rate of 0; no video section.
+        /// </summary>
+        public getCallStatisticsResponse1 getCallStatistics(getCallStatisticsRequest request)
+        {
+            Core.Get(request.getCallStatistics.clientId);
+            string conversationId = request.getCallStatistics.conversationId;
+            WithCall(conversationId);
+            RTCPStatistics sent = new RTCPStatistics();
+            int bitrate = (int)(sent.bytesSent * 8 / Math.Max(1, (DateTime.UtcNow - ConversationStandIn.StartOf(conversationId)).TotalSeconds));
+            AudioCallStatistics audio = new AudioCallStatistics { rtcpStats = sent, rtpStats = new RTPStatistics(), transmitInfo = new AudioStreamInfo { bitrate = bitrate }, receiveInfo = new AudioStreamInfo { bitrate = bitrate } };
+            getCallStatisticsResponse1 reply = Reply.Empty<getCallStatisticsResponse1>();
+            reply.getCallStatisticsResponse.callStatistics = new CallStatistics { audioStats = audio };
+            return reply;
+        }
+
         public deleteCtlFileResponse1 deleteCtlFile(deleteCtlFileRequest request) { throw Reply.NotServed("deleteCtlFile"); }
 
-        /// <summary>The call is handed on to the contact or number, which no call server rings here: it ends.</summary>
+        /// <summary>
+        /// The call is handed on to the contact or number (the user's mobile when neither is
+        /// given), which no call server rings here: it ends.
+        /// </summary>
         private void Transfer(string clientId, string conversationId, string contactId, string number)
         {
             Core.Get(clientId);

@@ -91,6 +91,16 @@ namespace Calranex.Uc.CoreStandIn
         /// <summary>The user name of the credentials set last: the signed-in user (null before any).</summary>
         internal string UserName { get; private set; }
 
+        /// <summary>The signed-in user's domain: what follows the '@' of the user name, else this machine's user domain.</summary>
+        internal string Domain
+        {
+            get
+            {
+                string user = UserName ?? string.Empty;
+                return user.Contains("@") ? user.Substring(user.LastIndexOf('@') + 1) : Environment.UserDomainName;
+            }
+        }
+
         public setCredentialsResponse setCredentials(setCredentialsRequest request)
         {
             Core.Get(request.clientId);

@@ -11,7 +11,8 @@ namespace Calranex.Uc.CoreStandIn
     /// The video service: the video settings and the video devices named to it, kept in memory.
     /// A device first named in a selection is added to the list. The stand-in has no camera, so
     /// it records and plays no stream; renderVideo shows the local stream (0) while video is
-    /// enabled and a device is selected, and draws nothing.
+    /// enabled and a device is selected, the settings dialog opens while a device is selected, and
+    /// neither draws anything.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class VideoServiceStandIn : VideoService
@@ -31,7 +32,7 @@ namespace Calranex.Uc.CoreStandIn
                     snapshot = Copy.Clone(settings);
                 }
                 Listener.VideoDevice[] list = Devices();
-                Listener.VideoCapability[] capabilities = { Listener.VideoCapability.SET_MUTE_VIDEO_PREFERENCES, Listener.VideoCapability.PAUSE_VIDEO, Listener.VideoCapability.RESUME_VIDEO };
+                Listener.VideoCapability[] capabilities = { Listener.VideoCapability.SET_MUTE_VIDEO_PREFERENCES, Listener.VideoCapability.MUTE_VIDEO, Listener.VideoCapability.UNMUTE_VIDEO, Listener.VideoCapability.PAUSE_VIDEO, Listener.VideoCapability.RESUME_VIDEO };
                 session.Callback<Listener.VideoCallbackListenerClient>(ListenerName,
                     (client, sequenceNumber) => client.onVideoSnapshot(sequenceNumber, session.ClientId, snapshot, capabilities, list));
             });
@@ -190,23 +191,36 @@ namespace Calranex.Uc.CoreStandIn
                         throw new FaultException("Video is disabled.");
                     }
                 }
-                lock (devices)
-                {
-                    if (!devices.Any(d => d.selected))
-                    {
-                        throw new FaultException("No video device is selected.");
-                    }
-                }
+                RequireSelectedDevice();
             }
             return new renderVideoResponse();
         }
-        public showVideoSettingsDialogResponse showVideoSettingsDialog(showVideoSettingsDialogRequest request) { throw Reply.NotServed("showVideoSettingsDialog"); }
+
+        /// <summary>Accepted while a video device is selected; the stand-in draws no dialog.</summary>
+        public showVideoSettingsDialogResponse showVideoSettingsDialog(showVideoSettingsDialogRequest request)
+        {
+            Core.Get(request.clientId);
+            RequireSelectedDevice();
+            return new showVideoSettingsDialogResponse();
+        }
+
         public cloneStreamResponse cloneStream(cloneStreamRequest request) { throw Reply.NotServed("cloneStream"); }
         public renderVideoFullscreenResponse renderVideoFullscreen(renderVideoFullscreenRequest request) { throw Reply.NotServed("renderVideoFullscreen"); }
         public setVideoEncodeParametersResponse setVideoEncodeParameters(setVideoEncodeParametersRequest request) { throw Reply.NotServed("setVideoEncodeParameters"); }
         public getStreamInfoResponse getStreamInfo(getStreamInfoRequest request) { throw Reply.NotServed("getStreamInfo"); }
         public recordVideoFromStreamResponse recordVideoFromStream(recordVideoFromStreamRequest request) { throw Reply.NotServed("recordVideoFromStream"); }
         public playVideoAsStreamResponse playVideoAsStream(playVideoAsStreamRequest request) { throw Reply.NotServed("playVideoAsStream"); }
+
+        private void RequireSelectedDevice()
+        {
+            lock (devices)
+            {
+                if (!devices.Any(d => d.selected))
+                {
+                    throw new FaultException("No video device is selected.");
+                }
+            }
+        }
 
         private Listener.VideoDevice[] Devices()
         {

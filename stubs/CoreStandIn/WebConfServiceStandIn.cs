@@ -8,14 +8,24 @@ namespace Calranex.Uc.CoreStandIn
     using Listener = Calranex.Uc.Clients.Common.ServiceAdaptors.CallbackListeners.WebConfService;
 
     /// <summary>
-    /// The web conference service: the conferences created through it, kept in memory. The
-    /// stand-in has no conferencing server, so its meetings carry no URLs.
+    /// The web conference service: the conferences created through it, kept in memory, which are
+    /// also the meetings it lists. The stand-in has no conferencing server, so its meetings carry
+    /// no URLs.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     internal class WebConfServiceStandIn : WebConfService
     {
         private const string ListenerName = "WebConfCallbackListener";
+        private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         private readonly List<MeetingInfo> hosted = new List<MeetingInfo>();
+        private readonly List<MeetingSummary> summaries = new List<MeetingSummary>();
+        private readonly ContactServiceStandIn contacts;
+
+        /// <summary>The contact service knows the user, who hosts each conference made here.</summary>
+        internal WebConfServiceStandIn(ContactServiceStandIn contacts)
+        {
+            this.contacts = contacts;
+        }
 
         public subscribeResponse subscribe(subscribeRequest request)
         {
@@ -54,9 +64,14 @@ namespace Calranex.Uc.CoreStandIn
             meeting.meetingId = string.IsNullOrEmpty(given.preferredMeetingId) ? handle : given.preferredMeetingId;
             meeting.meetingTitle = given.meetingTitle;
             meeting.requestedMeetingPassword = given.meetingPassword;
+            // Its summary: the user hosts it, and it starts when it is made, for the duration asked.
+            MeetingSummary summary = new MeetingSummary { meetingKey = meeting.meetingId, confName = meeting.meetingTitle, isHost = true, contactId = contacts.MyContactId, meetingCapability = MeetingCapability.START };
+            summary.startDateTime = (long)(DateTime.UtcNow - Epoch).TotalMilliseconds;
+            summary.duration = given.duration;
             lock (hosted)
             {
                 hosted.Add(meeting);
+                summaries.Add(summary);
             }
             Listener.MeetingInfo created = Copy.To<Listener.MeetingInfo>(meeting);
             // The client keeps the handle only once this call has returned and drops a created event
@@ -84,9 +99,14 @@ namespace Calranex.Uc.CoreStandIn
             }
         }
 
+        /// <summary>The conferences made here that start at or after the start asked and before its end.</summary>
         public getMeetingListResponse getMeetingList(getMeetingListRequest request)
         {
-            throw Reply.NotServed("getMeetingList");
+            Core.Get(request.clientId);
+            lock (hosted)
+            {
+                return new getMeetingListResponse(summaries.Where(m => m.startDateTime >= request.startDateTime && m.startDateTime < request.endDateTime).ToArray());
+            }
         }
 
         public getMeetingDetailsResponse1 getMeetingDetails(getMeetingDetailsRequest request)
