@@ -55,7 +55,17 @@ namespace Calranex.Uc.CoreStandIn
 
         public initializeResponse1 initialize(initializeRequest request)
         {
-            SendSnapshot(Core.Get(request.initialize.clientId));
+            Session session = Core.Get(request.initialize.clientId);
+            SendSnapshot(session);
+            // Once the client has initialised devices the phone is registered in the mode it is in,
+            // and that is reported: the client ends the phone-mode switch it starts at sign-in on it.
+            Listener.PhoneMode mode;
+            lock (sync)
+            {
+                mode = phoneMode;
+            }
+            Reply.After(() => session.Callback<Listener.DeviceCallbackListenerClient>(ListenerName,
+                (client, sequenceNumber) => client.onPhoneModeUpdated(sequenceNumber, session.ClientId, mode)));
             return Reply.Empty<initializeResponse1>();
         }
 

@@ -43,6 +43,9 @@ namespace Calranex.Uc.CoreStandIn
             // Mono's WCF keeps one thread-pool thread waiting in each listening channel; more
             // threads at hand keep the requests and callbacks from queuing behind them.
             ThreadPool.SetMinThreads(64, 64);
+            // Mono's HTTP listener closes a kept-alive connection after 15 s idle; the stand-in lets
+            // its own idle connections go sooner, so no callback is sent on one the client closed.
+            ServicePointManager.MaxServicePointIdleTime = 5000;
 
             int port = FreeLoopbackPort();
             string keyFile = Path.Combine(Path.GetTempPath(), "cucsf-standin-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".key");

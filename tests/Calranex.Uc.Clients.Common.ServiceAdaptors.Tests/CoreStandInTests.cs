@@ -59,6 +59,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Tests
             // listens on 13 callback hosts: with the default minimum (one thread per core) its
             // requests and callbacks queue behind them for many seconds.
             ThreadPool.SetMinThreads(64, 64);
+            // Mono's HTTP listener closes a kept-alive connection after 15 s idle: idle connections
+            // to the stand-in are let go sooner, so no call goes out on one it has closed.
+            ServicePointManager.MaxServicePointIdleTime = 5000;
             SetMachineSettings();
             RegisterSchemeHandler(Path.Combine(TestContext.CurrentContext.TestDirectory, "CoreStandIn.exe"));
             // The stand-in's voicemail mailbox, one message in it; the launched stand-in inherits the setting.
