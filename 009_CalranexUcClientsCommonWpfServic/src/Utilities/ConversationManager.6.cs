@@ -465,25 +465,25 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
                         if (media.Type == MediaType.Video)
                         {
-                            // Video is rendered only when the state moves into or out of Inactive.
-                            // On a move out of Inactive, only the local participant's video is
-                            // started here.
+                            // Video is rendered only when the state moves into or out of Inactive:
+                            // shown on a move out of Inactive (only the local participant's video is
+                            // started here), hidden on a move into it.
                             if ((oldMediaState == MediaState.Inactive) && (media.State != MediaState.Inactive))
                             {
                                 if (participant == conversation.LocalParticipant)
                                 {
-                                    conversation.RenderVideo(media.VideoMediaInfo.streamId, conversation.LocalVideoWindowHandle, false);
+                                    conversation.RenderVideo(media.VideoMediaInfo.streamId, conversation.LocalVideoWindowHandle, true);
                                 }
                             }
                             else if ((oldMediaState != MediaState.Inactive) && (media.State == MediaState.Inactive))
                             {
                                 if (participant == conversation.LocalParticipant)
                                 {
-                                    conversation.RenderVideo(media.VideoMediaInfo.streamId, conversation.LocalVideoWindowHandle, true);
+                                    conversation.RenderVideo(media.VideoMediaInfo.streamId, conversation.LocalVideoWindowHandle, false);
                                 }
                                 else
                                 {
-                                    conversation.RenderVideo(media.VideoMediaInfo.streamId, conversation.RemoteVideoWindowHandle, true);
+                                    conversation.RenderVideo(media.VideoMediaInfo.streamId, conversation.RemoteVideoWindowHandle, false);
                                 }
                             }
                         }
