@@ -474,6 +474,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 // A closed window cannot be shown again, so a new button is created; it appears on
                 // the next call.
                 enterFullScreenWindowButton = new EnterFullScreenWindowButton();
+                enterFullScreenWindowButton.EnterFullScreen.Click += OnEnterFullScreenClick;
             }
 
             log.Info("Entering ShowFadeInComponents");
