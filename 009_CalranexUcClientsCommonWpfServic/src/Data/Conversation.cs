@@ -54,6 +54,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public readonly static DependencyProperty ConsultConversationInProgressProperty = ConsultConversationInProgressPropertyKey.DependencyProperty;
         readonly static DependencyPropertyKey LocalVideoActivePropertyKey = DependencyProperty.RegisterReadOnly("LocalVideoActive", typeof(bool), typeof(Conversation), new UIPropertyMetadata(false));
         public readonly static DependencyProperty LocalVideoActiveProperty = LocalVideoActivePropertyKey.DependencyProperty;
+        readonly static DependencyPropertyKey CallStatisticsPropertyKey = DependencyProperty.RegisterReadOnly("CallStatistics", typeof(CallStatistics), typeof(Conversation), new UIPropertyMetadata(null));
+        public readonly static DependencyProperty CallStatisticsProperty = CallStatisticsPropertyKey.DependencyProperty;
         readonly static DependencyPropertyKey RemoteVideoActivePropertyKey = DependencyProperty.RegisterReadOnly("RemoteVideoActive", typeof(bool), typeof(Conversation), new UIPropertyMetadata(false));
         public readonly static DependencyProperty RemoteVideoActiveProperty = RemoteVideoActivePropertyKey.DependencyProperty;
         public readonly static DependencyProperty LocalVideoWindowHandleProperty = DependencyProperty.Register("LocalVideoWindowHandle", typeof(int), typeof(Conversation), new UIPropertyMetadata(-1, OnLocalVideoWindowHandleChanged));
@@ -213,6 +215,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public bool LocalVideoActive {
             get { return (bool)GetValue(LocalVideoActiveProperty); }
             private set { SetValue(LocalVideoActivePropertyKey, value); }
+        }
+        /// <summary>The statistics that the current call's capture fills (Help > Call statistics).</summary>
+        public CallStatistics CallStatistics {
+            get { return (CallStatistics)GetValue(CallStatisticsProperty); }
+            private set { SetValue(CallStatisticsPropertyKey, value); }
         }
         public bool RemoteVideoActive {
             get { return (bool)GetValue(RemoteVideoActiveProperty); }
@@ -418,6 +425,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 this.VoiceCallState = av.VoiceCallState;
                 this.IsFACRequired = av.IsFACRequired;
                 this.LocalVideoActive = av.LocalVideoActive;
+                this.CallStatistics = av.CallStatistics;
                 this.RemoteVideoActive = av.RemoteVideoActive;
                 this.RemoteVideoWindowDimensions = av.RemoteVideoWindowDimensions;
                 if (!string.IsNullOrEmpty(av.ParkedDirectoryNumber)) {
@@ -436,6 +444,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 this.VoiceCallState = this.LocalParticipant.IsVoiceActive() ? VoiceCallState.Connected : VoiceCallState.Unknown;
                 this.IsFACRequired = false;
                 this.LocalVideoActive = false;
+                this.CallStatistics = null;
                 this.RemoteVideoActive = false;
                 this.RemoteVideoWindowDimensions = StandardDimensions.EmptyDimension;
                 client.RunNonLocalUpdate(() => this.OnHold = false);
