@@ -56,6 +56,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                 this.changeNumberMenu = parentItem;
                 this.changeNumberMenu.SubmenuOpened += this.OnChangeNumberSubMenuOpened;
+                // The first opening raises SubmenuOpened before this control is loaded.
+                if (this.changeNumberMenu.IsSubmenuOpen)
+                {
+                    this.OnChangeNumberSubMenuOpened(this.changeNumberMenu, null);
+                }
             }
         }
 

@@ -181,6 +181,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 // If the same parent is hooked a second time, this adds a second subscription and
                 // the rebuild runs twice per open.
                 GroupListMenu.SubmenuOpened += MoveToGroupSubMenuOpened;
+                // The first opening raises SubmenuOpened before this control is loaded.
+                if (GroupListMenu.IsSubmenuOpen)
+                {
+                    SetMenuItems();
+                }
             }
         }
         private void MoveToGroupSubMenuOpened(object sender, RoutedEventArgs e)

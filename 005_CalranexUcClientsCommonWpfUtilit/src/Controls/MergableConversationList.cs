@@ -151,6 +151,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 // Loaded can fire more than once; the handler rebuilds the items every time the
                 // submenu opens.
                 this.ConferenceWithMenu.SubmenuOpened += this.ConferenceWithSubMenuOpened;
+                // The first opening raises SubmenuOpened before this control is loaded.
+                if (this.ConferenceWithMenu.IsSubmenuOpen)
+                {
+                    this.SetMenuItems();
+                }
             }
         }
 
