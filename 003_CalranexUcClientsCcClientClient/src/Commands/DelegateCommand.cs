@@ -5,7 +5,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
 {
     /// <summary>
     /// An ICommand whose Execute and CanExecute call the given delegates with the command
-    /// parameter. CanExecuteChanged is raised only by RaiseCanExecuteChanged.
+    /// parameter. Bound controls re-query CanExecute on RaiseCanExecuteChanged and whenever WPF
+    /// suggests it, since nothing raises CanExecuteChanged when the selection or the session
+    /// state the menu commands test changes.
     /// </summary>
     /// <typeparam name="T">type of the command parameter</typeparam>
     public class DelegateCommand<T> : ICommand
@@ -26,6 +28,21 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
         }
 
         public event EventHandler CanExecuteChanged;
+
+        event EventHandler ICommand.CanExecuteChanged
+        {
+            add
+            {
+                this.CanExecuteChanged += value;
+                CommandManager.RequerySuggested += value;
+            }
+
+            remove
+            {
+                this.CanExecuteChanged -= value;
+                CommandManager.RequerySuggested -= value;
+            }
+        }
 
         /// <summary>
         /// Gets or sets the text that describes the command.
@@ -73,8 +90,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
 
     /// <summary>
     /// A DelegateCommand whose delegates take no parameter; the command parameter is ignored.
-    /// Bound controls also re-query CanExecute whenever WPF suggests it, since nothing raises
-    /// CanExecuteChanged when the selection or the session state the menu commands test changes.
     /// </summary>
     public class DelegateCommand : DelegateCommand<object>, ICommand
     {
@@ -86,21 +101,6 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
         public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod)
             : base(parameter => executeMethod(), parameter => canExecuteMethod())
         {
-        }
-
-        event EventHandler ICommand.CanExecuteChanged
-        {
-            add
-            {
-                this.CanExecuteChanged += value;
-                CommandManager.RequerySuggested += value;
-            }
-
-            remove
-            {
-                this.CanExecuteChanged -= value;
-                CommandManager.RequerySuggested -= value;
-            }
         }
     }
 }
