@@ -553,7 +553,7 @@ namespace Calranex.Uc.Clients.Common.WpfResourceUtilities.ResourceLoader
         public static void InitializeLanguageCulture()
         {
             //set to the system default culture incase all else fails
-            CultureInfo cultureInfo = CultureInfo.CurrentCulture;
+            CultureInfo cultureInfo = CultureInfo.CurrentUICulture;
 
             Log.Info("Initializing Application's Language Culture...");
             //Logging some diagnostics information
