@@ -368,10 +368,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
                             string value = String.Empty;
                             if (ParseHeader(query, out header, out value))
                             {
-                                // Add throws if the same key appears twice, such as
-                                // "?body=a&body=b". ParseUri does not catch that exception, so it
-                                // escapes the constructor.
-                                this.queryParts.Add(header, value);
+                                // If the same key appears twice, such as "?body=a&body=b", the
+                                // last value is kept.
+                                this.queryParts[header] = value;
                             }
                         }
                     }
