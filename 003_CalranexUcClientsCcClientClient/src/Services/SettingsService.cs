@@ -122,6 +122,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
         /// <param name="activeGroups"></param>
         public void SaveActiveContactListGroups(Collection<String> activeGroups)
         {
+            activeGroups = new Collection<String>(new List<String>(activeGroups));
             // The incoming collection is copied, so clearing the cached list first keeps this safe
             // even when callers pass that same cached list.
             ActiveContactListGroupNames.Clear();
@@ -1058,9 +1059,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                 }
 
                 // Reaching here means no location held a string array. The last value read may be
-                // of another registry type, or null; a non-array value is still returned and would
-                // make the later cast fail.
-                return tabDescriptionObject;
+                // of another registry type, or null; a non-array value is returned as null.
+                return tabDescriptionObject as string[];
             }
             catch (ArgumentNullException ex)
             {
@@ -1243,8 +1243,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                     {
                         logger.Error("CustomTab : Secondary request to test URL [" + url + "] failed - trying proxy credentials", e2);
                         // try proxy credentials as last resort
-                        System.Net.WebProxy defaultProxy = new WebProxy();
-                        defaultProxy.UseDefaultCredentials = true;
+                        System.Net.IWebProxy defaultProxy = WebRequest.GetSystemWebProxy();
+                        defaultProxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
                         System.Net.WebRequest request = System.Net.WebRequest.Create(url);
                         request.Method = "HEAD";
 						request.Timeout = 5000;
