@@ -442,6 +442,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
                 {
                     // protect the work3 and mobile3 by not converting their value just in the else case
                     labelIndex = CustomPhoneNumberLabels.IndexOf(number.Label);
+                    if (labelIndex != -1)
+                    {
+                        // already a UI index, so remove the offset that is added back below
+                        labelIndex -= offset;
+                    }
                 }
                 string label = "";
                 if (labelIndex == -1)
