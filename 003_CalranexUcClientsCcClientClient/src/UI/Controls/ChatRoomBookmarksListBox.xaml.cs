@@ -189,9 +189,15 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         {
             if (itemToSelect != null)
             {
-                // The container exists only when the item has been generated, so the item is
-                // expected to be realized in the list.
+                // The container exists only when the item has been generated, so an item that is
+                // not realized in the list is selected through the list itself.
                 ListBoxItem itemContainerToSelect = this.ChatRoomBookmarksList.ItemContainerGenerator.ContainerFromItem(itemToSelect) as ListBoxItem;
+                if (itemContainerToSelect == null)
+                {
+                    this.ChatRoomBookmarksList.SelectedItem = itemToSelect;
+                    return;
+                }
+
                 itemContainerToSelect.IsSelected = true;
 
                 // set focus to it
