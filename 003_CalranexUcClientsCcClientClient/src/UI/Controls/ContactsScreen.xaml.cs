@@ -81,9 +81,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
             if (counter > 0)
             {
-                // Only a Collapsed tab is brought back; a tab set to Hidden here stays Hidden when
-                // other tabs reappear.
-                if (ContactsTab.Visibility == Visibility.Collapsed)
+                // A Collapsed or Hidden Contacts tab is brought back when other tabs reappear.
+                if (ContactsTab.Visibility != Visibility.Visible)
                 {
                     ContactsTab.Visibility = Visibility.Visible;
                 }
@@ -92,8 +91,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             }
             else
             {
-                // Hidden keeps the tab's layout space, unlike Collapsed, and also keeps it from
-                // being restored above.
+                // Hidden keeps the tab's layout space, unlike Collapsed.
                 ContactsTab.Visibility = Visibility.Hidden;
                 setContactListBorder(0);
             }
