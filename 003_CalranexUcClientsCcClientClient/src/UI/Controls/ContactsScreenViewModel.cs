@@ -1043,9 +1043,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls {
             // Set before the request and cleared by OnMeetingListEmpty when the conversation
             // manager reports the list updated, so it shows that a fetch is outstanding.
             this.FetchMeetingsListInProgress = true;
-            // The two arguments are fixed values that bound the meeting range; changing the range
-            // means changing them here.
-            ServicesClient.Instance.ConversationManager.GetMeetingList(1285891200000L, 1317499800000L);
+            // The two arguments bound the meeting range in milliseconds since the Unix epoch (UTC):
+            // it starts at the beginning of the current UTC day and keeps the original range length.
+            long rangeStart = (long)(DateTime.UtcNow.Date - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+            ServicesClient.Instance.ConversationManager.GetMeetingList(rangeStart, rangeStart + (1317499800000L - 1285891200000L));
         }
 
         /// <summary>
