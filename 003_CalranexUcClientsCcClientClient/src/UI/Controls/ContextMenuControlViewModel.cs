@@ -140,15 +140,19 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                 // GetFirstSelectedContactOrSearchResult is only evaluated when exactly one contact
                 // or search result is selected, because the && operator short-circuits.
                 this.IsSingleMemberOfGroupContactSelected = IsSingleContactOrSearchResultSelected && MenuItems.IsContactMemberOfGroup(menuItems.GetFirstSelectedContactOrSearchResult());
-                // SingleContactSelected is only assigned inside this branch. For a multi-selection
-                // or a group it keeps the contact from an earlier Update, so the flags below that
-                // test it for null can still see a stale contact.
+                // SingleContactSelected holds the contact only when exactly one contact or search
+                // result is selected. For a multi-selection or a group it is set to null, so the
+                // flags below that test it for null see no contact.
                 if (IsSingleContactOrSearchResultSelected)
                 {
                     this.SingleContactSelected = menuItems.GetFirstSelectedContactOrSearchResult();
                     // The contact's phone numbers are sorted in place before the submenu binds to
                     // them, so the numbers always appear in PhoneNumberListComparer order.
                     this.SingleContactSelected.SortPhoneNumbers<object>(phoneNumber => phoneNumber, phoneNumberComparer);
+                }
+                else
+                {
+                    this.SingleContactSelected = null;
                 }
 
                 // This must run before IsShowMoveAndCopyMenus is computed, because that flag
