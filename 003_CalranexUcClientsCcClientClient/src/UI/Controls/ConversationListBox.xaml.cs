@@ -307,6 +307,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                     {
 
                         box.Selection.Save(stream, DataFormats.Rtf);
+                        stream.Position = 0;
                         FlowDocument doc = new FlowDocument();
                         TextRange range = new TextRange(doc.ContentStart, doc.ContentEnd);
                         if (range.CanLoad(DataFormats.Rtf))
