@@ -334,7 +334,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
         private Boolean IsOkToBypassRendering()
         {
-            return hasBeenRenderedAtLeastOnce && !GroupedInstantMessage.RenderingRequired;
+            return hasBeenRenderedAtLeastOnce && GroupedInstantMessage != null && !GroupedInstantMessage.RenderingRequired;
         }
 
         private void RenderGroupedInstantMessage()
@@ -344,7 +344,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                 return;
             }
             hasBeenRenderedAtLeastOnce = true;
-            GroupedInstantMessage.RenderingRequired = false;
+            if (GroupedInstantMessage != null)
+            {
+                GroupedInstantMessage.RenderingRequired = false;
+            }
             // clear up any stale data (in case the window is reused)
             Document.Blocks.Clear();
 
@@ -482,7 +485,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                     AssignNewColourToContact(contact);
                 }
             }
-            return boxParticipantStyleDictionary[contact];
+            return boxParticipantStyleDictionary != null ? boxParticipantStyleDictionary[contact] : null;
         }
 
         private void AssignNewColourToContact(Contact contact)
@@ -573,7 +576,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
         private void ConvertMessagesToXamlFull()
         {
-            for (int index = 0; index < GroupedInstantMessage.InstantMessages.Count && index < instantMessageCells.Count; index++)
+            for (int index = 0; GroupedInstantMessage != null && index < GroupedInstantMessage.InstantMessages.Count && index < instantMessageCells.Count; index++)
             {
                 ConvertMessageToXamlFull(instantMessageCells[index], GroupedInstantMessage.InstantMessages[index], GetParticipantContact(GroupedInstantMessage).Equals(ServicesClient.Instance.ClientUser));
             }
