@@ -27,7 +27,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         private void HubSearchResults_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // A null old value means this is the first context, so the listener is added to the
-            // new one; otherwise it is only removed from the old one.
+            // new one; otherwise it is removed from the old one and added to any new one.
             if (e.OldValue == null)
             {
                 // Watching the SearchComplete property through its descriptor gives change
@@ -39,6 +39,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             {
                 DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(SearchViewModel.SearchCompleteProperty, typeof(SearchViewModel));
                 dpd.RemoveValueChanged(e.OldValue, this.PredictiveSearchCompleteValueChanged);
+                if (e.NewValue != null)
+                {
+                    dpd.AddValueChanged(e.NewValue, this.PredictiveSearchCompleteValueChanged);
+                }
             }
         }
 
