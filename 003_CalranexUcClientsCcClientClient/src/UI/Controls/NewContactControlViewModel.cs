@@ -363,28 +363,18 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
 
         private void AddAddressDetails()
         {
-            if (this.Address != null)
+            // An empty box that showed no address (no street) leaves any stored state and country.
+            if (this.Address != null && (this.Address.Length > 0 || !string.IsNullOrEmpty(this.Contact.StreetAddress)))
             {
-                // Splitting on CRLF drops blank lines, so a blank middle line moves the country up
-                // into State. A limit of 4 keeps any fourth-and-later text in an unused element.
-                string[] split = this.Address.Split(new string[] { "\r\n" }, 4, StringSplitOptions.RemoveEmptyEntries);
-                if (split.Length > 0)
-                {
-                    // Fields with no matching line keep their old values rather than being
-                    // cleared, so deleting the whole address in edit mode leaves the stored parts
-                    // in place.
-                    this.Contact.StreetAddress = split[0];
-                }
+                // Splitting on CRLF keeps blank lines, so a blank middle line stays in State.
+                // A limit of 4 keeps any fourth-and-later text in an unused element.
+                string[] split = this.Address.Split(new string[] { "\r\n" }, 4, StringSplitOptions.None);
 
-                if (split.Length > 1)
-                {
-                    this.Contact.State = split[1];
-                }
-
-                if (split.Length > 2)
-                {
-                    this.Contact.Country = split[2];
-                }
+                // Fields with no matching line are cleared, so deleting the whole address in
+                // edit mode clears the stored parts.
+                this.Contact.StreetAddress = split.Length > 0 ? split[0] : string.Empty;
+                this.Contact.State = split.Length > 1 ? split[1] : string.Empty;
+                this.Contact.Country = split.Length > 2 ? split[2] : string.Empty;
             }
         }
 
