@@ -60,7 +60,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             {
                 // Reserves 55 units for the avatar and the phone-state rectangle, e.g. a 200-wide
                 // border leaves 145 for the name.
-                ParticipantName.MaxWidth = ParentBorder.ActualWidth - 55;
+                ParticipantName.MaxWidth = System.Math.Max(0, ParentBorder.ActualWidth - 55);
             }
         }
     }
