@@ -104,9 +104,12 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                 //// set the style of the  auxTextbox 
                 searchContact.NameAndPresenceTextControl.DisplayNameAuxilaryTextStyle = ServiceLocator.Instance.Localization.GetStyle("Calranex.Uc.Clients.CcClient.Client.UI.Controls.ContactBoxNameAndPresenceTextControl.DisplayNameAuxilaryTextStyle.Search");
                 // The aux text control is found by name in the visual tree; this returns null if
-                // the template has not been applied yet, making the next line throw.
+                // the template has not been applied yet, in which case it is left as is.
                 UserControl auxTextControl = VisualTreeNavigator.FindVisualTreeDecendent(typeof(UserControl), "AuxilaryTextControl", searchContact.NameAndPresenceTextControl) as UserControl;
-                auxTextControl.Visibility = Visibility.Visible;
+                if (auxTextControl != null)
+                {
+                    auxTextControl.Visibility = Visibility.Visible;
+                }
             }
             else
             {
