@@ -41,17 +41,17 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
             // Both the xaml parser producing either a style[] or an arrayextension that need to be handled
             if (parameter is Style[])
             {
-                // Index 0 is the style for true, index 1 the style for false.
+                // Index 0 is the style for false, index 1 the style for true.
                 Style[] styles = (Style[])parameter;
                 // A null or non-bool value makes the unboxing throw.
-                return (bool)value ? styles[0] : styles[1];
+                return (bool)value ? styles[1] : styles[0];
             }
             else if (parameter is ArrayExtension)
             {
                 ArrayExtension styles = (ArrayExtension)parameter;
                 // An ArrayExtension parameter is read through its Items list; each item must be a
                 // Style, or the cast throws.
-                return (bool)value ? (Style)styles.Items[0] : (Style)styles.Items[1];
+                return (bool)value ? (Style)styles.Items[1] : (Style)styles.Items[0];
             }
             else
             {
