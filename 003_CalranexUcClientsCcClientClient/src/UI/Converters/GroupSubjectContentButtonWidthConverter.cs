@@ -24,9 +24,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
         /// </summary>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            TextBlock textBlock = (TextBlock)values[0];
-            double controlWidth = (double)values[1];
-            string text = (string)values[2];
+            TextBlock textBlock = values[0] as TextBlock;
+            double controlWidth = values[1] is double ? (double)values[1] : 0;
+            string text = values[2] as string;
 
             FormattedText formattedText = null;
 
