@@ -23,7 +23,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             // A missing presence or contact hides the button rather than asserting.
-            if (values == null || values[0] == null || values[1] == null)
+            if (values == null || values[0] == null || values[1] == null
+                || values[0] == DependencyProperty.UnsetValue || values[1] == DependencyProperty.UnsetValue)
             {
                 return Visibility.Hidden;
             }
