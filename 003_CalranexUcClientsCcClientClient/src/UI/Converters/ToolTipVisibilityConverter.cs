@@ -32,6 +32,12 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                 textBlock = value as TextBlock;
             }
 
+            // No text block found means no tooltip.
+            if (textBlock == null)
+            {
+                return Visibility.Collapsed;
+            }
+
             // measure the text as it would render without trimming
             Typeface typeface = new Typeface(textBlock.FontFamily, textBlock.FontStyle, textBlock.FontWeight, textBlock.FontStretch);
             FormattedText formattedText = new FormattedText(textBlock.Text, Thread.CurrentThread.CurrentCulture, textBlock.FlowDirection, typeface, textBlock.FontSize, textBlock.Foreground);
