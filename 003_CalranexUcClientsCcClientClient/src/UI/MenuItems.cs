@@ -223,7 +223,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
         internal List<ContactGroup> GetSelectedGroups()
         {
             var groups = new List<ContactGroup>();
-            if (this.GetAllSelectedItems() != null)
+            if (this.GetSelectedContacts() != null)
             {
                 foreach (object item in this.GetSelectedContacts())
                 {
