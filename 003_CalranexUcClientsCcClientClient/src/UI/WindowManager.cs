@@ -440,12 +440,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
             {
                 contactCardWindow = ContactCardWindow.Instance;
                 contactCardWindow.Closed += ContactCardWindowClosed;
+                // These handlers are added once when the window is obtained and removed on close.
+                contactCardWindow.ConversationRequested +=ContactCardHelper.Instance.ConversationRequested;
+                contactCardWindow.EditContactRequested += ContactCardHelper.Instance.EditContactRequested;
             }
 			contactCardWindow.SetContactInformation(contactCardInformation, showFullDetails, owner, true);
-            // These handlers are added on every call but removed only once on close. Showing the
-            // card again while it is open attaches them again.
-            contactCardWindow.ConversationRequested +=ContactCardHelper.Instance.ConversationRequested;
-            contactCardWindow.EditContactRequested += ContactCardHelper.Instance.EditContactRequested;
 
             // Tag carries the owner to the SourceInitialized handler. A null owner places the card
             // beside the hub instead.
@@ -2431,7 +2430,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI
 						// The room name and identifier number come from the error details. The
 						// number is parsed with the current culture and throws if missing or not
 						// numeric.
-						string roomName = GroupChatRoomNameHelper.GetRoomName(error.details[ROOMNAME_KEY],
+						string roomName = GroupChatRoomNameHelper.GetRoomName(error.Details[ROOMNAME_KEY],
                                     Int32.Parse(error.Details[ROOM_IDENTIFIER_NUMBER_KEY],
                                                 CultureInfo.CurrentCulture));
                         string replacedNewRoomNameDetails = ServiceLocator.Instance.Localization.GetStringWithReplace(
