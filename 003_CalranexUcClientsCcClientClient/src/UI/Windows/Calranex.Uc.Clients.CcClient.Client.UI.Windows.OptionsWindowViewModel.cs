@@ -1012,7 +1012,14 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         {
             // Assumes dpd has been assigned; it is set in both branches of SetupCallSettings. If
             // no user was ever set, dpd is the ClientUser descriptor and ClientUser is null here.
-            this.dpd.RemoveValueChanged(ServicesClient.Instance.ClientUser, this.UpdateSelection);
+            if (this.dpd.DependencyProperty == ServicesClient.ClientUserProperty)
+            {
+                this.dpd.RemoveValueChanged(ServicesClient.Instance, this.UpdateClientUser);
+            }
+            else
+            {
+                this.dpd.RemoveValueChanged(ServicesClient.Instance.ClientUser, this.UpdateSelection);
+            }
         }
 
         /// <summary>
