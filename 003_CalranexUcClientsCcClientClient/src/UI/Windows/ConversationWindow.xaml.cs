@@ -482,7 +482,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             if (this.tabs.ContainsKey(conversation))
             {
                 // Need to notify conversation window that closing tab
-                this.conversationTabClosing(conversation);
+                if (this.conversationTabClosing != null)
+                {
+                    this.conversationTabClosing(conversation);
+                }
 
                 this.Conversations.Remove(conversation);
 
