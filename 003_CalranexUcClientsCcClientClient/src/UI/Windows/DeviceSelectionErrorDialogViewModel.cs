@@ -106,12 +106,18 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         }
 
         /// <summary>
-        /// Device counts are read once, when the class is first used, and are shared by every
-        /// dialog. Devices added or removed later are not reflected in the "select another device"
-        /// choice or in the mode switch made on close.
+        /// Device counts are shared by every dialog. They are read again when a dialog is created
+        /// and when it closes, so the "select another device" choice and the mode switch made on
+        /// close use current values.
         /// </summary>
         private static int softPhoneDeviceCount = ServicesClient.Instance.ConversationManager.SoftphoneDeviceCount;
         private static int deskPhoneDeviceCount = ServicesClient.Instance.ConversationManager.DeskphoneDeviceCount;
+
+        private static void RefreshDeviceCounts()
+        {
+            softPhoneDeviceCount = ServicesClient.Instance.ConversationManager.SoftphoneDeviceCount;
+            deskPhoneDeviceCount = ServicesClient.Instance.ConversationManager.DeskphoneDeviceCount;
+        }
 
         #endregion Public Properties
 
@@ -137,6 +143,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             // This must be set before InitializeErrorWindow, because every handler reads the
             // arguments back through this property.
             DeviceErrorEventArgs = errorEventArgs;
+            RefreshDeviceCounts();
             InitializeErrorWindow();
         }
 
@@ -641,6 +648,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         {
             if (null != DeviceErrorEventArgs)
             {
+                RefreshDeviceCounts();
                 // If the new phone mode is undefined, switch the phone mode irrespective of the device availability
                 // First see if there is any soft phone device available
                 if (PhoneMode.Unknown == DeviceErrorEventArgs.NewPhoneMode)
