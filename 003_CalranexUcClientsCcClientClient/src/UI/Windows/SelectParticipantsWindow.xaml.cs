@@ -22,6 +22,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
             // The view model is set before InitializeComponent so bindings in the XAML resolve
             // against it on first load; Close is passed so the view model can dismiss this window.
             this.DataContext = new SelectParticipantsWindowViewModel(this.Close, mediaType);
+            this.Closed += new System.EventHandler(this.SelectParticipantsWindow_Closed);
             this.InitializeComponent();
             // Only audio, web conference and video get a custom title and start button text; any
             // other media type keeps the defaults from the XAML.
@@ -52,8 +53,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         {
             this.DataContext = new SelectParticipantsWindowViewModel(this.Close, conversation);
 
-            // Only this constructor subscribes to Closed, so only a window opened for an existing
-            // conversation stops listening and releases contacts when it closes.
+            // Closed is subscribed so the window stops listening and releases contacts when it closes.
             this.Closed += new System.EventHandler(this.SelectParticipantsWindow_Closed);
 
             this.InitializeComponent();
