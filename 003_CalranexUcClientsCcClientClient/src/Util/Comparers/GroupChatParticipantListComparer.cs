@@ -67,7 +67,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util.Comparers
         private static int CompareHistoricalParticipants(HistoricalParticipant p1, HistoricalParticipant p2)
         {
             // Two historical participants with no contact count as equal. If only one contact is
-            // null, it still reaches the display-name comparer, which asserts on null.
+            // null, that participant sorts after the other within the same joined state.
             if (p1.Contact == null && p2.Contact == null)
             {
                 return 0;
@@ -75,6 +75,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util.Comparers
 
             if (p1.IsJoinedToIMGroupChat == p2.IsJoinedToIMGroupChat)
             {
+                if (p1.Contact == null || p2.Contact == null)
+                {
+                    return p1.Contact == null ? 1 : -1;
+                }
+
                 return new ContactDisplayNameComparer().Compare(p1.Contact, p2.Contact);
             }
 
