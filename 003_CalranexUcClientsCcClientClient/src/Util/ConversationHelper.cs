@@ -283,6 +283,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
             // build a media array from the possible media to send
             foreach (Participant participant in participants)
             {
+                if (participant.IsRemoved)
+                {
+                    continue;
+                }
                 Media[] pm = GetMediaArray(participant.Contact, mediaType);
                 var newParticipant = new Participant(participant.Contact, pm);
                 participantList.Add(newParticipant);
