@@ -40,7 +40,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
                 if (count < inLines.Count())
                 {
                     // Add element
-                    var position = IndexOfSearchString(matchCollection.GetEnumerator(), inlineObjectMarkers[i]);
+                    var position = IndexOfSearchString(inlineObjectMarkers.GetEnumerator(), matchCollection[i].Value);
 
                     i++;
                     inLines[count] = inlineElements[position];
@@ -87,7 +87,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
                 index++;
             }
 
-            // Returns -1 when the marker does not occur in the string.
+            // Returns -1 when the matched text is not one of the markers.
             return position;
         }
     }
