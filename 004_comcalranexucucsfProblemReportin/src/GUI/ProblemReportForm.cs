@@ -53,6 +53,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
 		private System.Windows.Forms.Panel panel2;
 
 		private string launchInfo;
+		private Thread launchInfoThread, sysInfoThread;
 
 		//delegate support for our callback methods
 		public delegate string GetDescriptionText();
@@ -107,15 +108,15 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
 				progress = new Progress( stringResources );
 				complete = new Complete( stringResources );
 
-				// Must run after InitializeComponent, because the length limits compare against
-				// the designer texts.
-				overRideDefaults( args );
-
 				//gray out widgets....
 				userHasNotAgreed();
 
 				//set our internationalized strings...
 				setLocalizedStrings();
+
+				// Must run after setLocalizedStrings, because the length limits compare against
+				// the localized texts.
+				overRideDefaults( args );
 
 				//need to mirror 'Agree' and 'Description' panels on screen for Hebrew and Arabic support...
 				if ( RightToLeft.Equals( RightToLeft.Yes ) )
@@ -132,11 +133,11 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
 
 				//start fetching our launch problem info in the background...
 				ThreadStart ts1 = new ThreadStart( fetchLaunchInfo );
-				Thread t1 = new Thread( ts1 );
+				Thread t1 = launchInfoThread = new Thread( ts1 );
 				t1.Start();
 
 				ThreadStart ts2 = new ThreadStart( startSystemInfo );
-				Thread t2 = new Thread( ts2 );
+				Thread t2 = sysInfoThread = new Thread( ts2 );
 				t2.Priority = ThreadPriority.BelowNormal;
 				t2.Start();
 			}
@@ -666,6 +667,10 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
 			// starts.
 			com.calranex.uc.ucsf.ProblemReportingTool.file.FileUtil.Progress = progress;
 			string[] dirs = new string[]{ CoreDir, CoreConfigDir };
+
+			//wait for the background info to be ready...
+			launchInfoThread.Join();
+			sysInfoThread.Join();
 
 			//fetch our files...
 			ArrayList files = com.calranex.uc.ucsf.ProblemReportingTool.file.FileUtil.gatherFiles( descriptionText, launchInfo, sysInfo, this.context );
