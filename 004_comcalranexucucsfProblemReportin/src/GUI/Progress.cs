@@ -153,14 +153,13 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
         }
 
         /// <summary>
-        /// Value can still pass Maximum when Step does not divide the range evenly, which makes
-        /// ProgressBar throw.
+        /// Value is capped at Maximum when Step does not divide the range evenly.
         /// </summary>
         public void _increaseProgress()
         {
             if (this.progressBar.Value < this.progressBar.Maximum)
             {
-                this.progressBar.Value += this.progressBar.Step;
+                this.progressBar.Value = Math.Min(this.progressBar.Value + this.progressBar.Step, this.progressBar.Maximum);
             }
         }
 
