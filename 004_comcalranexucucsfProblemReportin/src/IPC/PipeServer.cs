@@ -17,6 +17,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.IPC
 
         private const UInt32 INBOUND = 0x00000001;
         private const UInt32 FILE_FLAG_OVERLAPPED = 0x40000000;
+        private const int ERROR_PIPE_CONNECTED = 535;
 
         private static char IPCDelimit = ';';
 
@@ -76,10 +77,11 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.IPC
                 }
 
                 int clientConnected = ConnectNamedPipe(clientHandle, IntPtr.Zero);
-                if (clientConnected == 0)
+                if (clientConnected == 0 && Marshal.GetLastWin32Error() != ERROR_PIPE_CONNECTED)
                 {
                     logger.Error("Unable to connect to client");
-                    return;
+                    clientHandle.Close();
+                    continue;
                 }
                 logger.Debug("Receiving message from client...");
                 Thread readThread = new Thread(Read);
