@@ -145,9 +145,9 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.process
 
             try
             {
-                // MainModule is read before Kill, so a process whose module cannot be read is
-                // never killed; it is reported through the Win32Exception handler instead.
-                logger.Info("Killing process: " + process.MainModule.FileName);
+                // The process is logged by PID, so its main module need not be readable for the
+                // kill to proceed.
+                logger.Info("Killing process: " + process.Id);
                 process.Kill();
                 return true;
             }
