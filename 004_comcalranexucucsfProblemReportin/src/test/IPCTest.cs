@@ -26,7 +26,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
             testMsg2 = "dfasdiawgl;arfghiarhgaeoguaisdgho;aIUIrighIURAHGIARHGWHRGUIWHRHIGHERIGHWEIA";
             arrayArgs = new String[] {"one", "two", "three", "four", "five"};
 
-            Server = new PipeServer(handler);
+            Server = new PipeServer(delegate(String msg) { if (handler != null) handler(msg); });
 
             Client1 = new PipeClient();
             Client2 = new PipeClient();
