@@ -112,13 +112,14 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
                 Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("az");
                 ResourceUtil r = new ResourceUtil(Controller.baseName, langFolder, defaultFile);
                 Assert.IsNotNull(r);
-                // The field resources is queried here, not r, and any exception is only logged, so
-                // this test cannot fail through the catch.
-                Assert.AreEqual(resources.getString("com.calranex.uc.belvifen.prt.UI.CreateButtonText"), "Create");
+                // The new instance r is queried here, and any exception is logged and rethrown, so
+                // this test fails when the lookup fails.
+                Assert.AreEqual(r.getString("com.calranex.uc.belvifen.prt.UI.CreateButtonText"), "Create");
             }
             catch (Exception)
             {
                 logger.Error("Error getting string resource");
+                throw;
             }
             finally
             {
