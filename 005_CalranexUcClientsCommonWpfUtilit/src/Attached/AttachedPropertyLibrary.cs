@@ -83,9 +83,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Attached
                     if (uiElement.GetType() == typeof(ScrollViewer) || uiElement.GetType().IsSubclassOf(typeof(ScrollViewer)))
                     {
                         ScrollViewer testScrollViewer = uiElement as ScrollViewer;
-                        // A ScrollViewer with CanContentScroll false is skipped and the walk
+                        // A ScrollViewer with CanContentScroll true is skipped and the walk
                         // continues to the next ancestor.
-                        if (testScrollViewer != null && testScrollViewer.CanContentScroll)
+                        if (testScrollViewer != null && !testScrollViewer.CanContentScroll)
                         {
                             scrollViewer = testScrollViewer;
                             break;
