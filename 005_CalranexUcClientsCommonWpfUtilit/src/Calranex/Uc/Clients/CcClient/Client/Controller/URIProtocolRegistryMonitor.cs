@@ -270,9 +270,11 @@ namespace Calranex.Uc.Clients.CcClient.Client.Controller
             // so a stopped instance no longer rewrites the registry.
             if (this.registryMonitor != null)
             {
-                // Every write made here changes the watched key again, so each external change can
-                // be followed by at least one further notification caused by this rewrite.
-                this.WriteUriProtocolRegistry();
+                // The restart runs on a thread-pool thread, because StopMonitoring waits to join
+                // this monitor thread. The rewrite then happens while no monitor is watching, so it
+                // does not raise a further notification of its own; a new monitor starts once the
+                // values are written.
+                this.RestartMonitor.BeginInvoke(this, EventArgs.Empty, null, null);
             }
 
             log.Info("Completed OnRegistryChanged");
