@@ -185,12 +185,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall
             String menuExtRegKeyLoc = null;
             String menuExtName = null;
 
-            // FindResource throws ResourceReferenceKeyNotFoundException for a missing key, which
-            // this catch does not handle; it only catches a null Application.Current.
+            // TryFindResource returns null for a missing key; this catch only handles a null
+            // Application.Current.
             try
             {
                 // Look up call menu option and read it's from the app resources
-                menuExtName = (string)(Application.Current.FindResource("Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall.InternetExplorerCall"));
+                menuExtName = (string)(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall.InternetExplorerCall"));
                 if (!string.IsNullOrEmpty(menuExtName))
                 {
                     menuExtRegKeyLoc = @"Software\Microsoft\Internet Explorer\MenuExt\" + menuExtName;
@@ -242,7 +242,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall
             try
             {
                 // Look up call menu option and read it's from the app resources
-                String menuExtNameEditTemplate = (string)(Application.Current.FindResource("Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall.InternetExplorerCallWithEdit"));
+                String menuExtNameEditTemplate = (string)(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall.InternetExplorerCallWithEdit"));
                 if (!string.IsNullOrEmpty(menuExtNameEditTemplate))
                 {
                     menuExtRegKeyLocEdit = @"Software\Microsoft\Internet Explorer\MenuExt\" + menuExtNameEditTemplate;
@@ -284,14 +284,14 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.ClickToCall
                 // Instead try both the full name and the neutral name of the locale specified, and vote for the full name.
                 menuLangDirFullMatch = languageCulture.ToString();
                 // For a neutral culture the parent is the invariant culture, whose name is empty,
-                // so this checks the base folder itself.
+                // so the neutral match is skipped.
                 menuLangDirNeutralMatch = languageCulture.Parent.ToString();
 
                 if (Directory.Exists(baseInstallDir + menuLangDirFullMatch))
                 {
                     newInstallDir = baseInstallDir + menuLangDirFullMatch + "\\";
                 }
-                else if (Directory.Exists(baseInstallDir + menuLangDirNeutralMatch))
+                else if (!string.IsNullOrEmpty(menuLangDirNeutralMatch) && Directory.Exists(baseInstallDir + menuLangDirNeutralMatch))
                 {
                     newInstallDir = baseInstallDir + menuLangDirNeutralMatch + "\\";
                 }
