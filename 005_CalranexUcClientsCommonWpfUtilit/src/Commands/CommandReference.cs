@@ -17,8 +17,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
             typeof(CommandReference),
             new PropertyMetadata(OnCommandChanged));
 
+        private readonly EventHandler innerCanExecuteChangedHandler;
+
         public CommandReference()
         {
+            innerCanExecuteChangedHandler = OnInnerCanExecuteChanged;
         }
 
         public ICommand Command
@@ -42,6 +45,15 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
 
         public event EventHandler CanExecuteChanged;
 
+        private void OnInnerCanExecuteChanged(object sender, EventArgs e)
+        {
+            var handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
         private static void OnCommandChanged(
             DependencyObject d,
             DependencyPropertyChangedEventArgs e)
@@ -52,17 +64,16 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
 
             if (oldCommand != null)
             {
-                // Only the handlers that were subscribed at the time of the change are moved
-                // across, so handlers added to CanExecuteChanged afterwards never reach the inner
-                // command.
+                // The proxy listens to the inner command with its own handler and raises
+                // CanExecuteChanged itself, so handlers added at any time are notified.
                 oldCommand.CanExecuteChanged -=
-                    commandReference.CanExecuteChanged;
+                    commandReference.innerCanExecuteChangedHandler;
             }
 
             if (command != null)
             {
                 command.CanExecuteChanged +=
-                    commandReference.CanExecuteChanged;
+                    commandReference.innerCanExecuteChangedHandler;
             }
         }
 
