@@ -14,8 +14,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
-        /// Returns true only when the gesture lands at index 0 of the command's InputGestures, so
-        /// it reports success only when the command had no gestures before this call. Empty or null
+        /// Returns true when the gesture is added to the command's InputGestures. Empty or null
         /// text and a null command are logged and return false without throwing.
         /// </summary>
         public static bool BindKeyGestureToCommandFromString(RoutedCommand theCommand, String inputKeyGestureString)
@@ -42,11 +41,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
                     KeyGesture keyGesture = (KeyGesture)keyGestureConverter.ConvertFromString(inputKeyGestureString);
                     if (keyGesture != null)
                     {
-                        // IList.Add returns the index the item was placed at. A command that
-                        // already has a gesture yields 1 or more here and takes the "could not be
-                        // bound" branch, even though the gesture has been added.
+                        // IList.Add returns the index the item was placed at, which is 0 or more
+                        // whenever the gesture has been added.
                         int addResult = theCommand.InputGestures.Add(keyGesture);
-                        if (addResult == 0)
+                        if (addResult >= 0)
                         {
                             log.Debug("The KeyGesture [" + inputKeyGestureString + "] was successfully bound to the command [" + theCommand.Name + "]");
                             succeeded = true;
@@ -106,8 +104,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
         }
 
         /// <summary>
-        /// Returns true only when the new binding is the first entry in the window's
-        /// CommandBindings, because the Add result is compared with 0. A null window or command, or
+        /// Returns true when the new binding is added to the window's
+        /// CommandBindings. A null window or command, or
         /// a missing Executed handler, is logged and returns false.
         /// </summary>
         public static bool BindCommandToWindow(Window window, RoutedCommand theCommand, ExecutedRoutedEventHandler theExecutedHandler, CanExecuteRoutedEventHandler theCanExecuteHandler)
@@ -121,11 +119,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
                     CommandBinding commandBinding = CreateCommandBinding(theCommand, theExecutedHandler, theCanExecuteHandler);
                     if (commandBinding != null)
                     {
-                        // Add returns the new item's index. Any window that already has a binding
-                        // gets a nonzero value here and is logged as failed, even though the
+                        // Add returns the new item's index, which is 0 or more whenever the
                         // binding was added.
                         int addResult = window.CommandBindings.Add(commandBinding);
-                        if (addResult == 0)
+                        if (addResult >= 0)
                         {
                             boundCommand = true;
                         }
@@ -149,7 +146,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
 
         /// <summary>
         /// Same rules as BindCommandToWindow, applied to an element's own CommandBindings. True
-        /// only for the element's first binding.
+        /// whenever the binding is added.
         /// </summary>
         public static bool BindCommandToUIElement(UIElement uiElement, RoutedCommand theCommand, ExecutedRoutedEventHandler theExecutedHandler, CanExecuteRoutedEventHandler theCanExecuteHandler)
         {
@@ -163,7 +160,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Commands
                     if (commandBinding != null)
                     {
                         int addResult = uiElement.CommandBindings.Add(commandBinding);
-                        if (addResult == 0)
+                        if (addResult >= 0)
                         {
                             boundCommand = true;
                         }
