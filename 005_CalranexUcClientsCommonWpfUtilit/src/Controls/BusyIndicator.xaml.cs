@@ -272,11 +272,16 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         /// <param name="e">Event Data.</param>
         private void BusyIndicatorControlLoaded(object sender, RoutedEventArgs e)
         {
-            // On a later load the visibility is reapplied from IsBusy, because changes made while
+            // On each load the visibility is reapplied from IsBusy, because changes made while
             // unloaded could not find the root.
             if (!initialised)
             {
                 initialised = true;
+                FrameworkElement indRoot = FindVisualChildByName(this, "PART_INDICATOR_ROOT") as FrameworkElement;
+                if (indRoot != null)
+                {
+                    indRoot.Visibility = (IsBusy || IsAlwaysVisible) ? Visibility.Visible : Visibility.Hidden;
+                }
                 RoutedEventArgs roBusyEnter = new RoutedEventArgs(OnBusyLoadEvent, this);
                 RaiseEvent(roBusyEnter);
             }
