@@ -223,6 +223,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     // The view wraps a read-only copy of the filtered collection, so the list
                     // control can read and sort the items but cannot add or remove them.
                     this.communicationEventsCollection = new CustomListCollectionView<CommunicationEvent>(new ReadOnlyObservableCollection<CommunicationEvent>(this.filteredCommunicationEvents));
+                    // A binding made while the view was missing is dropped so the one below reads the new view.
+                    BindingOperations.ClearBinding(this.HistoryListControl, ItemsControl.ItemsSourceProperty);
                 }
 
                 // The binding is created only while none exists. ClearHistoryListControlItemSource
@@ -387,10 +389,14 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     // that SetFilterCategories added, so both methods must use the same resource
                     // keys. A Separator never matches any branch; the rebind then runs with the
                     // previous filter type still in place.
-                    if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.All") as string))
+                    if (filteredCommunicationEvents == null)
                     {
-                        // This dereferences filteredCommunicationEvents, which is null when the
-                        // voice history was not yet available when the tab was first selected.
+                        // The voice history was not yet available, so there is nothing to filter.
+                    }
+                    else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.All") as string))
+                    {
+                        // filteredCommunicationEvents is set here; the branch above handles the
+                        // case where it has not been built yet.
                         filteredCommunicationEvents.SetFilterType(FilterType.All);
                     }
                     else if (cb.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.Today") as string))
