@@ -211,7 +211,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     ShowAlternativeNumberGroup.Visibility = Visibility.Visible;
                     string configValue = ConfigHelper.Instance.GetValue("ALWAYS_CALL_DEFAULT_NUMBER");
                     // Only the exact values "True" and "False" select a radio button. Any other
-                    // value leaves both unchecked and is logged. Save will then write "False".
+                    // value leaves both unchecked and is logged. Save then leaves the stored value as it is.
                     if (ConfigHelper.Instance.ValueEquals("ALWAYS_CALL_DEFAULT_NUMBER",
                                                           "True"))
                         CallDefaultRadioButton.IsChecked = true;
@@ -358,6 +358,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 notifier.Dispose();
             }
             notifiers.Clear();
+            isLoadCompleted = false;
 
             log.Info("Exit CallsOptionsControlUnloaded");
         }
@@ -691,13 +692,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 CallForwardSetter.Instance.ApplyChange();
             }
 
-            // Writes "False" whenever the default-number option is not checked, including when the
-            // group was hidden.
+            // Writes "False" only when the select-number option is checked. If neither option is
+            // checked, for example when the group was hidden, the stored value is kept.
             if (CallDefaultRadioButton.IsChecked==true) {
                     ConfigHelper.Instance.SetValue("ALWAYS_CALL_DEFAULT_NUMBER",
                                                       "True");
             }
-            else
+            else if (SelectNumberToCallRadioButton.IsChecked == true)
             {
                 ConfigHelper.Instance.SetValue("ALWAYS_CALL_DEFAULT_NUMBER",
                                                       "False");
