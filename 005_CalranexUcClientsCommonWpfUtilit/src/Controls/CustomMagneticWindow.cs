@@ -42,6 +42,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 		private FrameworkElement sizingBorderBottomLeft;
 		private MouseButtonEventHandler titleBarDragMoveEventHandler;
 		private Binding sizingBorderOverlayVisibilityBinding;
+		private readonly HashSet<Path> subscribedSizingBorders = new HashSet<Path>();
 
 		#endregion
 
@@ -352,7 +353,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 		{
 			Path sizableBorder = (Path)this.customFrame.Template.FindName(borderSegmentID, this.customFrame);
 
-			if (sizableBorder != null)
+			if (sizableBorder != null && this.subscribedSizingBorders.Add(sizableBorder))
 			{
 				// Create event handler.
 				sizableBorder.MouseLeftButtonDown += (object sender, MouseButtonEventArgs args) =>
