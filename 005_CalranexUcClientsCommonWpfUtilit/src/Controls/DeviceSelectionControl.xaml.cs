@@ -160,9 +160,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         if (log.IsDebugEnabled)
                             log.Debug("Add new " + device.Name + " setting with " + device.DefaultLine.LineId);
 
-                        // Add throws if the name is already a key, so two devices with the same
-                        // Name in the collection would make loading fail.
-                        currentDeviceLineSettings.Add(device.Name, device.DefaultLine);
+                        // An entry already cached under this name is replaced with the default line.
+                        currentDeviceLineSettings[device.Name] = device.DefaultLine;
                     }
                 }
             }
@@ -375,9 +374,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         if (log.IsDebugEnabled)
                             log.Debug("Add new " + device.Name + " setting with " + device.DefaultLine.LineId);
 
-                        // Same Add as on load; a device added with a Name already cached throws
-                        // here.
-                        currentDeviceLineSettings.Add(device.Name, device.DefaultLine);
+                        // Same as on load; an entry already cached under this name is replaced.
+                        currentDeviceLineSettings[device.Name] = device.DefaultLine;
                     }
                 }
             }
@@ -475,9 +473,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                                            // FindListViewItem returns null if the ComboBox is no
                                            // longer in a row by the time this deferred call runs,
-                                           // and then reading Content throws.
-                                           Device device =
-                                               (FindListViewItem(comboBox)).Content as Device;
+                                           // and then no device is updated.
+                                           ListViewItem listViewItem = FindListViewItem(comboBox);
+                                           Device device = listViewItem != null
+                                               ? listViewItem.Content as Device : null;
 
                                            if (device != null && line != null)
                                            {
@@ -1110,7 +1109,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     {
                         // Writing Text locally replaces the style binding to Alias or Name, so the
                         // shown text stays as typed until saved or the row is regenerated.
-                        aliasNameTextBlock.Text = aliasNameTextBox.Text;
+                        if (saveAlias)
+                        {
+                            aliasNameTextBlock.Text = aliasNameTextBox.Text;
+                        }
 
                         aliasNameTextBlock.Visibility = Visibility.Visible;
                     }
