@@ -232,6 +232,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     group.MenuItem = new MenuItem { Header = menuText };
                     group.MenuItem.Command = SelectionCommand;
                     group.MenuItem.CommandParameter = group.DestGroup;
+                    group.MenuItem.Click += MenuItem_Click;
                     if (MenuStyle != null)
                     {
                         group.MenuItem.Style = MenuStyle;
