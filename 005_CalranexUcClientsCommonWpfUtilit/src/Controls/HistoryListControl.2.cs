@@ -649,13 +649,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                 // Calculate the start playing value of slider
                 TimeSpan acutualPlayedDuration = DateTime.Now.Subtract(accurateStartPlayingTime);
-                if (playingSlider != null)
+                if (playingSlider != null && playingDuration != 0)
                 {
                     // The slider starts where the player actually is: time elapsed since the
                     // player reported the state change, plus the start offset, as a percentage of
                     // the total duration. Example: 1500 ms elapsed with a 30000 ms message gives
                     // 5.
-                    playingSlider.Value = (acutualPlayedDuration.TotalMilliseconds + startPlayingPosition) * 100 / WpfServicesClient.ServicesClient.Instance.CommunicationEventManager.MessagePlayer.TotalDuration;
+                    playingSlider.Value = (acutualPlayedDuration.TotalMilliseconds + startPlayingPosition) * 100 / playingDuration;
                     if (log.IsDebugEnabled)
                     {
                         log.Debug("The accurate start playing value of slider is " + playingSlider.Value);
