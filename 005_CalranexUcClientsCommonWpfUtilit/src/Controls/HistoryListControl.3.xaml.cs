@@ -261,7 +261,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
                 // View contact card is added only for a record with exactly one remote party. It
                 // can still be collapsed below when there is no usable contact or display name.
-                if (selectedHistoryItem.RemoteParticipants.Count == 1)
+                if (selectedHistoryItem != null && selectedHistoryItem.RemoteParticipants != null && selectedHistoryItem.RemoteParticipants.Count == 1)
                 {
                     optionsMenu.Items.Add(miViewContactCard);
                     optionsMenu.Items.Add(sepViewContactCard);
