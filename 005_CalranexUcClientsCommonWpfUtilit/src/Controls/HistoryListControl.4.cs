@@ -229,8 +229,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     log.Debug("SortDirection Retrieved from SortSettings is " + sortSetting.Direction.ToString());
 
                     // Sensitivity uses the nested comparer instead of
-                    // CustomSortDescription.GetComparer; unlike the other branch it does not
-                    // return, so the default date sort below is then applied on top.
+                    // CustomSortDescription.GetComparer; like the other branch it returns, so
+                    // the default date sort below does not override it.
                     if (sortSetting.Type == SortType.SortBySensitivity)
                     {
                         if (sortSetting.Direction == ListSortDirection.Ascending)
@@ -243,6 +243,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         }
                         list.SortCriteria = GetSortCriteria(sortSetting.Type, sortSetting.Direction);
                         SortSetting.SaveSort(key, setting, this.GetCustomSortDescription(cv));
+                        return;
                     }
                     else
                     {
