@@ -36,12 +36,17 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // Clamps to [MinValue, MaxValue]; setting Value inside its own callback triggers the
             // callback again, which then sees an in-range value and stops. With defaults 1..90,
             // setting 95 stores 90.
-            spin.Value = Math.Max(spin.MinValue, Math.Min(spin.MaxValue, val));
+            var clamped = Math.Max(spin.MinValue, Math.Min(spin.MaxValue, val));
+            spin.Value = clamped;
+            if (clamped == val)
+            {
+                spin.OnValueChanged(new RoutedPropertyChangedEventArgs<int>((int)args.OldValue, val, ValueChangedEvent));
+            }
         }
 
         /// <summary>
-        /// Nothing in this class raises this event when Value changes; only a caller of the
-        /// protected OnValueChanged overload raises it.
+        /// Raised through the protected OnValueChanged overload whenever Value changes to an
+        /// in-range value.
         /// </summary>
         public static readonly RoutedEvent ValueChangedEvent = 
             EventManager.RegisterRoutedEvent("ValueChanged", RoutingStrategy.Bubble,
