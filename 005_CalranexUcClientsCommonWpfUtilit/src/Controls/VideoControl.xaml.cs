@@ -1028,9 +1028,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 return;
             }
 
-            // Only the TopEdge state creates a new local window here; Showing relies on a window
-            // that already exists.
-            if (LocalVideoWindow.CurrentLocalPreviewState == LocalVideoWindow.LocalPreviewState.TopEdge)
+            // The TopEdge state always creates a new local window here; Showing creates one only
+            // when no window exists yet.
+            if (LocalVideoWindow.CurrentLocalPreviewState == LocalVideoWindow.LocalPreviewState.TopEdge || this.localVideo == null)
             {
                 this.CreateLocalVideo();
                 this.localVideo.SetLocalVideoSize(this.GetLocalVideoDimensions());
