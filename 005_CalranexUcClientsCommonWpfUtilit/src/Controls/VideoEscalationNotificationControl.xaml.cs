@@ -96,7 +96,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         private void OnEscalationWindowLoaded(object sender, RoutedEventArgs e)
         {
             // This replaces whatever handler the ConversationManager held, so only the most
-            // recently loaded instance answers media offers. Unloading any instance clears it to
+            // recently loaded instance answers media offers. Unloading that instance clears it to
             // null.
             ServicesClient.Instance.ConversationManager.HandleRemoteMediaOffer = RemoteMediaOfferedDelegate;
 
@@ -150,7 +150,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
         {
             // The ConversationManager is checked for null here but not in the Loaded handler or
             // the offer delegate.
-            if (ServicesClient.Instance.ConversationManager != null)
+            if ((ServicesClient.Instance.ConversationManager != null) &&
+                (ServicesClient.Instance.ConversationManager.HandleRemoteMediaOffer != null) &&
+                (ServicesClient.Instance.ConversationManager.HandleRemoteMediaOffer.Target == this))
             {
                 ServicesClient.Instance.ConversationManager.HandleRemoteMediaOffer = null;
             }
