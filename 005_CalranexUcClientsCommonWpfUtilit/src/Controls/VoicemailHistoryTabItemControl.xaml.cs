@@ -301,8 +301,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     // Make it sortable.
                     this.HistoryListControl.IsSortable = true;
 
-                    // The filtered view is created only once, on the first run where the manager
-                    // and its voicemail list exist; later runs reuse it and only rebind.
+                    // The filtered view is created on a run where the manager and its voicemail
+                    // list exist and no view is held; later runs reuse it and only rebind.
                     if (ServicesClient.Instance.CommunicationEventManager != null &&
                         ServicesClient.Instance.CommunicationEventManager.VoiceMailEvents != null &&
                         this.filteredCommunicationEvents == null)
@@ -317,6 +317,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         // The list gets a read-only wrapper, so the history control cannot add to
                         // or remove from the filtered view.
                         this.communicationEventsCollection = new CustomListCollectionView<CommunicationEvent>(new ReadOnlyObservableCollection<CommunicationEvent>(this.filteredCommunicationEvents));
+                        BindingOperations.ClearBinding(this.HistoryListControl, ItemsControl.ItemsSourceProperty);
                     }
 
                     // The binding is added only when none is set, so repeated selections do not
@@ -453,6 +454,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 this.filteredCommunicationEvents.Count > 0)
             {
                 this.filteredCommunicationEvents.DisposeNotifiers();
+                this.filteredCommunicationEvents = null;
             }
 
             // Save settings when control is unloaded
@@ -475,13 +477,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                 this.HistoryListControl.DisposeVoicemailPlayerResources();
 
                 ComboBox comboBox = sender as ComboBox;
-                if (comboBox != null)
+                if (comboBox != null && this.FilteredCommunicationEvents != null)
                 {
                     this.ClearHistoryListControlItemSource();
                     // The chosen item is matched against the same resource strings used to build
-                    // the list, so a display text can only map to one category. If
-                    // FilteredCommunicationEvents was never created because the manager was not
-                    // ready, this throws.
+                    // the list, so a display text can only map to one category. The filter is
+                    // applied only once FilteredCommunicationEvents has been created.
                     if (comboBox.SelectedItem.Equals(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Filter.Type.All") as string))
                     {
                         this.FilteredCommunicationEvents.SetFilterType(FilterType.All);
