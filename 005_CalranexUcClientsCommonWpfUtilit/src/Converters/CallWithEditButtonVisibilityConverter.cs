@@ -21,7 +21,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             bool isActive = false;
             bool returnReverseString = false;
 
-            if (value != System.Windows.DependencyProperty.UnsetValue)
+            if (value != System.Windows.DependencyProperty.UnsetValue && value != null)
             {
                 try
                 {
