@@ -36,9 +36,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         /// <returns>The voice address of the first remote participant if found, otherwise the make a call tool tip</returns>
         public static string GetNumber(Calranex.Uc.Clients.Common.WpfServicesClient.Data.CommunicationEvent communicationEvent)
         {
-            // Only the first remote participant is used; an empty RemoteParticipants list throws
-            // rather than falling back to the tooltip.
-            if (communicationEvent.RemoteParticipants[0] == null)
+            // Only the first remote participant is used; an empty RemoteParticipants list falls
+            // back to the tooltip.
+            if (communicationEvent.RemoteParticipants.Count == 0 || communicationEvent.RemoteParticipants[0] == null)
             {                
                 // convert value is null then dispaly Make a call to number Tool tip
                 return System.Windows.Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.MakeCall.ToolTip").ToString();                
