@@ -39,13 +39,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 // defaults of an empty input and no reversal.
                 if (values.Length > 1)
                 {
-                    input = (string)values[1];
+                    input = values[1] as string ?? string.Empty;
                 }
 
                 bool reverseSwap = false;
                 if (values.Length > 2)
                 {
-                    reverseSwap = (bool)values[2];
+                    reverseSwap = values[2] is bool && (bool)values[2];
                 }
 
                 string name1 = string.Empty;
