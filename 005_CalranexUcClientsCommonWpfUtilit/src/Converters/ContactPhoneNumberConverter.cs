@@ -62,7 +62,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             }
             else
             {
-                phoneNumber = "0000";
+                phoneNumber = string.Empty;
             }
 
             TextBlock tb = new TextBlock();
