@@ -80,7 +80,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                                 if (values[2] is string && (string)values[2] != string.Empty)
                                     activeSpeaker = (string)values[2];
                                 else
-                                    activeSpeaker = conv.RemoteParticipants[0].GetMedia(MediaType.Voice).DisplayName;
+                                    activeSpeaker = conv.RemoteParticipants[0].GetMedia(MediaType.Voice) != null ?
+                                        conv.RemoteParticipants[0].GetMedia(MediaType.Voice).DisplayName : String.Empty;
                             }
                         }
 
