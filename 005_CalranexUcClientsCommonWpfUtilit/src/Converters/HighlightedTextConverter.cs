@@ -102,14 +102,14 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                         run.Background = SystemColors.HighlightBrush;
                         run.Foreground = SystemColors.HighlightTextBrush;
                     }
-                    // Jumps past the match; the loop's own increment then moves one more, so the
-                    // character right after a match is never tested as the start of another match.
-                    textIndex = textIndex + matchLength;
-                    nextStartIndex = textIndex;
+                    // Moves to the last character of the match; the loop's own increment then moves
+                    // to the character right after it, which is tested as the start of another match.
+                    textIndex = textIndex + matchLength - 1;
+                    nextStartIndex = textIndex + 1;
                 }
 
                 // The remaining plain tail is only added when the loop reaches the last index; a
-                // match ending exactly at the end jumps past it, and no trailing Run is needed.
+                // match ending exactly at the end leaves an empty tail, and no trailing Run is added.
                 if (textIndex == textArray.Length - 1)
                 {
                     string lastRun = text.Substring(nextStartIndex, textIndex - nextStartIndex + 1);
