@@ -66,7 +66,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                 string procenatno = parameter.ToString();
                 // The number is used as a fraction, not as a percent: "0.5%" on a 400-wide view
                 // gives 200, while "50%" would give 20000.
-                double proc = double.Parse(procenatno.Substring(0, procenatno.Length -1));
+                double proc = double.Parse(procenatno.Substring(0, procenatno.Length -1), System.Globalization.CultureInfo.InvariantCulture);
                 
                 return listView.ActualWidth * proc;
             }
