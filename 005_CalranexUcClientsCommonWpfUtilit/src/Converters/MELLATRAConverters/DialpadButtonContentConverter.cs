@@ -111,9 +111,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.MELLATRAConverters
                         return null;
                 }
 
-                // values[1] and values[2] must both be bool. Null, UnsetValue or any other type
-                // throws InvalidCastException, because nothing catches it here.
-                bool activeState = ((bool)values[1] || (bool)values[2]);
+                // A value in values[1] or values[2] that is not a bool, such as null or UnsetValue,
+                // counts as false.
+                bool activeState = ((values[1] is bool && (bool)values[1]) || (values[2] is bool && (bool)values[2]));
 
                 //If the call is still active or subset call is still active
                 if (activeState)
