@@ -93,8 +93,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             {
               
                 // Spaces are stripped before the suffix matching, so "555 1234" is compared as
-                // "5551234". The call is dereferenced before the null check that follows.
-                mediaAddress = participant.GetVoiceMediaAddress().Replace(" ", "");
+                // "5551234". A null address is left as null.
+                mediaAddress = participant.GetVoiceMediaAddress();
+                if (mediaAddress != null) mediaAddress = mediaAddress.Replace(" ", "");
                 // A blank address shows as Withheld.
                 if (mediaAddress != null && mediaAddress.Trim().Length > 0)
                 {
