@@ -38,13 +38,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
             // CurrentCulture's ShortTimePattern. A null parameter throws NullReferenceException.
             if( parameter.Equals( "TableColumn" ) )
             {
-                // The result is a boxed int, even though the summary describes the width as a
-                // double.
-                return getTimestamptWidthForCulture( System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern );
+                // The result is a boxed double, as the summary describes the width.
+                return (double)getTimestamptWidthForCulture( System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern );
             }
             else
             {
-                return getTextBlockTimestamptWidthForCulture( System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern );
+                return (double)getTextBlockTimestamptWidthForCulture( System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern );
             }
 
         }
