@@ -16,8 +16,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         {
             Conversation conversation = value as Conversation;
             string returnValue = Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.IncomingCallWindow.Title") as string;
-            // RemoteParticipants[0] throws when the list is empty. Only a null list is guarded.
-            if (conversation != null && conversation.RemoteParticipants != null && conversation.RemoteParticipants[0] != null)
+            // RemoteParticipants[0] is read only when the list is present and not empty.
+            if (conversation != null && conversation.RemoteParticipants != null && conversation.RemoteParticipants.Count > 0 && conversation.RemoteParticipants[0] != null)
             {
                 string displayName = ContactDisplayNameSelector.GetDisplayName(conversation.RemoteParticipants[0].Contact, false);
                 if (!string.IsNullOrEmpty(displayName))
