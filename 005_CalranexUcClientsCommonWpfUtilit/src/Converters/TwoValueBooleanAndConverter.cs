@@ -32,11 +32,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             {
                 // An unset binding value leaves its flag false, so the result is false without
                 // throwing.
-                if (values[0] != DependencyProperty.UnsetValue)
+                if (values[0] != DependencyProperty.UnsetValue && values[0] != null)
                 {
                     firstValue = (bool)values[0];
                 }
-                if (values[1] != DependencyProperty.UnsetValue)
+                if (values[1] != DependencyProperty.UnsetValue && values[1] != null)
                 {
                     secondValue = (bool)values[1];
                 }
