@@ -43,7 +43,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     bValue1 = (bool)values[1];
                 }
             }
-            catch (InvalidCastException ice)
+            catch (Exception ice) when (ice is InvalidCastException || ice is NullReferenceException)
             {
                 // A value that is not a bool, including null, is logged at debug level and the
                 // result is true, even in Reverse mode.
