@@ -99,11 +99,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Notifications.LayoutMethods
         /// </summary>
         public virtual void Layout(List<Window> notifications, INotificationEffect layoutEffect, Window newNotification, INotificationEffect newNotificationLayoutEffect)
         {
-            double height, left, shift;
+            double height, left, shift, columnOffset;
             Rect workingArea = SystemParameters.WorkArea;
             height = workingArea.Bottom;
             left = 0;
             shift = 0;
+            columnOffset = 0;
 
             // if there is a new notification
             //  -- position and Show it, then immediately apply layout to push it, perform animation, etc.
@@ -134,9 +135,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Notifications.LayoutMethods
             foreach (Window notification in notifications)
             {
                 height -= (notification.Height + this.windowSpacing);
-                // Left is taken from each window's current position, not from a column counter.
-                // The column a window lands in depends on where it was placed before.
-                left = notification.Left;
+                // Left is taken from the right edge of the screen, moved by the offset of the current column.
+                left = SystemParameters.PrimaryScreenWidth - (notification.Width + this.windowSpacing) - columnOffset;
 
                 // -- if we need to start a column, go back up to the top of the screen
                 // -- then shift the window to the left
@@ -146,7 +146,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Notifications.LayoutMethods
                     height = SystemParameters.WorkArea.Bottom - (notification.Height + this.windowSpacing);
                     // Moves left by the widest window in the previous column plus the spacing. For
                     // example, with 300-wide windows and spacing 10, the second column starts 310
-                    // further left than this window's current Left.
+                    // further left than the previous column.
+                    columnOffset += (shift + this.windowSpacing);
                     left -= (shift + this.windowSpacing);
                     shift = notification.Width;
                 }
