@@ -306,8 +306,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Notifications
         /// <param name="allowMouseInterupt">whether to allow the expire animation to be interupted by the mouse pointer</param>
         public void ExpireNotification(Window notification, bool allowMouseInterupt)
         {
-            // While this call runs, hover handlers honour the flag; it is reset to true before
-            // returning.
+            // While this expiry runs, hover handlers honour the flag; it is reset to true when the
+            // expiry finishes.
             AllowMouseInterups = allowMouseInterupt;
 
             log.Debug("expiring");
@@ -333,6 +333,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Notifications
                 expireStoryboard.Completed += (s, e) =>
                 {
                     log.Debug("Expiry Storyboard Completed event on notification");
+                    AllowMouseInterups = true;
                     expiringNotifications.Remove(notification);
                     RemoveNotification(notification);
                     return;
@@ -347,8 +348,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Notifications
                 RemoveNotification(notification);
             }
 
-            // reset to allow
-            AllowMouseInterups = true;
+            // reset to allow once no expiry animation is running
+            if (expiredEffect == null)
+            {
+                AllowMouseInterups = true;
+            }
         }
 
         /// <summary>
