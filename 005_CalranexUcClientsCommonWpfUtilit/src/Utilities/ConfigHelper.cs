@@ -388,7 +388,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                PushDefaults();
                // Set after PushDefaults so a concurrent caller waiting on the lock does not see
                // the flag before defaults are written.
-               initialized = true;
+               initialized = ServicesClient.Instance.ConversationManager != null;
             }
          }
          log.Info("config helper initialized");
@@ -478,6 +478,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
             }
          }
 
+         ShowVoicemailHistoryList = !ConfigHelper.Value.TRUE.Equals(ServicesClient.Instance.Config[Key.ALWAYS_USE_TUI_VOICEMAIL]);
+
          key = Key.ALWAYS_CALL_DEFAULT_NUMBER;
          if (!ServicesClient.Instance.Config.ContainsKey(key))
          {
@@ -506,8 +508,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
          }
          else
          {
-            // Skipping here leaves the video-call key unset and no notifier attached; because
-            // initialized still becomes true, this branch is not retried later.
+            // Skipping here leaves the video-call key unset and no notifier attached; initialized
+            // stays false, so this branch is retried on a later config access.
             log.Error("The ServicesClient ConversationManager is null. This can happen when the client is just logging out but has not yet finished!");
          }
 
