@@ -80,7 +80,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data
             get
             {
                 // The read-only wrapper is created once and cached. CollateContactsByInviteability
-                // replaces the list without resetting this cache, so a wrapper obtained earlier
+                // resets this cache when it replaces the list, so a wrapper obtained earlier
                 // keeps showing the old list.
                 if ((inviteableContacts == null) && (inviteableContactsList != null))
                 {
@@ -94,8 +94,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data
         {
             get
             {
-                // Same caching as InviteableContacts: the first wrapper built stays in place after
-                // the list is replaced.
+                // Same caching as InviteableContacts: the wrapper is rebuilt after the list is
+                // replaced.
                 if ((notInviteableContacts == null) && (notInviteableContactsList != null))
                 {
                     notInviteableContacts = new ReadOnlyCollection<Contact>(notInviteableContactsList);
@@ -545,6 +545,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Data
 
                 inviteableContactsList = newInviteableContactsList;
                 notInviteableContactsList = newNotInviteableContactsList;
+                inviteableContacts = null;
+                notInviteableContacts = null;
             }
         }
 
