@@ -71,7 +71,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
 
                 // Braced zeros are dropped only when the number has a '+'. This must run before
                 // RemoveBraces, which would otherwise leave the zero behind. For example, "+44
-                // (0)20" becomes "+44 )20", then "+44 20", then "+4420".
+                // (0)20" becomes "+44 20", then "+4420".
                 int plusIndex = dialString.IndexOf("+");
                 if (plusIndex >= 0)
                 {
@@ -229,10 +229,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
         {
             try
             {
-                // Only the exact sequences "(0" and ")0" are removed. A brace next to any other
+                // Only the exact sequences "(0)" and "(0" are removed. A brace next to any other
                 // digit is left for RemoveBraces.
+                targetString.Replace("(0)", "");
                 targetString.Replace("(0", "");
-                targetString.Replace(")0", "");
             }
             catch (System.ArgumentException ex)
             {
