@@ -59,26 +59,30 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.FileUtils
                 }
                 catch (IOException iex)
                 {
-                    // The IO, access, argument, support and security exceptions below are only
-                    // logged, and control then falls through to return true even though no file
-                    // was written.
+                    // The IO, access, argument, support and security exceptions below are
+                    // logged, and the method then returns false because no file was written.
                     log.Warn("IO exception: ", iex);
+                    return false;
                 }
                 catch (UnauthorizedAccessException uex)
                 {
                     log.Warn("Unauthorised to create the directory: ", uex);
+                    return false;
                 }
                 catch (ArgumentException arge)
                 {
                     log.Warn("Argument exception: ", arge);
+                    return false;
                 }
                 catch (System.NotSupportedException notsup)
                 {
                     log.Warn("Operation not supported: ", notsup);
+                    return false;
                 }
                 catch (System.Security.SecurityException se)
                 {
                     log.Warn("Security exception: ", se);
+                    return false;
                 }
             }
             catch (EncoderFallbackException efe)
@@ -175,7 +179,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.FileUtils
             {
                 // The destination's parent directory is created and the copy is retried once
                 // through recursion. If the directory cannot be created, the exceptions below are
-                // logged and the method still returns true.
+                // logged and the method returns false.
                 log.Warn("Directory not found to copy to, creating.");
                 createDirectoryTries++;
                 if (createDirectoryTries < 2)
@@ -197,22 +201,27 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.FileUtils
                     catch (IOException iex)
                     {
                         log.Warn("IO exception: ", iex);
+                        return false;
                     }
                     catch (UnauthorizedAccessException uex)
                     {
                         log.Warn("Unauthorised to create the directory: ", uex);
+                        return false;
                     }
                     catch (ArgumentException arge)
                     {
                         log.Warn("Argument exception: ", arge);
+                        return false;
                     }
                     catch (System.NotSupportedException notsup)
                     {
                         log.Warn("Operation not supported: ", notsup);
+                        return false;
                     }
                     catch (System.Security.SecurityException se)
                     {
                         log.Warn("Security exception: ", se);
+                        return false;
                     }
                 }
                 else
