@@ -273,6 +273,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
 
         private void MoveItem(TypeView view)
         {
+            if (directionAwareComparer.SortByComparer == null)
+            {
+                return;
+            }
             Int32 oldIndex = this.IndexOf(view);
             Assertion.Assert(oldIndex > -1, "Attempting to move a item that was not found in the collection");
             // The item is taken out and put back in at its sorted position. The Move is raised
