@@ -101,11 +101,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.OSUtils
             if (process != null)
             {
                 // IntPtr.Size tells the bitness of the current process, not of the process passed
-                // in. If the current process is 64-bit, every non-null process is reported as
-                // Win64Bit.
+                // in. If the current process is 64-bit, the process passed in is checked for
+                // Wow64 emulation.
                 if (IntPtr.Size == 8)
                 {
-                    bitType = ProcessBitType.Win64Bit;
+                    bitType = IsWow64Process(process) ? ProcessBitType.WoW64Bit : ProcessBitType.Win64Bit;
                 }
                 else
                 {
