@@ -98,9 +98,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
 
                 // Negative infinity is GetRealWidth's marker for an unknown size, so the offset is
                 // skipped in that case.
-                if (!double.IsNegativeInfinity(window.Left) && !double.IsNegativeInfinity(parent.Width))
+                if (!double.IsNegativeInfinity(window.Left) && !double.IsNegativeInfinity(GetRealWidth(parent)))
                 {
-                    window.Left += parent.Width / 3;
+                    window.Left += GetRealWidth(parent) / 3;
                 }
             }
             PlaceOnScreen(window);
@@ -530,7 +530,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     }
                     else //No room to place the window below - center the window - but make sure that the window fits
                     {
-                        PlaceCentered(ref window, areaTop, areaLeft, areaWidth, areaHeight);
+                        PlaceCentered(ref window, areaTop * screenDpiScale, areaLeft * screenDpiScale, areaWidth * screenDpiScale, areaHeight * screenDpiScale);
                     }
                 }
                 else  //Determine if the window can be placed to the bottom of the parent
