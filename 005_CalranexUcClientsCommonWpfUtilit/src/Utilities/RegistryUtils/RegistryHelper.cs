@@ -1169,9 +1169,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils
                     if (valueNames != null)
                     {
                         object valueData;
-                        // Only the values directly under the source are copied; child subkeys are
-                        // not. When deleteOriginal is set, DeleteSubKeyTree still removes the
-                        // whole source tree, children included.
+                        bool bAllCopied = true;
+                        // The values directly under the source are copied here. Child subkeys are
+                        // moved, with all their subkeys, only when deleteOriginal is set, before the source
+                        // tree is removed.
                         foreach (string valueName in valueNames)
                         {
                             if (valueName != null)
@@ -1179,9 +1180,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils
                                 valueData = ReadSubKeyValue(srcBaseKey, srcSubKeyName, valueName, bSuppressLogging);
                                 if (valueData != null)
                                 {
-                                    // The result of each write is not checked. A value that fails
-                                    // to copy does not stop the loop or change the return value.
-                                    WriteSubKeyValue(destBaseKey, destSubKeyName, valueName, valueData, bSuppressLogging);
+                                    // A value that fails to copy does not stop the loop, but it
+                                    // keeps the source and makes the method return false.
+                                    if (!WriteSubKeyValue(destBaseKey, destSubKeyName, valueName, valueData, bSuppressLogging))
+                                        bAllCopied = false;
                                 }
 
                             }
@@ -1192,10 +1194,23 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils
                         // in bSucceeded.
                         if (deleteOriginal)
                         {
-                            DeleteSubKeyTree(srcBaseKey, srcSubKeyName, bSuppressLogging);
+                            string[] childNames = EnumSubKeyNames(srcBaseKey, srcSubKeyName, bSuppressLogging);
+                            if (childNames == null)
+                                bAllCopied = false;
+                            else
+                            {
+                                foreach (string childName in childNames)
+                                {
+                                    if (!MoveOrCopySubKey(srcBaseKey, srcSubKeyName + "\\" + childName, destBaseKey, destSubKeyName + "\\" + childName, true, bSuppressLogging))
+                                        bAllCopied = false;
+                                }
+                            }
+
+                            if (bAllCopied)
+                                DeleteSubKeyTree(srcBaseKey, srcSubKeyName, bSuppressLogging);
                         }
 
-                        bSucceeded = true;
+                        bSucceeded = bAllCopied;
                     }
                     else
                     {
