@@ -185,7 +185,15 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.RegistryUtils
                 // BeginInvoke runs the restart on a thread-pool thread, so StopMonitoring is not
                 // called on the monitor thread that it waits to join.
                 this.SetTelValue();
-                this.RestartMonitor.BeginInvoke(this, null, null, null);
+                if (this.GetCurrentTelValue() != null)
+                {
+                    this.RestartMonitor.BeginInvoke(this, null, null, null);
+                }
+                else
+                {
+                    log.Error("tel value still cannot be read after creating key - not restarting monitor");
+                }
+
                 return;
             }
             
