@@ -45,7 +45,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities.Sorting
             // first media address of each is used.
             if (communicationEvent.RemoteParticipants[0].Contact != null && communicationEvent2.RemoteParticipants[0].Contact != null)
             {
-                return communicationEvent.RemoteParticipants[0].Contact.BusinessPhone.CompareTo(communicationEvent2.RemoteParticipants[0].Contact.BusinessPhone);
+                return string.Compare(communicationEvent.RemoteParticipants[0].Contact.BusinessPhone, communicationEvent2.RemoteParticipants[0].Contact.BusinessPhone);
             }
 
             return communicationEvent.RemoteParticipants[0].Media[0].Address.CompareTo(communicationEvent2.RemoteParticipants[0].Media[0].Address);
