@@ -409,20 +409,19 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                     }
                 }
 
-                // Despite its name, the return value is false when the window does not touch this
-                // rectangle at all. For example, an area at (0,0) of size 100x100 and a window at
-                // (200,200) do not intersect, so the method returns false and the window is not
-                // moved on screen.
+                // The return value is false when the window overlaps this rectangle. For example,
+                // an area at (0,0) of size 100x100 and a window at (50,50) intersect, so the method
+                // returns false and the window is not moved on screen.
                 if (NoMansLand != Rect.Empty)
                 {
                     Rect internalRect = new Rect(window.Left, window.Top, window.Width, window.Height);
-                    if (Rect.Intersect(NoMansLand, internalRect) == Rect.Empty)
+                    if (Rect.Intersect(NoMansLand, internalRect) != Rect.Empty)
                     {
                         success = false;
                     }
                 }
 
-                // The on-screen adjustment runs only on success. This means a window that misses
+                // The on-screen adjustment runs only on success. This means a window that invades
                 // the rectangle keeps its restored, possibly off-screen position.
                 if (success == true)
                 {
