@@ -82,10 +82,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         /// </summary>
         public void SetContactInformation(Contact contactCardInformation, bool showFullDetails, bool showEditPanel)
         {
-            if (this.CardControl.Contact != null)
-            {
-                this.CardControl.Contact.Release();
-            }
+            Contact previousContact = this.CardControl.Contact;
             this.CardControl.Contact = contactCardInformation;
             this.CardControl.UpdateButtonStyles();
 
@@ -96,6 +93,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             if (this.CardControl.Contact != null)
             {
                 contactCardInformation.Retain();
+            }
+            if (previousContact != null)
+            {
+                previousContact.Release();
             }
         }
 
