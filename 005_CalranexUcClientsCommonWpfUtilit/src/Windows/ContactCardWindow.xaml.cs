@@ -133,6 +133,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             // SetContactInformation call balances the Retain made by the call before it.
             if (null != CardControl.Contact)
             {
+                ((INotifyCollectionChanged)CardControl.Contact.CustomPhoneNumbers).CollectionChanged -=
+                    CustomPhoneNumbersCollectionChanged;
                 CardControl.Contact.Release();
             }
 
@@ -141,8 +143,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             // subscription below are then skipped.
             CardControl.Contact = contactCardInformation;
 
-            // The collection handler is added on every call and never removed, so a contact set
-            // twice gets the handler twice, and old contacts keep raising it after being replaced.
+            // The collection handler is added for the new contact; it is removed from the previous
+            // contact above and when the window closes.
             if (null != CardControl.Contact)
             {
                 ((INotifyCollectionChanged)CardControl.Contact.CustomPhoneNumbers).CollectionChanged +=
@@ -326,6 +328,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             {
                 if (null != CardControl.Contact)
                 {
+                    ((INotifyCollectionChanged)CardControl.Contact.CustomPhoneNumbers).CollectionChanged -=
+                        CustomPhoneNumbersCollectionChanged;
                     // Releases the Retain made by SetContactInformation; the contact is not
                     // cleared afterwards, so no second Release happens only because the window is
                     // not reused.
