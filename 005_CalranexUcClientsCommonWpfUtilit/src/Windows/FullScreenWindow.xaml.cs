@@ -459,7 +459,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             }
 
             // Find the conversation window parent
-            VisualTreeHelper.GetParent(this.VideoConversationControl);
+            if (this.VideoConversationControl != null)
+            {
+                VisualTreeHelper.GetParent(this.VideoConversationControl);
+            }
 
             // Find the control to Update.
             var control = window.FindVideoControl(this.Conversation);
@@ -777,7 +780,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                     {
                         remoteControlTitle = conv.RemoteParticipants[0].Contact.DisplayName;
                     }
-                    else
+                    else if (conv.RemoteParticipants[0].GetMedia(MediaType.Voice) != null)
                     {
                         // Without a contact, the display name from the participant's audio media
                         // is used instead.
@@ -795,7 +798,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                     // the localized "unknown" text is used.
                     sb.Replace(
                         "$1",
-                        (((conv.RemoteParticipants[0] != null))
+                        (((conv.RemoteParticipants.Count > 0 && conv.RemoteParticipants[0] != null))
                         && (conv.RemoteParticipants[0].GetMedia(MediaType.Voice) != null)) ? conv.RemoteParticipants[0].GetMedia(MediaType.Voice).Address : Application.Current.TryFindResource(
                         "Calranex.Uc.Clients.Common.WpfUtilities.ConferenceControl.Roster.Unknown") as string);
                 }
