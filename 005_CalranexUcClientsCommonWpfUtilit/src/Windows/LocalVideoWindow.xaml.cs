@@ -545,7 +545,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 // Unsubscribing keeps the conversation window from calling back into a closed
                 // preview.
                 ConversationWindow.StateChanged -= this.OnConversationWindowStateChanged;
-                VideoControl.Conversation.LocalVideoWindowHandle = -1;
+                if (VideoControl.Conversation != null)
+                {
+                    VideoControl.Conversation.LocalVideoWindowHandle = -1;
+                }
             }
 
             if (this.conversationEndedNotifier != null)
@@ -558,7 +561,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             // Clearing the bindings and resetting the handle to -1 keeps the conversation from
             // holding this window after it closes.
             BindingOperations.ClearAllBindings(this);
-            VideoControl.Conversation.LocalVideoWindowHandle = -1;
+            if (VideoControl.Conversation != null)
+            {
+                VideoControl.Conversation.LocalVideoWindowHandle = -1;
+            }
         }
 
         /// <summary>
