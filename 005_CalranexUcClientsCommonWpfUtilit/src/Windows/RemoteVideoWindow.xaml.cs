@@ -44,8 +44,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
         private static readonly ILog log = LogManager.GetLogger(typeof(RemoteVideoWindow));
 
         /// <summary>
-        /// Setting this to null triggers OnConversationChanged, which does its work only on the
-        /// null transition.
+        /// Setting this triggers OnConversationChanged, which does its work only when a
+        /// conversation is assigned.
         /// </summary>
         public static readonly DependencyProperty ConversationProperty = DependencyProperty.Register("Conversation",
             typeof (Conversation), typeof (RemoteVideoWindow),
@@ -148,9 +148,9 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 log.Info("Entering OnConversationChanged");
             }
 
-            // All work here runs only when the conversation is cleared, not when a new one is
-            // assigned.
-            if (args.NewValue == null)
+            // All work here runs only when a new conversation is assigned, not when it is
+            // cleared.
+            if (args.NewValue != null)
             {
                 var window = obj as RemoteVideoWindow;
 
@@ -170,9 +170,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                         window.Conversation.RemoteVideoWindowHandle = window.VideoHwnd;
                     }
 
-                    // When this branch runs, Conversation is still null because the new value is
-                    // null, so the notifier code below is reached only if the property is read
-                    // back as non-null.
+                    // When this branch runs, Conversation already holds the new non-null value,
+                    // so the notifier code below is reached.
                     if (window.Conversation != null)
                     {
                         // The old notifier is unhooked and disposed before a new one is made, so
