@@ -26,9 +26,9 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
         */
         public static bool isValidUri(string uri)
         {
-            // Every part of this pattern is optional and IsMatch is not anchored, so a match
-            // anywhere in the string counts. A null uri makes IsMatch throw ArgumentNullException.
-            string reg = @"(([a-zA-Z][0-9a-zA-Z+\\-\\.]*:)?/{0,2}[0-9a-zA-Z;/?:@&=+$\\.\\-_!~*'()%]+)?(#[0-9a-zA-Z;/?:@&=+$\\.\\-_!~*'()%]+)?";
+            // The pattern is anchored, so it must cover the whole string, and the lookahead
+            // rejects an empty string. A null uri makes IsMatch throw ArgumentNullException.
+            string reg = @"^(?=.)(([a-zA-Z][0-9a-zA-Z+\\-\\.]*:)?/{0,2}[0-9a-zA-Z;/?:@&=+$\\.\\-_!~*'()%]+)?(#[0-9a-zA-Z;/?:@&=+$\\.\\-_!~*'()%]+)?$";
             // The Regex is built and compiled again on every call, because nothing caches it.
             System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(reg, System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             return r.IsMatch(uri);
