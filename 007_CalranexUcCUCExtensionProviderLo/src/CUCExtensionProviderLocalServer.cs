@@ -30,9 +30,39 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer {
             instance = this;
         }
 
+        [StructLayout(LayoutKind.Sequential)]
+        private struct MSG {
+            public IntPtr hwnd;
+            public uint message;
+            public IntPtr wParam;
+            public IntPtr lParam;
+            public uint time;
+            public int ptX;
+            public int ptY;
+        }
+
+        [DllImport("user32.dll")]
+        private static extern int GetMessage(out MSG msg, IntPtr hWnd, uint wMsgFilterMin, uint wMsgFilterMax);
+        [DllImport("user32.dll")]
+        private static extern bool TranslateMessage(ref MSG msg);
+        [DllImport("user32.dll")]
+        private static extern IntPtr DispatchMessage(ref MSG msg);
+        [DllImport("user32.dll")]
+        private static extern bool PostThreadMessage(uint idThread, uint msg, IntPtr wParam, IntPtr lParam);
+        [DllImport("kernel32.dll")]
+        private static extern uint GetCurrentThreadId();
+
+        private static uint mainThreadId = 0;
+
         [STAThread]
         static void Main(String[] args) {
+           mainThreadId = GetCurrentThreadId();
            new CUCExtensionProviderLocalServer(new CUCExtensionProviderClientFunctionsImpl()).Startup();
+           MSG msg;
+           while (GetMessage(out msg, IntPtr.Zero, 0, 0) > 0) {
+               TranslateMessage(ref msg);
+               DispatchMessage(ref msg);
+           }
         }
 
         CUCExtensionProviderClassFactory factory;
@@ -77,6 +107,9 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer {
                 else {
                     logger.Info("ClassFactory is null raising OnUnloaded");                    
                 }
+            }
+            if (mainThreadId != 0) {
+                PostThreadMessage(mainThreadId, 0x0012, IntPtr.Zero, IntPtr.Zero);
             }
             logger.Info("Shutdown complete");            
         }
