@@ -548,9 +548,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 this.configAdaptor.Stop();
                 log.Info( "Config Service Adaptor Stopped." );
             }
-            catch (ContactAdaptorException ex)
+            catch (ConfigAdaptorException ex)
             {
-                log.Error("ContactAdaptorException occured when stopping Config Service Adaptor [InnerException = " + ex.InnerException +
+                log.Error("ConfigAdaptorException occured when stopping Config Service Adaptor [InnerException = " + ex.InnerException +
                               "][InnerException Message = " + ex.InnerException.Message + "]");
             }
 
