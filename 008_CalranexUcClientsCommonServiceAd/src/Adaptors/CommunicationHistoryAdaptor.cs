@@ -213,6 +213,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             // its thread, and only then abort the threads.
             log.Info("Stopping Communication History Adaptor");
 
+            CommunicationHistoryAdaptorException proxyStopException = null;
+
             // The finally below always releases the proxy thread's wait, even when closing the
             // proxy throws.
             try
@@ -220,19 +222,19 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 //Close the proxy first
                 try
                 {                    
-                    // If this throws, the wrapped exception leaves Stop once the finally has run.
-                    // The callback close and thread aborts below are then skipped.
+                    // If this throws, the wrapped exception is kept and thrown once the callback
+                    // close and thread aborts below have run.
                     historyProxyService.StopProxyService();
                 }
                 catch (CommunicationObjectFaultedException cofe)
                 {
                     log.Error("CommunicationObjectFaultedException - Could Not Stop the Communication History Proxy.");
-                    throw new CommunicationHistoryAdaptorException("Could Not Stop the Communication History Proxy.", cofe);
+                    proxyStopException = new CommunicationHistoryAdaptorException("Could Not Stop the Communication History Proxy.", cofe);
                 }
                 catch (TimeoutException te)
                 {
                     log.Error("TimeoutException - Could Not Stop the Communication History Proxy.");
-                    throw new CommunicationHistoryAdaptorException("Could Not Stop the Communication History Proxy.", te);
+                    proxyStopException = new CommunicationHistoryAdaptorException("Could Not Stop the Communication History Proxy.", te);
                 }
             }
             finally
@@ -331,6 +333,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // see a stale thread.
                 proxyThread.Join();
                 proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             // Reached only when every close and abort step above completed without throwing.
