@@ -116,9 +116,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         /// </summary>
         internal void StartSystemCallback()
         {
-            // The catch covers only creating and starting the thread. A
-            // SystemAdaptorStartException thrown inside StartCallbackAsync is raised on the new
-            // thread and never arrives here.
+            // The catch covers only creating and starting the thread. A start failure inside
+            // StartCallbackAsync is logged on the new thread and never arrives here.
             try
             {
                 callbackThread = new Thread(StartCallbackAsync);
@@ -174,22 +173,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - System Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new SystemAdaptorStartException("System Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - System Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new SystemAdaptorStartException("System Service Callback could not be started.", e);
+                return;
             }
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - System Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new SystemAdaptorStartException("System Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - System Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new SystemAdaptorStartException("System Service Callback could not be started.", e);
+                return;
             }
         }
 
@@ -269,8 +268,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         {
             // Teardown order is proxy, then callback listener, then both threads, then an event
             // reset. Each finally releases the matching parked thread even when the stop call
-            // throws, but a throw still ends Stop before the later steps run.
+            // throws. A proxy stop failure is rethrown after the later steps run, while any other
+            // throw still ends Stop before the later steps run.
             log.Info("Stopping System Adaptor");
+            SystemAdaptorStopException proxyStopException = null;
             try
             {
                 systemProxyService.StopProxyService();
@@ -278,12 +279,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Could Not Stop the System Service Proxy.");
-                throw new SystemAdaptorStopException("Could Not Stop the System Service Proxy.", e);
+                proxyStopException = new SystemAdaptorStopException("Could Not Stop the System Service Proxy.", e);
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Could Not Stop the System Service Proxy.");
-                throw new SystemAdaptorStopException("Could Not Stop the System Service Proxy.", e);
+                proxyStopException = new SystemAdaptorStopException("Could Not Stop the System Service Proxy.", e);
             }
             finally
             {
@@ -375,6 +376,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             callbackStartedEvent.Reset();
             proxyReadyEvent.Reset();
             proxyStartedEvent.Reset();
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
+            }
         }
 
         /// <summary>
