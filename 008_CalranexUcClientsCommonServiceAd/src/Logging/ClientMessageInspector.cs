@@ -65,6 +65,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Logging
                     // Backs up 2 characters before the last occurrence, to before the closing
                     // tag's "</".
                     int endIndex = messageClone.LastIndexOf("instantMessageContent")-2;
+                    startIndex = Math.Min(startIndex, endIndex);
                     int removeLength = endIndex - startIndex;
                     messageClone = messageClone.Remove(startIndex, removeLength);
                     messageClone = messageClone.Insert(startIndex, "***************");
