@@ -37,8 +37,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Logging
                     int startIndex = messageClone.IndexOf("instantMessageTranscripts")+26;
                     int endIndex = messageClone.LastIndexOf("instantMessageTranscripts")-2;
                     int removeLength = endIndex - startIndex;
-                    messageClone = messageClone.Remove(startIndex, removeLength);
-                    messageClone = messageClone.Insert(startIndex, "***************");
+                    if (removeLength > 0)
+                    {
+                        messageClone = messageClone.Remove(startIndex, removeLength);
+                        messageClone = messageClone.Insert(startIndex, "***************");
+                    }
                     log.Debug(PrintoutHelper.ParseSoapMessageForSecuredClientId(messageClone));
                 }
                 else if (request.ToString().Contains("instantmessages"))
@@ -49,8 +52,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Logging
                     int startIndex = messageClone.IndexOf("instantmessages") + 17;
                     int endIndex = messageClone.LastIndexOf("instantmessages") - 2;
                     int removeLength = endIndex - startIndex;
-                    messageClone = messageClone.Remove(startIndex, removeLength);
-                    messageClone = messageClone.Insert(startIndex, "***************");
+                    if (removeLength > 0)
+                    {
+                        messageClone = messageClone.Remove(startIndex, removeLength);
+                        messageClone = messageClone.Insert(startIndex, "***************");
+                    }
                     log.Debug(PrintoutHelper.ParseSoapMessageForSecuredClientId(messageClone));
                 }
                 else
