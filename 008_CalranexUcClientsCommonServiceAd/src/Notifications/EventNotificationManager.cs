@@ -537,7 +537,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Notifications
                 if (log.IsDebugEnabled)
                 {
                     // This count includes everything moved in this pass. tempQueue is emptied by
-                    // the end of each pass unless a handler throws.
+                    // the end of each pass.
                     log.DebugFormat("Attempting to process items from the temp queue which contains [{0}] notifications", this.tempQueue.Count);
                 }
 
@@ -562,9 +562,16 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Notifications
                     // DynamicInvoke checks Payload against the delegate's single parameter at run
                     // time. A payload of another type throws ArgumentException. An exception
                     // thrown by the handler comes back wrapped in TargetInvocationException.
-                    // Neither is caught here, so either one leaves this method, and the
-                    // notifications still in tempQueue are not sent.
-                    raiseEvent.DynamicInvoke(notification.Payload);
+                    // Either one is logged here, and the remaining notifications in tempQueue
+                    // are still sent.
+                    try
+                    {
+                        raiseEvent.DynamicInvoke(notification.Payload);
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error("Failed to raise event", ex);
+                    }
                 }
             }
         }
