@@ -189,9 +189,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities
                 RegistryKey tmp_baseKey1 = Registry.LocalMachine.OpenSubKey(ServiceHelper.REG_PATH_FOR_ADMIN);
                 if (tmp_baseKey1 != null)
                 {
-                    // The cast requires a string value, so a DWORD stored under this name throws
-                    // InvalidCastException, which none of these handlers catch.
-                    Str_Timeout = (string)tmp_baseKey1.GetValue(BINDING_TIMEOUT_KEY_NAME);
+                    // Only a string value is used; a value of any other kind under this name is
+                    // treated as absent.
+                    Str_Timeout = tmp_baseKey1.GetValue(BINDING_TIMEOUT_KEY_NAME) as string;
                 }
             }
             catch (System.ArgumentException ae)
