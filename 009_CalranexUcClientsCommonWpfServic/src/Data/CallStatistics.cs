@@ -418,6 +418,15 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             // keeping stale values.
             if (adaptorCallStats.videoStats != null)
             {
+                // Recreate the video objects if an earlier report without video cleared them.
+                if (this.VideoCallFrameInfo == null)
+                {
+                    this.VideoCallFrameInfo = new VideoFrameInfo();
+                    this.VideoCallReceiveInfo = new VideoStreamConnectionInfo();
+                    this.VideoCallRtcpStats = new RtcpStatistics();
+                    this.VideoCallTransmitInfo = new VideoStreamConnectionInfo();
+                }
+
                 // Update the VideoCallFrameInfo content.
                 if (adaptorCallStats.videoStats.frameInfo != null)
                 {
@@ -491,8 +500,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             }
             else
             {
-                // Setting these to null tells bindings that video is absent. Update never
-                // recreates these objects; only the constructor creates them. VoiceCallRtpStats
+                // Setting these to null tells bindings that video is absent. The next report
+                // with a video section recreates these objects. VoiceCallRtpStats
                 // and all audio objects are never cleared.
                 this.VideoCallFrameInfo = null;
                 this.VideoCallReceiveInfo = null;
