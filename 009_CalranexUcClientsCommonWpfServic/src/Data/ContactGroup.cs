@@ -280,7 +280,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// thus the ContactGroup needs to identify itself to this class as the group the contact is being added to.
         /// </summary>
         /// <param name="contact">The Contact being added to this group</param>
-        /// <param name="callbackOnAddition">Marks the contact with this group as its requested group</param>
+        /// <param name="callbackOnAddition">Marks the contact with the destination group as its requested group</param>
         public void MoveContact(Contact contact, ContactGroup destinationGroup, bool callbackOnAddition)
         {
             string contactId = contact.ContactId;
@@ -294,7 +294,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             if (callbackOnAddition)
             {
                 // The next time contact.OnContactAdded gets called this is the group method will be called
-                contact.requestedGroup = this;
+                contact.requestedGroup = destinationGroup;
             }
 
             // Add to the destination comes first, then removal from the source; if the add fails,
