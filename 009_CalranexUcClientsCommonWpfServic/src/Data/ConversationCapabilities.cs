@@ -682,7 +682,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 }
                 AttendedTransfer = capabilities.AttendedTransfer;
                 CancelAttendedTransfer = capabilities.CancelAttendedTransfer;
-                CompleteAttendedTransfer = capabilities.CancelAttendedTransfer;
+                CompleteAttendedTransfer = capabilities.CompleteAttendedTransfer;
                 UnattendedTransfer = capabilities.UnattendedTransfer;
                 Hold = capabilities.Hold;
                 Resume = capabilities.Resume;
