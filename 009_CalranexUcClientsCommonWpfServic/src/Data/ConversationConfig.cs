@@ -1123,7 +1123,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     string id = this.conversation.ConversationId;
                     ServiceClientTypes.ConversationConfigType adapterConfig = this.ConvertToAdaptorType();
 
-                    this.Dispatcher.RunWithoutAccess(() => this.CommitChanges(id, adapterConfig));
+                    this.Dispatcher.RunWithoutAccess(() =>
+                    {
+                        this.changed = true;
+                        this.CommitChanges(id, adapterConfig);
+                    });
                 }
                 else
                 {
