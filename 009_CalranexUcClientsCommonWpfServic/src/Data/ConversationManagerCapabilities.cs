@@ -1141,12 +1141,12 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             }
 
             // The static throttling value follows a different rule from the video value above. A
-            // missing value gives true, "true" in any case gives true, and anything else gives
+            // missing value gives false, "true" in any case gives true, and anything else gives
             // false, including an empty string. For example "" gives false here, although "" gives
             // true for the video value.
             if( enableStaticThrottlingRegValue == null )
             {
-                ConversationManagerCapabilities.enableStaticThrottlingRegValue = true;
+                ConversationManagerCapabilities.enableStaticThrottlingRegValue = false;
             }
             else if( enableStaticThrottlingRegValue.ToLower().Equals( "true" ) ) 
             {         
@@ -1159,7 +1159,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
             // Set even when the registry read failed or threw one of the caught exceptions. A
             // failed read is therefore not retried, and both cached values keep the defaults that
-            // null input produced, which is true for both.
+            // null input produced, which is true for video and false for static throttling.
             videoRegInitialized = true;
         }
     }
