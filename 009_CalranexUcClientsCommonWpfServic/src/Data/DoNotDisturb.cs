@@ -64,8 +64,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
 
         /// <summary>
-        /// client stays null here, so the RunNonLocalUpdate call in Update would dereference null
-        /// unless the snapshot is built some other way.
+        /// client stays null here, so Update sets State directly and nothing is sent to the
+        /// adaptor.
         /// </summary>
         internal DoNotDisturb(CallbackListenerDNDNs.DoNotDisturbFeatureInformation
                               adaptorDoNotDisturb)
@@ -82,10 +82,17 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             // The state is written inside RunNonLocalUpdate so that OnStateChanged sees
             // LocalUpdate as false and does not echo the adaptor's own value back to it.
-            client.RunNonLocalUpdate(delegate
+            if (client == null)
             {
                 State = Convert(adaptorDoNotDisturb.state);
-            });
+            }
+            else
+            {
+                client.RunNonLocalUpdate(delegate
+                {
+                    State = Convert(adaptorDoNotDisturb.state);
+                });
+            }
             // Initiator has no change callback, so it does not need the non-local wrapper.
             Initiator = Convert(adaptorDoNotDisturb.initiator);
         }
@@ -102,7 +109,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             DoNotDisturbState doNotDisturbState = (DoNotDisturbState)value;
 
             // We should never set unknown from the UI, only the adaptor can do this
-            if (doNotDisturb.client.LocalUpdate &&
+            if (doNotDisturb.client != null && doNotDisturb.client.LocalUpdate &&
                 doNotDisturbState == DoNotDisturbState.Unknown)
             {
                 throw new InvalidOperationException(
@@ -117,7 +124,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             DoNotDisturb doNotDisturb = obj as DoNotDisturb;
             // Only a local change is sent to the adaptor. Updates from the adaptor and the
             // rollback below both run as non-local, so they never loop back into here.
-            if (doNotDisturb.client.LocalUpdate)
+            if (doNotDisturb.client != null && doNotDisturb.client.LocalUpdate)
             {
                 DoNotDisturbState doNotDisturbState = (DoNotDisturbState) args.NewValue;
                 // Kept so the state can be restored if the adaptor rejects the change.
