@@ -191,8 +191,15 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
         private void OnMeetingCapabilitiesTimerTick(object sender, EventArgs e)
         {
-            // Runs on the dispatcher thread once the start time is reached. The timer is one-shot
-            // because it is removed right after the first tick.
+            // Runs on the dispatcher thread. If the start time is still ahead, the wait was longer
+            // than one interval allows, so a new timer covers the rest. Otherwise the timer is removed.
+            if (this.StartDateTime.Ticks > DateTime.UtcNow.Ticks)
+            {
+                StopAndRemoveMeetingCapabilitiesTimer();
+                StartMeetingCapabilitiesTimer(this);
+                return;
+            }
+
             this.MeetingCapabilities.StartOrJoin = true;
             StopAndRemoveMeetingCapabilitiesTimer();
         }
@@ -206,10 +213,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             if (meetingStartTime.Ticks >= DateTime.UtcNow.Ticks)
             {
                 meetingSummary.meetingCapabilitiesTimer = new DispatcherTimer();
-                // The interval is the remaining wait. For example, a start 90 seconds away gives a
-                // 90-second interval. UtcNow is read a second time here, so the interval is a
-                // little shorter than the gap tested above.
-                meetingSummary.meetingCapabilitiesTimer.Interval = new TimeSpan((meetingStartTime.Ticks - DateTime.UtcNow.Ticks));
+                // The interval is the remaining wait, capped at the longest interval the timer
+                // accepts. For example, a start 90 seconds away gives a 90-second interval. UtcNow
+                // is read a second time here, so the interval is a little shorter than the gap
+                // tested above.
+                TimeSpan remainingWait = new TimeSpan((meetingStartTime.Ticks - DateTime.UtcNow.Ticks));
+                TimeSpan longestWait = TimeSpan.FromMilliseconds(int.MaxValue);
+                meetingSummary.meetingCapabilitiesTimer.Interval = remainingWait > longestWait ? longestWait : remainingWait;
                 meetingSummary.meetingCapabilitiesTimer.Tick += meetingSummary.OnMeetingCapabilitiesTimerTick;
                 meetingSummary.meetingCapabilitiesTimer.Start();
             }
