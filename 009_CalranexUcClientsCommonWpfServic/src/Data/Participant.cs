@@ -469,7 +469,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <returns>True if the participant instance matches the sub participant, else false.</returns>
         internal bool Matches(SubParticipant subParticipant)
         {
-            if (subParticipant != null && this.ParticipantId == subParticipant.ParticipantId)
+            if (subParticipant != null && !string.IsNullOrEmpty(this.ParticipantId) && this.ParticipantId == subParticipant.ParticipantId)
             {
                 return true;
             }
