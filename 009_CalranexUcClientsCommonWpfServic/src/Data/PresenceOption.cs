@@ -111,9 +111,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             this.Presence = presence;
             this.Derived = derived;
 
-            // A manual state without a custom message is marked editable; any state carrying a
+            // A manual state carrying a custom message is marked editable; a state without a
             // custom message, or any non-manual state, is not.
-            if (Presence.IsManual && string.IsNullOrEmpty(Presence.CustomMessage))
+            if (Presence.IsManual && !string.IsNullOrEmpty(Presence.CustomMessage))
             {
                 this.Editable = true;
             }
