@@ -664,9 +664,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 catch (AdaptorException e) {
                     this.Dispatcher.RunWithAccess(() => {
                         var adaptorError = new Error(ErrorType.AcceptConversationFailed, e);
-                        // The room identifier is added to the error details. This reads
-                        // Config.IMConfig without a null check.
-                        adaptorError.Details.Add("RoomIdentifierNumber", this.Config.IMConfig.RoomIdentifierNumber.ToString());
+                        // The room identifier is added to the error details when the
+                        // conversation has an IM config.
+                        if (this.Config != null && this.Config.IMConfig != null) {
+                            adaptorError.Details.Add("RoomIdentifierNumber", this.Config.IMConfig.RoomIdentifierNumber.ToString());
+                        }
                         client.AddError(adaptorError);
                     });
                 }
@@ -1232,7 +1234,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
         public bool IsParticipant(Contact contact) {
             foreach (SubParticipant participant in RemoteParticipants) {
-                if (participant.Contact.ContactId.Equals(contact.ContactId)) {
+                if (participant.Contact != null && participant.Contact.ContactId.Equals(contact.ContactId)) {
                     return true;
                 }
             }
