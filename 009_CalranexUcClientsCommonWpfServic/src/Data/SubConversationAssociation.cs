@@ -73,11 +73,11 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 //The attended transfer from is calculated as follows:
                 //When you transfer this is the attended transfer from, and on the other
                 // side the other conversation is the attended transfer to
-                if (this.Type == ConversationAssociationType.AttendedTransferFrom)
+                if (this.Type == ConversationAssociationType.AttendedTransferFrom && this.Conversation != null)
                 {
                     // Keeps both calls in step: the linked call's association is overwritten to
                     // point back here as AttendedTransferTo. If the manager returned null for the
-                    // id, this line throws.
+                    // id, there is no partner to update.
                     this.Conversation.Association.Type = ConversationAssociationType.AttendedTransferTo;
                     this.Conversation.Association.Conversation = this.parentConversation;
                 }
