@@ -256,7 +256,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
 
                                 if (leastUpperBound != null)
                                 {
-                                    if (instantMessage.TimeStamp < leastUpperBound.TimeStamp)
+                                    if (instantMessage.TimeStamp < leastUpperBound.TimeStamp ||
+                                        (leastUpperBound is GroupedInstantMessage && ((GroupedInstantMessage)leastUpperBound).Spans(instantMessage.TimeStamp)))
                                     {
                                         // The message is older than the following element, so
                                         // extending this group would pass that element.
