@@ -114,9 +114,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
                 if (state == ServicesClientFunctionState.Stopped || state == ServicesClientFunctionState.Inferred)
                 {
                     if (log.IsInfoEnabled) log.Info("Starting " + name + " function");
-                    // State is Starting while the adaptors start. Stop acts only on Started or
-                    // Inferred, so a failed start leaves the function Starting. The state guards
-                    // that follow see Starting and return without changing it.
+                    // State is Starting while the adaptors start. Stop also acts on Starting,
+                    // so a failed start stops the started adaptors and leaves the function
+                    // Stopped or Inferred.
                     SetState(ServicesClientFunctionState.Starting, errors);
                     foreach (AdaptorWrapper adaptor in adaptors)
                     {
@@ -169,7 +169,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
 
             lock (thisLock)
             {
-                if ((state == ServicesClientFunctionState.Started) || (state == ServicesClientFunctionState.Inferred))
+                if ((state == ServicesClientFunctionState.Started) || (state == ServicesClientFunctionState.Inferred) ||
+                    (state == ServicesClientFunctionState.Starting))
                 {
                     if (log.IsInfoEnabled) log.Info("Stopping " + name + " function");
 
