@@ -364,6 +364,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
           video.Stop(errors);
           UpdateInferred();
           ProcessErrors(errors);
+          errors = new List<Error>();
           try
           {
             // Each function is restarted only if provisioned; if enrolment throws, neither
