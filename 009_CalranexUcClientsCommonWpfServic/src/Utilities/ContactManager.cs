@@ -994,9 +994,19 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                         log.Debug("Searching again");
                     }
                 } while (aContactWasUpdated);
+                bool searchRestarted = false;
                 Dispatcher.RunWithAccess(true, delegate() {
-                    activeQueries.Remove(searchResults);
+                    // A query replaced after the last check is run by a new worker.
+                    if (localSearchQuery.Equals(activeQueries[searchResults])) {
+                        activeQueries.Remove(searchResults);
+                    } else {
+                        searchRestarted = true;
+                        PerformBackgroundSearch(searchResults);
+                    }
                 });
+                if (searchRestarted) {
+                    return;
+                }
                 log.Debug("Leaving background search");
                 // The completion callback runs on the background thread, not on the dispatcher.
                 if (localSearchQuery.completionCallback != null) {
@@ -1069,8 +1079,8 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                 try {
                     callback.OnContactSearchComplete(SearchContacts(searchString, upperLimit, cacheOnly));
                 }
-                catch (AdaptorException e) {
-                    callback.OnContactSearchFailed(new ServicesClientException("Search Failed", e));
+                catch (ServicesClientException e) {
+                    callback.OnContactSearchFailed(e);
                 }
             });
         }
@@ -1131,16 +1141,22 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
         {
             Dispatcher.RunWithoutAccess(delegate() {
                 List<Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.Contact> adaptorContacts = new List<Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.Contact>();
-                while (contactFetchQueue.Count > 0) {
+                bool fetchMore = true;
+                while (fetchMore) {
                     // If the services client stops, the rest of the queue is dropped and nothing
                     // fetched so far is cached.
                     if (client == null || client.host == null || client.state != ServicesClientState.Started)
                     {
-                        contactFetchQueue.Clear();
+                        lock (contactFetchQueue) {
+                            contactFetchQueue.Clear();
+                        }
                         log.Warn("Aborting the contact cache at the initial fetch queue as the services client has stopped");
                         return;
                     }
-                    string contactId = contactFetchQueue.Peek();
+                    string contactId;
+                    lock (contactFetchQueue) {
+                        contactId = contactFetchQueue.Peek();
+                    }
                     try {
                         Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ContactService.Contact contact = client.host.ContactAdaptor.GetContactById(contactId);
                         // A null result or a failed fetch removes the placeholder contact created
@@ -1178,7 +1194,10 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                             }
                         });   
                     } finally {
-                        contactFetchQueue.Dequeue();
+                        lock (contactFetchQueue) {
+                            contactFetchQueue.Dequeue();
+                            fetchMore = contactFetchQueue.Count > 0;
+                        }
                     }
                 }
                 log.Info("Background fetched " + adaptorContacts.Count + " contacts");
@@ -1186,7 +1205,9 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                 Dispatcher.RunWithAccess(() => {
                     if (client == null || client.host == null)
                     {
-                        contactFetchQueue.Clear();
+                        lock (contactFetchQueue) {
+                            contactFetchQueue.Clear();
+                        }
                         log.Warn("Aborting the contact cache as the services client has stopped");
                     } else
                     {
@@ -1230,11 +1251,13 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                     // The placeholder goes into the cache and the bound list at once, so the UI
                     // can bind to it before the details arrive.
                     contact = CacheContact(contactId, false); // ensure it becomes part of the model for UI data binding
-                    if (contactFetchQueue.Count > 0) {
-                        contactFetchQueue.Enqueue(contact.ContactId);
-                    } else {
-                        contactFetchQueue.Enqueue(contact.ContactId);
-                        PerformBackgroundContactFetch();
+                    lock (contactFetchQueue) {
+                        if (contactFetchQueue.Count > 0) {
+                            contactFetchQueue.Enqueue(contact.ContactId);
+                        } else {
+                            contactFetchQueue.Enqueue(contact.ContactId);
+                            PerformBackgroundContactFetch();
+                        }
                     }
                 }
             }
@@ -1787,7 +1810,7 @@ new UIPropertyMetadata(null, OnPreferredDefaultGroupNamePropertyChanged));
                         }
                     } else {
                         log.Warn("Cannot ensure that a new contact was added to cache as the new contact was invalid: "
-                            + newContact.ToString());
+                            + newContact);
                     }
                 }
                 // The capability is copied while on the UI thread, so the background phase does
