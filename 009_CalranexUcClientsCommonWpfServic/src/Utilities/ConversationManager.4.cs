@@ -628,7 +628,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                 }
             });
 
-            if (cm.client.LocalUpdate)
+            if (cm.client.LocalUpdate && cm.SelectedDevice != null)
             {
                 // The transition starts before the request is sent. On failure it is ended below
                 // after the revert.
