@@ -315,22 +315,25 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
           // Collections are refreshed once after the whole loop, not per participant.
           UpdateConversationCollections();
         }
-        LoadLines(e.PhoneData.lines);
-
-        client.RunNonLocalUpdate(delegate
+        if (e.PhoneData != null)
         {
-          // The default line is looked up after LoadLines so the new line collection is searched.
-          SelectedLine = GetLineOrLogFailure(e.PhoneData.defaultLineId);
-          if (SelectedLine == null)
-          {
-            // The id is kept so a line added later with this id can be selected.
-            prematureSelectedLineId = e.PhoneData.defaultLineId;
-          }
-        });
+          LoadLines(e.PhoneData.lines);
 
-        // Participants load after lines, so line ids they refer to already exist.
-        LoadPhoneParticipants(e.PhoneData.phoneParticipants);
-        DoNotDisturb.Update(e.PhoneData.doNotDisturbFeatureInformation);
+          client.RunNonLocalUpdate(delegate
+          {
+            // The default line is looked up after LoadLines so the new line collection is searched.
+            SelectedLine = GetLineOrLogFailure(e.PhoneData.defaultLineId);
+            if (SelectedLine == null)
+            {
+              // The id is kept so a line added later with this id can be selected.
+              prematureSelectedLineId = e.PhoneData.defaultLineId;
+            }
+          });
+
+          // Participants load after lines, so line ids they refer to already exist.
+          LoadPhoneParticipants(e.PhoneData.phoneParticipants);
+          DoNotDisturb.Update(e.PhoneData.doNotDisturbFeatureInformation);
+        }
         UpdateCurrentVoiceConversation();
 
         // Phone capabilities are applied last in the snapshot.
