@@ -61,12 +61,12 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         /// <param name="itemToAdd"></param>
         public void AddSorted(IComparer<T> comparer, T itemToAdd)
         {
-            // Writes to Items directly, so adding a sorted item raises no CollectionChanged
+            // Adds through the collection, so adding a sorted item raises a CollectionChanged
             // notification. The collection must already be ordered by the same comparer for the
             // binary search to be meaningful.
             if (this.Items.Count == 0)
             {
-                this.Items.Add(itemToAdd);
+                this.Add(itemToAdd);
                 return;
             }
             // The cast relies on Items being a List<T>. A negative result is the bitwise
@@ -74,7 +74,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             int index = ((List<T>)this.Items).BinarySearch(itemToAdd, comparer);
             if (index < 0)
                 index = ~index;
-            this.Items.Insert(index, itemToAdd);
+            this.Insert(index, itemToAdd);
         }
     }
 }
