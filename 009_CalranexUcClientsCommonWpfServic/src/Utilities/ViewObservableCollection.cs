@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 
 using System.Reflection;
 using log4net;
@@ -102,6 +103,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         /// </summary>
         public void DisposeNotifiers()
         {
+            GC.SuppressFinalize(this);
             if (ParentCollection is INotifyCollectionChanged)
             {
                 ((INotifyCollectionChanged)ParentCollection).CollectionChanged -= ParentChangedEventHandler;
@@ -117,8 +119,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
 
         protected void OnParentChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Replace, Move and Reset are ignored, so items replaced in the parent are neither
-            // hooked nor filtered until the next Refresh.
+            // Move is ignored, since the view order does not follow parent position.
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
@@ -150,6 +151,48 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                             base.Remove(removed);
                         }
                     }
+                    break;
+                case NotifyCollectionChangedAction.Replace:
+                    foreach (T removed in e.OldItems)
+                    {
+                        if (removed is INotifyPropertyChanged)
+                        {
+                            ((INotifyPropertyChanged)removed).PropertyChanged -= propertyChangedEventHandler;
+                        }
+                        if (base.Contains(removed))
+                        {
+                            base.Remove(removed);
+                        }
+                    }
+                    foreach (T added in e.NewItems)
+                    {
+                        if (added is INotifyPropertyChanged)
+                        {
+                            ((INotifyPropertyChanged)added).PropertyChanged += propertyChangedEventHandler;
+                        }
+                        if (Filter(added, null, false))
+                        {
+                            base.Add(added);
+                        }
+                    }
+                    break;
+                case NotifyCollectionChangedAction.Reset:
+                    foreach (T item in this)
+                    {
+                        if (item is INotifyPropertyChanged)
+                        {
+                            ((INotifyPropertyChanged)item).PropertyChanged -= propertyChangedEventHandler;
+                        }
+                    }
+                    foreach (T item in ParentCollection)
+                    {
+                        if (item is INotifyPropertyChanged)
+                        {
+                            ((INotifyPropertyChanged)item).PropertyChanged -= propertyChangedEventHandler;
+                            ((INotifyPropertyChanged)item).PropertyChanged += propertyChangedEventHandler;
+                        }
+                    }
+                    Refresh();
                     break;
                 default:
                     break;
@@ -196,7 +239,15 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
             }
             else if (Filter(item, e, false))
             {
-                base.Add(item);
+                // An item that left the parent through a Reset may still be hooked.
+                if (ParentCollection.Contains(item))
+                {
+                    base.Add(item);
+                }
+                else
+                {
+                    ((INotifyPropertyChanged)item).PropertyChanged -= propertyChangedEventHandler;
+                }
             }
         }
     }
