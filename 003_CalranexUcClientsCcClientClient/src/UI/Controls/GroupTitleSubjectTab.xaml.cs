@@ -92,7 +92,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             // Tile Dialog subject text doesn't fit in its space. So we have to make width of GroupNameText same as ContentBorder
             if (ContentBorder.ActualWidth != 0)
             {
-                GroupNameText.Width = ContentBorder.ActualWidth - TOTAL_PADDING;
+                GroupNameText.Width = System.Math.Max(0, ContentBorder.ActualWidth - TOTAL_PADDING);
             }
         }
 
@@ -105,8 +105,8 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             // Tile Dialog subject text doesn't fit in its space. So we have to make width of GroupNameText same as ContentBorder
             if (ContentBorder.ActualWidth != 0)
             {
-                GroupNameText.Width = ContentBorder.ActualWidth - TOTAL_PADDING;
-                SubjectTextBox.Width = ContentBorder.ActualWidth - TOTAL_PADDING;
+                GroupNameText.Width = System.Math.Max(0, ContentBorder.ActualWidth - TOTAL_PADDING);
+                SubjectTextBox.Width = System.Math.Max(0, ContentBorder.ActualWidth - TOTAL_PADDING);
             }
         }
 
@@ -114,7 +114,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
         {
             if (ContentBorder.ActualWidth != 0)
             {
-                SubjectTextBox.Width = ContentBorder.ActualWidth - TOTAL_PADDING;
+                SubjectTextBox.Width = System.Math.Max(0, ContentBorder.ActualWidth - TOTAL_PADDING);
             }
         }
         #endregion
