@@ -214,7 +214,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities
                     RegistryKey tmp_baseKey2 = Registry.LocalMachine.OpenSubKey(ServiceHelper.REG_PATH_FOR_USER);
                     if (tmp_baseKey2 != null)
                     {
-                        Str_Timeout = (string)tmp_baseKey2.GetValue(BINDING_TIMEOUT_KEY_NAME);
+                        Str_Timeout = tmp_baseKey2.GetValue(BINDING_TIMEOUT_KEY_NAME) as string;
                     }
 
                     // The Wow6432Node path is tried only when the 32-bit path produced no value.
@@ -226,7 +226,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities
                             tmp_baseKey2 = Registry.LocalMachine.OpenSubKey(ServiceHelper.REG_PATH_FOR_USER_64);
                             if (tmp_baseKey2 != null)
                             {
-                                Str_Timeout = (string)tmp_baseKey2.GetValue(BINDING_TIMEOUT_KEY_NAME);
+                                Str_Timeout = tmp_baseKey2.GetValue(BINDING_TIMEOUT_KEY_NAME) as string;
                             }
                         }
                         catch (System.ArgumentException ae)
