@@ -213,7 +213,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         /// <summary>
         /// Thread body that starts the callback listener and then blocks on callbackStartedEvent
         /// until Stop sets it. The state argument is not read. Each listed start failure is
-        /// rethrown as AudioAdaptorException.
+        /// logged and ends the thread.
         /// </summary>
         internal override void StartCallbackAsync(object state)
         {
@@ -230,22 +230,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - Audio Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new AudioAdaptorException("Audio Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - Audio Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new AudioAdaptorException("Audio Service Callback could not be started.", e);
+                return;
             }
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Audio Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new AudioAdaptorException("Audio Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException te)
             {
                 log.Error("TimeoutException - Audio Service Callback could not be started. [Message = " + te.Message + "]");
-                throw new AudioAdaptorException("Audio Service Callback could not be started.", te);
+                return;
             }
         }
 

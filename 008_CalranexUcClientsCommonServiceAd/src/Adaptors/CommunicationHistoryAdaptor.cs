@@ -108,7 +108,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             try
             {
                 // Must succeed before the wait below. If it throws, the thread never blocks and
-                // the failure is wrapped in a CommunicationHistoryAdaptorException.
+                // the failure is logged.
                 historyCallbackService.StartCallbackService();
                 log.Info("Communication History Callback Listener started.");
 
@@ -122,22 +122,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // callers only need to catch CommunicationHistoryAdaptorException. Exception types
                 // not listed here pass through unwrapped.
                 log.Error("ArgumentNullException - Communication History Service Callback could not be started. [Message = " + ane.Message + "]");
-                throw new CommunicationHistoryAdaptorException("Communication History Service Callback could not be started.", ane);
+                return;
             }
             catch (InvalidOperationException ioe)
             {
                 log.Error("InvalidOperationException - Communication History Service Callback could not be started. [Message = " + ioe.Message + "]");
-                throw new CommunicationHistoryAdaptorException("Communication History Service Callback could not be started.", ioe);
+                return;
             }
             catch (CommunicationObjectFaultedException cofe)
             {
                 log.Error("CommunicationObjectFaultedException - Communication History Service Callback could not be started. [Message = " + cofe.Message + "]");
-                throw new CommunicationHistoryAdaptorException("Communication History Service Callback could not be started.", cofe);
+                return;
             }
             catch (TimeoutException te)
             {
                 log.Error("TimeoutException - Communication History Service Callback could not be started. [Message = " + te.Message + "]");
-                throw new CommunicationHistoryAdaptorException("Communication History Service Callback could not be started.", te);
+                return;
             }
         }
 

@@ -195,7 +195,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       
         /// <summary>
         /// This runs on the callback hosting thread. Each start failure is logged with its type and
-        /// message, then wrapped in a ConfigAdaptorException.
+        /// message, and the thread ends.
         /// </summary>
         internal override void StartCallbackAsync(Object state)
         {
@@ -212,22 +212,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - Config Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new ConfigAdaptorException("Config Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - Config Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new ConfigAdaptorException("Config Service Callback could not be started.", e);
+                return;
             }
             catch (System.ServiceModel.CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Config Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new ConfigAdaptorException("Config Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Config Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new ConfigAdaptorException("Config Service Callback could not be started.", e);
+                return;
             }
         }
 

@@ -189,8 +189,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     }
     /// <summary>
     /// Runs on the callback hosting thread. After the listener starts, the thread blocks on
-    /// callbackStartedEvent until Stop sets that event. Start failures are logged and rethrown
-    /// wrapped in a ContactAdaptorException.
+    /// callbackStartedEvent until Stop sets that event. Start failures are logged and end the
+    /// thread.
     /// </summary>
     internal override void StartCallbackAsync(object state)
     {
@@ -205,22 +205,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (ArgumentNullException ex)
       {
         ContactAdaptor.log.Error((object) ("ArgumentNullException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+        return;
       }
       catch (InvalidOperationException ex)
       {
         ContactAdaptor.log.Error((object) ("InvalidOperationException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+        return;
       }
       catch (CommunicationObjectFaultedException ex)
       {
         ContactAdaptor.log.Error((object) ("CommunicationObjectFaultedException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+        return;
       }
       catch (TimeoutException ex)
       {
         ContactAdaptor.log.Error((object) ("TimeoutException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Service Callback could not be started.", (Exception) ex);
+        return;
       }
     }
     /// <summary>

@@ -111,22 +111,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - Conversation Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new Exceptions.ConversationAdaptorException("Conversation Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - Conversation Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new Exceptions.ConversationAdaptorException("Conversation Service Callback could not be started.", e);
+                return;
             }
             catch (System.ServiceModel.CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Conversation Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new Exceptions.ConversationAdaptorException("Conversation Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Conversation Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new Exceptions.ConversationAdaptorException("Conversation Service Callback could not be started.", e);
+                return;
             }
         }
 

@@ -230,7 +230,6 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         /// <summary>
         /// Starts the Callback service
         /// </summary>
-        /// <exception cref="DeviceAdaptorException">DeviceAdaptorException thrown if [Callback service could not be started]</exception>
         internal override void StartCallbackAsync(object state)
         {
             // Runs on the callback hosting thread and does not return until Stop signals
@@ -251,25 +250,25 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 log.Error("ArgumentNullException - Device Service Callback could not be started. [Message = " + e.Message + "]");
 
-                throw new DeviceAdaptorException("Device Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - Device Service Callback could not be started. [Message = " + e.Message + "]");
 
-                throw new DeviceAdaptorException("Device Service Callback could not be started.", e);
+                return;
             }
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Device Service Callback could not be started. [Message = " + e.Message + "]");
 
-                throw new DeviceAdaptorException("Device Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Device Service Callback could not be started. [Message = " + e.Message + "]");
 
-                throw new DeviceAdaptorException("Device Service Callback could not be started.", e);
+                return;
             }
         }// end StartCallbackAsync()
 

@@ -220,22 +220,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - InstantMessage Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new InstantMessageAdaptorException("InstantMessage Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - InstantMessage Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new InstantMessageAdaptorException("InstantMessage Service Callback could not be started.", e);
+                return;
             }
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - InstantMessage Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new InstantMessageAdaptorException("InstantMessage Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - InstantMessage Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new InstantMessageAdaptorException("InstantMessage Service Callback could not be started.", e);
+                return;
             }
 		}
 		

@@ -116,8 +116,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             try
             {
                 // Each failure type below gets the same handling: a log entry naming the exception
-                // type, then a PhoneAdaptorException that keeps the original as its inner
-                // exception.
+                // type, then the thread ends.
                 phoneCallbackService.StartCallbackService();
 
                 log.Info("Phone Callback Listener started.");
@@ -128,22 +127,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - " + "Phone Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PhoneAdaptorException("Phone Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - " + "Phone Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PhoneAdaptorException("Phone Service Callback could not be started.", e);
+                return;
             }
             catch (System.ServiceModel.CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - " + "Phone Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PhoneAdaptorException("Phone Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - " + "Phone Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PhoneAdaptorException("Phone Service Callback could not be started.", e);
+                return;
             }
             
         }

@@ -225,22 +225,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - Presence Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PresenceAdaptorException("Presence Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - Presence Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PresenceAdaptorException("Presence Service Callback could not be started.", e);
+                return;
             }
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Presence Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PresenceAdaptorException("Presence Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Presence Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new PresenceAdaptorException("Presence Service Callback could not be started.", e);
+                return;
             }
         }
 

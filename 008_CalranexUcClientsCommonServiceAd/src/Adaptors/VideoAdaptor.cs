@@ -214,7 +214,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         /// <summary>
         /// Runs on the callback hosting thread. After the host starts, the thread parks on
         /// callbackStartedEvent until Stop sets it, which keeps the host's thread alive. Every
-        /// listed start failure is logged and rethrown wrapped in VideoAdaptorException.
+        /// listed start failure is logged and ends the thread.
         /// </summary>
         internal override void StartCallbackAsync(object state)
         {
@@ -232,22 +232,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (System.ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - Video Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new VideoAdaptorException("Video Service Callback could not be started.", e);
+                return;
             }
             catch (System.InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - Video Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new VideoAdaptorException("Video Service Callback could not be started.", e);
+                return;
             }
             catch (System.ServiceModel.CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Video Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new VideoAdaptorException("Video Service Callback could not be started.", e);
+                return;
             }
             catch (System.TimeoutException te)
             {
                 log.Error("TimeoutException - Video Service Callback could not be started. [Message = " + te.Message + "]");
-                throw new VideoAdaptorException("Video Service Callback could not be started.", te);
+                return;
             }
         }
 

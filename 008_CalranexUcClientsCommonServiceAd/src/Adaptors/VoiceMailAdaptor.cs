@@ -227,22 +227,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - VoiceMail Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new VoiceMailAdaptorException("VoiceMail Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - VoiceMail Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new VoiceMailAdaptorException("VoiceMail Service Callback could not be started.", e);
+                return;
             }
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - VoiceMail Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new VoiceMailAdaptorException("VoiceMail Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - VoiceMail Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new VoiceMailAdaptorException("VoiceMail Service Callback could not be started.", e);
+                return;
             }
         }
 

@@ -220,8 +220,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             log.Info("Starting WebConf Callback Listener");
             try
             {
-                // Each known start failure is logged and wrapped in a WebConfAdaptorException so
-                // callers handle a single exception type.
+                // Each known start failure is logged and ends the thread.
                 webConfCallbackService.StartCallbackService();
                 log.Info("WebConf Callback Listener started.");
 
@@ -231,22 +230,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (ArgumentNullException e)
             {
                 log.Error("ArgumentNullException - WebConf Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new WebConfAdaptorException("WebConf Service Callback could not be started.", e);
+                return;
             }
             catch (InvalidOperationException e)
             {
                 log.Error("InvalidOperationException - WebConf Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new WebConfAdaptorException("WebConf Service Callback could not be started.", e);
+                return;
             }
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - WebConf Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new WebConfAdaptorException("WebConf Service Callback could not be started.", e);
+                return;
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - WebConf Service Callback could not be started. [Message = " + e.Message + "]");
-                throw new WebConfAdaptorException("WebConf Service Callback could not be started.", e);
+                return;
             }
         }
 
