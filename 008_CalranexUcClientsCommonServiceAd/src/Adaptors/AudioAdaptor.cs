@@ -93,12 +93,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 
         /// <summary>
         /// Tears down in a fixed order: proxy, then callback listener, then the listener thread,
-        /// then the proxy thread. A failure at any step throws AudioAdaptorException and skips the
-        /// steps after it.
+        /// then the proxy thread. A failure at any later step throws AudioAdaptorException and skips
+        /// the steps after it; a proxy stop failure is thrown once the other steps have run.
         /// </summary>
         internal override void Stop()
         {
             log.Info("Stopping Audio Adaptor");
+            AudioAdaptorException proxyStopException = null;
 
             try
             {
@@ -109,12 +110,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Could Not Stop the Audio Proxy.");
-                throw new AudioAdaptorException("Could Not Stop the Audio Proxy.", e);
+                proxyStopException = new AudioAdaptorException("Could Not Stop the Audio Proxy.", e);
             }
             catch (TimeoutException te)
             {
                 log.Error("TimeoutException - Could Not Stop the Audio Proxy.");
-                throw new AudioAdaptorException("Could Not Stop the Audio Proxy.", te);
+                proxyStopException = new AudioAdaptorException("Could Not Stop the Audio Proxy.", te);
             }
             finally
             {
@@ -205,6 +206,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // As with the callback thread, proxyThread is cleared only on this path.
                 proxyThread.Join();
                 proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("Audio Adaptor stopped.");

@@ -56,11 +56,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         /// <summary>
         /// Stop shuts the adaptor down in a fixed order: proxy, then callback listener, then the
         /// callback hosting thread, then the proxy hosting thread. Any failure is wrapped in a
-        /// ConfigAdaptorException, and later steps are skipped once one step throws.
+        /// ConfigAdaptorException. A proxy stop failure is thrown once the later steps have run;
+        /// after any other failure the later steps are skipped.
         /// </summary>
         internal override void Stop()
         {
             log.Info("Stopping Config Adaptor");
+            ConfigAdaptorException proxyStopException = null;
             
             try
             {
@@ -71,12 +73,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 catch (System.ServiceModel.CommunicationObjectFaultedException e)
                 {
                     log.Error("CommunicationObjectFaultedException - Could Not Stop the Config Proxy.");
-                    throw new ConfigAdaptorException("Could Not Stop the Config Proxy.", e);
+                    proxyStopException = new ConfigAdaptorException("Could Not Stop the Config Proxy.", e);
                 }
                 catch (TimeoutException te)
                 {
                     log.Error("TimeoutException - Could Not Stop the Config Proxy.");
-                    throw new ConfigAdaptorException("Could Not Stop the Config Proxy.", te);
+                    proxyStopException = new ConfigAdaptorException("Could Not Stop the Config Proxy.", te);
                 }
             }
             finally
@@ -163,6 +165,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // Wait for the thread to finish
                 proxyThread.Join();
                 proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("Config Adaptor stopped.");

@@ -82,12 +82,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     }
     /// <summary>
     /// Shuts down in a fixed order: proxy, then callback listener, then the listener thread, then
-    /// the proxy thread. The first failure throws a ContactAdaptorException, and the steps after it
-    /// do not run.
+    /// the proxy thread. A proxy stop failure is thrown as a ContactAdaptorException once the other
+    /// steps have run; any other failure throws one, and the steps after it do not run.
     /// </summary>
     internal override void Stop()
     {
       ContactAdaptor.log.Info((object) "Stopping Contact Adaptor");
+      ContactAdaptorException proxyStopException = null;
       try
       {
         try
@@ -97,12 +98,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         catch (CommunicationObjectFaultedException ex)
         {
           ContactAdaptor.log.Error((object) "CommunicationObjectFaultedException - Could Not Stop the Contact Proxy.");
-          throw new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
+          proxyStopException = new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
         }
         catch (TimeoutException ex)
         {
           ContactAdaptor.log.Error((object) "TimeoutException - Could Not Stop the Contact Proxy.");
-          throw new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
+          proxyStopException = new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
         }
       }
       finally
@@ -185,6 +186,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         this.proxyThread.Join();
         this.proxyThread = (Thread) null;
       }
+      if (proxyStopException != null)
+      {
+        throw proxyStopException;
+      }
+
       ContactAdaptor.log.Info((object) "Contact Adaptor Stopped.");
     }
     /// <summary>

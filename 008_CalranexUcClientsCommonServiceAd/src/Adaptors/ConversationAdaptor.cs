@@ -191,6 +191,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         internal override void Stop()
         {
             log.Info("Stopping Conversation Adaptor");
+            Exceptions.ConversationAdaptorException proxyStopException = null;
 
             // The proxy is stopped before the callback listener. If stopping the proxy throws, the
             // exception leaves this method, so the callback listener and both threads are not
@@ -203,12 +204,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (System.ServiceModel.CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Could Not Stop the Conversation Proxy.");
-                throw new Exceptions.ConversationAdaptorException("Could Not Stop the Conversation Proxy.", e);
+                proxyStopException = new Exceptions.ConversationAdaptorException("Could Not Stop the Conversation Proxy.", e);
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Could Not Stop the Conversation Proxy.");
-                throw new Exceptions.ConversationAdaptorException("Could Not Stop the Conversation Proxy.", e);
+                proxyStopException = new Exceptions.ConversationAdaptorException("Could Not Stop the Conversation Proxy.", e);
             }
             finally
             {
@@ -303,6 +304,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // Cleared so a repeated Stop logs the null-thread warning rather than touching a
                 // finished thread.
                 proxyThread= null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("Conversation Adaptor Stopped.");

@@ -108,6 +108,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         internal override void Stop()
         {
             log.Info("Stopping Device Adaptor");
+            DeviceAdaptorException proxyStopException = null;
 
             try
             {
@@ -123,13 +124,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 {
                     log.Error("CommunicationObjectFaultedException - Could Not Stop the Device Proxy.");
 
-                    throw new DeviceAdaptorException("Could Not Stop the Device Proxy.", e);
+                    proxyStopException = new DeviceAdaptorException("Could Not Stop the Device Proxy.", e);
                 }
                 catch (TimeoutException e)
                 {
                     log.Error("TimeoutException - Could Not Stop the Device Proxy.");
 
-                    throw new DeviceAdaptorException("Could Not Stop the Device Proxy.", e);
+                    proxyStopException = new DeviceAdaptorException("Could Not Stop the Device Proxy.", e);
                 }
             }
             finally
@@ -222,6 +223,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 this.proxyThread.Join();
 
                 this.proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("Device Adaptor stopped.");

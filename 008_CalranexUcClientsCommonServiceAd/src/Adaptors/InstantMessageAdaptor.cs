@@ -104,11 +104,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 		/// Order matters: close the proxy, then the callback listener, then abort the two hosting
 		/// threads. Each close signals its started event in a finally block, so a blocked hosting
 		/// thread is released whether or not the close succeeded. Any close or abort failure is
-		/// rethrown as InstantMessageAdaptorException, and the steps after it are then skipped.
+		/// rethrown as InstantMessageAdaptorException. A proxy close failure is thrown once the
+		/// later steps have run; after any other failure the steps after it are skipped.
 		/// </summary>
 		internal override void Stop()
 		{
 			log.Info("Stopping InstantMessage Adaptor");
+			InstantMessageAdaptorException proxyStopException = null;
 			
 			//Stop the proxy
             try
@@ -118,12 +120,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Could Not Stop the InstantMessage Proxy.");
-                throw new InstantMessageAdaptorException("Could Not Stop the InstantMessage Proxy.", e);
+                proxyStopException = new InstantMessageAdaptorException("Could Not Stop the InstantMessage Proxy.", e);
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Could Not Stop the InstantMessage Proxy.");
-                throw new InstantMessageAdaptorException("Could Not Stop the InstantMessage Proxy.", e);
+                proxyStopException = new InstantMessageAdaptorException("Could Not Stop the InstantMessage Proxy.", e);
             }
             finally
             {
@@ -199,6 +201,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 proxyThread = null;
 			}			
 			
+			if (proxyStopException != null)
+			{
+				throw proxyStopException;
+			}
+
             log.Info("InstantMessage Adaptor stopped.");	
 		}		
 		

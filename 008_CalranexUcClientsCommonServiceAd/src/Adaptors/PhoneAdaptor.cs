@@ -220,6 +220,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             // the callback thread, then abort both threads. A throw in an early step leaves the
             // later steps undone, apart from the event Set in that step's own finally block.
             log.Info("Stopping Phone Adaptor");
+            PhoneAdaptorException proxyStopException = null;
 
             // Stop the Phone Proxy Service
             try
@@ -234,12 +235,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 catch (System.ServiceModel.CommunicationObjectFaultedException e)
                 {
                     log.Error("CommunicationObjectFaultedException - " + "Could Not Stop the Phone Proxy.");
-                    throw new PhoneAdaptorException("Could Not Stop the Phone Proxy.", e);
+                    proxyStopException = new PhoneAdaptorException("Could Not Stop the Phone Proxy.", e);
                 }
                 catch (TimeoutException e)
                 {
                     log.Error("TimeoutException - " + "Could Not Stop the Phone Proxy.");
-                    throw new PhoneAdaptorException("Could Not Stop the Phone Proxy.", e);
+                    proxyStopException = new PhoneAdaptorException("Could Not Stop the Phone Proxy.", e);
                 }
             }
             finally
@@ -337,6 +338,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 proxyThread.Join();
 
                 proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("Phone Adaptor Stopped.");

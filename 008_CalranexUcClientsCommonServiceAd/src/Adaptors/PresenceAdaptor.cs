@@ -74,12 +74,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         /// <summary>
         /// Shutdown order is proxy, then callback listener, then the listener's host thread, then
         /// the proxy's host thread. Each service is stopped and its wait handle set before its host
-        /// thread is aborted. If any stop step throws a PresenceAdaptorException, every later step
-        /// is skipped.
+        /// thread is aborted. A proxy stop failure is thrown once the later steps have run; if any
+        /// other stop step throws a PresenceAdaptorException, every later step is skipped.
         /// </summary>
         internal override void Stop()
         {
             log.Info("Stopping Presence Adaptor");
+            PresenceAdaptorException proxyStopException = null;
 
             // Stop Presence Proxy
             try
@@ -89,12 +90,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Could Not Stop the Presence Proxy.");
-                throw new PresenceAdaptorException("Could Not Stop the Presence Proxy.", e);
+                proxyStopException = new PresenceAdaptorException("Could Not Stop the Presence Proxy.", e);
             }
             catch (TimeoutException e)
             {
                 log.Error("TimeoutException - Could Not Stop the Presence Proxy.");
-                throw new PresenceAdaptorException("Could Not Stop the Presence Proxy.", e);
+                proxyStopException = new PresenceAdaptorException("Could Not Stop the Presence Proxy.", e);
             }
             finally
             {
@@ -180,6 +181,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 this.proxyThread.Join();
                 this.proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("Presence Adaptor stopped.");

@@ -109,12 +109,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 
         /// <summary>
         /// Stops the proxy, then the callback listener, then aborts the two hosting threads. A
-        /// failure in any of the first two stages throws VideoAdaptorException, and the later
-        /// stages do not run.
+        /// proxy stop failure throws VideoAdaptorException once the later stages have run; a
+        /// callback listener stop failure throws it, and the later stages do not run.
         /// </summary>
         internal override void Stop()
         {
             log.Info("Stopping Video Adaptor");
+            VideoAdaptorException proxyStopException = null;
 
             // Stop local proxy
             try
@@ -124,12 +125,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             catch (CommunicationObjectFaultedException e)
             {
                 log.Error("CommunicationObjectFaultedException - Could Not Stop the Video Proxy.");
-                throw new VideoAdaptorException("Could Not Stop the Video Proxy.", e);
+                proxyStopException = new VideoAdaptorException("Could Not Stop the Video Proxy.", e);
             }
             catch (TimeoutException te)
             {
                 log.Error("TimeoutException - Could Not Stop the Video Proxy.");
-                throw new VideoAdaptorException("Could Not Stop the Video Proxy.", te);
+                proxyStopException = new VideoAdaptorException("Could Not Stop the Video Proxy.", te);
             }
             finally
             {
@@ -206,6 +207,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 proxyThread.Join();
                 proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("Video Adaptor stopped.");

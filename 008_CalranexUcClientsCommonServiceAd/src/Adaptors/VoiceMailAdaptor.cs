@@ -90,6 +90,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             // Order of teardown: stop the proxy, then the callback listener, then abort the
             // listener thread, then abort the proxy thread.
             log.Info("Stopping VoiceMail Adaptor");
+            VoiceMailAdaptorException proxyStopException = null;
 
             // The finally below runs even when stopping the proxy throws, so the proxy hosting
             // thread is always released from its wait.
@@ -103,12 +104,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 catch (CommunicationObjectFaultedException e)
                 {
                     log.Error("CommunicationObjectFaultedException - Could Not Stop the VoiceMail Proxy.");
-                    throw new VoiceMailAdaptorException("Could Not Stop the VoiceMail Proxy.", e);
+                    proxyStopException = new VoiceMailAdaptorException("Could Not Stop the VoiceMail Proxy.", e);
                 }
                 catch (TimeoutException e)
                 {
                     log.Error("TimeoutException - Could Not Stop the VoiceMail Proxy.");
-                    throw new VoiceMailAdaptorException("Could Not Stop the VoiceMail Proxy.", e);
+                    proxyStopException = new VoiceMailAdaptorException("Could Not Stop the VoiceMail Proxy.", e);
                 }
             }
             finally
@@ -200,6 +201,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 this.proxyThread.Join();
                 this.proxyThread = null;
+            }
+
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
             }
 
             log.Info("VoiceMail Adaptor stopped.");

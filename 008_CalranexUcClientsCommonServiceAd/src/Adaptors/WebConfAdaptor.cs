@@ -98,6 +98,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             // Shutdown order: stop the proxy, stop the callback listener, then abort the proxy and
             // listener hosting threads.
             log.Info("Stopping WebConf Adaptor");
+            WebConfAdaptorException proxyStopException = null;
 
             try
             {
@@ -108,12 +109,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 catch (CommunicationObjectFaultedException e)
                 {
                     log.Error("CommunicationObjectFaultedException - Could Not Stop the WebConf Proxy.");
-                    throw new WebConfAdaptorException("Could Not Stop the WebConf Proxy.", e);
+                    proxyStopException = new WebConfAdaptorException("Could Not Stop the WebConf Proxy.", e);
                 }
                 catch (TimeoutException te)
                 {
                     log.Error("TimeoutException - Could Not Stop the WebConf Proxy.");
-                    throw new WebConfAdaptorException("Could Not Stop the WebConf Proxy.", te);
+                    proxyStopException = new WebConfAdaptorException("Could Not Stop the WebConf Proxy.", te);
                 }
             }
             finally
@@ -206,6 +207,11 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 proxyThread = null;
             }
             
+            if (proxyStopException != null)
+            {
+                throw proxyStopException;
+            }
+
             log.Info("WebConf Adaptor stopped.");
         }
 
