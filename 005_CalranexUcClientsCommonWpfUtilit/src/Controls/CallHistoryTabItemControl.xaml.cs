@@ -211,7 +211,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 log.Debug("Start to set the ItemSource in CallHistoryTabItemControl.");
                 this.HistoryListControl.IsSortable = true;
-                // The filtered collection and its view are built only once per control, and only
+                // The filtered collection and its view are built while none is held, and only
                 // when the manager's voice history is already available. If the history is still
                 // null on the first selection, nothing is built, and the binding below resolves to
                 // a null view until a later selection succeeds.
@@ -344,11 +344,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             HistoryListControl.ContactCardRequested -= OnContactCardRequested;
 
             // Notifiers are disposed only when the collection exists and holds items; an empty
-            // collection keeps its notifiers. The collection itself stays referenced, so a reload
-            // reuses it without rebuilding.
+            // collection keeps its notifiers. A disposed collection is dropped, so the next
+            // selection builds a new one that tracks the history again.
             if (this.filteredCommunicationEvents != null && this.filteredCommunicationEvents.Count > 0)
             {
                 this.filteredCommunicationEvents.DisposeNotifiers();
+                this.filteredCommunicationEvents = null;
             }
 
             // Settings are saved on every unload, which also happens when the tab leaves the
