@@ -245,7 +245,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                     miMarkRead.Click += new RoutedEventHandler(this.OnClickMarkReadHistoryEvents);
                     miMarkUnread.Click += new RoutedEventHandler(this.OnClickMarkUnreadHistoryEvents);
 
-                    if (!selectedHistoryItem.Read)
+                    if (selectedHistoryItem != null && !selectedHistoryItem.Read)
                     {
                         optionsMenu.Items.Add(miMarkRead);
                     }
