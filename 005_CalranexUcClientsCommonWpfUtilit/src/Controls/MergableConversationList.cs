@@ -252,6 +252,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         mergableConversation.MenuItem = new MenuItem { Header = menuText };
                         mergableConversation.MenuItem.Command = ConversationCommands.MergeConversationsCommand;
                         mergableConversation.MenuItem.CommandParameter = new MergeConversationCommandParameter(this.CurrentSelectedConversation, mergableConversation.theMergableConversation, null, "Menu");
+                        mergableConversation.MenuItem.Click += (sender, e) => this.OnMenuClick((MenuItem)sender);
 
                         // Insert it at position N+1
                         this.ConferenceWithMenu.Items.Insert(++indexOfTheConferenceWithItem, mergableConversation.MenuItem);
