@@ -565,7 +565,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                             // its own width to the left. Otherwise it is centred over the area.
                             if (windowWidth > areaLeft)
                             {
-                                PlaceCentered(ref window, areaTop, areaLeft, areaWidth, areaHeight);
+                                PlaceCentered(ref window, areaTop * screenDpiScale, areaLeft * screenDpiScale, areaWidth * screenDpiScale, areaHeight * screenDpiScale);
                             }
                             else
                             {
