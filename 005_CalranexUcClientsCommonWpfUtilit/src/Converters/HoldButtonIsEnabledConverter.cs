@@ -24,11 +24,11 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
 			try
 			{
 				// Unset values stay false.
-				if (values[0] != DependencyProperty.UnsetValue)
+				if (values[0] != DependencyProperty.UnsetValue && values[0] != null)
 				{
 					firstValue = (bool)values[0];
 				}
-				if (values[1] != DependencyProperty.UnsetValue)
+				if (values[1] != DependencyProperty.UnsetValue && values[1] != null)
 				{
 					secondValue = (bool)values[1];
 				}
