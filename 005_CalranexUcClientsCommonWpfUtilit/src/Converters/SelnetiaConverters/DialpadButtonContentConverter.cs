@@ -95,8 +95,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.SelnetiaConverters
                     return null;
             }
             log.Debug("Button Number is " + number + ". ");
-            // Unboxing cast; values must hold a bool at index 2, or this throws.
-            bool isPress = (bool)values[2];
+            // A value at index 2 that is not a bool, such as null or UnsetValue, counts as not pressed.
+            bool isPress = values[2] is bool && (bool)values[2];
 
             if (isPress)
             {
