@@ -24,6 +24,15 @@ namespace TALRERIO.Tests
         }
 
         [Test]
+        public void RepeatedQueryKeyKeepsTheLastValue()
+        {
+            var request = new URIProtocolRequest("im:alice@example.com?body=Hello&body=Bye");
+
+            Assert.IsTrue(request.IsValid);
+            Assert.AreEqual("Bye", request.BodyQueryPart);
+        }
+
+        [Test]
         public void InvalidAddressesAreKeptApartAndOnlyInvalidOnesMakeNoAddresses()
         {
             var mixed = new URIProtocolRequest("im:carol@example.com,not-a-jid,@example.com");
