@@ -351,7 +351,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             // clear up any stale data (in case the window is reused)
             Document.Blocks.Clear();
 
-            // set the padding to 0 incase there are any remaining settings from whatever style this element inherits from. EPE-9626
+            // set the padding to 0 incase there are any remaining settings from whatever style this element inherits from.
             Document.PagePadding = new Thickness(0);
             Document.ColumnGap = 0;
 
@@ -425,7 +425,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             TableColumn conversationMessageTableColumn = new TableColumn();
 
             TableColumn extraPaddingRight = new TableColumn();
-            // Adding extra padding to the right hand side of our table. EPE-9625
+            // Adding extra padding to the right hand side of our table.
             extraPaddingRight.Style = ServiceLocator.Instance.Localization.GetStyle("Calranex.Uc.Clients.CcClient.Styles.IMControl.DefaultMessageTimestampPaddingWidth");
 
             TableColumn timeStampTableColumn = new TableColumn();
@@ -457,13 +457,13 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
                 AddStanzaToMessage(stanza);
             }
             conversationMessageTable.RowGroups.Add(conversationMessageTableRowGroup);
-            // give the table an opaque background so no gray strip shows through when scrolling. EPE-8647
+            // give the table an opaque background so no gray strip shows through when scrolling.
             conversationMessageTable.Background = new SolidColorBrush(Colors.White);
             conversationMessageTableRowGroup.Background = new SolidColorBrush(Colors.White);
             return conversationMessageTable;
         }
 
-        // the participant that sent the message we wish to render. EPE-9140
+        // the participant that sent the message we wish to render.
         private Run CreateParticipantRun(GroupedInstantMessage instantMessageConversation)
         {
             Run participant = new Run();
