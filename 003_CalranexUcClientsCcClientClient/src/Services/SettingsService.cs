@@ -1248,7 +1248,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
                         System.Net.WebRequest request = System.Net.WebRequest.Create(url);
                         request.Method = "HEAD";
 						request.Timeout = 5000;
-                        request.Proxy = (System.Net.IWebProxy)(defaultProxy);
+                        request.Proxy = defaultProxy;
                         request.GetResponse().Close();
                         returnValue = true;
                         logger.Debug("CustomTab : Final request with proxy creds to test URL [" + url + "] succeeded");
