@@ -63,7 +63,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Util
             {
                 // Added as a UIElement so the element itself, not its ToString text, becomes an
                 // inline.
-                textBlock.Inlines.Add((UIElement)(FrameworkElement)o);
+                textBlock.Inlines.Add((UIElement)o);
             }
             else
             {
