@@ -505,7 +505,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.Services
             this.ExitApplicationStarted();
             this.CacheCapabilities();
 
-            // UCCPBUG:506949 - BELVIFEN dispatcher exceptions causing clients to crash
+            // BELVIFEN dispatcher exceptions causing clients to crash
             // A services client that is already stopped sends no stopped callback, so shut down here.
             if (ServicesClient.Instance.State == Common.WpfServicesClient.ServicesClientState.Stopped)
             {

@@ -124,7 +124,7 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Windows
         }
 
         /// <summary>
-        /// Stop monitoring for events, CSC 23581
+        /// Stop monitoring for events
         /// </summary>
         public void StopListening()
         {
