@@ -397,13 +397,13 @@ namespace Calranex.Uc.Clients.Common.WpfResourceUtilities.ResourceLoader
         {
             // Removing while enumerating is only possible because the loop breaks immediately
             // after the removal.
-            foreach (ResourceDictionary myRD in dictionary.MergedDictionaries)
+            foreach (ResourceDictionary mergedDictionary in dictionary.MergedDictionaries)
             {
                 // A plain substring match, so one prefix can match several dictionaries; only the
                 // first found is removed.
-                if (myRD.Source != null && myRD.Source.ToString().Contains(sourceSubstring))
+                if (mergedDictionary.Source != null && mergedDictionary.Source.ToString().Contains(sourceSubstring))
                 {
-                    dictionary.MergedDictionaries.Remove(myRD);
+                    dictionary.MergedDictionaries.Remove(mergedDictionary);
                     break;
                 }
             }
@@ -416,9 +416,9 @@ namespace Calranex.Uc.Clients.Common.WpfResourceUtilities.ResourceLoader
         /// <param name="sourceSubstring">string contained within the source of the merged dictionary to search for</param>
         private static bool ContainsMatchingDictionary(ResourceDictionary dictionary, string sourceSubstring)
         {
-            foreach (ResourceDictionary myRD in dictionary.MergedDictionaries)
+            foreach (ResourceDictionary mergedDictionary in dictionary.MergedDictionaries)
             {
-                if (myRD.Source != null && myRD.Source.ToString().Contains(sourceSubstring))
+                if (mergedDictionary.Source != null && mergedDictionary.Source.ToString().Contains(sourceSubstring))
                 {
                     return true;
                 }
