@@ -133,13 +133,13 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
 
 				//start fetching our launch problem info in the background...
 				ThreadStart ts1 = new ThreadStart( fetchLaunchInfo );
-				Thread t1 = launchInfoThread = new Thread( ts1 );
-				t1.Start();
+				launchInfoThread = new Thread( ts1 );
+				launchInfoThread.Start();
 
 				ThreadStart ts2 = new ThreadStart( startSystemInfo );
-				Thread t2 = sysInfoThread = new Thread( ts2 );
-				t2.Priority = ThreadPriority.BelowNormal;
-				t2.Start();
+				sysInfoThread = new Thread( ts2 );
+				sysInfoThread.Priority = ThreadPriority.BelowNormal;
+				sysInfoThread.Start();
 			}
 			else
 			{
