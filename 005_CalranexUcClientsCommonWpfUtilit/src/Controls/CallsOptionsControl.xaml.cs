@@ -136,7 +136,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
 
             foreach (PhoneNumber phoneNumber in clientContact.PhoneNumbers)
             {
-                // [SPARK-23147] remove current line number from the dropdown
+                // remove current line number from the dropdown
                 if (!myNumber.CompareWithPhoneNumber(phoneNumber.Number))
                 {
                     // If the phone type matches none of the cases, key stays empty. The lookup

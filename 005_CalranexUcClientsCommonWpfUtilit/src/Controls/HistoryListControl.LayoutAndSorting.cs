@@ -253,7 +253,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
                         // reaches the view as stored.
                         cv.Resort(cmp, sortSetting.Direction);
 
-                        // CSCuc26999 and CSCuc27166 - this is just for changing Sort Criteria when sort column is different from the saved one in SortSettings
+                        // This is just for changing Sort Criteria when sort column is different from the saved one in SortSettings
                         list.SortCriteria = GetSortCriteria(sortSetting.Type, sortSetting.Direction);
 
                         SortSetting.SaveSort(key, setting, this.GetCustomSortDescription(cv));
