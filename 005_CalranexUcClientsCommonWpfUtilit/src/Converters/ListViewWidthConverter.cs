@@ -55,20 +55,20 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
             // then throw.
             GridView thisView = listView.View as GridView;
             int parameterInt = 0;
-            bool procenataza = false;
+            bool isPercentage = false;
             // Any parameter that is not an int is treated as a percentage string with one trailing
             // character, such as "0.5%".
             if (parameter != null)
-                procenataza = !Int32.TryParse(parameter.ToString(), out parameterInt);
+                isPercentage = !Int32.TryParse(parameter.ToString(), out parameterInt);
             
-            if (procenataza)
+            if (isPercentage)
             {
-                string procenatno = parameter.ToString();
+                string percentText = parameter.ToString();
                 // The number is used as a fraction, not as a percent: "0.5%" on a 400-wide view
                 // gives 200, while "50%" would give 20000.
-                double proc = double.Parse(procenatno.Substring(0, procenatno.Length -1), System.Globalization.CultureInfo.InvariantCulture);
+                double fraction = double.Parse(percentText.Substring(0, percentText.Length -1), System.Globalization.CultureInfo.InvariantCulture);
                 
-                return listView.ActualWidth * proc;
+                return listView.ActualWidth * fraction;
             }
             else
             {
