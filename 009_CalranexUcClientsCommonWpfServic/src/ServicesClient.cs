@@ -787,7 +787,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
         /// <param name="password">Password of the user</param>
         public void SetCucmLdapCredentials(string username, string password, bool rememberMe)
         {
-            //CSCtq04197 - checks setting of LdapSSOEnabled and uses appropriate services to set credentials
+            // checks setting of LdapSSOEnabled and uses appropriate services to set credentials
             // LdapSSO set to true - native AD implementation - set CUCM credentials only
             if ( Instance.Capabilities.LdapSSOEnabled )
             {
@@ -1204,7 +1204,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
                 }
                 finally
                 {
-                    // CSCue50385: Finally mark the snapshot as processed so that we can release the wait handle that is waiting on csfunified to complete processing of the snapshot.
+                    // Finally mark the snapshot as processed so that we can release the wait handle that is waiting on csfunified to complete processing of the snapshot.
                     Functions.ConfigAdaptorWrapper.MarkSnapshotAsProcessed();
                 }
             });
@@ -1538,7 +1538,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient
                 {
                     HandleFatalCUCSFCommsError();
                 }
-                // CSCuc49964: Errors marked communication errors (as an indication to have the application restart), will no longer throw exceptions. However, all other un-handled errors will continue to throw exceptions on the UI thread.
+                // Errors marked communication errors (as an indication to have the application restart), will no longer throw exceptions. However, all other un-handled errors will continue to throw exceptions on the UI thread.
                 else if (!error.IsExpectedCommsError())
                 {
                     error.ThrowCauseOnDispatcher();

@@ -71,7 +71,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
       // Any mode other than PhoneControl or Softphone leaves SelectedDevice unchanged.
       if (PhoneMode == PhoneMode.PhoneControl)
       {
-        // workaround for CSCum35657 
         if (ServicesClient.GetVirtualizedRegKeyValue())
         {
           // When the registry value is set, selection goes through the virtual-device path instead

@@ -135,18 +135,18 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                     // of being added here, so they are left out of the plain list and the counts.
                     if (ServicesClient.GetVirtualizedRegKeyValue())
                     {
-                        this.virtualDeviceSelection(device);//VDI - CSCub84666 - Servicesclient should choose the virtual phone alone
+                        this.virtualDeviceSelection(device);//VDI - Servicesclient should choose the virtual phone alone
                     }
                     else
                     {
-                        devices.Add(device);        // VDI - CSCub84666 - Avoid showing virtual devices in soft phone dropdown
+                        devices.Add(device);        // VDI - Avoid showing virtual devices in soft phone dropdown
                     }
                 }
                 UpdateDeviceCounts();
             }           
         }
 
-        // CSCua37873 - Jabber desktop client should note the number of soft phone devices
+        // Jabber desktop client should note the number of soft phone devices
         public void UpdateDeviceCounts()
         {
             int deskPhoneCount = 0;
@@ -247,7 +247,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                     {
                         participant = conversation.GetParticipantByParticipantId(adaptorPhonePaticipant.participantId);
 
-                        // CSCtx19427: CUCM should always tell the proper lineId in onPhoneProvided & OnSubConversationParticipantAdded callbacks.
+                        // CUCM should always tell the proper lineId in onPhoneProvided & OnSubConversationParticipantAdded callbacks.
                         if (participant != null)
                         {
                             participant.LineId = adaptorPhonePaticipant.lineId;
