@@ -124,13 +124,13 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// <summary>
         /// RtcpStatistics read-only dependency property.
         /// </summary>
-        internal static readonly DependencyPropertyKey VideoCallRtpcStatsPropertyKey = DependencyProperty.RegisterReadOnly(
+        internal static readonly DependencyPropertyKey VideoCallRtcpStatsPropertyKey = DependencyProperty.RegisterReadOnly(
             "VideoCallRtcpStats", typeof(RtcpStatistics), typeof(CallStatistics), new UIPropertyMetadata((PropertyChangedCallback)null));
 
         /// <summary>
         /// RtcpStatistics read-only dependency property.
         /// </summary>
-        public static readonly DependencyProperty VideoCallRtpcStatsProperty = VideoCallRtpcStatsPropertyKey.DependencyProperty;
+        public static readonly DependencyProperty VideoCallRtcpStatsProperty = VideoCallRtcpStatsPropertyKey.DependencyProperty;
 
         /// <summary>
         /// Gets the echo statistics.
@@ -295,12 +295,12 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             get
             {
-                return (RtcpStatistics)GetValue(VideoCallRtpcStatsProperty);
+                return (RtcpStatistics)GetValue(VideoCallRtcpStatsProperty);
             }
 
             internal set
             {
-                SetValue(VideoCallRtpcStatsPropertyKey, value);
+                SetValue(VideoCallRtcpStatsPropertyKey, value);
             }
         }
 
