@@ -45,8 +45,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         public readonly static DependencyProperty EndedReasonTextProperty = EndedReasonTextPropertyKey.DependencyProperty;
         readonly static DependencyPropertyKey CapabilitiesPropertyKey = DependencyProperty.RegisterReadOnly("Capabilities", typeof(SubConversationCapabilities), typeof(SubConversation), new UIPropertyMetadata(null));
         public readonly static DependencyProperty CapabilitiesProperty = CapabilitiesPropertyKey.DependencyProperty;
-        readonly static DependencyPropertyKey VoiceCallStatisticsPropertyKey = DependencyProperty.RegisterReadOnly("CallStatistics", typeof(CallStatistics), typeof(SubConversation), new UIPropertyMetadata(null));
-        public readonly static DependencyProperty VoiceCallStatisticsProperty = VoiceCallStatisticsPropertyKey.DependencyProperty;
+        readonly static DependencyPropertyKey CallStatisticsPropertyKey = DependencyProperty.RegisterReadOnly("CallStatistics", typeof(CallStatistics), typeof(SubConversation), new UIPropertyMetadata(null));
+        public readonly static DependencyProperty CallStatisticsProperty = CallStatisticsPropertyKey.DependencyProperty;
         readonly static DependencyPropertyKey AssociationPropertyKey = DependencyProperty.RegisterReadOnly("Association", typeof(SubConversationAssociation), typeof(SubConversation), new UIPropertyMetadata(null));
         public readonly static DependencyProperty AssociationProperty = AssociationPropertyKey.DependencyProperty;
         internal readonly static DependencyPropertyKey LocalVideoActivePropertyKey = DependencyProperty.RegisterReadOnly("LocalVideoActive", typeof(bool), typeof(SubConversation), new UIPropertyMetadata(false));
@@ -162,8 +162,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
             internal set { SetValue(CapabilitiesPropertyKey, value); }
         }
         public CallStatistics CallStatistics {
-            get { return (CallStatistics)GetValue(VoiceCallStatisticsProperty); }
-            private set { SetValue(VoiceCallStatisticsPropertyKey, value); }
+            get { return (CallStatistics)GetValue(CallStatisticsProperty); }
+            private set { SetValue(CallStatisticsPropertyKey, value); }
         }
         public SubConversationAssociation Association {
             get { return (SubConversationAssociation)GetValue(AssociationProperty); }
