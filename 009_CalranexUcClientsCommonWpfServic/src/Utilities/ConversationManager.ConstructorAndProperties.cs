@@ -40,7 +40,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
         /// <summary>
         /// Timer that denotes that the device change proposal is still out for confirmation.
         /// </summary>
-        private Timer deviceTransitionTimer = new Timer(60000);
+        private Timer deviceTransitionTimer = new Timer(deviceTransitionTimeout);
 
         #endregion Device Transition Timer
 
