@@ -130,7 +130,6 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                 }
                 catch (ConversationMediaTypeException e)
                 {
-                    ///Added for EFT-UC-100607: 
                     ///This exception occurs when the local participant has only joined presence.audio; and calling StartStatisticsCapture() does not make sense.
                     log.Warn("Start statistics capture failed as current voice conversation contains no audio sub conversation", e);
                 }

@@ -27,13 +27,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Subject.IncomingPresenceSubscriptionEvent").ToString().Trim();
             }
             
-            // Fix for CSCtj47694. We added a workaround here because the incoming group chat invite events do not include the room subject.
+            // We added a workaround here because the incoming group chat invite events do not include the room subject.
             if (IsGroupChatInvite(commEvent))
             {
                 return Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.HistoryWindow.Subject.IncomingGroupChatInvite").ToString().Trim();
 
             }
-            // End of workaround for CSCtj47694
+            // End of workaround
 
             if (string.IsNullOrEmpty(commEvent.Subject))
             {
@@ -58,7 +58,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters.CUCIRTXConverters
         }
 
         /// <summary>
-        /// Fix for CSCtj47694. 
+        /// Workaround for incoming group chat invite events, which carry no room subject.
         /// Workaround through which we figure out if the participant is a chat participant and local participant
         /// device and participant state are "Alerting" and "unknown" then the incoming event is a chat room invite event
         /// </summary>
