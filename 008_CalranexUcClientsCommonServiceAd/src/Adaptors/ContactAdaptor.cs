@@ -65,7 +65,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     internal override void Start()
     {
-      ContactAdaptor.log.Info((object) "Starting Contact Adaptor");
+      ContactAdaptor.log.Info("Starting Contact Adaptor");
       try
       {
         base.Start();
@@ -75,10 +75,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         // Stop runs before the rethrow, so a failed start leaves no proxy, listener or hosting
         // thread running.
         this.Stop();
-        ContactAdaptor.log.Error((object) ("AdaptorException Occured when bringing up Contact Service. InnerException = " + (object) ex.InnerException.GetType()));
+        ContactAdaptor.log.Error("AdaptorException Occured when bringing up Contact Service. InnerException = " + ex.InnerException.GetType());
         throw ex;
       }
-      ContactAdaptor.log.Info((object) "Contact Adaptor Started.");
+      ContactAdaptor.log.Info("Contact Adaptor Started.");
     }
     /// <summary>
     /// Shuts down in a fixed order: proxy, then callback listener, then the listener thread, then
@@ -87,7 +87,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     internal override void Stop()
     {
-      ContactAdaptor.log.Info((object) "Stopping Contact Adaptor");
+      ContactAdaptor.log.Info("Stopping Contact Adaptor");
       ContactAdaptorException proxyStopException = null;
       try
       {
@@ -97,13 +97,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         }
         catch (CommunicationObjectFaultedException ex)
         {
-          ContactAdaptor.log.Error((object) "CommunicationObjectFaultedException - Could Not Stop the Contact Proxy.");
-          proxyStopException = new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
+          ContactAdaptor.log.Error("CommunicationObjectFaultedException - Could Not Stop the Contact Proxy.");
+          proxyStopException = new ContactAdaptorException("Could Not Stop the Contact Proxy.", ex);
         }
         catch (TimeoutException ex)
         {
-          ContactAdaptor.log.Error((object) "TimeoutException - Could Not Stop the Contact Proxy.");
-          proxyStopException = new ContactAdaptorException("Could Not Stop the Contact Proxy.", (Exception) ex);
+          ContactAdaptor.log.Error("TimeoutException - Could Not Stop the Contact Proxy.");
+          proxyStopException = new ContactAdaptorException("Could Not Stop the Contact Proxy.", ex);
         }
       }
       finally
@@ -120,13 +120,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         }
         catch (CommunicationObjectFaultedException ex)
         {
-          ContactAdaptor.log.Error((object) "CommunicationObjectFaultedException - Could Not Stop the Contact Callback Listener.");
-          throw new ContactAdaptorException("Could Not Stop the Contact Callback Listener.", (Exception) ex);
+          ContactAdaptor.log.Error("CommunicationObjectFaultedException - Could Not Stop the Contact Callback Listener.");
+          throw new ContactAdaptorException("Could Not Stop the Contact Callback Listener.", ex);
         }
         catch (TimeoutException ex)
         {
-          ContactAdaptor.log.Error((object) "TimeoutException - Could Not Stop the Contact Callback Listener.");
-          throw new ContactAdaptorException("Could Not Stop the Contact Callback Listener.", (Exception) ex);
+          ContactAdaptor.log.Error("TimeoutException - Could Not Stop the Contact Callback Listener.");
+          throw new ContactAdaptorException("Could Not Stop the Contact Callback Listener.", ex);
         }
       }
       finally
@@ -145,22 +145,22 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         }
         else
         {
-          ContactAdaptor.log.Warn((object) "The Contact Callback Listener thread is null - this can occur when background threads were not available in time");
+          ContactAdaptor.log.Warn("The Contact Callback Listener thread is null - this can occur when background threads were not available in time");
         }
       }
       catch (SecurityException ex)
       {
-        throw new ContactAdaptorException("Could not abort thread used to host Contact Callback Listener.", (Exception) ex);
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Callback Listener.", ex);
       }
       catch (ThreadStateException ex)
       {
-        throw new ContactAdaptorException("Could not abort thread used to host Contact Callback Listener.", (Exception) ex);
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Callback Listener.", ex);
       }
       catch (ThreadAbortException)
       {
         // The thread is joined and the field cleared only in this branch.
         this.callbackThread.Join();
-        this.callbackThread = (Thread) null;
+        this.callbackThread = null;
       }
       try
       {
@@ -170,28 +170,28 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         }
         else
         {
-          ContactAdaptor.log.Warn((object) "The Contact Proxy thread is null - this can occur when background threads were not available in time");
+          ContactAdaptor.log.Warn("The Contact Proxy thread is null - this can occur when background threads were not available in time");
         }
       }
       catch (SecurityException ex)
       {
-        throw new ContactAdaptorException("Could not abort thread used to host Contact Proxy.", (Exception) ex);
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Proxy.", ex);
       }
       catch (ThreadStateException ex)
       {
-        throw new ContactAdaptorException("Could not abort thread used to host Contact Proxy.", (Exception) ex);
+        throw new ContactAdaptorException("Could not abort thread used to host Contact Proxy.", ex);
       }
       catch (ThreadAbortException)
       {
         this.proxyThread.Join();
-        this.proxyThread = (Thread) null;
+        this.proxyThread = null;
       }
       if (proxyStopException != null)
       {
         throw proxyStopException;
       }
 
-      ContactAdaptor.log.Info((object) "Contact Adaptor Stopped.");
+      ContactAdaptor.log.Info("Contact Adaptor Stopped.");
     }
     /// <summary>
     /// Runs on the callback hosting thread. After the listener starts, the thread blocks on
@@ -200,32 +200,32 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     internal override void StartCallbackAsync(object state)
     {
-      ContactAdaptor.log.Info((object) "Starting Contact Callback Listener");
+      ContactAdaptor.log.Info("Starting Contact Callback Listener");
       try
       {
         this.contactCallbackService.StartCallbackService();
-        ContactAdaptor.log.Info((object) "Contact Callback Listener started.");
+        ContactAdaptor.log.Info("Contact Callback Listener started.");
         // This wait keeps the hosting thread alive for as long as the listener should run.
         this.callbackStartedEvent.WaitOne();
       }
       catch (ArgumentNullException ex)
       {
-        ContactAdaptor.log.Error((object) ("ArgumentNullException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        ContactAdaptor.log.Error("ArgumentNullException - Contact Service Callback could not be started. [Message = " + ex.Message + "]");
         return;
       }
       catch (InvalidOperationException ex)
       {
-        ContactAdaptor.log.Error((object) ("InvalidOperationException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        ContactAdaptor.log.Error("InvalidOperationException - Contact Service Callback could not be started. [Message = " + ex.Message + "]");
         return;
       }
       catch (CommunicationObjectFaultedException ex)
       {
-        ContactAdaptor.log.Error((object) ("CommunicationObjectFaultedException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        ContactAdaptor.log.Error("CommunicationObjectFaultedException - Contact Service Callback could not be started. [Message = " + ex.Message + "]");
         return;
       }
       catch (TimeoutException ex)
       {
-        ContactAdaptor.log.Error((object) ("TimeoutException - Contact Service Callback could not be started. [Message = " + ex.Message + "]"));
+        ContactAdaptor.log.Error("TimeoutException - Contact Service Callback could not be started. [Message = " + ex.Message + "]");
         return;
       }
     }
@@ -236,53 +236,53 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     internal override void StartProxyAsync(object state)
     {
-      ContactAdaptor.log.Info((object) "Starting Contact Proxy");
+      ContactAdaptor.log.Info("Starting Contact Proxy");
       try
       {
         this.contactProxyService.StartProxyService();
-        ContactAdaptor.log.Info((object) "Contact Proxy Started.");
+        ContactAdaptor.log.Info("Contact Proxy Started.");
         // This wait keeps the proxy hosting thread alive until Stop releases it.
         this.proxyStartedEvent.WaitOne();
       }
       catch (ArgumentException ex)
       {
-        ContactAdaptor.log.Error((object) ("ArguementException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("ArguementException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
       catch (NotSupportedException ex)
       {
-        ContactAdaptor.log.Error((object) ("NotSupportedException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("NotSupportedException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
       catch (TargetInvocationException ex)
       {
-        ContactAdaptor.log.Error((object) ("TargetInvocationException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("TargetInvocationException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
       catch (MethodAccessException ex)
       {
-        ContactAdaptor.log.Error((object) ("MethodAccessException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("MethodAccessException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
       catch (MemberAccessException ex)
       {
-        ContactAdaptor.log.Error((object) ("MemberAccessException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("MemberAccessException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
       catch (InvalidComObjectException ex)
       {
-        ContactAdaptor.log.Error((object) ("InvalidComObjectException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("InvalidComObjectException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
       catch (COMException ex)
       {
-        ContactAdaptor.log.Error((object) ("COMException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("COMException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
       catch (TypeLoadException ex)
       {
-        ContactAdaptor.log.Error((object) ("TypeLoadException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]"));
-        throw new ContactAdaptorException("Contact Proxy could not be started", (Exception) ex);
+        ContactAdaptor.log.Error("TypeLoadException - Contact Service Proxy could not be started. [Message = " + ex.Message + "]");
+        throw new ContactAdaptorException("Contact Proxy could not be started", ex);
       }
     }
     /// <summary>
@@ -304,15 +304,15 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public override void Subscribe()
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.Subscribe");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.Subscribe");
       // Every request method makes this same check. When there is no proxy, the method throws a
       // ContactAdaptorException that wraps a NullReferenceException, and the service is never
       // called.
       if (this.contactProxyService.Proxy == null)
       {
         string str = "ContactAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error((object) str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -325,24 +325,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.Subscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.Subscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.Subscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.Subscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.Subscribe");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.Subscribe");
     }
     /// <summary>
     /// Unregisters this client. It then publishes an empty capability list so that subscribers drop
@@ -350,18 +350,18 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public override void Unsubscribe()
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.Unsubscribe");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.Unsubscribe");
       if (this.contactProxyService.Proxy == null)
       {
         string str = "ContactAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error((object) str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
       {
         this.contactProxyService.Proxy.unsubscribe(ContextManager.Instance.ClientId);
-        ContactAdaptor.log.Info((object) "Resetting the Contact Service Capabilities");
+        ContactAdaptor.log.Info("Resetting the Contact Service Capabilities");
         // This must run before serviceSubscribed is cleared on the next line.
         // RaiseOnContactCapabilitiesUpdated suppresses the event while the flag is false, so
         // reversing the two lines would mean the reset is never delivered.
@@ -372,24 +372,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.Unsubscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.Unsubscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.Unsubscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.Unsubscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.Unsubscribe");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.Unsubscribe");
     }
     /// <summary>
     /// Looks up one contact by id through the proxy and returns whatever the service returns. All
@@ -397,17 +397,17 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public Contact GetContactById(string contactId)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactById");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.GetContactById");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.GetContactById - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       // The null start value is never returned on failure, because LogAndThrowException always
       // throws.
-      Contact contact1 = (Contact) null;
+      Contact contact1 = null;
       try
       {
         contact1 = this.contactProxyService.Proxy.getContactById(ContextManager.Instance.ClientId, contactId);
@@ -415,24 +415,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactById - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactById - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactById - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactById - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactById");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactById");
       return contact1;
     }
     /// <summary>
@@ -441,15 +441,15 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public Contact GetContactByUri(string contactUri, bool searchInCacheOnly)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactByUri");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.GetContactByUri");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.GetContactByUri - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactUri = " + contactUri + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
-      Contact contact1 = (Contact) null;
+      Contact contact1 = null;
       try
       {
         contact1 = this.contactProxyService.Proxy.getContactByUri(ContextManager.Instance.ClientId, contactUri, searchInCacheOnly);
@@ -457,24 +457,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByUri - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByUri - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByUri - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByUri - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactByUri");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactByUri");
       return contact1;
     }
     /// <summary>
@@ -483,12 +483,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public Contact[] GetContactsByPhoneNumber(string phoneNumber, bool searchInCacheOnly)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactsByPhoneNumber");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.GetContactsByPhoneNumber");
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.GetContactsByPhoneNumber - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        string message = "ContactAdaptor.GetContactsByPhoneNumber - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       Contact[] contactArray = (Contact[]) null;
@@ -498,25 +498,25 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - Fault Exception [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - Fault Exception [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactsByPhoneNumber");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactsByPhoneNumber");
       return contactArray;
     }
     /// <summary>
@@ -524,15 +524,15 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public Contact GetContactByDisplayName(string contactDisplayName, bool searchInCacheOnly)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactByDisplayName");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.GetContactByDisplayName");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.GetContactByDisplayName - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
-      Contact contact1 = (Contact) null;
+      Contact contact1 = null;
       try
       {
         contact1 = this.contactProxyService.Proxy.getContactByDisplayName(ContextManager.Instance.ClientId, contactDisplayName, searchInCacheOnly);
@@ -540,24 +540,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByDisplayName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByDisplayName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByDisplayName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.GetContactByDisplayName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactByDisplayName");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactByDisplayName");
       return contact1;
     }
     /// <summary>
@@ -565,15 +565,15 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public Contact GetMyContactDetails()
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetMyContactDetails");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.GetMyContactDetails");
       if (this.contactProxyService.Proxy == null)
       {
         string str = "ContactAdaptor.GetMyContactDetails - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error((object) str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
         throw contactAdaptorException;
       }
-      Contact contact = (Contact) null;
+      Contact contact = null;
       try
       {
         contact = this.contactProxyService.Proxy.getMyContactDetails(ContextManager.Instance.ClientId);
@@ -581,24 +581,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.GetMyContactDetails - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.GetMyContactDetails - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.GetMyContactDetails - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.GetMyContactDetails - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetMyContactDetails");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.GetMyContactDetails");
       return contact;
     }
     /// <summary>
@@ -607,40 +607,40 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public ContactSearchResults SearchContacts(string searchString, int upperLimit, bool searchInCacheOnly)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.SearchContacts");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.SearchContacts");
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.SearchContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        string message = "ContactAdaptor.SearchContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
-      ContactSearchResults contactSearchResults = (ContactSearchResults) null;
+      ContactSearchResults contactSearchResults = null;
       try
       {
         contactSearchResults = this.contactProxyService.Proxy.searchContacts(ContextManager.Instance.ClientId, searchString, upperLimit, searchInCacheOnly);
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SearchContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SearchContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SearchContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + (object) upperLimit + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SearchContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.SearchContacts");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.SearchContacts");
       return contactSearchResults;
     }
     /// <summary>
@@ -650,12 +650,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public void CacheContacts(NewContact[] contacts)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.CacheContacts");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.CacheContacts");
       if (this.contactProxyService.Proxy == null)
       {
         string str = "ContactAdaptor.CacheContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error((object) str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -687,24 +687,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.CacheContacts");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.CacheContacts");
     }
     /// <summary>
     /// Caches a single contact and returns the string the service gives back. Log text includes the
@@ -712,15 +712,15 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public string CacheContact(NewContact contact)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.CacheContact");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.CacheContact");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.CacheContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
-      string str = (string) null;
+      string str = null;
       try
       {
         str = this.contactProxyService.Proxy.cacheContact(ContextManager.Instance.ClientId, contact);
@@ -728,24 +728,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.CacheContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.CacheContact");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.CacheContact");
       return str;
     }
     /// <summary>
@@ -753,12 +753,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public void Initialize()
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.Initialize");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.Initialize");
       if (this.contactProxyService.Proxy == null)
       {
         string str = "ContactAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error((object) str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -768,36 +768,36 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.Initialize - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.Initialize - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.Initialize - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.Initialize - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.Initialize");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.Initialize");
     }
     /// <summary>
     /// Returns every contact matching the email address, optionally searching the cache only.
     /// </summary>
     public Contact[] GetContactsByEmailAddress(string emailAddress, bool searchInCacheOnly)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.GetContactsByEmailAddress");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.GetContactsByEmailAddress");
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.GetContactsByEmailAddress - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        string message = "ContactAdaptor.GetContactsByEmailAddress - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       Contact[] contactArray = (Contact[]) null;
@@ -807,25 +807,25 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + (object) searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.GetContactsByEmailAddress");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactsByEmailAddress");
       return contactArray;
     }
     /// <summary>
@@ -833,15 +833,15 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public string CreateNewContact(NewContact contact)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.CreateNewContact");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.CreateNewContact");
       if (this.contactProxyService.Proxy == null)
       {
         string str = "ContactAdaptor.CreateNewContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error((object) str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(str);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
         throw contactAdaptorException;
       }
-      string str1 = (string) null;
+      string str1 = null;
       try
       {
         str1 = this.contactProxyService.Proxy.createNewContact(ContextManager.Instance.ClientId, contact);
@@ -849,24 +849,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.CreateNewContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.CreateNewContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.CreateNewContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.CreateNewContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.CreateNewContact");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.CreateNewContact");
       return str1;
     }
     /// <summary>
@@ -874,12 +874,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public void EditContact(string contactId, NewContact contact)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.EditContact");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.EditContact");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.EditContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -889,36 +889,36 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.EditContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.EditContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.EditContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.EditContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.EditContact");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.EditContact");
     }
     /// <summary>
     /// Like EditContact, but calls the service operation that edits phone numbers only.
     /// </summary>
     public void EditContactPhoneNumbers(string contactId, NewContact contact)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.EditContactPhoneNumbers");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.EditContactPhoneNumbers");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.EditContactPhoneNumbers - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -928,39 +928,39 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.EditContactPhoneNumbers");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.EditContactPhoneNumbers");
     }
     /// <summary>
     /// Creates a group by name and returns the string the service gives back.
     /// </summary>
     public string AddGroup(string groupName)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.AddGroup");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.AddGroup");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.AddGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
-      string str = (string) null;
+      string str = null;
       try
       {
         str = this.contactProxyService.Proxy.addGroup(ContextManager.Instance.ClientId, groupName);
@@ -968,24 +968,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.AddGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.AddGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.AddGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.AddGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.AddGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.AddGroup");
       return str;
     }
     /// <summary>
@@ -993,12 +993,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public void AddExistingContactToGroup(string contactId, string groupName)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.AddExistingContactToGroup");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.AddExistingContactToGroup");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.AddExistingContactToGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1008,31 +1008,31 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.AddExistingContactToGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.AddExistingContactToGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.AddExistingContactToGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.AddExistingContactToGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.AddExistingContactToGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.AddExistingContactToGroup");
     }
     /// <summary>
     /// Removes each group/contact pair from its group in a single service call.
     /// </summary>
     public void RemoveContactsFromContactGroups(ContactListItem[] contactListItems)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RemoveContactsFromContactGroups");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RemoveContactsFromContactGroups");
       // The pair list is built before the proxy check so that every error message can include it.
       // For two items the text is "#g1-c1,#g2-c2", written as group id, then contact id.
       System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1048,8 +1048,8 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.RemoveContactsFromContactGroups - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1059,36 +1059,36 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RemoveContactsFromContactGroups");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RemoveContactsFromContactGroups");
     }
     /// <summary>
     /// Renames the group with groupId to groupName.
     /// </summary>
     public void RenameGroup(string groupId, string groupName)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RenameGroup");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RenameGroup");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.RenameGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1098,36 +1098,36 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.RenameGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.RenameGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.RenameGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.RenameGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RenameGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RenameGroup");
     }
     /// <summary>
     /// Removes the group with the given id.
     /// </summary>
     public void RemoveGroup(string groupId)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RemoveGroup");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RemoveGroup");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.RemoveGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1137,36 +1137,36 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.RemoveGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RemoveGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RemoveGroup");
     }
     /// <summary>
     /// Passes the preferred number type to the service for this client.
     /// </summary>
     public void SetPreferredNumberType(PreferredNumberType preferredNumberType)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.SetPreferredNumberType");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.SetPreferredNumberType");
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.SetPreferredNumberType - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        string message = "ContactAdaptor.SetPreferredNumberType - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1175,37 +1175,37 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + (object) preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.SetPreferredNumberType - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.SetPreferredNumberType");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.SetPreferredNumberType");
     }
     /// <summary>
     /// Turns presence for search results on or off for this client.
     /// </summary>
     public void EnablePresenceForSearchResults(bool enable)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.EnablePresenceForSearchResults");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.EnablePresenceForSearchResults");
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.EnablePresenceForSearchResults - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        string message = "ContactAdaptor.EnablePresenceForSearchResults - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1214,25 +1214,25 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + (object) enable + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.EnablePresenceForSearchResults");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.EnablePresenceForSearchResults");
     }
     /// <summary>
     /// Removes the listed contact ids from the service cache. Subscribers hear of the removal
@@ -1240,12 +1240,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public void RemoveContactsFromCache(string[] contactIds)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RemoveContactsFromCache");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RemoveContactsFromCache");
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.RemoveContactsFromCache - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        string message = "ContactAdaptor.RemoveContactsFromCache - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1254,25 +1254,25 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RemoveContactsFromCache");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RemoveContactsFromCache");
     }
     /// <summary>
     /// Sends every id in one call. blocked tells the service which way to switch them, and the
@@ -1280,12 +1280,12 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     public void BlockContact(string[] contactIds, bool blocked)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.BlockContact");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.BlockContact");
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.BlockContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        string message = "ContactAdaptor.BlockContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1294,37 +1294,37 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.BlockContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.BlockContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.BlockContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + (object) contactIds + "/blocked = " + (object) blocked + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        string fromIndex = "ContactAdaptor.BlockContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.BlockContact");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.BlockContact");
     }
     /// <summary>
     /// Sets the group name that the service should use as this client's default.
     /// </summary>
     public void SetPreferredDefaultGroupName(string groupName)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.SetPreferredDefaultGroupName");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.SetPreferredDefaultGroupName");
       if (this.contactProxyService.Proxy == null)
       {
         string message = "ContactAdaptor.SetPreferredDefaultGroupName - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        ContactAdaptor.log.Error((object) message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, (Exception) new NullReferenceException());
+        ContactAdaptor.log.Error(message);
+        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
         throw contactAdaptorException;
       }
       try
@@ -1334,24 +1334,24 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       catch (FaultException ex)
       {
         string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (TimeoutException ex)
       {
         string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (CommunicationException ex)
       {
         string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
       catch (ObjectDisposedException ex)
       {
         string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, (Exception) ex);
+        this.LogAndThrowException(fromIndex, ex);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.SetPreferredDefaultGroupName");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.SetPreferredDefaultGroupName");
     }
     /// <summary>
     /// These accessors, and those of every event below, take the instance lock through
@@ -1507,39 +1507,39 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     internal void RaiseOnError(ErrorEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnError");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnError");
       if (this.onError != null)
       {
         // Handlers run on the caller's thread. An exception from a handler stops this method
         // before the debug log.
-        this.onError((object) this, eventArgs);
+        this.onError(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnError. Code = " + (object) eventArgs.ErrorCode));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnError. Code = " + eventArgs.ErrorCode);
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnError, no Handler set up to receive event. [ErrorCode = " + (object) eventArgs.ErrorCode + "]";
+        string str = "Cannot publish event for ContactAdaptor.OnError, no Handler set up to receive event. [ErrorCode = " + eventArgs.ErrorCode + "]";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnError");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnError");
     }
     internal void RaiseOnContactUpdated(ContactUpdatedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactUpdated");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactUpdated");
       if (this.onContactUpdated != null)
       {
-        this.onContactUpdated((object) this, eventArgs);
+        this.onContactUpdated(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactUpdated. ContactId = " + eventArgs.Contact.contactId));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactUpdated. ContactId = " + eventArgs.Contact.contactId);
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnContactUpdated, no Handler set up to receive event. [ContactId = " + eventArgs.Contact.contactId + "]";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactUpdated");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactUpdated");
     }
     /// <summary>
     /// Unlike the other Raise methods, this one delivers only while serviceSubscribed is true.
@@ -1547,14 +1547,14 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     internal void RaiseOnContactCapabilitiesUpdated(ContactCapabilitiesUpdatedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactCapabilitiesUpdated");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactCapabilitiesUpdated");
       if (!this.serviceSubscribed)
       {
-        ContactAdaptor.log.Warn((object) "The service is not subscribed, suppress the onCapabilitiesUpdated event.");
+        ContactAdaptor.log.Warn("The service is not subscribed, suppress the onCapabilitiesUpdated event.");
       }
       else if (this.onCapabilitiesUpdated != null)
       {
-        this.onCapabilitiesUpdated((object) this, eventArgs);
+        this.onCapabilitiesUpdated(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1572,26 +1572,26 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             stringBuilder.Append(capabilities[index].ToString());
           }
           stringBuilder.Append(")]");
-          ContactAdaptor.log.Debug((object) stringBuilder.ToString());
+          ContactAdaptor.log.Debug(stringBuilder.ToString());
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnContactCapabilitiesUpdated, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactCapabilitiesUpdated");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactCapabilitiesUpdated");
     }
     /// <summary>
     /// Delivers a snapshot event. The debug log lists only the snapshot's capabilities.
     /// </summary>
     internal void RaiseOnContactSnapshot(ContactSnapShotEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactSnapshot");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactSnapshot");
       if (this.onContactSnapshot != null)
       {
-        this.onContactSnapshot((object) this, eventArgs);
+        this.onContactSnapshot(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1607,26 +1607,26 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             stringBuilder.Append(capabilities[index].ToString());
           }
           stringBuilder.Append(")]");
-          ContactAdaptor.log.Debug((object) stringBuilder.ToString());
+          ContactAdaptor.log.Debug(stringBuilder.ToString());
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnContactSnapshot, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactSnapshot");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactSnapshot");
     }
     /// <summary>
     /// The debug log lists each added group as "id-name", separated by commas.
     /// </summary>
     internal void RaiseOnGroupsAdded(ContactGroupsAddedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnGroupsAdded");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnGroupsAdded");
       if (this.onGroupsAdded != null)
       {
-        this.onGroupsAdded((object) this, eventArgs);
+        this.onGroupsAdded(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1639,46 +1639,46 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             stringBuilder.Append(groupSummary[index].groupId + "-" + groupSummary[index].name);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnGroupsAdded. [GroupSummary = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnGroupsAdded. [GroupSummary = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnGroupsAdded, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnGroupsAdded");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnGroupsAdded");
     }
     /// <summary>
     /// Delivers the id of a removed group.
     /// </summary>
     internal void RaiseOnGroupRemoved(ContactGroupRemovedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnGroupRemoved");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnGroupRemoved");
       if (this.onGroupRemoved != null)
       {
-        this.onGroupRemoved((object) this, eventArgs);
+        this.onGroupRemoved(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnGroupRemoved. [GroupId = " + eventArgs.GroupId + "]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnGroupRemoved. [GroupId = " + eventArgs.GroupId + "]");
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.RaiseOnGroupRemoved, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnGroupRemoved");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnGroupRemoved");
     }
     /// <summary>
     /// The debug log gives the group id and each added contact as "id-name".
     /// </summary>
     internal void RaiseOnContactsAddedToGroup(ContactsAddedToGroupEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsAddedToGroup");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactsAddedToGroup");
       if (this.onContactsAddedToGroup != null)
       {
-        this.onContactsAddedToGroup((object) this, eventArgs);
+        this.onContactsAddedToGroup(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1691,26 +1691,26 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             stringBuilder.Append(contactSummaries[index].contactId + "-" + contactSummaries[index].name);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsAddedToGroup. [GroupId = " + eventArgs.GroupId + "/ContactSummaries = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactsAddedToGroup. [GroupId = " + eventArgs.GroupId + "/ContactSummaries = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnContactsAddedToGroup, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsAddedToGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsAddedToGroup");
     }
     /// <summary>
     /// The debug log lists each updated contact as "id-displayName".
     /// </summary>
     internal void RaiseOnContactsUpdated(ContactsUpdatedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsUpdated");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactsUpdated");
       if (this.onContactsUpdated != null)
       {
-        this.onContactsUpdated((object) this, eventArgs);
+        this.onContactsUpdated(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1723,26 +1723,26 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             stringBuilder.Append(contacts[index].contactId + "-" + contacts[index].displayName);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsUpdated. [Contacts = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactsUpdated. [Contacts = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnContactsUpdated, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsUpdated");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsUpdated");
     }
     /// <summary>
     /// The debug log lists each presence entry as "contactId-presence".
     /// </summary>
     internal void RaiseOnContactPresenceUpdated(ContactPresenceUpdatedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactPresenceUpdated");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactPresenceUpdated");
       if (this.onPresenceUpdated != null)
       {
-        this.onPresenceUpdated((object) this, eventArgs);
+        this.onPresenceUpdated(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1753,28 +1753,28 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
               stringBuilder.Append(",");
             }
-            stringBuilder.Append(contactPresences[index].contactId + "-" + (object) contactPresences[index].presence);
+            stringBuilder.Append(contactPresences[index].contactId + "-" + contactPresences[index].presence);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactPresenceUpdated. [ContactPresences = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactPresenceUpdated. [ContactPresences = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnPresenceUpdated, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactPresenceUpdated");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactPresenceUpdated");
     }
     /// <summary>
     /// The debug log gives the group id and the removed contact ids, separated by commas.
     /// </summary>
     internal void RaiseOnContactsRemovedFromGroup(ContactsRemovedFromGroupEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactsRemovedFromGroup");
       if (this.onContactsRemovedFromGroup != null)
       {
-        this.onContactsRemovedFromGroup((object) this, eventArgs);
+        this.onContactsRemovedFromGroup(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1787,16 +1787,16 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             stringBuilder.Append(contactIds[index]);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsRemovedFromGroup. [GroupId = " + eventArgs.GroupId + "/ContactIds = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactsRemovedFromGroup. [GroupId = " + eventArgs.GroupId + "/ContactIds = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
     /// <summary>
     /// Delivers the ids removed from the cache. The fallback and exit messages reuse the
@@ -1804,10 +1804,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     /// </summary>
     internal void RaiseOnContactsRemovedFromCache(ContactsRemovedFromCacheEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsRemovedFromCache");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactsRemovedFromCache");
       if (this.onContactsRemovedFromCache != null)
       {
-        this.onContactsRemovedFromCache((object) this, eventArgs);
+        this.onContactsRemovedFromCache(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1820,26 +1820,26 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             stringBuilder.Append(contactIds[index]);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsRemovedFromCache. [ContactIds = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactsRemovedFromCache. [ContactIds = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
     /// <summary>
     /// Delivers the ids of contacts that were blocked.
     /// </summary>
     internal void RaiseOnContactsBlocked(ContactsBlockedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsBlocked");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactsBlocked");
       if (this.onContactsBlocked != null)
       {
-        this.onContactsBlocked((object) this, eventArgs);
+        this.onContactsBlocked(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1852,26 +1852,26 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             stringBuilder.Append(contactIds[index]);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsBlocked. [ContactIds = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactsBlocked. [ContactIds = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.RaiseOnContactsBlocked, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
     /// <summary>
     /// Delivers the ids of contacts that were allowed again.
     /// </summary>
     internal void RaiseOnContactsAllowed(ContactsAllowedEventArgs eventArgs)
     {
-      ContactAdaptor.log.Info((object) "Entering ContactAdaptor.RaiseOnContactsAllowed");
+      ContactAdaptor.log.Info("Entering ContactAdaptor.RaiseOnContactsAllowed");
       if (this.onContactsAllowed != null)
       {
-        this.onContactsAllowed((object) this, eventArgs);
+        this.onContactsAllowed(this, eventArgs);
         if (ContactAdaptor.log.IsDebugEnabled)
         {
           System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
@@ -1884,16 +1884,16 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             stringBuilder.Append(contactIds[index]);
           }
-          ContactAdaptor.log.Debug((object) ("ContactAdaptor.RaiseOnContactsAllowed. [ContactIds = (" + stringBuilder.ToString() + ")]"));
+          ContactAdaptor.log.Debug("ContactAdaptor.RaiseOnContactsAllowed. [ContactIds = (" + stringBuilder.ToString() + ")]");
         }
       }
       else
       {
         string str = "Cannot publish event for ContactAdaptor.RaiseOnContactsAllowed, no Handler set up to receive event. ";
         AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn((object) str);
+        ContactAdaptor.log.Warn(str);
       }
-      ContactAdaptor.log.Info((object) "Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
+      ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
     /// <summary>
     /// Always throws, so every catch block that calls it ends the method. The error is logged with
@@ -1903,7 +1903,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     private void LogAndThrowException(string msg, Exception e)
     {
       if (ContactAdaptor.log.IsDebugEnabled)
-        ContactAdaptor.log.Error((object) msg, e);
+        ContactAdaptor.log.Error(msg, e);
       ContactAdaptorException contactAdaptorException = new ContactAdaptorException(msg, e);
       throw contactAdaptorException;
     }
