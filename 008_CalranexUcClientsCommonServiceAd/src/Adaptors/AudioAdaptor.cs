@@ -347,8 +347,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // text. The unmasked id is what goes to the service.
                 String error = "AudioAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -395,8 +394,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String error = "AudioAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -448,8 +446,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String error = "AudioAdaptor.Mute - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -490,8 +487,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String error = "AudioAdaptor.Unmute - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
 
             try
@@ -534,8 +530,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetAudioStatisticsForConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             // The null initial value is never returned on failure, because every catch below
             // throws. Only a null coming from the service itself can be returned.
@@ -582,8 +577,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.PlayAudioFile - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/AbsolutePathToAudioFile = " + absolutePathToAudioFile + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -624,8 +618,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetAudioInputDevice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             // As in every getter here, the default value is returned only when the service
             // returned it, because every catch path throws.
@@ -671,8 +664,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetAudioInputDevices - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             AudioDevice[] devices = null;
             try
@@ -715,8 +707,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetAudioOutputDevice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             AudioDevice device = null;
             try
@@ -759,8 +750,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetAudioOutputDevices - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             AudioDevice[] devices = null;
             try
@@ -803,8 +793,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetCurrentInputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             // Zero is only the initial value. A failure throws instead of returning it, so a zero
             // result came from the service.
@@ -849,8 +838,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetCurrentOutputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             int volume = 0;
             try
@@ -894,8 +882,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetDefaultInputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             int volume = 0;
             try
@@ -939,8 +926,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetDefaultOutputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             int volume = 0;
             try
@@ -984,8 +970,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetRingerDevice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             AudioDevice device = null;
             try
@@ -1028,8 +1013,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetRingerVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             int volume = 0;
             try
@@ -1073,8 +1057,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetAudioInputDevice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1116,8 +1099,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetAudioOutputDevice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/DeviceName = " + deviceName + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1159,8 +1141,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetCurrentInputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/VolumeLevel = " + volumeLevel + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1201,8 +1182,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetCurrentOutputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/VolumeLevel = " + volumeLevel + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1244,8 +1224,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetDefaultInputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/VolumeLevel = " + volumeLevel + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1287,8 +1266,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetDefaultOutputVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/VolumeLevel = " + volumeLevel + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1329,8 +1307,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetRingerDevice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/DeviceName = " + deviceName + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1371,8 +1348,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetRingerVolume - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/VolumeLevel = " + volumeLevel + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1414,8 +1390,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetEchoCancellationParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enable = " + enable + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1456,8 +1431,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetEchoCancellationParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             EchoCancellationParmContainer container = null;
             try
@@ -1500,8 +1474,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetAutomaticGainControlParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enable = " + enable + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1542,8 +1515,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetAutomaticGainControlParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             AutomaticGainControlParmContainer container = null;
             try
@@ -1586,8 +1558,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetNoiseSuppressionParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enable = " + enable + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1628,8 +1599,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetNoiseSuppressionParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             NoiseSuppressionParmContainer container = null;
             try
@@ -1672,8 +1642,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetVoiceActivityDetectionParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enable = " + enable + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1714,8 +1683,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.GetVoiceActivityDetectionParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             VoiceActivityDetectionParmContainer container = null;
             try
@@ -1759,8 +1727,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetInputLowFreqRolloff - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/RollOff = " + rollOff + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1801,8 +1768,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetOutputLowFreqRolloff - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/RollOff = " + rollOff + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -1843,8 +1809,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string error = "AudioAdaptor.SetLowBandwidthMode - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enable = " + enable + "]";
                 log.Error(error);
-                AudioAdaptorException aae = new AudioAdaptorException(error, new System.NullReferenceException());
-                throw aae;
+                throw new AudioAdaptorException(error, new System.NullReferenceException());
             }
             try
             {
@@ -2401,8 +2366,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 log.Error(msg, e);
             }
-            var wse = new AudioAdaptorException(msg, e);
-            throw wse;
+            throw new AudioAdaptorException(msg, e);
         }
     }
 }

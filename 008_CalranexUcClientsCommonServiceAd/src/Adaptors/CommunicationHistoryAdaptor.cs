@@ -382,8 +382,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 string msg = "CommunicationHistoryAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -435,8 +434,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "CommunicationHistoryAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -509,8 +507,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "CommunicationHistoryAdaptor.MarkEventsRead - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EventIDs = (" + joinedEventIdsString + ")]";
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -572,8 +569,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "CommunicationHistoryAdaptor.MarkEventsUnread - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EventIDs = (" + joinedEventIdsString + ")]";
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -638,8 +634,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "CommunicationHistoryAdaptor.DeleteEvents - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EventIDs = (" + joinedEventIdsString + ")]";
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -704,8 +699,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "CommunicationHistoryAdaptor.PurgeEvents - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EventIds = (" + joinedEventIdsString + ")]";
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -763,8 +757,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 sb.Append("]");
 
                 log.Error(sb.ToString());
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(sb.ToString(), new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(sb.ToString(), new NullReferenceException());
             }
 
             // Stays null only on paths that throw. Otherwise it holds whatever array the service
@@ -843,8 +836,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 
                 log.Error(msg);
                 // msg is already a string, so ToString returns the same text.
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg.ToString(), new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg.ToString(), new NullReferenceException());
             }
 
             try
@@ -908,8 +900,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 
                 string msg = sb.ToString();
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             Event[] events = null;
@@ -997,8 +988,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 string msg = "CommunicationHistoryAdaptor.GetEventCounts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             // Holds whatever the proxy returns, which may be null.
@@ -1049,8 +1039,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "CommunicationHistoryAdaptor.PurgeDeletedEvents - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1109,8 +1098,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "CommunicationHistoryAdaptor.UndeleteEvents - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EventIDs = (" + joinedEventIdsString + ")]";
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1160,8 +1148,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 string msg = "CommunicationHistoryAdaptor.GetInstantMessageTranscriptsByEventId - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EventId = " + eventId + "]";
                 
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg.ToString(), new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg.ToString(), new NullReferenceException());
             }
 
             try
@@ -1214,8 +1201,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 
                 string msg = sb.ToString();
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1288,8 +1274,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 string msg = sb.ToString();
 
                 log.Error(msg);
-                CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
-                throw ce;
+                throw new CommunicationHistoryAdaptorException(msg, new NullReferenceException());
             }
 
             try

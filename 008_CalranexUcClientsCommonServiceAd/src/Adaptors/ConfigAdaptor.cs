@@ -915,8 +915,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 
             // The original exception is kept as the inner exception, so callers can still see the
             // WCF or timeout cause.
-            ConfigAdaptorException configAdapterException = new ConfigAdaptorException(msg, e);
-            throw configAdapterException;
+            throw new ConfigAdaptorException(msg, e);
         }
         #endregion Private methodss
     }

@@ -312,8 +312,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string str = "ContactAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
         ContactAdaptor.log.Error(str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(str, new NullReferenceException());
       }
       try
       {
@@ -355,8 +354,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string str = "ContactAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
         ContactAdaptor.log.Error(str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(str, new NullReferenceException());
       }
       try
       {
@@ -402,8 +400,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.GetContactById - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       // The null start value is never returned on failure, because LogAndThrowException always
       // throws.
@@ -446,8 +443,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.GetContactByUri - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactUri = " + contactUri + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       Contact contact1 = null;
       try
@@ -488,8 +484,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.GetContactsByPhoneNumber - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       Contact[] contactArray = (Contact[]) null;
       try
@@ -529,8 +524,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.GetContactByDisplayName - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       Contact contact1 = null;
       try
@@ -570,8 +564,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string str = "ContactAdaptor.GetMyContactDetails - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
         ContactAdaptor.log.Error(str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(str, new NullReferenceException());
       }
       Contact contact = null;
       try
@@ -612,8 +605,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.SearchContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       ContactSearchResults contactSearchResults = null;
       try
@@ -655,8 +647,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string str = "ContactAdaptor.CacheContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
         ContactAdaptor.log.Error(str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(str, new NullReferenceException());
       }
       try
       {
@@ -717,8 +708,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.CacheContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       string str = null;
       try
@@ -758,8 +748,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string str = "ContactAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
         ContactAdaptor.log.Error(str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(str, new NullReferenceException());
       }
       try
       {
@@ -797,8 +786,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.GetContactsByEmailAddress - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       Contact[] contactArray = (Contact[]) null;
       try
@@ -838,8 +826,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string str = "ContactAdaptor.CreateNewContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
         ContactAdaptor.log.Error(str);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(str, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(str, new NullReferenceException());
       }
       string str1 = null;
       try
@@ -879,8 +866,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.EditContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -918,8 +904,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.EditContactPhoneNumbers - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -957,8 +942,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.AddGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       string str = null;
       try
@@ -998,8 +982,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.AddExistingContactToGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1049,8 +1032,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.RemoveContactsFromContactGroups - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1088,8 +1070,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.RenameGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1127,8 +1108,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.RemoveGroup - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1166,8 +1146,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.SetPreferredNumberType - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1205,8 +1184,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.EnablePresenceForSearchResults - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1245,8 +1223,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.RemoveContactsFromCache - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1285,8 +1262,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.BlockContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1324,8 +1300,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       {
         string message = "ContactAdaptor.SetPreferredDefaultGroupName - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
         ContactAdaptor.log.Error(message);
-        ContactAdaptorException contactAdaptorException = new ContactAdaptorException(message, new NullReferenceException());
-        throw contactAdaptorException;
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -1904,8 +1879,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
     {
       if (ContactAdaptor.log.IsDebugEnabled)
         ContactAdaptor.log.Error(msg, e);
-      ContactAdaptorException contactAdaptorException = new ContactAdaptorException(msg, e);
-      throw contactAdaptorException;
+      throw new ContactAdaptorException(msg, e);
     }
   }
 }

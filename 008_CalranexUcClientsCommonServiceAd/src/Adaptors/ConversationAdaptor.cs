@@ -353,8 +353,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // rather than concatenating ClientId directly.
                 string msg = "ConversationAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -400,8 +399,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -479,8 +477,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.AcceptConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationID = " + conversationId + "/MediaTypes = (" + mediaTypes_outputToLog + ")]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -539,8 +536,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.StartConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Pariticipants = ("+participant_outputToLog+")]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             // Initialised so the variable is definitely assigned. The catch blocks never leave it
@@ -588,8 +584,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.EndConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -632,8 +627,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.MergeConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/FirstConversationId = " + firstConversationId + "/SecondConversationId = " + secondConversationId + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -676,8 +670,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.AddMediaToConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/MediaType = " + mediaType.ToString() + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -720,8 +713,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.RemoveMediaFromConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/MediaType = " + mediaType.ToString() + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -764,8 +756,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.Mute - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/MediaType = " + mediaType + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -807,8 +798,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.Unmute - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/MediaType = " + mediaType + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -868,8 +858,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.AddParticipants - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/Participants = (" + participant_outputToLog + ")/InviteMessage = " + inviteMessage + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -929,8 +918,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.RemoveParticipants - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/Participants = (" + participant_outputToLog + ")/Reason = " + reason + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -973,8 +961,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.UpdateConversationConfig - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1017,8 +1004,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "ConversationAdaptor.RejectIncomingConversation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/Reason = " + reason + "]";
                 log.Error(msg);
-                Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, new NullReferenceException());
-                throw ex; 
+                throw new Exceptions.ConversationAdaptorException(msg, new NullReferenceException()); 
             }
 
             try
@@ -1792,8 +1778,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 
             // The original exception becomes the inner exception, so its type and stack are kept
             // for callers that unwrap it.
-            Exceptions.ConversationAdaptorException ex = new Exceptions.ConversationAdaptorException(msg, e);
-            throw ex;
+            throw new Exceptions.ConversationAdaptorException(msg, e);
         }
 	    #endregion
     }

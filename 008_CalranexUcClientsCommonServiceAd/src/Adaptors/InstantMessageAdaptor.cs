@@ -332,8 +332,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -382,8 +381,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "InstantMessageAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -435,8 +433,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			// Starts as null so it is definitely assigned. A failed call always leaves through
@@ -485,8 +482,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "InstantMessageAdaptor.SendInstantMessage - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
             sendInstantMessageResponse response = null;
@@ -534,8 +530,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.MarkConversationRead - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;				
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());				
 			}
 			
             markConversationReadResponse response = null;
@@ -581,8 +576,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "InstantMessageAdaptor.CreateChatRoom - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -626,8 +620,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "InstantMessageAdaptor.DestroyChatRoom - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/RoomUri = " + roomUri + "/Reason = " + reason + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -674,8 +667,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.SetIsTypingIndicator - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ConversationId = " + conversationId + "/IsTyping = " + isTyping + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			setIsTypingIndicatorResponse response = null;
@@ -725,8 +717,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 				// messages below label the same value PlainTextOnly.
 				string msg = "InstantMessageAdaptor.SetIncomingPayloadPlaintextOnly - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/IsTyping = " + plainTextOnly + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			setIncomingPayloadPlaintextOnlyResponse response = null;
@@ -774,8 +765,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.JoinChatRoom - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/RoomURI = " + roomUri + "/Password = ****]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			joinChatRoomResponse response = null;
@@ -837,8 +827,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "InstantMessageAdaptor.DoesChatRoomExist - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/RoomURIs = " + roomUrisInString + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
             string[] chatRoomExist = null;
             try
@@ -882,8 +871,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.AddChatRoomBookmark - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Nickname = " + chatRoomBookmark.nickname + "/URI = " + chatRoomBookmark.uri + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -923,8 +911,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.RemoveChatRoomBookmark - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Nickname = " + chatRoomBookmark.nickname + "/URI = " + chatRoomBookmark.uri + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -965,8 +952,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.SendWebConferenceInvites - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -1010,8 +996,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.SetDND - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
 			try
@@ -1056,8 +1041,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "InstantMessageAdaptor.isDestroyChatRoomAllowed - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/RoomURI = " + roomUri + "]";
 				log.Error(msg);
-				InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-				throw ex;
+				throw new InstantMessageAdaptorException(msg, new NullReferenceException());
 			}
 			
             // Assigned only inside the try. The catch blocks must each leave the method on their
@@ -1117,8 +1101,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "InstantMessageAdaptor.RejectChatRoomInvite - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/RoomURI = " + roomUri + "/Reason = " + reason + "]";
                 log.Error(msg);
-                InstantMessageAdaptorException ex = new InstantMessageAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new InstantMessageAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1493,8 +1476,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 log.Error(msg, e);
             }
-            InstantMessageAdaptorException imae = new InstantMessageAdaptorException(msg, e);
-            throw imae;
+            throw new InstantMessageAdaptorException(msg, e);
         }
     }
 }

@@ -384,8 +384,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 string errorMessage = "PhoneAdaptor.Subscribe - NullReferenceException [ClientID = " +
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
             try
             {
@@ -443,8 +442,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 string errorMessage = "PhoneAdaptor.Unsubscribe - NullReferenceException [ClientID = " +
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
             try
             {
@@ -514,8 +512,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ConversationId = " + conversationId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -576,8 +573,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ConversationID = " + conversationId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -637,8 +633,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/DoNotDisturb = " + doNotDisturb + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -699,8 +694,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ContactId = " + contactId + "/LineId = " + lineId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -762,8 +756,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       "/ForwardingPhoneNumber = " + forwardingPhoneNumber + "/LineId = " +
                                       lineId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -826,8 +819,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/LineId = " +
                                       lineId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -888,8 +880,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ConversationId = " + conversationId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -948,8 +939,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/LineId = " + lineId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1010,8 +1000,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ConversationId = " + conversationId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
             try
             {
@@ -1075,8 +1064,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       "/ConversationId = " + conversationId + "/DeviceNumber = " 
                                       + directoryNumber + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1147,8 +1135,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       "/ConversationId = " + conversationId + "/Contact = "
                                       + contact + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1220,8 +1207,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       "/ConversationID = " + conversationId + "/DirectoryNumber = " + 
                                       directoryNumber+ "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
             
             // Stays null only if no call was made; on any handled failure LogAndThrowException
@@ -1297,8 +1283,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       "/ConversationID = " + conversationId + "/ContactID = " +
                                       contactId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             // As with AttendedTransferToNumber, the value is returned only after a successful
@@ -1368,8 +1353,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ConversationID = "+ conversationId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1429,8 +1413,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ConversationID = " + conversationId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1495,8 +1478,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       "/ConversationID = " + conversationId + "/DtmfCharacter = " + dtmfCharacter +
                                       "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1564,8 +1546,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/authString = ****]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             // This call uses a request object instead of separate arguments; the client id is
@@ -1633,8 +1614,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             string pilotNumber = null;
@@ -1690,8 +1670,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1745,8 +1724,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -1801,8 +1779,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                                       PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) +
                                       "/ConversationId = " + conversationId + "]";
                 log.Error(errorMessage);
-                PhoneAdaptorException exception = new PhoneAdaptorException(errorMessage, new NullReferenceException());
-                throw exception;
+                throw new PhoneAdaptorException(errorMessage, new NullReferenceException());
             }
 
             try
@@ -2624,8 +2601,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             if (log.IsDebugEnabled)
                 log.Error(msg, e);
 
-            PhoneAdaptorException exception = new PhoneAdaptorException(msg, e);
-            throw exception;
+            throw new PhoneAdaptorException(msg, e);
         }
         #endregion
     }

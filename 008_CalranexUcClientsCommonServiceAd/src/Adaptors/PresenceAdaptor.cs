@@ -338,8 +338,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "PresenceAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-                throw exception;
+                throw new PresenceAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -389,8 +388,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "PresenceAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-                throw exception;
+                throw new PresenceAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -441,8 +439,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "PresenceAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 			// Stays null only if an exception is thrown. LogAndThrowException rethrows every
 			// caught failure, so callers see either the server response or an exception.
@@ -491,8 +488,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 				// The state and message are written unmasked, while the ClientId is masked.
 				string msg = "PresenceAdaptor.CreateCustomPresenceState - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/State = " + state + "/Message = " + message + "]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
 			createCustomPresenceStateResponse response = null;
@@ -541,8 +537,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "PresenceAdaptor.RemoveCustomPresenceState - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/State = " + state + "/Message = " + message + "]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
 			removeCustomPresenceStateResponse response = null;
@@ -590,8 +585,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "PresenceAdaptor.ClearToDerivedPresence - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
 			clearToDerivedPresenceResponse response = null;
@@ -638,8 +632,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 String msg = "PresenceAdaptor.SetPresence - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/State = " + state + "/Message = " + message + "/Persistent = " + persistent + "]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
 			setPresenceResponse response = null;
@@ -688,8 +681,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
 				string msg = "PresenceAdaptor.RespondToSubscriptionRequest - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/Response = " + response + "]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
 			// Named responseData because the parameter name response is already taken by the
@@ -755,8 +747,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 String msg = "PresenceAdaptor.SetPrivacyList - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/CompanyAllowed = " + companyAllowed + "/AllOthersAllowed = " + allOthersAllowed + "/PrivacyList = (" + privacyListString + ")]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
             try
@@ -805,8 +796,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "PresenceAdaptor.SetCalendarIntegration - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enabled = " + enabled + ")]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
             try
@@ -850,8 +840,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "PresenceAdaptor.SetPhonePresenceOption - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enabled = " + enabled + ")]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
             try
@@ -899,8 +888,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // PresenceAdaptorException.
                 string msg = "PresenceAdaptor.StartWatching - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactIds = " + this.FormateArray(contactIds) + ")]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
             try
@@ -949,8 +937,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "PresenceAdaptor.StopWatching - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactIds = " + this.FormateArray(contactIds) + ")]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
             try
@@ -995,8 +982,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
 			{
                 string msg = "PresenceAdaptor.SetIdle - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Idle = " + idle + ")]";
 				log.Error(msg);
-				PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-				throw exception;
+				throw new PresenceAdaptorException(msg, new NullReferenceException());
 			}
 
             try
@@ -1041,8 +1027,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "PresenceAdaptor.EnableOutOfOffice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Status = " + status + ")]";
                 log.Error(msg);
-                PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-                throw exception;
+                throw new PresenceAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1088,8 +1073,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // Unlike the other messages, this one has no closing bracket after the ClientId.
                 String msg = "PresenceAdaptor.DisableOutOfOffice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId);
                 log.Error(msg);
-                PresenceAdaptorException exception = new PresenceAdaptorException(msg, new NullReferenceException());
-                throw exception;
+                throw new PresenceAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1478,8 +1462,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 log.Error(msg, e);
             }
 
-            PresenceAdaptorException exception = new PresenceAdaptorException(msg, e);
-            throw exception;
+            throw new PresenceAdaptorException(msg, e);
         }
 
 		/// <summary>

@@ -1467,8 +1467,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             // Wraps the original exception as InnerException, so callers catch one type,
             // SystemAdaptorException, for every proxy failure caught above.
-            SystemAdaptorException ex = new SystemAdaptorException(msg, e);
-            throw ex;
+            throw new SystemAdaptorException(msg, e);
         }
 
         #endregion Exception Logging Helper

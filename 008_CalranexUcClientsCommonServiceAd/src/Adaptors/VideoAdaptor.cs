@@ -351,8 +351,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -401,8 +400,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -454,8 +452,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -498,8 +495,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.GetVideoDeviceList - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             // Stays null only if the service itself returns null. Every caught failure throws
@@ -548,8 +544,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.SetVideoDevice - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/DeviceId = " + deviceId + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -591,8 +586,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.CloneStream - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/StreamId = " + streamId + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             // The value 0 is never returned on failure, because each catch throws. The only result
@@ -641,8 +635,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.DisableVideo - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Diable = " + disable + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -685,8 +678,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.MuteVideoOnAudioMute - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Mute = " + mute + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -729,8 +721,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.MuteVideoOnEscalation - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Mute = " + muteVideoOnEscalation + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -772,8 +763,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.PauseVideo - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Pause = " + pause + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -816,8 +806,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.RenderVideo - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/VideoStreamHandle = " + videoStreamHandle + "/VideoWindowHandle = " + videoWindowHandle + "/ShowCommand = " + showCommand.ToString() + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -860,8 +849,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.RenderVideoFullscreen - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ScreenNumber = " + screenNumber + "/StreamId = " + streamId + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -904,8 +892,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.ShowVideoSettingsDialog - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/WindowTitle = " + windowTitle + "/ParentWindow = " + parentWindow + "/Offset = (" + offsetLeft + "," + offsetTop + ")]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -948,8 +935,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.SetVideoEncodeParameters - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/StreamId = " + streamId + "/FrameSize = " + frameSize + "/FrameRate = " + frameRate + "/MaxBandWidth = " + maxBandwidth + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -992,8 +978,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.GetStreamInfo - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId)+ "/StreamId = " + streamId + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             VideoStreamInfo streamInfo = null;
@@ -1040,8 +1025,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.AttemptVideoWithHandsetCalls - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Attempt = " + attemptVideoWithHandsetCalls + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -1083,8 +1067,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.MuteVideoOnAllNewCalls - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Mute = " + muteVideoOnNewAllCalls + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -1127,8 +1110,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.MuteVideoOnAllResumedCalls - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Mute = " + muteVideoOnNewResumedCalls + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -1171,8 +1153,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.SetLowBitRateLevel - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/LowBitRateLevel = " + lowBitRateLevel + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -1215,8 +1196,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.EnableStaticThrottling - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enabled = " + enable + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -1259,8 +1239,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.EnableDynamicThrottling - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Enabled = " + enable + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -1303,8 +1282,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.SetThrottleEncodeCap - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ProfileLevel = " + profileLevel + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -1347,8 +1325,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VideoAdaptor.SetThrottleDecodeCap - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ProfileLevel = " + profileLevel + "]";
                 log.Error(msg);
-                VideoAdaptorException e = new VideoAdaptorException(msg, new System.NullReferenceException());
-                throw e;
+                throw new VideoAdaptorException(msg, new System.NullReferenceException());
             }
 
             try
@@ -2216,8 +2193,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 log.Error(msg, e);
             }
 
-            VideoAdaptorException videoe = new VideoAdaptorException(msg, e);
-            throw videoe;
+            throw new VideoAdaptorException(msg, e);
         }
     }
 }

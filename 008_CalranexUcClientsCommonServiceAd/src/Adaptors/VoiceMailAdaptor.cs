@@ -342,8 +342,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VoiceMailAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -390,8 +389,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VoiceMailAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             // The empty-capabilities event must be raised before serviceSubscribed is cleared,
@@ -442,8 +440,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "VoiceMailAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -489,8 +486,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 String msg = "VoiceMailAdaptor.PlayMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) 
                              + "/TimeIndex = " + timeIndex + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -537,8 +533,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.PauseMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -581,8 +576,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.StopMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -625,8 +619,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.CloseMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -670,8 +663,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.OpenMessagePlayerForReview - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/MessageId = " + messageId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             // Starts as null but is returned only when the call succeeds, because every catch
@@ -721,8 +713,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.SkipBackwardPartMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -765,8 +756,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.SkipBackwardTimeMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -809,8 +799,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.SkipForwardPartMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -853,8 +842,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.SkipForwardTimeMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -897,8 +885,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.GetVolumeMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             // The 0 is never returned on failure, because each catch throws; the caller only ever
@@ -946,8 +933,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.SetVolumeMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/Volume = " + volume + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -992,8 +978,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.GetSessionVolumeMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             // As in GetVolumeMessagePlayer, the 0 default is never returned on failure.
@@ -1042,8 +1027,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 String msg = "VoiceMailAdaptor.SetSessionVolumeMessagePlayer - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SessionId = " + sessionId + "/Volume = " + volume + "]";
                 log.Error(msg);
-                VoiceMailAdaptorException e = new VoiceMailAdaptorException(msg, new NullReferenceException());
-                throw e;
+                throw new VoiceMailAdaptorException(msg, new NullReferenceException());
             }
 
             try
@@ -1313,8 +1297,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             // Wraps the original exception as the inner exception, so callers only ever see
             // VoiceMailAdaptorException. Since this method always throws, code after its call
             // sites runs only on success.
-            VoiceMailAdaptorException exception = new VoiceMailAdaptorException(msg, e);
-            throw exception;
+            throw new VoiceMailAdaptorException(msg, e);
         }
     }
 }

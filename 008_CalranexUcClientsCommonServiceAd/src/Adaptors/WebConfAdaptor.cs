@@ -880,8 +880,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             // Wrap any exceptions thrown by our WCF plumbing in our own exception - this makes the exception handling more consistent for the server and for any
             // client application
-            WebConfAdaptorException newEx = new WebConfAdaptorException(msg, e);
-            throw newEx;
+            throw new WebConfAdaptorException(msg, e);
         }
 
         /// <summary>
@@ -895,8 +894,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
                 // The message always names Subscribe, whichever public method made the check.
                 string msg = "WebConfAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
                 log.Error(msg);
-                WebConfAdaptorException ex = new WebConfAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new WebConfAdaptorException(msg, new NullReferenceException());
             }
         }
         #endregion Utility
