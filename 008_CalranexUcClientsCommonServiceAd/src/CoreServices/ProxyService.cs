@@ -33,10 +33,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CoreServices
                 }
                 else
                 {
-                    // Casting through object lets an unconstrained generic T be cast to the
-                    // interface; this throws InvalidCastException if T is not a communication
-                    // object.
-                    ICommunicationObject proxyObj = (ICommunicationObject)((object)proxy);
+                    // An unconstrained generic T can be cast to the interface; this throws
+                    // InvalidCastException if T is not a communication object.
+                    ICommunicationObject proxyObj = (ICommunicationObject)proxy;
                     return proxyObj.State == CommunicationState.Opened;
                 }
             }
@@ -118,21 +117,21 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.CoreServices
                 log.Info("Closing Proxy for Service: " + typeof(T));
                 try
                 {
-                    ((ICommunicationObject)((object)proxy)).Close();
+                    ((ICommunicationObject)proxy).Close();
                     log.Info("Proxy closed for Service: " + typeof(T) + ".");
                 }
                 catch (CommunicationObjectFaultedException e)
                 {
                     String message = "Proxy could not be stopped. Aborting now. [ServiceType = " + typeof(T) + "/ExceptionType = CommunicationObjectFaultedException]" + "[StackTrace = " + e.StackTrace + "]";
                     log.Error(message);
-                    ((ICommunicationObject)((object)proxy)).Abort();
+                    ((ICommunicationObject)proxy).Abort();
                     throw e;
                 }
                 catch (TimeoutException e)
                 {
                     String message = "Proxy could not be stopped. Aborting now. [ServiceType = " + typeof(T) + "/ExceptionType = TimeoutException]" + "[StackTrace = " + e.StackTrace + "]";
                     log.Error(message);
-                    ((ICommunicationObject)((object)proxy)).Abort();
+                    ((ICommunicationObject)proxy).Abort();
                     throw e;
                 }
                 finally
