@@ -130,7 +130,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             {
                 // 0x80004005 is E_FAIL. ThrowExceptionForHR turns it into a COMException, which
                 // interop returns to the caller as that HRESULT.
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.GetContact(" + userId + "), exception - " + e.ToString());
                 return null;
             }
@@ -174,7 +174,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.GetContact(" + innerVal + "), exception - " + e.ToString());
                 return null;
             }
@@ -194,7 +194,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.GetContacts(), exception - " + e.ToString());
                 return null;
             }
@@ -209,7 +209,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.GetContactGroups(), exception - " + e.ToString());
                 return null;
             }
@@ -224,7 +224,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.GetContactGroups(), exception - " + e.ToString());
                 return null;
             }
@@ -239,7 +239,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.AddContact(), exception - " + e.ToString());
             }
         }
@@ -253,7 +253,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.StartInstantMessage(), exception - " + e.ToString());
                 return null;
             }
@@ -268,7 +268,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.StartInstantMessageWithContact(), exception - " + e.ToString());
                 return null;
             }
@@ -283,7 +283,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.ResolveContact(), exception - " + e.ToString());
             }
         }
@@ -293,13 +293,13 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
         /// </summary>
         public void RemoveContactGroup(ref String contactGroup)
         {
-            Marshal.ThrowExceptionForHR(unchecked((int)0x80004001));
+            Marshal.ThrowExceptionForHR(NativeConstants.E_NOTIMPL);
             clientFunctions.logMessage(3, "CUCExtensionProvider.RemoveContactGroup() invoked - returning E_NOTIMPL");
         }
 
         public void RemoveContact(Object contact)
         {
-            Marshal.ThrowExceptionForHR(unchecked((int)0x80004001));
+            Marshal.ThrowExceptionForHR(NativeConstants.E_NOTIMPL);
             clientFunctions.logMessage(3, "CUCExtensionProvider.RemoveContact() invoked - returning E_NOTIMPL");
         }
     
@@ -312,7 +312,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.AddContactGroup(), exception - " + e.ToString());
                 return null;
             }
@@ -323,7 +323,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
         /// </summary>
         public IntPtr IsInstantMessagingCapable()
         {
-            Marshal.ThrowExceptionForHR(unchecked((int)0x80004001));
+            Marshal.ThrowExceptionForHR(NativeConstants.E_NOTIMPL);
             clientFunctions.logMessage(3, "CUCExtensionProvider.IsInstantMessagingCapable() invoked - returning E_NOTIMPL");
             return default(IntPtr);
         }
@@ -337,7 +337,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.StartInstantMessageConference(), exception - " + e.ToString());
                 return null;
             }
@@ -352,7 +352,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.GetPresenceForContact(), exception - " + e.ToString());
                 return null;
             }
@@ -567,7 +567,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.GetLoggedInUser(), exception - " + e.ToString());
                 return null;
             }
@@ -587,7 +587,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 }
                 catch (Exception e)
                 {
-                    Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                    Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                     clientFunctions.logMessage(2, "CUCExtensionProvider.SignedIn, exception - " + e.ToString());
                     return 0;
                 }
@@ -603,7 +603,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.Signin(), exception - " + e.ToString());
             }
         }
@@ -617,7 +617,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.Signout(), exception - " + e.ToString());
             }
         }
@@ -767,7 +767,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.StartCallWithContact(), exception - " + e.ToString());
                 return null;
             }
@@ -815,7 +815,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.StartPhoneConference(), exception - " + e.ToString());
                 return null;
             }
@@ -868,7 +868,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.StartVideoCall(), exception - " + e.ToString());
                 return null;
             }
@@ -879,7 +879,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
         /// </summary>
         object ICUCExtensionProviderLib.IPhone.StartVideoCallWithContact(object pContact)
         {
-            Marshal.ThrowExceptionForHR(unchecked((int)0x80004001));
+            Marshal.ThrowExceptionForHR(NativeConstants.E_NOTIMPL);
             clientFunctions.logMessage(3, "CUCExtensionProvider.StartVideoCallWithContact() invoked - returning E_NOTIMPL");
             return null;
         }
@@ -898,7 +898,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.StartVoiceCall(), exception - " + e.ToString());
                 return null;
             }
@@ -930,7 +930,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.CallContactWithNumberType(), exception - " + e.ToString());
             }
         }
@@ -986,7 +986,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             }
             catch (Exception e)
             {
-                Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
+                Marshal.ThrowExceptionForHR(NativeConstants.E_FAIL);
                 clientFunctions.logMessage(2, "CUCExtensionProvider.VideoCallContactWithNumberType(), exception - " + e.ToString());
             }
         }
