@@ -310,9 +310,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       // called.
       if (this.contactProxyService.Proxy == null)
       {
-        string str = "ContactAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error(str);
-        throw new ContactAdaptorException(str, new NullReferenceException());
+        string message = "ContactAdaptor.Subscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error(message);
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -323,23 +323,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.Subscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Subscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.Subscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Subscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.Subscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Subscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.Subscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Subscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.Subscribe");
     }
@@ -352,9 +352,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       ContactAdaptor.log.Info("Entering ContactAdaptor.Unsubscribe");
       if (this.contactProxyService.Proxy == null)
       {
-        string str = "ContactAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error(str);
-        throw new ContactAdaptorException(str, new NullReferenceException());
+        string message = "ContactAdaptor.Unsubscribe - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error(message);
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -369,23 +369,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.Unsubscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Unsubscribe - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.Unsubscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Unsubscribe - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.Unsubscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Unsubscribe - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.Unsubscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Unsubscribe - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.Unsubscribe");
     }
@@ -404,33 +404,33 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       // The null start value is never returned on failure, because LogAndThrowException always
       // throws.
-      Contact contact1 = null;
+      Contact contact = null;
       try
       {
-        contact1 = this.contactProxyService.Proxy.getContactById(ContextManager.Instance.ClientId, contactId);
+        contact = this.contactProxyService.Proxy.getContactById(ContextManager.Instance.ClientId, contactId);
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactById - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactById - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactById - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactById - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactById - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactById - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactById - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactById - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactID = " + contactId + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactById");
-      return contact1;
+      return contact;
     }
     /// <summary>
     /// Looks up one contact by URI. When searchInCacheOnly is true, the service is asked to search
@@ -445,33 +445,33 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         ContactAdaptor.log.Error(message);
         throw new ContactAdaptorException(message, new NullReferenceException());
       }
-      Contact contact1 = null;
+      Contact contact = null;
       try
       {
-        contact1 = this.contactProxyService.Proxy.getContactByUri(ContextManager.Instance.ClientId, contactUri, searchInCacheOnly);
+        contact = this.contactProxyService.Proxy.getContactByUri(ContextManager.Instance.ClientId, contactUri, searchInCacheOnly);
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByUri - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByUri - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByUri - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByUri - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByUri - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByUri - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByUri - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByUri - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactURI = " + contactUri + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactByUri");
-      return contact1;
+      return contact;
     }
     /// <summary>
     /// Returns every contact matching the phone number, as the service's array is passed back
@@ -493,23 +493,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - Fault Exception [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByPhoneNumber - Fault Exception [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByPhoneNumber - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByPhoneNumber - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByPhoneNumber - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByPhoneNumber - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PhoneNumber = " + phoneNumber + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactsByPhoneNumber");
       return contactArray;
@@ -526,33 +526,33 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         ContactAdaptor.log.Error(message);
         throw new ContactAdaptorException(message, new NullReferenceException());
       }
-      Contact contact1 = null;
+      Contact contact = null;
       try
       {
-        contact1 = this.contactProxyService.Proxy.getContactByDisplayName(ContextManager.Instance.ClientId, contactDisplayName, searchInCacheOnly);
+        contact = this.contactProxyService.Proxy.getContactByDisplayName(ContextManager.Instance.ClientId, contactDisplayName, searchInCacheOnly);
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByDisplayName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByDisplayName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByDisplayName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByDisplayName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByDisplayName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByDisplayName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactByDisplayName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactByDisplayName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactDisplayName = " + contactDisplayName + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactByDisplayName");
-      return contact1;
+      return contact;
     }
     /// <summary>
     /// Fetches the contact record of the signed-in client.
@@ -562,9 +562,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       ContactAdaptor.log.Info("Entering ContactAdaptor.GetMyContactDetails");
       if (this.contactProxyService.Proxy == null)
       {
-        string str = "ContactAdaptor.GetMyContactDetails - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error(str);
-        throw new ContactAdaptorException(str, new NullReferenceException());
+        string message = "ContactAdaptor.GetMyContactDetails - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error(message);
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       Contact contact = null;
       try
@@ -573,23 +573,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetMyContactDetails - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetMyContactDetails - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetMyContactDetails - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetMyContactDetails - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetMyContactDetails - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetMyContactDetails - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetMyContactDetails - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetMyContactDetails - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.GetMyContactDetails");
       return contact;
@@ -614,23 +614,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SearchContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SearchContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SearchContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.SearchContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SearchContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/SearchString = " + searchString + "/UpperLimit = " + upperLimit + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.SearchContacts");
       return contactSearchResults;
@@ -645,55 +645,55 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       ContactAdaptor.log.Info("Entering ContactAdaptor.CacheContacts");
       if (this.contactProxyService.Proxy == null)
       {
-        string str = "ContactAdaptor.CacheContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error(str);
-        throw new ContactAdaptorException(str, new NullReferenceException());
+        string message = "ContactAdaptor.CacheContacts - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error(message);
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
         // The reused buffer holds exactly 10 slots. Each full buffer is sent, and then a new array
         // is made so that the batch already handed to the proxy is not overwritten.
-        NewContact[] contacts1 = new NewContact[10];
+        NewContact[] batch = new NewContact[10];
         for (int index = 0; index < contacts.Length; ++index)
         {
           // index % 10 is the slot in the current batch. Slot 9 is the last one, so the batch is
           // sent at that point.
-          contacts1[index % 10] = contacts[index];
+          batch[index % 10] = contacts[index];
           if (index % 10 == 9)
           {
-            this.contactProxyService.Proxy.cacheContacts(ContextManager.Instance.ClientId, contacts1);
-            contacts1 = new NewContact[10];
+            this.contactProxyService.Proxy.cacheContacts(ContextManager.Instance.ClientId, batch);
+            batch = new NewContact[10];
           }
         }
         // The remainder is copied into an array of exactly that size, so the last call never
         // carries unused null slots. For 23 contacts, 23 % 10 = 3 items go across.
         if (contacts.Length % 10 > 0)
         {
-          NewContact[] contacts2 = new NewContact[contacts.Length % 10];
+          NewContact[] lastBatch = new NewContact[contacts.Length % 10];
           for (int index = 0; index < contacts.Length % 10; ++index)
-            contacts2[index] = contacts1[index];
-          this.contactProxyService.Proxy.cacheContacts(ContextManager.Instance.ClientId, contacts2);
+            lastBatch[index] = batch[index];
+          this.contactProxyService.Proxy.cacheContacts(ContextManager.Instance.ClientId, lastBatch);
         }
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContacts - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContacts - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContacts - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContacts - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.CacheContacts");
     }
@@ -710,33 +710,33 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         ContactAdaptor.log.Error(message);
         throw new ContactAdaptorException(message, new NullReferenceException());
       }
-      string str = null;
+      string contactId = null;
       try
       {
-        str = this.contactProxyService.Proxy.cacheContact(ContextManager.Instance.ClientId, contact);
+        contactId = this.contactProxyService.Proxy.cacheContact(ContextManager.Instance.ClientId, contact);
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.CacheContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CacheContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactName = " + contact.displayName + "/BusinessNumber = " + contact.businessPhone + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.CacheContact");
-      return str;
+      return contactId;
     }
     /// <summary>
     /// Asks the service to initialize state for this client id.
@@ -746,9 +746,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       ContactAdaptor.log.Info("Entering ContactAdaptor.Initialize");
       if (this.contactProxyService.Proxy == null)
       {
-        string str = "ContactAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error(str);
-        throw new ContactAdaptorException(str, new NullReferenceException());
+        string message = "ContactAdaptor.Initialize - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error(message);
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
       try
       {
@@ -756,23 +756,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.Initialize - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Initialize - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.Initialize - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Initialize - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.Initialize - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Initialize - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.Initialize - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.Initialize - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.Initialize");
     }
@@ -795,23 +795,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByEmailAddress - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByEmailAddress - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByEmailAddress - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.GetContactsByEmailAddress - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.GetContactsByEmailAddress - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/EmailAddress = " + emailAddress + "/SearchInCacheOnly = " + searchInCacheOnly + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.GetContactsByEmailAddress");
       return contactArray;
@@ -824,37 +824,37 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       ContactAdaptor.log.Info("Entering ContactAdaptor.CreateNewContact");
       if (this.contactProxyService.Proxy == null)
       {
-        string str = "ContactAdaptor.CreateNewContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        ContactAdaptor.log.Error(str);
-        throw new ContactAdaptorException(str, new NullReferenceException());
+        string message = "ContactAdaptor.CreateNewContact - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        ContactAdaptor.log.Error(message);
+        throw new ContactAdaptorException(message, new NullReferenceException());
       }
-      string str1 = null;
+      string contactId = null;
       try
       {
-        str1 = this.contactProxyService.Proxy.createNewContact(ContextManager.Instance.ClientId, contact);
+        contactId = this.contactProxyService.Proxy.createNewContact(ContextManager.Instance.ClientId, contact);
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.CreateNewContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CreateNewContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.CreateNewContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CreateNewContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.CreateNewContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CreateNewContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.CreateNewContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.CreateNewContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.CreateNewContact");
-      return str1;
+      return contactId;
     }
     /// <summary>
     /// Replaces the contact's details with the supplied NewContact, sent under contactId.
@@ -874,23 +874,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.EditContact");
     }
@@ -912,23 +912,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContactPhoneNumbers - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContactPhoneNumbers - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContactPhoneNumbers - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.EditContactPhoneNumbers - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EditContactPhoneNumbers - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = (" + contactId + ")]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.EditContactPhoneNumbers");
     }
@@ -944,33 +944,33 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         ContactAdaptor.log.Error(message);
         throw new ContactAdaptorException(message, new NullReferenceException());
       }
-      string str = null;
+      string groupId = null;
       try
       {
-        str = this.contactProxyService.Proxy.addGroup(ContextManager.Instance.ClientId, groupName);
+        groupId = this.contactProxyService.Proxy.addGroup(ContextManager.Instance.ClientId, groupName);
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.AddGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.AddGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.AddGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.AddGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.AddGroup");
-      return str;
+      return groupId;
     }
     /// <summary>
     /// Adds an existing contact to a group named by groupName, not by group id.
@@ -990,23 +990,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddExistingContactToGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddExistingContactToGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddExistingContactToGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.AddExistingContactToGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.AddExistingContactToGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactId = " + contactId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.AddExistingContactToGroup");
     }
@@ -1027,10 +1027,10 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         }
         stringBuilder.Append("#" + contactListItems[index].groupId + "-" + contactListItems[index].contactId);
       }
-      string str = stringBuilder.ToString();
+      string contactListItemsText = stringBuilder.ToString();
       if (this.contactProxyService.Proxy == null)
       {
-        string message = "ContactAdaptor.RemoveContactsFromContactGroups - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
+        string message = "ContactAdaptor.RemoveContactsFromContactGroups - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + contactListItemsText + ")]";
         ContactAdaptor.log.Error(message);
         throw new ContactAdaptorException(message, new NullReferenceException());
       }
@@ -1040,23 +1040,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromContactGroups - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + contactListItemsText + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromContactGroups - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + contactListItemsText + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromContactGroups - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + contactListItemsText + ")]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromContactGroups - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + str + ")]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromContactGroups - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/ContactListItems = (" + contactListItemsText + ")]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RemoveContactsFromContactGroups");
     }
@@ -1078,23 +1078,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.RenameGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RenameGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.RenameGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RenameGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.RenameGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RenameGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.RenameGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RenameGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "/GroupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RenameGroup");
     }
@@ -1116,23 +1116,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveGroup - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveGroup - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveGroup - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveGroup - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/GroupId = " + groupId + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RemoveGroup");
     }
@@ -1154,23 +1154,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredNumberType - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredNumberType - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredNumberType - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredNumberType - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredNumberType - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/PreferredNumberType = " + preferredNumberType + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.SetPreferredNumberType");
     }
@@ -1192,23 +1192,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EnablePresenceForSearchResults - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EnablePresenceForSearchResults - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EnablePresenceForSearchResults - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.EnablePresenceForSearchResults - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.EnablePresenceForSearchResults - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/enabled = " + enable + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.EnablePresenceForSearchResults");
     }
@@ -1231,23 +1231,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromCache - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromCache - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromCache - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.RemoveContactsFromCache - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.RemoveContactsFromCache - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RemoveContactsFromCache");
     }
@@ -1270,23 +1270,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.BlockContact - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.BlockContact - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.BlockContact - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.BlockContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.BlockContact - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/contactIds = " + contactIds + "/blocked = " + blocked + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.BlockContact");
     }
@@ -1308,23 +1308,23 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       catch (FaultException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredDefaultGroupName - FaultException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (TimeoutException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredDefaultGroupName - TimeoutException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (CommunicationException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredDefaultGroupName - CommunicationException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       catch (ObjectDisposedException ex)
       {
-        string fromIndex = "ContactAdaptor.SetPreferredDefaultGroupName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
-        this.LogAndThrowException(fromIndex, ex);
+        string message = "ContactAdaptor.SetPreferredDefaultGroupName - ObjectDisposedException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId) + "/groupName = " + groupName + "]";
+        this.LogAndThrowException(message, ex);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.SetPreferredDefaultGroupName");
     }
@@ -1493,9 +1493,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnError, no Handler set up to receive event. [ErrorCode = " + eventArgs.ErrorCode + "]";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnError, no Handler set up to receive event. [ErrorCode = " + eventArgs.ErrorCode + "]";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnError");
     }
@@ -1510,9 +1510,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnContactUpdated, no Handler set up to receive event. [ContactId = " + eventArgs.Contact.contactId + "]";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnContactUpdated, no Handler set up to receive event. [ContactId = " + eventArgs.Contact.contactId + "]";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactUpdated");
     }
@@ -1552,9 +1552,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnContactCapabilitiesUpdated, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnContactCapabilitiesUpdated, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactCapabilitiesUpdated");
     }
@@ -1587,9 +1587,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnContactSnapshot, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnContactSnapshot, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactSnapshot");
     }
@@ -1619,9 +1619,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnGroupsAdded, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnGroupsAdded, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnGroupsAdded");
     }
@@ -1639,9 +1639,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.RaiseOnGroupRemoved, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.RaiseOnGroupRemoved, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnGroupRemoved");
     }
@@ -1671,9 +1671,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnContactsAddedToGroup, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnContactsAddedToGroup, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsAddedToGroup");
     }
@@ -1703,9 +1703,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnContactsUpdated, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnContactsUpdated, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsUpdated");
     }
@@ -1735,9 +1735,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnPresenceUpdated, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnPresenceUpdated, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactPresenceUpdated");
     }
@@ -1767,9 +1767,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
@@ -1800,9 +1800,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.OnContactsRemovedFromGroup, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
@@ -1832,9 +1832,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.RaiseOnContactsBlocked, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.RaiseOnContactsBlocked, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
@@ -1864,9 +1864,9 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
       }
       else
       {
-        string str = "Cannot publish event for ContactAdaptor.RaiseOnContactsAllowed, no Handler set up to receive event. ";
-        AdaptorManager.Instance.PushMessageToBackBridge(str);
-        ContactAdaptor.log.Warn(str);
+        string message = "Cannot publish event for ContactAdaptor.RaiseOnContactsAllowed, no Handler set up to receive event. ";
+        AdaptorManager.Instance.PushMessageToBackBridge(message);
+        ContactAdaptor.log.Warn(message);
       }
       ContactAdaptor.log.Info("Exiting ContactAdaptor.RaiseOnContactsRemovedFromGroup");
     }
