@@ -486,7 +486,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         ContactAdaptor.log.Error(message);
         throw new ContactAdaptorException(message, new NullReferenceException());
       }
-      Contact[] contactArray = (Contact[]) null;
+      Contact[] contactArray = null;
       try
       {
         contactArray = this.contactProxyService.Proxy.getContactsByPhoneNumber(ContextManager.Instance.ClientId, phoneNumber, searchInCacheOnly);
@@ -788,7 +788,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
         ContactAdaptor.log.Error(message);
         throw new ContactAdaptorException(message, new NullReferenceException());
       }
-      Contact[] contactArray = (Contact[]) null;
+      Contact[] contactArray = null;
       try
       {
         contactArray = this.contactProxyService.Proxy.getContactsByEmailAddress(ContextManager.Instance.ClientId, emailAddress, searchInCacheOnly);
