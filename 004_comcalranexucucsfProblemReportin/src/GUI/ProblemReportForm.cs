@@ -132,12 +132,10 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
 				Visible = true;
 
 				//start fetching our launch problem info in the background...
-				ThreadStart ts1 = new ThreadStart( fetchLaunchInfo );
-				launchInfoThread = new Thread( ts1 );
+				launchInfoThread = new Thread( new ThreadStart( fetchLaunchInfo ) );
 				launchInfoThread.Start();
 
-				ThreadStart ts2 = new ThreadStart( startSystemInfo );
-				sysInfoThread = new Thread( ts2 );
+				sysInfoThread = new Thread( new ThreadStart( startSystemInfo ) );
 				sysInfoThread.Priority = ThreadPriority.BelowNormal;
 				sysInfoThread.Start();
 			}
