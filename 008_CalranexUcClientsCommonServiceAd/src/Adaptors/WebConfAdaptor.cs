@@ -547,15 +547,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             {
                 string msg = "WebConfAdaptor.GetCurrentHostedMeeting - NullReferenceException [ClientID = " + PrintoutHelper.PrintSecuredClientId(ContextManager.Instance.ClientId);
                 log.Error(msg);
-               WebConfAdaptorException ex = new WebConfAdaptorException(msg, new NullReferenceException());
-                throw ex;
+                throw new WebConfAdaptorException(msg, new NullReferenceException());
             }
             try
             {
                 // The server array is returned as it is, so an empty or null result reaches the
                 // caller unchanged.
-                MeetingInfo[] response = webConfProxyService.Proxy.getCurrentHostedMeeting(ContextManager.Instance.ClientId);
-                return response;
+                return webConfProxyService.Proxy.getCurrentHostedMeeting(ContextManager.Instance.ClientId);
             }
 
             catch (FaultException e)

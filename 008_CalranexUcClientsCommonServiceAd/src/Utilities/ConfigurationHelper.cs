@@ -190,8 +190,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities
                     throw new GetCallbackInterfacePortException("Couldn't convert the MELLATRACSFPort from Registry to a number. ", oe);
                 }
             }
-            string tmp_strClientServerBaseAddress = "http://127.0.0.1:" + this.clientPort + "/v2/";
-            return tmp_strClientServerBaseAddress;
+            return "http://127.0.0.1:" + this.clientPort + "/v2/";
         }
 
         /// <summary>
@@ -202,8 +201,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities
         {
             // The address is rebuilt on every call, so a later change to CorePort takes effect for
             // proxies started after it.
-            string tmp = "http://127.0.0.1:" + this.corePort + "/v2/"; 
-            return tmp;
+            return "http://127.0.0.1:" + this.corePort + "/v2/";
         }
 
 
@@ -214,8 +212,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities
         /// <returns>A string.</returns>
         public string GetClientServiceAddressByType(Type type)
         {
-            string clientAddress = this.GetCoreServerBaseAddress() + this.lookupTable[type];
-            return clientAddress;
+            return this.GetCoreServerBaseAddress() + this.lookupTable[type];
         }
 
         /// <summary>
@@ -225,8 +222,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Utilities
         /// <returns>A string.</returns>
         public string GetCallbackServiceAddressByType(Type type)
         {
-            string serviceAddress = this.GetClientServerBaseAddress() + this.lookupTable[type];
-            return serviceAddress;
+            return this.GetClientServerBaseAddress() + this.lookupTable[type];
         }
 
         /// <summary>
