@@ -1681,8 +1681,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors.Adaptors
             }
             // Wraps with the original as the inner exception, so callers catch one type and can
             // still reach the cause.
-            CommunicationHistoryAdaptorException ce = new CommunicationHistoryAdaptorException(msg, e);
-            throw (ce);
+            throw new CommunicationHistoryAdaptorException(msg, e);
         }
 
         #endregion
