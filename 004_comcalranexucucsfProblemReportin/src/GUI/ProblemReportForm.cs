@@ -541,8 +541,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.GUI
 			//show busy icon...
 			showProgress();
 
-			ThreadStart ts = new ThreadStart( makeFile );
-			Thread t = new Thread( ts );
+			Thread t = new Thread( new ThreadStart( makeFile ) );
 			t.Start();
 		}
 
