@@ -244,9 +244,9 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Controls
             // If both flags are set, AllowDomain wins, because its value alone is passed on.
             if (this.AllowDomain || this.BlockDomain)
             {
-                if (this.Contact.Type != ContactType.Directory)
+                if (this.Contact.Type == ContactType.Directory)
                 {
-                    // For non-Directory contacts the domain choice goes to the company-wide allowed
+                    // For Directory contacts the domain choice goes to the company-wide allowed
                     // flag instead of a domain entry in the privacy list.
                     ServicesClient.Instance.ContactManager.PrivacyListCompanyAllowed = this.AllowDomain;
                 }
