@@ -68,11 +68,10 @@ namespace Calranex.Uc.Clients.CcClient.Client.UI.Converters
                 switch (phoneState)
                 {
                     case PhoneState.Ringing:
+                    // Off-hook (the phone in use) shows the same off-hook icon as ringing.
+                    case PhoneState.OffHook:
                         styleName = ServiceLocator.Instance.Localization.GetStyle(this.PhoneOffHookIcon(isSelected));
                         break;
-                    case PhoneState.OffHook:
-                    // Off-hook shows the same on-hook icon as idle; only ringing uses the off-hook
-                    // icon.
                     case PhoneState.OnHook:
                         styleName = ServiceLocator.Instance.Localization.GetStyle(this.PhoneOnHookIcon(isSelected));
                         break;
