@@ -231,8 +231,13 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
         {
             int borderOffset = 10;
 
-            // A negative or tiny area never satisfies this test, so the recursion only ends once
-            // the dimensions shrink below it or the stack runs out.
+            // An area no larger than the border can never be met; like a negative area, which the
+            // Rect constructor refuses, it throws, and the callers keep the previous size.
+            if (screenSize.Width <= borderOffset || screenSize.Height <= borderOffset)
+            {
+                throw new ArgumentException("The available screen area is too small", "screenSize");
+            }
+
             if (newDimensions.Width >= screenSize.Width - borderOffset ||
                 newDimensions.Height >= screenSize.Height - borderOffset)
             {
