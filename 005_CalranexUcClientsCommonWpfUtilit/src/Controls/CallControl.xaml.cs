@@ -212,7 +212,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // For the consult leg of an attended transfer, End first tries to cancel the transfer
             // and leaves the call up. If the cancel throws one of the listed exceptions, the flow
             // falls through and ends the conversation.
-            if (this.Conversation.Association.Type == WpfServicesClient.Data.ConversationAssociationType.AttendedTransferFrom)
+            if (this.Conversation != null && this.Conversation.Association.Type == WpfServicesClient.Data.ConversationAssociationType.AttendedTransferFrom)
             {
                 try
                 {
@@ -243,7 +243,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             {
                 try
                 {
-                    // This null check runs only after Association has already been read above.
+                    // With no conversation set, End does nothing.
                     if (this.Conversation != null)
                     {
                         log.Debug("Ending Conversation");
