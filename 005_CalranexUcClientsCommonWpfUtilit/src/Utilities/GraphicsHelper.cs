@@ -202,8 +202,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Utilities
                             new Rect(
                                 5,
                                 5,
-                                actualScreenSize.Width - w.ActualWidth - r.Width - BORDER_OFFSET,
-                                actualScreenSize.Height - w.ActualHeight - r.Height - BORDER_OFFSET),
+                                actualScreenSize.Width - w.ActualWidth - r.Width - BORDER_OFFSET + control.ActualWidth,
+                                actualScreenSize.Height - w.ActualHeight - r.Height - BORDER_OFFSET + control.ActualHeight),
                             newDimensions);
                 }
                 catch (ArgumentException)
