@@ -132,8 +132,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Controls
             // card popup is shown instead.
             e.Handled = true;
 
-            if (ServicesClient.Instance.Functions.Contact.State == ServicesClientFunctionState.Stopped ||
-                ServicesClient.Instance.Functions.Contact.State == ServicesClientFunctionState.Stopped)
+            if (ServicesClient.Instance.Functions.Contact.State == ServicesClientFunctionState.Started ||
+                ServicesClient.Instance.Functions.Contact.State == ServicesClientFunctionState.Inferred)
             {
                 // Tag is bound to Participant in XAML, so the cast relies on that binding; a null
                 // Participant would throw here.
