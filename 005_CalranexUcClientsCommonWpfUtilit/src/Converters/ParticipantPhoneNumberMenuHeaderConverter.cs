@@ -10,12 +10,12 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
     public class ParticipantPhoneNumberMenuHeaderConverter : IValueConverter
     {
         /// <summary>
-        /// Converts the supplied phone number type to the display text for that type. Will return:
-        ///     the business label + ": " + parameter on a parameter of "Work"
-        ///     the mobile label + ": " + parameter on a parameter of "Mobile"
-        ///     the other label + ": " + parameter on a parameter of "Other"
-        ///     the home label + ": " + parameter on a parameter of "Home"
-        ///     the default label + ":" + parameter otherwise
+        /// Converts the supplied phone number to the display text for its type. Will return:
+        ///     the business label + ": " + value on a parameter of "Work"
+        ///     the mobile label + ": " + value on a parameter of "Mobile"
+        ///     the other label + ": " + value on a parameter of "Other"
+        ///     the home label + ": " + value on a parameter of "Home"
+        ///     the default label + ":" + value otherwise
         /// Designed for use with phone numbers in the conference roster
         /// </summary>
         /// <param name="value">The phone number</param>
@@ -27,7 +27,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
         {
             StringBuilder tempBuilder;
             // Known parameters compare by exact, case-sensitive match. For example, "Mobile" gives
-            // the localized mobile label + ": Mobile".
+            // the localized mobile label + ": " + the number.
             string tempString = parameter as string;
             if (tempString != null)
             {
@@ -37,37 +37,37 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Converters
                     // text then begins with ": ".
                     tempBuilder = new StringBuilder(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ConferenceControl.Roster.Business") as string);
                     tempBuilder.Append(": ");
-                    tempBuilder.Append(tempString);
+                    tempBuilder.Append(value);
                     return tempBuilder.ToString();
                 }
                 else if (String.Equals(tempString, "Mobile"))
                 {
                     tempBuilder = new StringBuilder(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ConferenceControl.Roster.Mobile") as string);
                     tempBuilder.Append(": ");
-                    tempBuilder.Append(tempString);
+                    tempBuilder.Append(value);
                     return tempBuilder.ToString();
                 }
                 else if (String.Equals(tempString, "Other"))
                 {
                     tempBuilder = new StringBuilder(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ConferenceControl.Roster.Other") as string);
                     tempBuilder.Append(": ");
-                    tempBuilder.Append(tempString);
+                    tempBuilder.Append(value);
                     return tempBuilder.ToString();
                 }
                 else if (String.Equals(tempString, "Home"))
                 {
                     tempBuilder = new StringBuilder(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ConferenceControl.Roster.Home") as string);
                     tempBuilder.Append(": ");
-                    tempBuilder.Append(tempString);
+                    tempBuilder.Append(value);
                     return tempBuilder.ToString();
                 }
             }
 
-            // The fallback joins with ":" and no space. A null or non-string parameter appends
-            // nothing, leaving only the default label and a colon.
+            // The fallback joins with ":" and no space. A null or non-string parameter also gets
+            // the default label, then the number.
             tempBuilder = new StringBuilder(Application.Current.TryFindResource("Calranex.Uc.Clients.Common.WpfUtilities.ConferenceControl.Roster.Default") as string);
             tempBuilder.Append(":");
-            tempBuilder.Append(tempString);
+            tempBuilder.Append(value);
             return tempBuilder.ToString();
         }
 
