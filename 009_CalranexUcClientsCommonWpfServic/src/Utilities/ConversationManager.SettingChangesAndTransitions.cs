@@ -318,7 +318,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                 {
                     // If a later step fails, the property is forced to false rather than to its
                     // old value. The settings that were already applied are not undone.
-                    conversationManager.client.RunNonLocalUpdate(new ThreadStart(() => conversationManager.MuteVideoOnAllNewCalls = false));
+                    DispatcherExtensions.RunWithAccess(conversationManager.Dispatcher, new ThreadStart(() =>
+                        conversationManager.client.RunNonLocalUpdate(new ThreadStart(() => conversationManager.MuteVideoOnAllNewCalls = false))));
                     DispatcherExtensions.RunWithAccess(conversationManager.Dispatcher, new ThreadStart(() =>
                         conversationManager.client.AddError(new Error(ErrorType.MuteVideoOnAllResumedCallsFailed, ex))));
                     return;
