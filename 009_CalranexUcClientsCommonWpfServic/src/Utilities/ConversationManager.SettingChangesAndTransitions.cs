@@ -333,7 +333,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Utilities
                 {
                     // Same as above: the flag is forced to false, and the earlier new-call and
                     // resumed-call settings stay as they were sent.
-                    conversationManager.client.RunNonLocalUpdate(new ThreadStart(() => conversationManager.MuteVideoOnAllNewCalls = false));
+                    DispatcherExtensions.RunWithAccess(conversationManager.Dispatcher, new ThreadStart(() =>
+                        conversationManager.client.RunNonLocalUpdate(new ThreadStart(() => conversationManager.MuteVideoOnAllNewCalls = false))));
                     DispatcherExtensions.RunWithAccess(conversationManager.Dispatcher, new ThreadStart(() =>
                         conversationManager.client.AddError(new Error(ErrorType.MuteVideoOnEscalationFailed, ex))));
                 }
