@@ -32,7 +32,12 @@ public static class StringExtensions
             }
 
             // Suffix matching lets a number with a country code match the same number without it.
-            // An empty string, such as one that held only formatting, matches any number.
+            // An empty string, such as one that held only formatting, matches only another empty one.
+            if ((compareTo.Length == 0) != (compareWith.Length == 0))
+            {
+                return false;
+            }
+
             if (compareTo.EndsWith(compareWith))
             {
                 return true;

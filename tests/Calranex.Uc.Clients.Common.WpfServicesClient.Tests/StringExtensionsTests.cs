@@ -14,6 +14,8 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Tests
         [TestCase("2079460018", "+44 20 7946 0018", ExpectedResult = true)]
         [TestCase("555-123-4567", "555-123-4568", ExpectedResult = false)]
         [TestCase("5551234567", null, ExpectedResult = false)]
+        [TestCase("", "5551234567", ExpectedResult = false)]
+        [TestCase("5551234567", " +(-) ", ExpectedResult = false)]
         public bool CompareWithPhoneNumber(string compareTo, string compareWith)
         {
             return compareTo.CompareWithPhoneNumber(compareWith);
