@@ -141,9 +141,9 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 Dial = false;
                 Remove = true;
                 SetVoiceMediaAddress = false;
-                // Merging is offered only once the consult leg's voice media is Inactive; any other
+                // Merging is offered only once the consult leg's voice media is Active; any other
                 // state turns it off.
-                if (mediaState == MediaState.Inactive)
+                if (mediaState == MediaState.Active)
                 {
                     log.Info("Activating the merge to conference capability");
                     MergeToConference = true;
