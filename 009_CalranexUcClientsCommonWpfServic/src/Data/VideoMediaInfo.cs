@@ -140,20 +140,20 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         }
 
         /// <summary>
-        /// Both DEVICE_INFO and LOWER_BITRATE_REQUEST become EncoderThrottle, so the client side
-        /// cannot tell them apart after conversion.
+        /// STREAM_DYNAMIC_THROTTLE_ENCODER becomes EncoderThrottle and STREAM_UPDATE_BITRATE becomes
+        /// LowBitrateMode, so the client side can tell them apart after conversion.
         /// </summary>
         internal static ProfileChangedReason Convert(
             Calranex.Uc.Clients.Common.ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason profileChangedReason)
         {
             switch (profileChangedReason)
             {
-                // STREAM_UPDATE_BITRATE does not map back to LowBitrateMode here, so converting
-                // out and back turns LowBitrateMode into EncoderThrottle.
+                // STREAM_UPDATE_BITRATE maps back to LowBitrateMode, so converting out and back
+                // keeps LowBitrateMode.
                 case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_DYNAMIC_THROTTLE_ENCODER:
                     return ProfileChangedReason.EncoderThrottle;
                 case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_UPDATE_BITRATE:
-                    return ProfileChangedReason.EncoderThrottle;
+                    return ProfileChangedReason.LowBitrateMode;
                 case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_ENCODER_PREFS_CHANGE:
                     return ProfileChangedReason.DecoderThrottle;
                 case ServiceAdaptors.ServiceClients.ConversationService.ProfileChangedReason.STREAM_RENEGOTIATE_VIDEO:
