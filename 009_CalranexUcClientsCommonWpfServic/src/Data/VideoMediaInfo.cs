@@ -179,7 +179,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                 case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_DYNAMIC_THROTTLE_ENCODER:
                     return ProfileChangedReason.EncoderThrottle;
                 case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_UPDATE_BITRATE:
-                    return ProfileChangedReason.EncoderThrottle;
+                    return ProfileChangedReason.LowBitrateMode;
                 case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_ENCODER_PREFS_CHANGE:
                     return ProfileChangedReason.DecoderThrottle;
                 case ServiceAdaptors.CallbackListeners.ConversationService.ProfileChangedReason.STREAM_RENEGOTIATE_VIDEO:
