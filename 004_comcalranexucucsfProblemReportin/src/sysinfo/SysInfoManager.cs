@@ -31,8 +31,8 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo {
 
         private volatile bool done;
         /// <summary>
-        /// Each worker increments this at its own start, so isReady may see zero before a slow
-        /// thread has begun; callers poll repeatedly rather than trusting one reading.
+        /// Incremented for each worker before it is started and decremented when it ends, so
+        /// isReady sees zero only once every worker has finished.
         /// </summary>
         private volatile int counter;
 
@@ -86,8 +86,8 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo {
             this.FileList = new ArrayList();
             this.hardwareInfo = new HardwareInfo();
             this.winUtilsInfo = new WindowsUtilsInfo();
-            // The utility threads report start and finish through these events, so they count
-            // toward readiness like the local workers.
+            // The utility threads are counted through these events as they start and finish, so
+            // they count toward readiness like the local workers.
             winUtilsInfo.IncCount += new WindowsUtilsInfo.incrementSystemCounter(this.incrementCounter);
             winUtilsInfo.DecCount += new WindowsUtilsInfo.decrementSystemCounter(this.decrementCounter);
             startWorkerThreads();
@@ -101,15 +101,19 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo {
                 this.winUtilsInfo.startWindowsUtilsThreads();
 
                 Thread HardwareInfoThread = new Thread(new ThreadStart(launchHardwareInfoThread));
+                this.incrementCounter();
                 HardwareInfoThread.Start();
                 
                 Thread RegistryInfoThread = new Thread(new ThreadStart(launchRegistryAndEnvironmentalVarInfoThread));
+                this.incrementCounter();
                 RegistryInfoThread.Start();
                 
                 Thread WMIInfoThread = new Thread(new ThreadStart(launchWMIInfoThread));
+                this.incrementCounter();
                 WMIInfoThread.Start();
                 
                 Thread DirectoryInfoThread = new Thread(new ThreadStart(launchBELVIFENDirectoryInfoThread));
+                this.incrementCounter();
                 DirectoryInfoThread.Start();
                 
             }
@@ -121,7 +125,6 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo {
 
         private void launchRegistryAndEnvironmentalVarInfoThread()
         {
-            this.incrementCounter();
             try
             {
                 if (Thread.CurrentThread.Name == null)
@@ -144,7 +147,6 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo {
 
         private void launchHardwareInfoThread()
         {
-            this.incrementCounter();
             try
             {
                 if (Thread.CurrentThread.Name == null)
@@ -168,7 +170,6 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo {
 
         private void launchWMIInfoThread()
         {
-            this.incrementCounter();
             try
             {
                 if (Thread.CurrentThread.Name == null)
@@ -192,7 +193,6 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo {
 
         private void launchBELVIFENDirectoryInfoThread()
         {
-            this.incrementCounter();
             try
             {
                 if (Thread.CurrentThread.Name == null)

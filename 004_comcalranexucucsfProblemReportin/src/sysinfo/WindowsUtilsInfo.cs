@@ -91,6 +91,7 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo
                 results[i] = String.Empty; //mutable cannot be passed without synchronizing
                 logger.Info("Launching worker thread: " + ((QueueStruct)queue[i]).exeName);
                 ThreadStart threadDelegate = new ThreadStart(this.launchCLIThread);
+                this.IncCount();
                 new System.Threading.Thread(threadDelegate).Start();
             }
         }
@@ -165,11 +166,11 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.sysinfo
         }
 
         /// <summary>
-        /// IncCount and DecCount bracket each worker, even on failure, so the owner can tell when
-        /// all commands are done. Both delegates must be set before the threads start.
+        /// IncCount is called for each worker before it starts and DecCount when it ends, even on
+        /// failure, so the owner can tell when all commands are done. Both delegates must be set
+        /// before the threads start.
         /// </summary>
         private void launchCLIThread() {
-            this.IncCount();
             try
             {
                 QueueStruct info = new QueueStruct();

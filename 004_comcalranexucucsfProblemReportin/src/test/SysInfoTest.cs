@@ -3,6 +3,7 @@ using System.IO;
 using com.calranex.uc.ucsf.ProblemReportingTool.sysinfo;
 using NUnit.Framework;
 using System.Threading;
+using System.Runtime.Serialization;
 using log4net.Config;
 
 namespace com.calranex.uc.ucsf.ProblemReportingTool.test
@@ -87,6 +88,24 @@ namespace com.calranex.uc.ucsf.ProblemReportingTool.test
         {
             FileInfo info = new FileInfo(dirInfoFile);
             Assert.IsTrue(info.Length > 0);
+        }
+
+        [Test]
+        public void testNotReadyBeforeWorkersHaveRun()
+        {
+            // The constructor runs while this thread holds the manager's lock, so the workers it
+            // starts cannot run yet, as when they are slow to be scheduled.
+            SysInfoManager manager = (SysInfoManager)FormatterServices.GetUninitializedObject(typeof(SysInfoManager));
+            lock (manager)
+            {
+                typeof(SysInfoManager).GetConstructor(Type.EmptyTypes).Invoke(manager, null);
+                Assert.IsFalse(manager.isReady(false));
+            }
+
+            while (!manager.isReady(false))
+                Thread.Sleep(100);
+            StringAssert.Contains("Registry Values", File.ReadAllText(systemInfoFile));
+            Assert.AreEqual(2, manager.getInfoList().Count);
         }
     }
 }
