@@ -1389,12 +1389,12 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
         #endregion
         public static int BoolToInt(bool theBool)
         {
-            return theBool ? 0 : 1;
+            return theBool ? 1 : 0;
         }
         
         public static bool IntToBool(int theInt)
         {
-            return (theInt == 0);
+            return (theInt != 0);
         }
 
         /// <summary>
