@@ -33,5 +33,15 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Tests
 
             Assert.AreNotEqual(0, ((IProviderManagement)provider).SignedIn);
         }
+
+        [Test]
+        public void PresenceOfUnknownContactIsTheUnknownState()
+        {
+            // The presence handed out for a contact that cannot be found.
+            IPresenceState presence = new Data.PresenceStateImpl();
+
+            Assert.AreEqual(PRESENCE_STATE.PRESENCE_STATE_UNKNOWN, presence.Presence);
+            Assert.AreEqual((int)PRESENCE_STATE.PRESENCE_STATE_UNKNOWN, presence.PresenceState);
+        }
     }
 }

@@ -63,6 +63,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Data
             InMeeting = CUCExtensionProvider.BoolToInt(false);
             PhoneState = 9; //default            
             PresenceState = 6; //default
+            Presence = PRESENCE_STATE.PRESENCE_STATE_UNKNOWN;
             SubscriptionPending = CUCExtensionProvider.BoolToInt(false);
         }
 
@@ -87,6 +88,9 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Data
             // Uses the enum overload below. An unmapped state throws ArgumentException, and that
             // exception passes up to ContactImpl.Convert.
             presenceState.PresenceState = Convert(presence.State);
+            // Mapped by name: the codes of the overload below put Unavailable and Away the other way
+            // round from PRESENCE_STATE.
+            presenceState.Presence = (PRESENCE_STATE)Enum.Parse(typeof(PRESENCE_STATE), "PRESENCE_STATE_" + presence.State, true);
             presenceState.SubscriptionPending =
                 CUCExtensionProvider.BoolToInt(presence.SubscriptionPending);
             return presenceState;
