@@ -23,7 +23,7 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors
         private bool registrationResponseReceived;
         private bool systemSnapshotReceived;
         /// <summary>
-        /// Set by onStarted, and only after OnStarted has been raised.
+        /// Set by onStarted before OnStarted is raised.
         /// </summary>
         private string securityKeyFile;
 
@@ -33,14 +33,13 @@ namespace Calranex.Uc.Clients.Common.ServiceAdaptors
                 logger.DebugFormat("{0} - SecurityFile: {1} - PortNumber: {2}", "onStarted()", securityKeyFile,
                     portNumber);
 
+            // Stored before the event fires, so a handler can read the new SecurityKeyFile.
+            this.securityKeyFile = securityKeyFile;
+
             // With no subscribers the event is skipped. The port is still logged, and the key file
-            // is still stored below.
+            // is still stored above.
             if (OnStarted != null)
                 OnStarted(portNumber);
-
-            // This is assigned after the event fires. A handler that reads SecurityKeyFile from
-            // inside OnStarted still sees the previous value.
-            this.securityKeyFile = securityKeyFile;
         }
 
         public void onSystemSnapshot(int sequenceNumber, string clientId, SystemCapability[] capabilities, ServerHealthInformation[] serverHealthInformation, ServiceInformation[] serviceInformations)
