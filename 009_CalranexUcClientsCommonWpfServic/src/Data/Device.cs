@@ -423,7 +423,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
                     }
                     catch (AdaptorException e)
                     {
-                        DispatcherExtensions.RunWithAccess(Dispatcher.CurrentDispatcher, delegate()
+                        DispatcherExtensions.RunWithAccess(Dispatcher, delegate()
                         {
                             client.AddError(new Error(ErrorType.SetLineAliasFailed, e));
                         });
