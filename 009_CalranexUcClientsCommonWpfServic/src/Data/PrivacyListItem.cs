@@ -240,7 +240,7 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         /// </summary>
         internal void CommitContact()
         {
-            if (Type == PrivacyItemType.Contact && Contact.IsCopy)
+            if (Type == PrivacyItemType.Contact && Contact != null && Contact.IsCopy)
             {
                 Contact = Contact.Save();
             }
