@@ -173,8 +173,8 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                     new Duration(TimeSpan.FromSeconds(0.5)));
 
                 AnimationClock fadeOutClock = fadeOutAnimation.CreateClock();
-                // The clock holds Opacity at 0 after it completes, so later checks of Opacity == 0
-                // stay true until another animation is applied, such as the fade-in in OnLoaded.
+                // The clock holds Opacity at 0 after it completes, so OnFadeOutCompleted sees 0;
+                // it releases the hold once the window is hidden.
                 this.ApplyAnimationClock(UIElement.OpacityProperty, fadeOutClock);
 
                 fadeOutClock.Completed += OnFadeOutCompleted;
@@ -196,6 +196,10 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                 try
                 {
                     Hide();
+                    // Loaded does not fire again when the window is shown again, so the fade-out
+                    // hold is released and the window made opaque while it is hidden.
+                    this.ApplyAnimationClock(UIElement.OpacityProperty, null);
+                    this.Opacity = 1;
                     ConversationDialpadControl.ClearText();
                     IsThisWindowOpen = false;
                 }
