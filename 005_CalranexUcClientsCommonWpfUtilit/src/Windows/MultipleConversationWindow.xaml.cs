@@ -635,6 +635,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             bool activeIsOnHold = false;
             Conversation[] currentConversations = null;
             int numberOfActiveConversations = 0;
+            List<Conversation> countedConversations = new List<Conversation>();
             bool isCallParked = false;
 
             // May be updated while the following code is running, so lock it to stop that.
@@ -669,6 +670,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                     if (conversation.State != ConversationState.Ended)
                     {
                         numberOfActiveConversations++;
+                        countedConversations.Add(conversation);
                     }
                 }
             }
@@ -739,6 +741,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             if (this.isUpdateNeeded)
             {
                 numberOfActiveConversations = 0;
+                countedConversations.Clear();
                 lock (this.ConversationListControl.Items)
                 {
                     currentConversations = new Conversation[this.ConversationListControl.Items.Count];
@@ -761,6 +764,7 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
                         if (conversation.State != ConversationState.Ended)
                         {
                             numberOfActiveConversations++;
+                            countedConversations.Add(conversation);
                         }
                     }
                 }
@@ -772,19 +776,19 @@ namespace Calranex.Uc.Clients.Common.WpfUtilities.Windows
             this.isUpdateNeeded = false;
 
             // Started calls that can end and are not on hold are ended; every non-Started
-            // conversation is disposed; each step lowers the active count even when that
-            // conversation was never counted.
+            // conversation is disposed; each step lowers the active count only for a conversation
+            // that was counted above.
             foreach (Conversation conversation in currentConversations)
             {
                 if (conversation.Capabilities.End && !conversation.OnHold && conversation.State == ConversationState.Started)
                 {
                     conversation.End();
-                    numberOfActiveConversations--;
+                    numberOfActiveConversations -= countedConversations.Contains(conversation) ? 1 : 0;
                 }
                 else if (conversation.State != ConversationState.Started)
                 {
                     conversation.Dispose();
-                    numberOfActiveConversations--;
+                    numberOfActiveConversations -= countedConversations.Contains(conversation) ? 1 : 0;
                 }
             }
 
