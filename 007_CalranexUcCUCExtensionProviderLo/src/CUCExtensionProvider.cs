@@ -364,8 +364,8 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
 
         /// <summary>
         /// The event handlers in this region forward a client event to every IM and presence
-        /// listener. A COMException from one listener ends the loop, so listeners later in the list
-        /// miss that event. Other exception types are not caught here.
+        /// listener. A COMException from one listener is logged and the loop goes on, so listeners
+        /// later in the list still get that event. Other exception types are not caught here.
         /// </summary>
         private void ContactResolvedHandler(ContactImpl contact)
         {
@@ -376,17 +376,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
             
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     listener.OnContactResolved(contact);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ContactResolved(), notified listener - contact resolved");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -397,19 +397,19 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     // The leading 0 is passed as the first argument of every listener callback in
                     // this class that takes one.
                     listener.OnMyPresenceStateChanged(0, newPresenceState);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.MyPresenceStateChangedHandler(), notified listener of presence state change");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -420,17 +420,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     listener.OnMyPhoneChange(phoneType, newPhoneNumber);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.MyPhoneChangedHandler(), notified listener of phone change");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -441,17 +441,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     listener.OnGroupAdded(0, newGroup);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.GroupAddedHandler(), notified listener of group added");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -462,17 +462,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     listener.OnGroupRemoved(0, newGroup);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.GroupRemovedHandler(), notified listener of group removed");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -483,17 +483,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     listener.OnContactAddedToGroup(0, group, contact);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ContactAddedToGroupHandler(), notified listener of contact added to group");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -504,22 +504,22 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     listener.OnContactRemovedFromGroup(0, group, contact);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ContactRemovedFromGroupHandler(), notified listener of contact removed from group");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
         /// <summary>
-        /// Unlike the other handlers, each listener call has its own try, so one listener failing
+        /// Unlike the other handlers, each listener's try catches any exception, so one failing
         /// on a presence update does not stop the remaining listeners from being notified. The
         /// outer COMException catch is then reached only for failures outside a single callback.
         /// </summary>
@@ -627,7 +627,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
 
         /// <summary>
         /// The provider management handlers follow the same pattern: an early return with no
-        /// listeners, and one COMException ending the loop for the listeners after it.
+        /// listeners, and a COMException from one listener logged without ending the loop.
         /// </summary>
         private void ApplicationExitedHandler()
         {
@@ -636,17 +636,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IProviderManagementEvents listener in providerManagementEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IProviderManagementEvents listener in providerManagementEventListeners)
+                try
                 {
                     listener.OnApplicationExited();
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ApplicationExitedHandler(), notified listener of application exit");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -657,17 +657,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IProviderManagementEvents listener in providerManagementEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IProviderManagementEvents listener in providerManagementEventListeners)
+                try
                 {
                     listener.OnSignout();
                     clientFunctions.logMessage(5, "CUCExtensionProvider.SignoutHandler(), notified listener of signout");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -677,17 +677,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
             {
                 return;
             }
-            try
+            foreach (ICUCExtensionProviderLib._IProviderManagementEvents listener in providerManagementEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IProviderManagementEvents listener in providerManagementEventListeners)
+                try
                 {
                     listener.OnSignin();
                     clientFunctions.logMessage(5, "CUCExtensionProvider.SigninHandler(), notified listener of signin");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         #endregion 
@@ -1052,7 +1052,7 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
 
         /// <summary>
         /// The conversation handlers follow the same shape as the IM ones: no work without
-        /// listeners, and a COMException from one listener stops delivery to the rest.
+        /// listeners, and a COMException from one listener does not stop delivery to the rest.
         /// </summary>
         private void ConversationAddedHandler(ConversationImpl newConversation)
         {
@@ -1061,17 +1061,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
+                try
                 {
                     listener.OnConversationStarted(newConversation);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ConversationAddedHandler(), notified listener of conversation added");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
 
@@ -1087,17 +1087,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IIMAndPresenceEvents listener in imAndPresenceEventListeners)
+                try
                 {
                     listener.OnContactAddedToGroup(0, null, ContactImpl.Convert(newContact));
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ContactAddedToDefaultGroupHandler(), notified listener of contact added");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
 
@@ -1108,17 +1108,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
+                try
                 {
                     listener.OnConversationEnded(oldConversation);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ConversationRemovedHandler(), notified listener of conversation removed");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -1129,17 +1129,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
+                try
                 {
                     listener.OnConversationContactAdded(conversation, newContact);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ConversationContactAddedHandler(), notified listener of conversation contact added");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         
@@ -1150,17 +1150,17 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer
                 return;
             }
 
-            try
+            foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
             {
-                foreach (ICUCExtensionProviderLib._IConversationEvents listener in conversationEventListeners)
+                try
                 {
                     listener.OnConversationContactRemoved(conversation, oldContact);
                     clientFunctions.logMessage(5, "CUCExtensionProvider.ConversationContactRemovedHandler(), notified listener of conversation contact removed");
                 }
-            }
-            catch (COMException ce)
-            {
-                clientFunctions.logMessage(2, ce.ToString());
+                catch (COMException ce)
+                {
+                    clientFunctions.logMessage(2, ce.ToString());
+                }
             }
         }
         #endregion

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using ICUCExtensionProviderLib;
+using log4net;
 using NUnit.Framework;
 
 namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Tests
@@ -19,6 +22,53 @@ namespace Calranex.Uc.CUCExtensionProvider.LocalServer.Tests
             {
                 return true;
             }
+        }
+
+        private class QuietClientFunctions : CUCExtensionProviderClientFunctionsImpl
+        {
+            public override void NotifyIMAndPresenceChanges()
+            {
+            }
+        }
+
+        private class ResolvedListener : _IIMAndPresenceEvents
+        {
+            public bool Fails;
+            public int Resolved;
+            public void OnContactAddedToGroup(int hr, object pGroup, object pContact) { }
+            public void OnContactRemovedFromGroup(int hr, object pGroup, object pContact) { }
+            public void OnContactPresenceChanged(object pContact, object pPresenceState) { }
+            public void OnGroupAdded(int hr, object pGroup) { }
+            public void OnGroupRemoved(int hr, object pGroup) { }
+            public void OnMyPresenceStateChanged(int hr, object pPresenceState) { }
+            public void OnMyPhoneChange(int phoneType, string phoneNumber) { }
+            public void OnContactResolved(object contact)
+            {
+                if (Fails)
+                {
+                    throw new COMException("The sink has disconnected.");
+                }
+                Resolved++;
+            }
+        }
+
+        [Test]
+        public void ListenerAfterAFailingOneIsStillNotified()
+        {
+            CUCExtensionProviderClientFunctionsImpl functions = (CUCExtensionProviderClientFunctionsImpl)FormatterServices.GetUninitializedObject(typeof(QuietClientFunctions));
+            CUCExtensionProvider provider = (CUCExtensionProvider)FormatterServices.GetUninitializedObject(typeof(CUCExtensionProvider));
+            GC.SuppressFinalize(functions);
+            GC.SuppressFinalize(provider);
+            typeof(CUCExtensionProviderClientFunctionsImpl).GetField("logger", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(functions, LogManager.GetLogger(typeof(ReportedStateTests)));
+            typeof(CUCExtensionProvider).GetField("clientFunctions", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(provider, functions);
+            typeof(CUCExtensionProvider).GetField("imAndPresenceEventListeners", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(provider, new List<_IIMAndPresenceEvents>());
+            ResolvedListener second = new ResolvedListener();
+            provider.AddIMAndPresenceEventListener(new ResolvedListener { Fails = true });
+            provider.AddIMAndPresenceEventListener(second);
+
+            functions.InvokeContactResolved(null);
+
+            Assert.AreEqual(1, second.Resolved);
         }
 
         [Test]
