@@ -223,5 +223,41 @@ namespace Calranex.Uc.Clients.Common.WpfServicesClient.Data
         {
             return new VideoMediaInfo();
         }
+
+        /// <summary>
+        /// Freezable's own copy skips read-only dependency properties, so each copy path sets them
+        /// here from the source.
+        /// </summary>
+        protected override void CloneCore(Freezable sourceFreezable)
+        {
+            base.CloneCore(sourceFreezable);
+            CopyReadOnlyValues((VideoMediaInfo)sourceFreezable);
+        }
+
+        protected override void CloneCurrentValueCore(Freezable sourceFreezable)
+        {
+            base.CloneCurrentValueCore(sourceFreezable);
+            CopyReadOnlyValues((VideoMediaInfo)sourceFreezable);
+        }
+
+        protected override void GetAsFrozenCore(Freezable sourceFreezable)
+        {
+            base.GetAsFrozenCore(sourceFreezable);
+            CopyReadOnlyValues((VideoMediaInfo)sourceFreezable);
+        }
+
+        protected override void GetCurrentValueAsFrozenCore(Freezable sourceFreezable)
+        {
+            base.GetCurrentValueAsFrozenCore(sourceFreezable);
+            CopyReadOnlyValues((VideoMediaInfo)sourceFreezable);
+        }
+
+        private void CopyReadOnlyValues(VideoMediaInfo source)
+        {
+            streamId = source.streamId;
+            nativeWidth = source.nativeWidth;
+            nativeHeight = source.nativeHeight;
+            ProfileChangedReason = source.ProfileChangedReason;
+        }
     }
 }
